@@ -16,6 +16,9 @@ namespace UnityEngine
         [Obsolete]
         public bool active { get { return m_gameObject.activeInHierarchy; } set { m_gameObject.SetActive(value); } }
 
+        [Obsolete]
+        public Collider collider { get { return m_gameObject.GetComponent<Collider>(); } }
+
         public bool CompareTag(string t) { return m_gameObject.CompareTag(t); }
         public Component GetComponent(Type type) { return m_gameObject.GetComponent(type); }
         public T GetComponent<T>() { return m_gameObject.GetComponent<T>(); }

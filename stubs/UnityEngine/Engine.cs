@@ -30,6 +30,9 @@ namespace UnityEngine
 
         class InvokeEntry { public MonoBehaviour owner; public string name; public float at, rate; }
 
+        /// <summary>Every object in the scene, active or not, in creation order.</summary>
+        public static GameObject[] AllGameObjects() { return GameObject.s_all.ToArray(); }
+
         public static void RunFrames(int n) { for (int i = 0; i < n; i++) RunFrame(); }
 
         public static void RunSeconds(float seconds)

@@ -46,6 +46,9 @@ namespace UnityEngine
         [Obsolete]
         public bool active { get { return activeInHierarchy; } set { SetActive(value); } }
 
+        [Obsolete]
+        public Camera camera { get { return GetComponent<Camera>(); } }
+
         public bool CompareTag(string t) { return tag == t; }
 
         public void SetActive(bool value)
