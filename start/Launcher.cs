@@ -1,0 +1,156 @@
+using System;
+using System.Globalization;
+using System.Reflection;
+using System.Text;
+using UnityEngine;
+
+namespace GameStart
+{
+    /// <summary>
+    /// The start: does Unity's part (places the first scene, runs frames) and reads typed commands,
+    /// one a line, from standard input.
+    /// </summary>
+    public static class Launcher
+    {
+        public static int Main(string[] args)
+        {
+            string scene = Scenes.Login;
+            for (int i = 0; i + 1 < args.Length; i++)
+            {
+                if (args[i] == "--replies") StartServer(args[i + 1]);
+                if (args[i] == "--scene") scene = args[i + 1];
+            }
+            Scenes.Register();
+            Scenes.Place(scene);
+            Engine.RunFrame();
+            string line;
+            while (!Engine.QuitRequested && (line = Console.ReadLine()) != null)
+            {
+                line = line.Trim();
+                if (line.Length == 0 || line.StartsWith("#")) continue;
+                Console.WriteLine("> " + line);
+                if (line == "quit") break;
+                try
+                {
+                    Run(line);
+                }
+                catch (Exception e)
+                {
+                    Console.WriteLine("error: " + e.Message);
+                }
+            }
+            if (s_server != null) s_server.Dispose();
+            return 0;
+        }
+
+        static GameServer.Server s_server;
+
+        static void StartServer(string repliesFile)
+        {
+            s_server = GameServer.Server.Run(repliesFile);
+        }
+
+        /// <summary>Runs one typed command; input and taps are followed by one frame, as on a device.</summary>
+        public static void Run(string line)
+        {
+            string[] parts = line.Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
+            string cmd = parts[0];
+            string a1 = parts.Length > 1 ? parts[1] : null;
+            string a2 = parts.Length > 2 ? parts[2] : null;
+            switch (cmd)
+            {
+                case "frames": Engine.RunFrames(int.Parse(a1)); return;
+                case "wait": Engine.RunSeconds(float.Parse(a1, CultureInfo.InvariantCulture)); return;
+                case "show": Show(FindComponent(a1)); return;
+                case "tap": Tap(a1, a2); break;
+                case "input": SetMember(a1, a2); break;
+                case "toggle": SetMember(a1, a2 == "on"); break;
+                case "mouse":
+                    string[] m = a2.Split(' ');
+                    if (m.Length == 3) Input.SetMousePosition(new Vector3(Num(m[1]), Num(m[2]), 0));
+                    Input.SetMouseButton(int.Parse(a1), m[0] == "down");
+                    break;
+                case "key": Input.SetKey((KeyCode)Enum.Parse(typeof(KeyCode), a1), a2 == "down"); break;
+                case "axis": Input.SetAxis(a1, Num(a2)); break;
+                case "send": Send(a1, a2); break;
+                default: throw new ArgumentException("unknown command " + cmd);
+            }
+            Engine.RunFrame();
+        }
+
+        static float Num(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
+
+        static void Send(string type, string json)
+        {
+            if (s_server == null) throw new InvalidOperationException("no server: start with --replies FILE");
+            Console.WriteLine("sent to " + s_server.Push(type, json) + " client(s)");
+        }
+
+        /// <summary>The placed component of that type name, active or not.</summary>
+        public static Component FindComponent(string typeName)
+        {
+            foreach (GameObject go in Engine.AllGameObjects())
+                foreach (Component c in go.GetComponents<Component>())
+                    if (c.GetType().Name == typeName) return c;
+            throw new ArgumentException("nothing placed has a " + typeName);
+        }
+
+        /// <summary>What a wired NGUI button does: the message goes to the component's object.</summary>
+        static void Tap(string target, string arg)
+        {
+            int dot = target.IndexOf('.');
+            Component c = FindComponent(target.Substring(0, dot));
+            string method = target.Substring(dot + 1);
+            object value = null;
+            if (arg != null)
+            {
+                MethodInfo mi = c.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+                Type pt = mi != null && mi.GetParameters().Length == 1 ? mi.GetParameters()[0].ParameterType : typeof(string);
+                value = pt.IsEnum ? Enum.Parse(pt, arg) : Convert.ChangeType(arg, pt, CultureInfo.InvariantCulture);
+            }
+            if (!c.gameObject.activeInHierarchy)
+            {
+                Console.WriteLine(c.GetType().Name + " is not shown");
+                return;
+            }
+            UICamera.Notify(c.gameObject, method, value);
+        }
+
+        /// <summary>Types into a UIInput field, or turns a UIToggle field on or off.</summary>
+        static void SetMember(string target, object value)
+        {
+            int dot = target.IndexOf('.');
+            Component c = FindComponent(target.Substring(0, dot));
+            FieldInfo f = c.GetType().GetField(target.Substring(dot + 1), BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+            object widget = f.GetValue(c);
+            if (widget is UIInput input) input.value = (string)value;
+            else if (widget is UIToggle toggle) toggle.value = (bool)value;
+            else throw new ArgumentException(target + " is neither a UIInput nor a UIToggle");
+        }
+
+        /// <summary>Prints the active labels, sprites and toggles under the component's object.</summary>
+        public static void Show(Component c)
+        {
+            if (!c.gameObject.activeInHierarchy)
+            {
+                Console.WriteLine(c.GetType().Name + " is hidden");
+                return;
+            }
+            StringBuilder sb = new StringBuilder();
+            ShowTree(c.transform, c.gameObject.name, sb);
+            Console.Write(sb.ToString());
+        }
+
+        static void ShowTree(Transform t, string path, StringBuilder sb)
+        {
+            if (!t.gameObject.activeSelf) return;
+            foreach (Component c in t.GetComponents<Component>())
+            {
+                if (c is UILabel label) sb.AppendLine("  label " + path + ": " + label.text);
+                else if (c is UISprite sprite) sb.AppendLine("  sprite " + path + ": " + sprite.spriteName);
+                else if (c is UIToggle toggle) sb.AppendLine("  toggle " + path + ": " + (toggle.value ? "on" : "off"));
+            }
+            foreach (Transform child in t) ShowTree(child, path + "/" + child.name, sb);
+        }
+    }
+}
