@@ -1,0 +1,7 @@
+/// <summary>
+/// A row of ChatFilterTable: a word that names and chat may not hold.
+/// </summary>
+public class ChatFilterTableData : TableInfo
+{
+    public string FilterStr;
+}

@@ -1,0 +1,11 @@
+public class InGameSystemMessage
+{
+    /// <summary>
+    /// The text of the key (the tables hold one language, English); empty when the key is missing.
+    /// </summary>
+    public static string GetPropertyFromLanguage(string key)
+    {
+        InGameSystemMessageData data = Table<InGameSystemMessageData>.GetProperty(key);
+        return data == null || data.Text == null ? string.Empty : data.Text;
+    }
+}
