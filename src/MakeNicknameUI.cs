@@ -279,11 +279,11 @@ public class MakeNicknameUI : MonoBehaviour
                     break;
 
                 case MakeNicknameResult.kAlreadyMakeNickname:
-                    MessageBoxUI.Instance.PushMessageBox(InGameSystemMessage.GetPropertyFromLanguage("kSameNickname"));
+                    MessageBoxUI.Instance.PushMessageBox(InGameSystemMessage.GetPropertyFromLanguage("kAlreadyMakeNickname"));
                     break;
 
                 case MakeNicknameResult.kSameNickname:
-                    MessageBoxUI.Instance.PushMessageBox(InGameSystemMessage.GetPropertyFromLanguage("kAlreadyMakeNickname"));
+                    MessageBoxUI.Instance.PushMessageBox(InGameSystemMessage.GetPropertyFromLanguage("kSameNickname"));
                     break;
 
                 // Unknown result codes show the raw number, e.g. "Error Code : [7]".

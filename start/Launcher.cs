@@ -2,6 +2,7 @@ using System;
 using System.Globalization;
 using System.Reflection;
 using System.Text;
+using System.Threading;
 using UnityEngine;
 
 namespace GameStart
@@ -59,8 +60,8 @@ namespace GameStart
             string a2 = parts.Length > 2 ? parts[2] : null;
             switch (cmd)
             {
-                case "frames": Engine.RunFrames(int.Parse(a1)); return;
-                case "wait": Engine.RunSeconds(float.Parse(a1, CultureInfo.InvariantCulture)); return;
+                case "frames": RunFrames(int.Parse(a1)); return;
+                case "wait": RunFrames((int)Math.Round(Num(a1) / Engine.FrameStep)); return;
                 case "show": Show(FindComponent(a1)); return;
                 case "tap": Tap(a1, a2); break;
                 case "input": SetMember(a1, a2); break;
@@ -71,11 +72,24 @@ namespace GameStart
                     Input.SetMouseButton(int.Parse(a1), m[0] == "down");
                     break;
                 case "key": Input.SetKey((KeyCode)Enum.Parse(typeof(KeyCode), a1), a2 == "down"); break;
-                case "axis": Input.SetAxis(a1, Num(a2)); break;
+                case "axis":
+                    int space = line.LastIndexOf(' ');
+                    Input.SetAxis(line.Substring(5, space - 5).Trim(), Num(line.Substring(space + 1)));
+                    break;
                 case "send": Send(a1, a2); break;
                 default: throw new ArgumentException("unknown command " + cmd);
             }
             Engine.RunFrame();
+        }
+
+        /// <summary>Frames take their time on the clock, as on a device, so the server's replies come in between.</summary>
+        static void RunFrames(int n)
+        {
+            for (int i = 0; i < n && !Engine.QuitRequested; i++)
+            {
+                Engine.RunFrame();
+                Thread.Sleep((int)(Engine.FrameStep * 1000));
+            }
         }
 
         static float Num(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// The saved game data, kept on Main's object.
+/// </summary>
+public class GameSaveData : MonoBehaviour
+{
+}

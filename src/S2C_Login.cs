@@ -1,0 +1,7 @@
+/// <summary>
+/// The login result, kept in ClientSocket._loginResult. An empty nickname means a new player.
+/// </summary>
+public class S2C_Login
+{
+    public string nickname;
+}

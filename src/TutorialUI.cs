@@ -1,0 +1,36 @@
+using UnityEngine;
+
+/// <summary>
+/// The tutorial screen: shown while a tutorial plays.
+/// </summary>
+public class TutorialUI : MonoBehaviour
+{
+    public static TutorialUI Instance;
+
+    public bool IsPlaying;
+
+    public GameObject _skipQuestionObj;
+
+    void Awake()
+    {
+        Instance = this;
+    }
+
+    public void Tutorial_Start()
+    {
+        IsPlaying = true;
+        gameObject.SetActive(true);
+    }
+
+    public void Tutorial_Skip()
+    {
+        IsPlaying = false;
+        gameObject.SetActive(false);
+    }
+
+    /// <summary>Asks the second skip question: "skip the tutorial for good?".</summary>
+    public void OnTutorialSkipSecondQuestion()
+    {
+        _skipQuestionObj.SetActive(true);
+    }
+}

@@ -1,0 +1,23 @@
+using UnityEngine;
+using PROTOCOL.GAME;
+
+/// <summary>
+/// The logged-in player's account.
+/// </summary>
+public class UserInfo : MonoBehaviour
+{
+    public static UserInfo Instance;
+
+    void Awake()
+    {
+        Instance = this;
+    }
+
+    /// <summary>After a paid purchase: asks the server for the gems.</summary>
+    public void SendBuyGem()
+    {
+        CPacket packet = new CPacket();
+        packet.AddBsonPacket(new C2S_BuyGem(), PacketType.Shop_buyGem);
+        ClientSocket.Instance.SendPacket(packet);
+    }
+}

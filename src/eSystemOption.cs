@@ -1,0 +1,7 @@
+/// <summary>
+/// The options SystemSaveType is created with.
+/// </summary>
+public enum eSystemOption
+{
+    TestOptionDisable,
+}

@@ -1,0 +1,93 @@
+using System;
+using UnityEngine;
+
+namespace GameStart
+{
+    /// <summary>
+    /// Places the objects that the game's scenes would hold, with their real components. No scene
+    /// file exists here: what a scene's inspector would set is left to Engine.Place's blank placeholders.
+    /// </summary>
+    public static class Scenes
+    {
+        public const string Login = "Login";
+        public const string MapTest = "MapTest";
+
+        /// <summary>Level indexes as Application.LoadLevel(int) names them.</summary>
+        public static void Register()
+        {
+            Engine.SceneNames.Clear();
+            Engine.SceneNames.Add(Login);
+            Engine.SceneNames.Add(MapTest);
+            Engine.SceneLoader = Place;
+        }
+
+        public static void Place(string scene)
+        {
+            Console.WriteLine("scene " + scene);
+            switch (scene)
+            {
+                case Login: PlaceLogin(); break;
+                case MapTest: PlaceMapTest(); break;
+                default: throw new ArgumentException("no scene named " + scene);
+            }
+        }
+
+        static void PlaceLogin()
+        {
+            // The three layer roots that UIManager keeps across scenes, set as its fields.
+            UIRoot ngui = Engine.Place("NGUI Layer", null, true, typeof(UIRoot)).GetComponent<UIRoot>();
+            UIRoot popup = Engine.Place("Popup Layer", null, true, typeof(UIRoot)).GetComponent<UIRoot>();
+            UIRoot messageBox = Engine.Place("MessageBox Layer", null, true, typeof(UIRoot)).GetComponent<UIRoot>();
+            UIManager manager = Engine.Place("UIManager", null, false, typeof(UIManager)).GetComponent<UIManager>();
+            manager._nguiLayerUIRoot = Wire(manager._nguiLayerUIRoot, ngui);
+            manager._popupLayerUIRoot = Wire(manager._popupLayerUIRoot, popup);
+            manager._messageBoxLayerUIRoot = Wire(manager._messageBoxLayerUIRoot, messageBox);
+            manager.gameObject.SetActive(true);
+
+            Engine.Place("Main", null, true, typeof(Main));
+            Engine.Place("PacketManager", null, true, typeof(PacketManager));
+            Engine.Place("PlatformHelper", null, true, typeof(PlatformHelper));
+
+            // Screens are placed active so that their Awake sets their Instance; most then hide themselves.
+            Engine.Place("LoginLoadingUI", ngui.transform, true, typeof(LoginLoadingUI));
+            Engine.Place("ServerManagerUI", ngui.transform, true, typeof(ServerManagerUI));
+            GameObject treaty = Engine.Place("TreatyUI", popup.transform, true, typeof(TreatyUI));
+            JapanLoginUI japan = Engine.Place("JapanLoginUI", ngui.transform, false, typeof(JapanLoginUI)).GetComponent<JapanLoginUI>();
+            japan._treatyObj = Wire(japan._treatyObj, treaty);
+            japan.gameObject.SetActive(true);
+            MakeNicknameUI nickname = Engine.Place("MakeNicknameUI", popup.transform, true, typeof(MakeNicknameUI)).GetComponent<MakeNicknameUI>();
+            // The input's label, which shows what is typed.
+            Engine.Place("Label", nickname._nicknameInput.transform, true, typeof(UILabel));
+            Engine.Place("TutorialUI", popup.transform, true, typeof(TutorialUI));
+            Engine.Place("MessageBoxUI", messageBox.transform, true, typeof(MessageBoxUI));
+            Engine.Place("ExitMessageBoxUI", messageBox.transform, true, typeof(ExitMessageBoxUI));
+            Engine.Place("MessageBox", messageBox.transform, true, typeof(MessageBox));
+            Engine.Place("ConnectUI", messageBox.transform, true, typeof(ConnectUI));
+
+            // Its Start begins the login.
+            Engine.Place("LoginMain", null, true, typeof(LoginMain));
+        }
+
+        /// <summary>
+        /// The test map: the main camera (with its motion blur), a 100 x 100 ground whose top is at
+        /// y = 0, and the player, which MapTestSceneMain moves with its NavMeshAgent.
+        /// </summary>
+        static void PlaceMapTest()
+        {
+            GameObject camera = Engine.Place("Main Camera", null, false, typeof(Camera), typeof(MotionBlur));
+            camera.tag = "MainCamera";
+            camera.SetActive(true);
+            GameObject ground = Engine.Place("Ground", null, true, typeof(BoxCollider));
+            ground.GetComponent<BoxCollider>().size = new Vector3(100, 1, 100);
+            ground.transform.position = new Vector3(0, -0.5f, 0);
+            Engine.Place("Player", null, true, typeof(NavMeshAgent), typeof(MapTestSceneMain));
+        }
+
+        /// <summary>Points a field at a placed scene object instead of the blank placeholder it got.</summary>
+        static T Wire<T>(T placeholder, T real) where T : UnityEngine.Object
+        {
+            UnityEngine.Object.DestroyImmediate(placeholder is Component c ? c.gameObject : placeholder);
+            return real;
+        }
+    }
+}

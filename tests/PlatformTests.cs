@@ -1,0 +1,91 @@
+using System;
+using System.IO;
+using System.Threading;
+using GameServer;
+using GameStart;
+using UnityEngine;
+using Xunit;
+
+[Collection("Engine")]
+public class PlatformTests
+{
+    static bool WaitFor(Func<bool> done)
+    {
+        for (int i = 0; i < 200 && !done(); i++)
+            Thread.Sleep(10);
+        return done();
+    }
+
+    [Fact]
+    public void CallbacksRetrySignInQuitOnLogoutAskOnFailedExitAndSendNothingUnpaid()
+    {
+        TestScene.Load(Scenes.Login);
+        Engine.Place("UserInfo", null, true, typeof(UserInfo));
+        PlatformAction.GetInstance().InitPlatformContext();
+        Engine.RunFrames(3);
+        Assert.Equal("tester01", PlatformContext.Instance.Account);
+
+        // A failed sign-in signs in again; on "MSDK" it shows the login panel instead.
+        PlatformContext.Instance.Account = null;
+        PlatformAction.GetInstance().LoginCB(PlatformStatus.LoginFail, null);
+        Engine.RunFrames(2);
+        Assert.Equal("tester01", PlatformContext.Instance.Account);
+        PlatformContext.Instance.ChannelName = "MSDK";
+        LoginMain.Instance._loginPanelObj.SetActive(false);
+        PlatformAction.GetInstance().LoginCB(PlatformStatus.LoginFail, null);
+        Assert.True(LoginMain.Instance._loginPanelObj.activeSelf);
+        Assert.False(LoginLoadingUI.Instance._progressPanel.activeSelf);
+        PlatformContext.Instance.ChannelName = "Local";
+
+        PlayerPrefs.SetString("KakaoKey", "key");
+        PlayerPrefs.SetInt("ShowAdvScenario_10060_kAdventureClear", 1);
+        PlatformAction.GetInstance().LogoutCB(PlatformStatus.Success, null);
+        Assert.Equal("", PlayerPrefs.GetString("KakaoKey"));
+        Assert.Equal(0, PlayerPrefs.GetInt("ShowAdvScenario_10060_kAdventureClear"));
+        Assert.True(Engine.QuitRequested);
+
+        Engine.QuitRequested = false;
+        PlatformAction.GetInstance().DestroyCB(PlatformStatus.DestroyFail, null);
+        Assert.False(Engine.QuitRequested);
+        Launcher.Run("tap ExitMessageBoxUI.OnOkBtnClick");
+        Assert.True(Engine.QuitRequested);
+
+        StringWriter log = new StringWriter();
+        using (Server server = new Server("{}", log))
+        {
+            Assert.True(ClientSocket.Instance.Connect("127.0.0.1", server.Start(0)));
+            PlatformContext.Instance.BuyProduct("gem_60");
+            Engine.RunFrames(3);
+            CPacket ping = new CPacket();
+            ping.AddBsonPacket(new object(), PacketType.Ping);
+            ClientSocket.Instance.SendPacket(ping);
+            Assert.True(WaitFor(() => log.ToString().Contains("recv Ping")));
+            Assert.DoesNotContain("Shop_buyGem", log.ToString());
+            ClientSocket.Instance.Shutdown();
+        }
+    }
+
+    [Fact]
+    public void ReStartGameShutsTheSocketDestroysAllAndPlacesSceneZeroAgain()
+    {
+        TestScene.Load(Scenes.Login);
+        using (Server server = new Server("{}", new StringWriter()))
+        {
+            Assert.True(ClientSocket.Instance.Connect("127.0.0.1", server.Start(0)));
+            Assert.True(WaitFor(() => server.Push("Kick", "{}") == 1));
+            Main first = Main.Instance;
+            GameObject kept = new GameObject("Kept");
+            UnityEngine.Object.DontDestroyOnLoad(kept);
+
+            PlatformHelper.Instance.ReStartGame();
+            Engine.RunFrame();
+
+            Assert.True(WaitFor(() => server.Push("Kick", "{}") == 0));
+            Assert.False(first);
+            Assert.False(kept);
+            Assert.True(Main.Instance);
+            Assert.True(PlatformHelper.Instance);
+            Assert.Equal("Login", Application.loadedLevelName);
+        }
+    }
+}
