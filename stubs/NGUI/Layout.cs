@@ -17,9 +17,14 @@ static class NGUILayout
         return list;
     }
 
-    public static void SortByName(List<Transform> list)
+    /// <summary>The children in layout order; sorting is 1 by name, 2 left to right, 3 top to bottom.</summary>
+    public static List<Transform> Ordered(Transform t, bool hideInactive, int sorting)
     {
-        list.Sort((a, b) => string.CompareOrdinal(a.name, b.name));
+        List<Transform> list = Children(t, hideInactive);
+        if (sorting == 1) list.Sort((a, b) => string.CompareOrdinal(a.name, b.name));
+        else if (sorting == 2) list.Sort((a, b) => a.localPosition.x.CompareTo(b.localPosition.x));
+        else if (sorting == 3) list.Sort((a, b) => b.localPosition.y.CompareTo(a.localPosition.y));
+        return list;
     }
 
     /// <summary>Size of a child: the largest widget in its tree (a widgetless child has none).</summary>
@@ -63,11 +68,7 @@ public class UITable : MonoBehaviour
     /// <summary>The children that take part in the layout, in layout order.</summary>
     public List<Transform> GetChildList()
     {
-        List<Transform> list = NGUILayout.Children(transform, hideInactive);
-        if (sorting == Sorting.Alphabetic) NGUILayout.SortByName(list);
-        else if (sorting == Sorting.Horizontal) list.Sort((a, b) => a.localPosition.x.CompareTo(b.localPosition.x));
-        else if (sorting == Sorting.Vertical) list.Sort((a, b) => b.localPosition.y.CompareTo(a.localPosition.y));
-        return list;
+        return NGUILayout.Ordered(transform, hideInactive, (int)sorting);
     }
 
     public void Reposition()
@@ -121,11 +122,7 @@ public class UIGrid : MonoBehaviour
 
     public List<Transform> GetChildList()
     {
-        List<Transform> list = NGUILayout.Children(transform, hideInactive);
-        if (sorting == Sorting.Alphabetic) NGUILayout.SortByName(list);
-        else if (sorting == Sorting.Horizontal) list.Sort((a, b) => a.localPosition.x.CompareTo(b.localPosition.x));
-        else if (sorting == Sorting.Vertical) list.Sort((a, b) => b.localPosition.y.CompareTo(a.localPosition.y));
-        return list;
+        return NGUILayout.Ordered(transform, hideInactive, (int)sorting);
     }
 
     public void Reposition()
@@ -170,8 +167,7 @@ public class UIWrapContent : MonoBehaviour
     /// <summary>Puts the rows back in order from the top, by name, itemSize apart.</summary>
     public void ResetChildPositions()
     {
-        mChildren = NGUILayout.Children(transform, false);
-        NGUILayout.SortByName(mChildren);
+        mChildren = NGUILayout.Ordered(transform, false, 1);
         for (int i = 0; i < mChildren.Count; i++)
         {
             Vector3 pos = mChildren[i].localPosition;
