@@ -59,6 +59,12 @@ namespace GameStart
             // The input's label, which shows what is typed.
             Engine.Place("Label", nickname._nicknameInput.transform, true, typeof(UILabel));
             Engine.Place("TutorialUI", popup.transform, true, typeof(TutorialUI));
+            // The announcement entry prefab: a template under a hidden root, copied by AddAnnouncement.
+            GameObject prefabs = Engine.Place("Prefabs", null, false);
+            GameObject entry = Engine.Place("AnnouncementContentUI", prefabs.transform, true, typeof(AnnouncementContentUI));
+            AnnouncementUI announcement = Engine.Place("AnnouncementUI", popup.transform, false, typeof(AnnouncementUI)).GetComponent<AnnouncementUI>();
+            announcement.AnnouncementPrefab = Wire(announcement.AnnouncementPrefab, entry);
+            announcement.gameObject.SetActive(true);
             Engine.Place("MessageBoxUI", messageBox.transform, true, typeof(MessageBoxUI));
             Engine.Place("ExitMessageBoxUI", messageBox.transform, true, typeof(ExitMessageBoxUI));
             Engine.Place("MessageBox", messageBox.transform, true, typeof(MessageBox));
