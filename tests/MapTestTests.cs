@@ -21,10 +21,14 @@ public class MapTestTests
         Assert.Equal(0f, agent.destination.y, 3);
         Assert.Equal(0f, agent.destination.x, 3);
         Assert.True(agent.destination.z > Camera.main.transform.position.z);
+        Vector3 onGround = agent.destination;
+        // A click on the sky hits nothing and leaves the destination as it was.
+        Launcher.Run("mouse 0 down 640 719");
+        Launcher.Run("mouse 0 up 640 719");
+        Assert.Equal(onGround, agent.destination);
 
         Launcher.Run("mouse 1 down");
-        Input.SetAxis("Mouse X", 2);
-        Engine.RunFrame();
+        Launcher.Run("axis Mouse X 2");
         Launcher.Run("mouse 1 up");
         Assert.Equal(10f, Camera.main.transform.eulerAngles.y, 2);
 
