@@ -66,11 +66,6 @@ public class PlatformContext
         Sdk.Login(type);
     }
 
-    public void BuyProduct(string productId)
-    {
-        Sdk.Pay(productId);
-    }
-
     public void SetDevilerUrl(string url)
     {
         Sdk.SetDeliverUrl(url);

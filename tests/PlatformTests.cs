@@ -54,7 +54,8 @@ public class PlatformTests
         using (Server server = new Server("{}", log))
         {
             Assert.True(ClientSocket.Instance.Connect("127.0.0.1", server.Start(0)));
-            PlatformContext.Instance.BuyProduct("gem_60");
+            // A purchase made on the platform's own screen: the stand-in answers it unpaid.
+            PlatformSdk.Sdk.Pay("gem_60");
             Engine.RunFrames(3);
             CPacket ping = new CPacket();
             ping.AddBsonPacket(new object(), PacketType.Ping);
