@@ -115,11 +115,13 @@ namespace GameStart
             int dot = target.IndexOf('.');
             Component c = FindComponent(target.Substring(0, dot));
             string method = target.Substring(dot + 1);
+            MethodInfo mi = Array.Find(c.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic),
+                m => m.Name == method && m.GetParameters().Length == (arg == null ? 0 : 1));
+            if (mi == null) throw new ArgumentException(target + (arg == null ? " takes no call without an argument" : " takes no call with one argument"));
             object value = null;
             if (arg != null)
             {
-                MethodInfo mi = c.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-                Type pt = mi != null && mi.GetParameters().Length == 1 ? mi.GetParameters()[0].ParameterType : typeof(string);
+                Type pt = mi.GetParameters()[0].ParameterType;
                 value = pt.IsEnum ? Enum.Parse(pt, arg) : Convert.ChangeType(arg, pt, CultureInfo.InvariantCulture);
             }
             if (!c.gameObject.activeInHierarchy)

@@ -175,7 +175,7 @@ namespace UnityEngine
             bool received = false;
             foreach (Component c in m_components.ToArray())
                 if (c is MonoBehaviour mb && !mb.m_destroyed)
-                    received |= Engine.Call(mb, methodName, value, true);
+                    received |= Engine.Call(mb, methodName, value, value != null);
             if (!received && options == SendMessageOptions.RequireReceiver)
                 Console.WriteLine("LogError: SendMessage " + methodName + " has no receiver on " + name);
         }
