@@ -17,16 +17,6 @@ public class LoginTests
         ""Login"": [{""nickname"": ""Alice""}]
     }";
 
-    /// <summary>Runs frames until done, giving the network time between them.</summary>
-    public static bool RunUntil(Func<bool> done)
-    {
-        for (int i = 0; i < 300 && !done(); i++)
-        {
-            Engine.RunFrame();
-            Thread.Sleep(5);
-        }
-        return done();
-    }
 
     [Fact]
     public void LaunchSignsInAndLogsInToTheRecommendedServer()
@@ -38,7 +28,7 @@ public class LoginTests
             ClientSocket.Instance._loginResult = null;
             TestScene.Load(Scenes.Login);
 
-            Assert.True(RunUntil(() => ClientSocket.Instance._loginResult != null));
+            Assert.True(TestScene.RunUntil(() => ClientSocket.Instance._loginResult != null));
             ClientSocket.Instance.Shutdown();
 
             string text = log.ToString();

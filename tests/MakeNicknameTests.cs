@@ -18,7 +18,7 @@ public class MakeNicknameTests
     {
         Launcher.Run("input MakeNicknameUI._nicknameInput " + name);
         Launcher.Run("tap MakeNicknameUI.OnLoginButtonClick");
-        LoginTests.RunUntil(() => MessageBoxUI.Instance.gameObject.activeSelf || !MakeNicknameUI.Instance.gameObject.activeSelf);
+        TestScene.RunUntil(() => MessageBoxUI.Instance.gameObject.activeSelf || !MakeNicknameUI.Instance.gameObject.activeSelf);
         string shown = MessageBoxUI.Instance._messageLabel.text;
         Launcher.Run("tap MessageBoxUI.OnOkBtnClick");
         return shown;
@@ -32,7 +32,7 @@ public class MakeNicknameTests
         {
             server.Start(ServerSettings.Load().port);
             TestScene.Load(Scenes.Login);
-            Assert.True(LoginTests.RunUntil(() => MakeNicknameUI.Instance.gameObject.activeSelf));
+            Assert.True(TestScene.RunUntil(() => MakeNicknameUI.Instance.gameObject.activeSelf));
 
             Launcher.Run("input MakeNicknameUI._nicknameInput x");
             Launcher.Run("tap MakeNicknameUI.RandomNameClick");
@@ -49,7 +49,7 @@ public class MakeNicknameTests
             Assert.Contains("recv User_Nickname {\"nickname\":\"Alice\"}", log.ToString());
 
             Launcher.Run("tap MakeNicknameUI.OnLoginButtonClick");
-            Assert.True(LoginTests.RunUntil(() => LoginMain.Instance._state == LoginMain.LoginState.kLoginComplete));
+            Assert.True(TestScene.RunUntil(() => LoginMain.Instance._state == LoginMain.LoginState.kLoginComplete));
             ClientSocket.Instance.Shutdown();
             Assert.False(MakeNicknameUI.Instance.gameObject.activeSelf);
             Assert.Equal("Alice", ClientSocket.Instance._loginResult.nickname);

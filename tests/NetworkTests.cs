@@ -13,15 +13,6 @@ public class NetworkTests
     public class C2S_Ask { public long update_time; }
     public class S2C_Answer { public long update_time; public int newSign; public string[] names; }
 
-    static bool RunFramesUntil(Func<bool> done)
-    {
-        for (int i = 0; i < 500 && !done(); i++)
-        {
-            Engine.RunFrame();
-            Thread.Sleep(5);
-        }
-        return done();
-    }
 
     [Fact]
     public void WaitedRequestIsAnsweredOnTheMainThread()
@@ -47,7 +38,7 @@ public class NetworkTests
             ClientSocket.Instance.SendPacketWaitRequest(ask);
             Assert.True(PacketManager.Instance.IsWaitPacket(PacketType.Lobby_NewSign));
 
-            Assert.True(RunFramesUntil(() => answer != null));
+            Assert.True(TestScene.RunUntil(() => answer != null));
             Assert.Equal(Engine.MainThreadId, thread);
             Assert.Equal(7, answer.update_time);
             Assert.Equal(2, answer.newSign);
@@ -86,7 +77,7 @@ public class NetworkTests
                 Engine.RunFrames(3);
                 Assert.Null(answer);
                 stream.Write(bytes, 5, bytes.Length - 5);
-                Assert.True(RunFramesUntil(() => answer != null));
+                Assert.True(TestScene.RunUntil(() => answer != null));
             }
             Assert.Equal(3, answer.newSign);
         }

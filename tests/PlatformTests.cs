@@ -9,12 +9,6 @@ using Xunit;
 [Collection("Engine")]
 public class PlatformTests
 {
-    static bool WaitFor(Func<bool> done)
-    {
-        for (int i = 0; i < 200 && !done(); i++)
-            Thread.Sleep(10);
-        return done();
-    }
 
     [Fact]
     public void CallbacksRetrySignInQuitOnLogoutAskOnFailedExitAndSendNothingUnpaid()
@@ -60,7 +54,7 @@ public class PlatformTests
             CPacket ping = new CPacket();
             ping.AddBsonPacket(new object(), PacketType.Ping);
             ClientSocket.Instance.SendPacket(ping);
-            Assert.True(WaitFor(() => log.ToString().Contains("recv Ping")));
+            Assert.True(TestScene.RunUntil(() => log.ToString().Contains("recv Ping")));
             Assert.DoesNotContain("Shop_buyGem", log.ToString());
             ClientSocket.Instance.Shutdown();
         }
@@ -73,7 +67,7 @@ public class PlatformTests
         using (Server server = new Server("{}", new StringWriter()))
         {
             Assert.True(ClientSocket.Instance.Connect("127.0.0.1", server.Start(0)));
-            Assert.True(WaitFor(() => server.Push("Kick", "{}") == 1));
+            Assert.True(TestScene.RunUntil(() => server.Push("Kick", "{}") == 1));
             Main first = Main.Instance;
             GameObject kept = new GameObject("Kept");
             UnityEngine.Object.DontDestroyOnLoad(kept);
@@ -81,7 +75,7 @@ public class PlatformTests
             PlatformHelper.Instance.ReStartGame();
             Engine.RunFrame();
 
-            Assert.True(WaitFor(() => server.Push("Kick", "{}") == 0));
+            Assert.True(TestScene.RunUntil(() => server.Push("Kick", "{}") == 0));
             Assert.False(first);
             Assert.False(kept);
             Assert.True(Main.Instance);

@@ -1,4 +1,6 @@
+using System;
 using System.IO;
+using System.Threading;
 using GameStart;
 using UnityEngine;
 using Xunit;
@@ -17,5 +19,16 @@ public static class TestScene
         Scenes.Register();
         Scenes.Place(scene);
         Engine.RunFrame();
+    }
+
+    /// <summary>Runs frames until done, giving the network time between them.</summary>
+    public static bool RunUntil(Func<bool> done)
+    {
+        for (int i = 0; i < 500 && !done(); i++)
+        {
+            Engine.RunFrame();
+            Thread.Sleep(5);
+        }
+        return done();
     }
 }
