@@ -65,6 +65,7 @@ namespace GameStart
             AnnouncementUI announcement = Engine.Place("AnnouncementUI", popup.transform, false, typeof(AnnouncementUI)).GetComponent<AnnouncementUI>();
             announcement.AnnouncementPrefab = Wire(announcement.AnnouncementPrefab, entry);
             announcement.gameObject.SetActive(true);
+            PlaceHeroUI(ngui.transform, popup.transform, prefabs.transform);
             Engine.Place("MessageBoxUI", messageBox.transform, true, typeof(MessageBoxUI));
             Engine.Place("ExitMessageBoxUI", messageBox.transform, true, typeof(ExitMessageBoxUI));
             Engine.Place("MessageBox", messageBox.transform, true, typeof(MessageBox));
@@ -72,6 +73,16 @@ namespace GameStart
 
             // Its Start begins the login.
             Engine.Place("LoginMain", null, true, typeof(LoginMain));
+        }
+
+        /// <summary>
+        /// The hero screen: its manager with a state object per state (each active, its panel hidden).
+        /// The screen itself is hidden until the lobby shows it.
+        /// </summary>
+        static void PlaceHeroUI(Transform ngui, Transform popup, Transform prefabs)
+        {
+            HeroUIManager manager = Engine.Place("HeroUIManager", ngui, true, typeof(HeroUIManager)).GetComponent<HeroUIManager>();
+            manager.gameObject.SetActive(false);
         }
 
         /// <summary>
