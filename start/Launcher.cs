@@ -100,13 +100,27 @@ namespace GameStart
             Console.WriteLine("sent to " + s_server.Push(type, json) + " client(s)");
         }
 
-        /// <summary>The placed component of that type name, active or not.</summary>
+        /// <summary>
+        /// The placed component of that type name, active or not; "Type#N" names the N-th shown
+        /// object carrying it, from 1, in placement order (list rows copied from a template).
+        /// </summary>
         public static Component FindComponent(string typeName)
         {
+            int hash = typeName.IndexOf('#');
+            int nth = hash < 0 ? 0 : int.Parse(typeName.Substring(hash + 1));
+            if (hash >= 0) typeName = typeName.Substring(0, hash);
             foreach (GameObject go in Engine.AllGameObjects())
+            {
+                if (nth > 0 && !go.activeInHierarchy) continue;
                 foreach (Component c in go.GetComponents<Component>())
-                    if (c.GetType().Name == typeName) return c;
-            throw new ArgumentException("nothing placed has a " + typeName);
+                {
+                    if (c.GetType().Name != typeName) continue;
+                    if (nth <= 1) return c;
+                    nth--;
+                    break;
+                }
+            }
+            throw new ArgumentException(hash < 0 ? "nothing placed has a " + typeName : "fewer shown objects have a " + typeName);
         }
 
         /// <summary>What a wired NGUI button does: the message goes to the component's object.</summary>
@@ -126,7 +140,10 @@ namespace GameStart
             }
             if (!c.gameObject.activeInHierarchy)
             {
-                Console.WriteLine(c.GetType().Name + " is not shown");
+                // A button on another screen wired to this one's method reaches it all the same.
+                Console.WriteLine(c.GetType().Name + " was hidden");
+                try { mi.Invoke(c, arg == null ? null : new[] { value }); }
+                catch (TargetInvocationException e) { throw e.InnerException; }
                 return;
             }
             UICamera.Notify(c.gameObject, method, value);
