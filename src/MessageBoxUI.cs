@@ -12,6 +12,10 @@ public class MessageBoxUI : MonoBehaviour
     public UILabel _messageLabel;
 
     Queue<string> _messages = new Queue<string>();
+    // The target and method that OK calls, and the OK label, of each queued message (null for none).
+    Queue<object[]> _callbacks = new Queue<object[]>();
+
+    public UILabel _okLabel;
 
     void Awake()
     {
@@ -21,7 +25,14 @@ public class MessageBoxUI : MonoBehaviour
 
     public void PushMessageBox(string text)
     {
+        PushMessageBox(text, null, null, null);
+    }
+
+    /// <summary>OK closes the box and sends method to target; okLabel names the OK button.</summary>
+    public void PushMessageBox(string text, GameObject target, string method, string okLabel)
+    {
         _messages.Enqueue(text);
+        _callbacks.Enqueue(new object[] { target, method, okLabel });
         if (!gameObject.activeSelf)
         {
             ShowNext();
@@ -30,17 +41,25 @@ public class MessageBoxUI : MonoBehaviour
 
     public void OnOkBtnClick()
     {
+        object[] done = _current;
         ShowNext();
+        if (done != null && done[0] != null && done[1] != null)
+            ((GameObject)done[0]).SendMessage((string)done[1]);
     }
+
+    object[] _current;
 
     void ShowNext()
     {
         if (_messages.Count == 0)
         {
+            _current = null;
             gameObject.SetActive(false);
             return;
         }
         _messageLabel.text = _messages.Dequeue();
+        _current = _callbacks.Dequeue();
+        _okLabel.text = _current[2] != null ? (string)_current[2] : InGameMessageTable.GetPropertyFromLanguage("_staticButtonLabel_Ok");
         gameObject.SetActive(true);
     }
 }

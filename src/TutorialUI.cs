@@ -33,4 +33,10 @@ public class TutorialUI : MonoBehaviour
     {
         _skipQuestionObj.SetActive(true);
     }
+
+    /// <summary>True once no tutorial is left to play.</summary>
+    public bool IsClearTutorial()
+    {
+        return !IsPlaying;
+    }
 }

@@ -8,6 +8,8 @@ public class UserInfo : MonoBehaviour
 {
     public static UserInfo Instance;
 
+    public UserInfoData UserInfoData = new UserInfoData();
+
     void Awake()
     {
         Instance = this;

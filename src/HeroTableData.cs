@@ -1,0 +1,7 @@
+/// <summary>
+/// A row of the hero table: its icon in the hero atlas.
+/// </summary>
+public class HeroTableData : TableInfo
+{
+    public string IconID;
+}

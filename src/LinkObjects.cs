@@ -1,0 +1,18 @@
+using UnityEngine;
+
+/// <summary>
+/// The shared art that screens link to: the hero and item atlases.
+/// </summary>
+public class LinkObjects : MonoBehaviour
+{
+    public static LinkObjects Instance;
+
+    public UIAtlas HeroAtlas;
+    public UIAtlas ItemAtlas;
+    public UIAtlas ItemAtlasPlus;
+
+    void Awake()
+    {
+        Instance = this;
+    }
+}

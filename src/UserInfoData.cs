@@ -1,0 +1,8 @@
+/// <summary>
+/// The player's account data.
+/// </summary>
+public class UserInfoData
+{
+    public int gold;
+    public int gem;
+}
