@@ -1,20 +1,118 @@
 using UnityEngine;
 
 /// <summary>
-/// The adventure quest screen.
+/// The adventure quest screen. It keeps what a battle's end leaves for the result screen (the
+/// battle type, the clear packets, VIP bonuses, whether it was a sweep) and shows that result.
 /// </summary>
 public class AdvQuestUI : MonoBehaviour
 {
     public static AdvQuestUI Instance;
 
+    /// <summary>The battle's play time, which the result screen copies.</summary>
+    public static UILabel ShowTimeLabel;
+
+    public UILabel _showTimeLabel;
+    public GameObject _heroSlotEffect;
+
+    public BattleTypeEnum AdvBattleType;
+    public bool _bWipeOut;
+    public bool _tempAuto;
+    public int VIPGetExp;
+    public int VIPGetGold;
+    public S2C_AdvClear _advClear;
+    public S2C_ChallengeClear _ChallengeClear;
+
     void Awake()
     {
         Instance = this;
+        ShowTimeLabel = _showTimeLabel;
     }
 
-    /// <summary>Hides the whole screen.</summary>
-    public void ShowAllHide()
+    /// <summary>Registers the battle-end packets that this screen shows: Adv_Clear, Challenge_Clear.</summary>
+    public void AddPacket()
+    {
+        PacketManager.Instance.AddPacket(PacketType.Adv_Clear, Recv_AdvClear);
+        PacketManager.Instance.AddPacket(PacketType.Challenge_Clear, Recv_ChallengeClear);
+    }
+
+    public void Hide()
     {
         gameObject.SetActive(false);
+    }
+
+    /// <summary>Hides the whole screen, and the result screen with its hero rows.</summary>
+    public void ShowAllHide()
+    {
+        if (AdvQuestResultUI.Instance != null)
+        {
+            AdvQuestResultUI.Instance.Hide();
+            AdvQuestResultUI.Instance.ClearInstanceList();
+        }
+        gameObject.SetActive(false);
+    }
+
+    public void HeroSlotEffectHide()
+    {
+        _heroSlotEffect.SetActive(false);
+    }
+
+    /// <summary>A sweep's result: the reply's rewards (as many as it has) and the result screen.</summary>
+    public void ShowQuestWipOutResult(int[] itemIDs, int[] itemCounts, string[] itemTypes)
+    {
+        _bWipeOut = true;
+        SetRewards(AdvWipeOut.Instance.wipeOutRec.wipeOutReward.Length, itemIDs, itemCounts, itemTypes);
+        AdvQuestResultUI.Instance.Show();
+    }
+
+    void SetRewards(int count, int[] itemIDs, int[] itemCounts, string[] itemTypes)
+    {
+        AdvQuestClear clear = AdvQuestClear.Instance;
+        clear._getItemCount = count;
+        clear.getItemIDList.Clear();
+        clear.getItemCountList.Clear();
+        clear.getItemTypeList.Clear();
+        for (int i = 0; i < count; i++)
+        {
+            clear.getItemIDList.Add(itemIDs[i]);
+            clear.getItemCountList.Add(itemCounts[i]);
+            clear.getItemTypeList.Add(itemTypes[i]);
+        }
+    }
+
+    void Recv_AdvClear(CPacket packet)
+    {
+        _advClear = packet.GetBsonPacket<S2C_AdvClear>();
+        _bWipeOut = false;
+        AdvBattleType = BattleTypeEnum.kAdvQuest;
+        QuestManager.Instance._bQuestClear = _advClear.advClearResult == 0;
+        QuestManager.Instance._getGold = _advClear.getGold;
+        QuestManager.Instance._getExp = _advClear.getExp;
+        VIPGetExp = _advClear.vip_bonus_exp;
+        VIPGetGold = _advClear.vip_bonus_gold;
+        int count = _advClear.rewards.Length;
+        int[] ids = new int[count];
+        int[] counts = new int[count];
+        string[] types = new string[count];
+        for (int i = 0; i < count; i++)
+        {
+            ids[i] = _advClear.rewards[i].itemID;
+            counts[i] = _advClear.rewards[i].itemCount;
+            types[i] = _advClear.rewards[i].itemType;
+        }
+        SetRewards(count, ids, counts, types);
+        AdvQuestResultUI.Instance.Show();
+    }
+
+    void Recv_ChallengeClear(CPacket packet)
+    {
+        _ChallengeClear = packet.GetBsonPacket<S2C_ChallengeClear>();
+        AdvBattleType = BattleTypeEnum.kBattleChallenge;
+        ChallengeBattleManager manager = ChallengeBattleManager.Instance;
+        manager.CurChallengeID = _ChallengeClear.challengeID;
+        manager.CurChallengeIntegral = _ChallengeClear.integral;
+        manager._getGold = new SecureInt(_ChallengeClear.integral);
+        manager._getExp = new SecureInt(_ChallengeClear.getExp);
+        manager._bQuestClear = _ChallengeClear.result == 0;
+        AdvQuestResultUI.Instance.Show();
     }
 }

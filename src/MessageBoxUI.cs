@@ -12,7 +12,8 @@ public class MessageBoxUI : MonoBehaviour
     public UILabel _messageLabel;
 
     Queue<string> _messages = new Queue<string>();
-    // The target and method that OK calls, and the OK label, of each queued message (null for none).
+    // The target and method that OK calls and the OK label, then the same for cancel, of each
+    // queued message (null for none).
     Queue<object[]> _callbacks = new Queue<object[]>();
 
     public UILabel _okLabel;
@@ -31,8 +32,14 @@ public class MessageBoxUI : MonoBehaviour
     /// <summary>OK closes the box and sends method to target; okLabel names the OK button.</summary>
     public void PushMessageBox(string text, GameObject target, string method, string okLabel)
     {
+        PushMessageBox(text, target, method, okLabel, null, null, null);
+    }
+
+    /// <summary>As above; cancel closes the box and sends cancelMethod to cancelTarget.</summary>
+    public void PushMessageBox(string text, GameObject target, string method, string okLabel, GameObject cancelTarget, string cancelMethod, string cancelLabel)
+    {
         _messages.Enqueue(text);
-        _callbacks.Enqueue(new object[] { target, method, okLabel });
+        _callbacks.Enqueue(new object[] { target, method, okLabel, cancelTarget, cancelMethod, cancelLabel });
         if (!gameObject.activeSelf)
         {
             ShowNext();
@@ -48,6 +55,14 @@ public class MessageBoxUI : MonoBehaviour
     }
 
     object[] _current;
+
+    public void OnCancelBtnClick()
+    {
+        object[] done = _current;
+        ShowNext();
+        if (done != null && done[3] != null && done[4] != null)
+            ((GameObject)done[3]).SendMessage((string)done[4]);
+    }
 
     void ShowNext()
     {

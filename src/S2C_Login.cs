@@ -1,9 +1,10 @@
 /// <summary>
-/// The login result, kept in ClientSocket._loginResult. An empty nickname means a new player.
+/// The login result, kept in ClientSocket._loginResult. An empty nickname means a new player; vip is the VIP grade.
 /// </summary>
 public class S2C_Login
 {
     public string nickname;
     public DailyRewardUIData dailyReward;
     public bool reward;
+    public int vip;
 }

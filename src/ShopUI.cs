@@ -17,4 +17,13 @@ public class ShopUI : MonoBehaviour
     {
         gameObject.SetActive(true);
     }
+
+    /// <summary>Asks the server for the goods (Shop_Info) and opens the shop.</summary>
+    public void Send_ShopUI()
+    {
+        CPacket packet = new CPacket();
+        packet.AddBsonPacket(new object(), PacketType.Shop_Info);
+        ClientSocket.Instance.SendPacketWaitRequest(packet);
+        gameObject.SetActive(true);
+    }
 }

@@ -11,6 +11,8 @@ public class TopInfoUI : MonoBehaviour
     {
         kTownLobby,
         kMagicDragonBoxUI,
+        kQuestLobby,
+        kHeroUITownBattleToShop,
     }
 
     public TopInfoUIState _state = TopInfoUIState.kTownLobby;

@@ -39,4 +39,22 @@ public class TutorialUI : MonoBehaviour
     {
         return !IsPlaying;
     }
+
+    /// <summary>The screens whose showing may step a tutorial on.</summary>
+    public enum StartUIEnum
+    {
+        kQuestResultPanel,
+    }
+
+    public bool IsTutorial()
+    {
+        return IsPlaying;
+    }
+
+    /// <summary>Shows the tutorial over that screen's object.</summary>
+    public void Play(StartUIEnum startUI, GameObject target)
+    {
+        IsPlaying = true;
+        gameObject.SetActive(true);
+    }
 }

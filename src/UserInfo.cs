@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 using PROTOCOL.GAME;
 
@@ -10,6 +11,9 @@ public class UserInfo : MonoBehaviour
 
     public UserInfoData UserInfoData = new UserInfoData();
 
+    /// <summary>The server's events that are running now.</summary>
+    public List<EventID> _activeEvents = new List<EventID>();
+
     void Awake()
     {
         Instance = this;
@@ -21,5 +25,51 @@ public class UserInfo : MonoBehaviour
         CPacket packet = new CPacket();
         packet.AddBsonPacket(new C2S_BuyGem(), PacketType.Shop_buyGem);
         ClientSocket.Instance.SendPacket(packet);
+    }
+
+    /// <summary>The VIP grade of the login.</summary>
+    public int GetVipGrade()
+    {
+        return ClientSocket.Instance._loginResult == null ? 0 : ClientSocket.Instance._loginResult.vip;
+    }
+
+    public VipTableData GetVipTableData()
+    {
+        return VipTable.GetPropertyFromGrade(GetVipGrade());
+    }
+
+    public string getAccountLevelIconName()
+    {
+        return "icon_account_level_" + UserInfoData.accountInfo.level;
+    }
+
+    public bool IsActiveEvent(EventID eventID)
+    {
+        return _activeEvents.Contains(eventID);
+    }
+
+    /// <summary>Asks the server for the account data (User_Info), waiting for the reply when asked.</summary>
+    public void SendUserInfo(bool isWait = true)
+    {
+        CPacket packet = new CPacket();
+        packet.AddBsonPacket(new object(), PacketType.User_Info);
+        if (isWait)
+            ClientSocket.Instance.SendPacketWaitRequest(packet);
+        else
+            ClientSocket.Instance.SendPacket(packet);
+    }
+
+    /// <summary>Opens the shop at its gems.</summary>
+    public void BuyGem()
+    {
+        if (ShopUI.Instance != null)
+            ShopUI.Instance.OnClickTopJewelButton();
+    }
+
+    /// <summary>Opens the shop, where keys are sold.</summary>
+    public void BuyKey()
+    {
+        if (ShopUI.Instance != null)
+            ShopUI.Instance.Send_ShopUI();
     }
 }

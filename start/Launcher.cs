@@ -129,14 +129,22 @@ namespace GameStart
             int dot = target.IndexOf('.');
             Component c = FindComponent(target.Substring(0, dot));
             string method = target.Substring(dot + 1);
-            MethodInfo mi = Array.Find(c.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic),
+            MethodInfo mi = Array.Find(c.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic),
                 m => m.Name == method && m.GetParameters().Length == (arg == null ? 0 : 1));
             if (mi == null) throw new ArgumentException(target + (arg == null ? " takes no call without an argument" : " takes no call with one argument"));
             object value = null;
             if (arg != null)
             {
                 Type pt = mi.GetParameters()[0].ParameterType;
-                value = pt.IsEnum ? Enum.Parse(pt, arg) : Convert.ChangeType(arg, pt, CultureInfo.InvariantCulture);
+                value = pt == typeof(GameObject) ? FindObject(c.transform, arg)
+                    : pt.IsEnum ? Enum.Parse(pt, arg) : Convert.ChangeType(arg, pt, CultureInfo.InvariantCulture);
+            }
+            if (mi.IsStatic)
+            {
+                // A button wired to a static method calls it as it is.
+                try { mi.Invoke(null, arg == null ? null : new[] { value }); }
+                catch (TargetInvocationException e) { throw e.InnerException; }
+                return;
             }
             if (!c.gameObject.activeInHierarchy)
             {
@@ -147,6 +155,16 @@ namespace GameStart
                 return;
             }
             UICamera.Notify(c.gameObject, method, value);
+        }
+
+        /// <summary>The placed object of that name: under the component's object first, else anywhere.</summary>
+        static GameObject FindObject(Transform under, string name)
+        {
+            foreach (Transform t in under.GetComponentsInChildren<Transform>(true))
+                if (t.name == name) return t.gameObject;
+            foreach (GameObject go in Engine.AllGameObjects())
+                if (go.name == name) return go;
+            throw new ArgumentException("nothing placed is named " + name);
         }
 
         /// <summary>Types into a UIInput field, or turns a UIToggle field on or off.</summary>

@@ -66,6 +66,7 @@ namespace GameStart
             announcement.AnnouncementPrefab = Wire(announcement.AnnouncementPrefab, entry);
             announcement.gameObject.SetActive(true);
             PlaceHeroUI(ngui.transform, popup.transform, prefabs.transform);
+            PlaceAdventure(manager, ngui.transform, popup.transform, prefabs.transform);
             Engine.Place("MessageBoxUI", messageBox.transform, true, typeof(MessageBoxUI));
             Engine.Place("ExitMessageBoxUI", messageBox.transform, true, typeof(ExitMessageBoxUI));
             Engine.Place("MessageBox", messageBox.transform, true, typeof(MessageBox));
@@ -86,6 +87,168 @@ namespace GameStart
         }
 
         /// <summary>
+        /// The adventure: its managers (under UIManager, so they persist); the quest lobby with its stage
+        /// map, a quest button and the shard box (eight area tabs in one toggle group, the trade panel
+        /// "Panel" hidden); the hero screen's adventure state with the sweep panel (AdvWipeOut) and the
+        /// guild trial state; the result screen on the popup layer ("Panel_Success", "Panel_Fail", an
+        /// active "UI Camera1", reward and shard templates); the shared hero screens; the adventure
+        /// screen's prefab, which the lobby copies.
+        /// </summary>
+        static void PlaceAdventure(UIManager manager, Transform ngui, Transform popup, Transform prefabs)
+        {
+            foreach (Type t in new[] { typeof(UserInfo), typeof(QuestManager), typeof(PlayerManager), typeof(CharacterManager),
+                typeof(ChallengeBattleManager), typeof(TrialBattleManager), typeof(GuildQuestBattleInfo), typeof(GuildQuestBattleManager) })
+                Engine.Place(t.Name, manager.transform, true, t);
+            Engine.Place("TopInfoUI", ngui, true, typeof(TopInfoUI));
+            GameObject shop = Engine.Place("ShopUI", ngui, true, typeof(UIPanel), typeof(ShopUI));
+            manager._shopUI = Wire(manager._shopUI, shop.GetComponent<UIPanel>());
+
+            QuestLobbyUI lobby = Engine.Place("QuestLobbyUI", ngui, false, typeof(UIPanel), typeof(QuestLobbyUI)).GetComponent<QuestLobbyUI>();
+            manager._questLobbyUI = Wire(manager._questLobbyUI, lobby.GetComponent<UIPanel>());
+            QuestStagePanel stage = Engine.Place("QuestStagePanel", lobby.transform, false, typeof(QuestStagePanel)).GetComponent<QuestStagePanel>();
+            lobby._questStagePanel = Wire(lobby._questStagePanel, stage);
+            Engine.Place("QuestStageButton", stage.transform, true, typeof(UISprite), typeof(BoxCollider), typeof(QuestStageButton));
+            stage._shardUI = Wire(stage._shardUI, PlaceShardUI(lobby.transform));
+            stage.gameObject.SetActive(true);
+            lobby.gameObject.SetActive(true);
+
+            HeroUIStateAdv adv = Engine.Place("HeroUIStateAdv", HeroUIManager.Instance.transform, false, typeof(HeroUIStateAdv)).GetComponent<HeroUIStateAdv>();
+            adv._questPanel.SetActive(false);
+            adv._questName.transform.SetParent(adv._questPanel.transform, false);
+            AdvWipeOut wipeOut = Engine.Place("AdvWipeOut", adv._questPanel.transform, false, typeof(AdvWipeOut)).GetComponent<AdvWipeOut>();
+            wipeOut.wipeOut = Wire(wipeOut.wipeOut, Button("wipeOut", wipeOut.transform));
+            wipeOut.wipeOutTen = Wire(wipeOut.wipeOutTen, Button("wipeOutTen", wipeOut.transform));
+            wipeOut.resetBtn = Wire(wipeOut.resetBtn, Button("resetBtn", wipeOut.transform));
+            wipeOut.advStartBtn = Wire(wipeOut.advStartBtn, Button("advStartBtn", wipeOut.transform));
+            wipeOut.wipeOutLabel.transform.SetParent(wipeOut.wipeOut.transform, false);
+            wipeOut.wipeOutTenLabel.transform.SetParent(wipeOut.wipeOutTen.transform, false);
+            wipeOut.gameObject.SetActive(true);
+            adv.gameObject.SetActive(true);
+            HeroUIManager.Instance._states[(int)HeroUIConst.StateType.kStateAdv] = adv;
+            Engine.Place("HeroUIStateGuildTrial", HeroUIManager.Instance.transform, true, typeof(HeroUIStateGuildTrial));
+
+            GameObject commonUI = Engine.Place("CommonUI", ngui, true, typeof(UIPanel), typeof(CommonUI));
+            manager._commonUI = Wire(manager._commonUI, commonUI.GetComponent<UIPanel>());
+            Engine.Place("CommonInfoUI", popup, true, typeof(CommonInfoUI));
+            Engine.Place("FightRatioUI", popup, true, typeof(FightRatioUI));
+            Engine.Place("AdvScenarioUI", popup, true, typeof(AdvScenarioUI));
+            PlaceAdvQuestResultUI(popup, prefabs);
+
+            Engine.Place("AdvQuestUI", prefabs, true, typeof(AdvQuestUI));
+        }
+
+        /// <summary>The shard box of the stage map, and its trade panel "Panel" (hidden) with the area tabs.</summary>
+        static ShardUI PlaceShardUI(Transform parent)
+        {
+            ShardUI shard = Engine.Place("ShardUI", parent, false, typeof(ShardUI)).GetComponent<ShardUI>();
+            shard._shardPanel.name = "Panel";
+            Transform panel = shard._shardPanel.transform;
+            Transform content = Engine.Place("ContentView", panel, true).transform;
+            Transform normal = Engine.Place("NormalMonster", content, true).transform;
+            Transform boss = Engine.Place("BossMonster", content, true).transform;
+            foreach (Transform monster in new[] { normal, boss })
+            {
+                Engine.Place("TextUI04", monster, true, typeof(UILabel));
+                Engine.Place("TextUI05", monster, true, typeof(UILabel));
+            }
+            Engine.Place("GetNormalButton", normal, true, typeof(UISprite), typeof(BoxCollider));
+            Engine.Place("GetBossButton", boss, true, typeof(UISprite), typeof(BoxCollider));
+            GameObject[] tabs = new GameObject[8];
+            UILabel[] names = new UILabel[8];
+            for (int i = 0; i < tabs.Length; i++)
+            {
+                tabs[i] = Engine.Place("Tab_ShardMenu_Group" + i, panel, true, typeof(UISprite), typeof(BoxCollider), typeof(UIToggle));
+                tabs[i].GetComponent<UIToggle>().group = 1;
+                names[i] = Engine.Place("Label", tabs[i].transform, true, typeof(UILabel)).GetComponent<UILabel>();
+            }
+            shard._TabArea = Wire(shard._TabArea, tabs);
+            shard._tabAreaName = Wire(shard._tabAreaName, names);
+            UISprite[] stars = new UISprite[5];
+            for (int i = 0; i < stars.Length; i++)
+                stars[i] = Engine.Place("Star" + i, shard._bossGradeTable.transform, true, typeof(UISprite)).GetComponent<UISprite>();
+            shard._bossGradeStars = Wire(shard._bossGradeStars, stars);
+            Into(normal, shard._ImageNormalMonster, shard._TextNormalNeedCount, shard._TextNormalMax, shard._TextMyNormalCount,
+                shard._ImageNormalComplete, shard._normalMonsterToolTip, shard._label_shard_consume_count_monster, shard._label_shard_monster_button);
+            Into(boss, shard._ImageBossMonster, shard._TextBossNeedCount, shard._TextBossMax, shard._TextMyBossCount, shard._ImageBossComplete,
+                shard._bossGradeTable, shard._label_shard_get_boss, shard._label_shard_consume_count_boss, shard._label_shard_boss_button);
+            Into(panel, shard._buttonExit, shard._TextMyShardCount, shard._label_shard_panel_title, shard._label_shard_explan,
+                shard._label_shard_monster_count, shard._label_shard_get_monster);
+            Into(panel, shard._ImageAreaShard);
+            Into(panel, shard._TextAreaName);
+            shard._shardPanel.SetActive(false);
+            shard.gameObject.SetActive(true);
+            return shard;
+        }
+
+        /// <summary>
+        /// The battle result: "Panel_Success" (buttons, result, rewards with their arrows and table, hero
+        /// row template) and "Panel_Fail", two camera views over "UI Camera1", the reward and shard
+        /// templates under Prefabs.
+        /// </summary>
+        static void PlaceAdvQuestResultUI(Transform popup, Transform prefabs)
+        {
+            Engine.Place("UI Camera1", popup, true, typeof(Camera));
+            AdvQuestResultUI result = Engine.Place("AdvQuestResultUI", popup, false, typeof(AdvQuestResultUI)).GetComponent<AdvQuestResultUI>();
+            Transform success = result._successPanel.transform;
+            Transform fail = result._failPanel.transform;
+            result._successPanel.name = "Panel_Success";
+            result._failPanel.name = "Panel_Fail";
+            Transform buttons = Engine.Place("Buttons", success, true).transform;
+            foreach (string b in new[] { "Button_StageResult_Ok", "Button_StageResult_Challenge_Ok", "Button_StageResult_NextArea", "Button_StageResult_Replay" })
+                Engine.Place(b, buttons, true, typeof(UISprite), typeof(UIButton));
+            Transform failButtons = Engine.Place("Buttons", Engine.Place("Panel_Result", fail, true).transform, true).transform;
+            foreach (string b in new[] { "Button_StageResult_NextArea", "Button_StageResult_Replay" })
+                Engine.Place(b, failButtons, true, typeof(UISprite), typeof(UIButton));
+            Transform advResult = Engine.Place("AdvResult", success, true).transform;
+            Engine.Place("StarLevel", advResult, true);
+            Engine.Place("CostTime", advResult, true);
+            Transform reward = Engine.Place("AdvReward", success, true).transform;
+            Engine.Place("ArrowLeft", reward, true, typeof(UISprite));
+            Engine.Place("ArrowRight", reward, true, typeof(UISprite));
+            Into(reward, result.DragPanel);
+            result.rewardTable.transform.SetParent(result.DragPanel.transform, false);
+            result.rewardTable.sorting = UITable.Sorting.Alphabetic;
+            UISprite[] stars = new UISprite[3];
+            for (int i = 0; i < stars.Length; i++)
+                stars[i] = Engine.Place("Star" + i, advResult.Find("StarLevel"), true, typeof(UISprite)).GetComponent<UISprite>();
+            result.stars = Wire(result.stars, stars);
+            result.camerViews = new[] { Engine.Place("CameraView0", success, true, typeof(UIViewport)), Engine.Place("CameraView1", fail, true, typeof(UIViewport)) };
+            Into(success, result._label_Success_Gold, result._label_Success_GetExp, result._obj_Success_VipGold, result._obj_Success_VipExp,
+                result._obj_Success_EventGold, result._label_Success_CurrentArea, result._staticLabel_Exp, result._staticLabel_Gold,
+                result._buttonLabel_Success_NextArea, result._staticLabel_BonusReward);
+            Into(fail, result._label_Fail_Gold, result._label_Fail_GetExp, result._obj_Fail_VipGold, result._obj_Fail_VipExp,
+                result._obj_Fail_EventGold, result._label_Fail_CurrentArea, result._staticLabel_Exp2, result._staticLabel_Gold2,
+                result._buttonLabel_Fail_NextArea, result._result_Tip_UI, result.BattleDefeatTip1, result.BattleDefeatTip2, result.BattleDefeatTip3);
+            Into(result._obj_Success_VipGold.transform, result._label_Success_VipGold);
+            Into(result._obj_Success_VipExp.transform, result._label_Success_VipGetExp);
+            Into(result._obj_Success_EventGold.transform, result._label_Success_EventGold);
+            Into(result._obj_Fail_VipGold.transform, result._label_Fail_VipGold);
+            Into(result._obj_Fail_VipExp.transform, result._label_Fail_VipGetExp);
+            Into(result._obj_Fail_EventGold.transform, result._label_Fail_EventGold);
+            Into(result.camerViews[0].transform, result._successHeroSlot);
+            Into(result.camerViews[1].transform, result._failHeroSlot);
+            foreach (AdvQuestResultHeroSlot slot in result._successHeroSlot) slot.gameObject.SetActive(false);
+            foreach (AdvQuestResultHeroSlot slot in result._failHeroSlot) slot.gameObject.SetActive(false);
+            result._result_Tip_UI.gameObject.SetActive(false);
+            result.rewardDemo = Wire(result.rewardDemo, Engine.Place("rewardDemo", prefabs, true, typeof(AdvQuestResultGetItem)));
+            result.shardDemo = Wire(result.shardDemo, Engine.Place("shardDemo", prefabs, true, typeof(AdvQuestResultGetItem)));
+            result.gameObject.SetActive(true);
+        }
+
+        /// <summary>A button as AdvWipeOut's need: a sprite and a collider.</summary>
+        static GameObject Button(string name, Transform parent)
+        {
+            return Engine.Place(name, parent, true, typeof(UISprite), typeof(BoxCollider));
+        }
+
+        /// <summary>Moves placed objects under another parent, as the screen's layout has them.</summary>
+        static void Into(Transform parent, params UnityEngine.Object[] objects)
+        {
+            foreach (UnityEngine.Object o in objects)
+                (o is GameObject go ? go.transform : ((Component)o).transform).SetParent(parent, false);
+        }
+
+        /// <summary>
         /// The test map: the main camera (with its motion blur), a 100 x 100 ground whose top is at
         /// y = 0, and the player, which MapTestSceneMain moves with its NavMeshAgent.
         /// </summary>
@@ -98,6 +261,13 @@ namespace GameStart
             ground.GetComponent<BoxCollider>().size = new Vector3(100, 1, 100);
             ground.transform.position = new Vector3(0, -0.5f, 0);
             Engine.Place("Player", null, true, typeof(NavMeshAgent), typeof(MapTestSceneMain));
+        }
+
+        /// <summary>Points an array field at placed scene objects instead of the blank placeholders it got.</summary>
+        static T[] Wire<T>(T[] placeholders, T[] real) where T : UnityEngine.Object
+        {
+            foreach (T p in placeholders) Wire(p, p);
+            return real;
         }
 
         /// <summary>Points a field at a placed scene object instead of the blank placeholder it got.</summary>

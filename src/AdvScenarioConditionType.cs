@@ -1,0 +1,7 @@
+/// <summary>
+/// When an adventure scenario plays.
+/// </summary>
+public enum AdvScenarioConditionType
+{
+    kAdventureClear,
+}

@@ -1,0 +1,10 @@
+/// <summary>
+/// The kind of battle whose result AdvQuestResultUI shows.
+/// </summary>
+public enum BattleTypeEnum
+{
+    kAdvQuest,
+    kBattleChallenge,
+    kBatttleTrial,
+    kGuildQuest,
+}

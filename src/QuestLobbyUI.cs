@@ -1,0 +1,33 @@
+using UnityEngine;
+
+/// <summary>
+/// The adventure lobby: the stage map of common or elite quests.
+/// </summary>
+public class QuestLobbyUI : MonoBehaviour
+{
+    public static QuestLobbyUI Instance;
+
+    public QuestStagePanel _questStagePanel;
+
+    void Awake()
+    {
+        Instance = this;
+    }
+
+    public void Show()
+    {
+        gameObject.SetActive(true);
+    }
+
+    public void Hide()
+    {
+        gameObject.SetActive(false);
+    }
+
+    /// <summary>Shows the map's quests of that type, at the current stage.</summary>
+    public void ChangeQuestType(QuestType type)
+    {
+        QuestManager.Instance.questType = type;
+        _questStagePanel.SetStage(_questStagePanel.GetStageIdx(), (int)type);
+    }
+}

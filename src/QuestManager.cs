@@ -1,0 +1,62 @@
+using UnityEngine;
+
+/// <summary>
+/// The adventure's current quest: its id and index, type and stars, and what the last run won.
+/// Quest ids count from 10001 (common) and 20001 (elite), ten quests a stage.
+/// </summary>
+public class QuestManager : MonoBehaviour
+{
+    public static QuestManager Instance;
+
+    public int CurCurQuestID;
+    public int CurStarLevel;
+    public QuestType questType;
+    public bool IsGuildTrialMode;
+    public bool IsAuto;
+
+    /// <summary>The quest's index among its type's quests: stage × 10 + its place in the stage.</summary>
+    public int _currentQuestIdx;
+
+    public int _getGold;
+    public int _getExp;
+    public bool _bQuestClear;
+
+    void Awake()
+    {
+        Instance = this;
+    }
+
+    /// <summary>Makes the quest at that place of that stage, of the current type, the current one.</summary>
+    public void SetCurQuestID(int stageIdx, int idx)
+    {
+        _currentQuestIdx = stageIdx * 10 + idx;
+        CurCurQuestID = (questType == QuestType.Elite ? 20001 : 10001) + _currentQuestIdx;
+    }
+
+    /// <summary>Takes the current quest's stars from the player's record (0 without one).</summary>
+    public void SetCurQuestInfo()
+    {
+        QuestInfo info = UserInfo.Instance.UserInfoData.GetQuestInfo(CurCurQuestID);
+        CurStarLevel = info == null ? 0 : info.stars;
+    }
+
+    /// <summary>The current quest's record takes the runs left that the server sent.</summary>
+    public void SyncQuestInfo(int wipeOutTimes)
+    {
+        QuestInfo info = UserInfo.Instance.UserInfoData.GetQuestInfo(CurCurQuestID);
+        if (info != null)
+            info.wipeOutTimes = wipeOutTimes;
+    }
+
+    public string GetQuestName()
+    {
+        QuestTableData data = Table<QuestTableData>.GetProperty(CurCurQuestID);
+        return data == null ? string.Empty : data.name;
+    }
+
+    /// <summary>Whether the bag (Inventory_Max stacks) has room for that many more items.</summary>
+    public bool EnoughItemCntInBag(int itemCnt, int equipCnt)
+    {
+        return ItemInven.Instance.InfoLilsts.Count + itemCnt <= GlobalTable.GetNote("Inventory_Max");
+    }
+}
