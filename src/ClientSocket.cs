@@ -131,6 +131,11 @@ public class ClientSocket
     /// </summary>
     public S2C_Login _loginResult;
 
+    /// <summary>
+    /// While the tutorial plays.
+    /// </summary>
+    public bool _isTutorial;
+
     S2C_PreLogin _preLoginResult;
 
     /// <summary>

@@ -66,6 +66,12 @@ public class PlatformContext
         Sdk.Login(type);
     }
 
+    /// <summary>Pays for a product on the platform, which answers BuyProductCB.</summary>
+    public void BuyProduct(string productId)
+    {
+        Sdk.Pay(productId);
+    }
+
     public void SetDevilerUrl(string url)
     {
         Sdk.SetDeliverUrl(url);

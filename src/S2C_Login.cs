@@ -4,4 +4,6 @@
 public class S2C_Login
 {
     public string nickname;
+    public int rmb;
+    public int vip;
 }

@@ -8,6 +8,8 @@ public class UserInfo : MonoBehaviour
 {
     public static UserInfo Instance;
 
+    public UserInfoData UserInfoData = new UserInfoData();
+
     void Awake()
     {
         Instance = this;
@@ -19,5 +21,16 @@ public class UserInfo : MonoBehaviour
         CPacket packet = new CPacket();
         packet.AddBsonPacket(new C2S_BuyGem(), PacketType.Shop_buyGem);
         ClientSocket.Instance.SendPacket(packet);
+    }
+
+    /// <summary>The VIP grade of the login result.</summary>
+    public int GetVipGrade()
+    {
+        return ClientSocket.Instance._loginResult.vip;
+    }
+
+    public VipTableData GetVipTableData()
+    {
+        return VipTable.GetPropertyFromGrade(GetVipGrade());
     }
 }

@@ -65,6 +65,7 @@ namespace GameStart
             AnnouncementUI announcement = Engine.Place("AnnouncementUI", popup.transform, false, typeof(AnnouncementUI)).GetComponent<AnnouncementUI>();
             announcement.AnnouncementPrefab = Wire(announcement.AnnouncementPrefab, entry);
             announcement.gameObject.SetActive(true);
+            PlaceLobbyPopups(manager, ngui, popup, prefabs);
             Engine.Place("MessageBoxUI", messageBox.transform, true, typeof(MessageBoxUI));
             Engine.Place("ExitMessageBoxUI", messageBox.transform, true, typeof(ExitMessageBoxUI));
             Engine.Place("MessageBox", messageBox.transform, true, typeof(MessageBox));
@@ -72,6 +73,72 @@ namespace GameStart
 
             // Its Start begins the login.
             Engine.Place("LoginMain", null, true, typeof(LoginMain));
+        }
+
+        /// <summary>
+        /// The top bar, the shop and the notices on the NGUI layer; the VIP screen, the event popup and
+        /// the collect event on the popup layer; the rank row template; the player and the shared links.
+        /// </summary>
+        static void PlaceLobbyPopups(UIManager manager, UIRoot ngui, UIRoot popup, GameObject prefabs)
+        {
+            Engine.Place("UserInfo", null, true, typeof(UserInfo));
+            Engine.Place("LinkObjects", null, true, typeof(LinkObjects));
+
+            Engine.Place("TopInfoUI", ngui.transform, true, typeof(TopInfoUI));
+            GameObject shop = Engine.Place("ShopUI", ngui.transform, true, typeof(UIPanel), typeof(ShopUI));
+            manager._shopUI = Wire(manager._shopUI, shop.GetComponent<UIPanel>());
+            // The notice roll: a label that a position tween carries across the screen.
+            InGameNoticeUI notice = Engine.Place("InGameNoticeUI", ngui.transform, false, typeof(InGameNoticeUI)).GetComponent<InGameNoticeUI>();
+            GameObject roll = Engine.Place("RollLabel", notice._rollSubtitles.transform, true, typeof(UILabel), typeof(TweenPosition));
+            TweenPosition move = roll.GetComponent<TweenPosition>();
+            move.from = new Vector3(700f, 0f, 0f);
+            move.to = new Vector3(-700f, 0f, 0f);
+            move.duration = 6f;
+            move.enabled = false;
+            notice._rollLabels = Wire(notice._rollLabels, roll.GetComponent<UILabel>());
+            notice.gameObject.SetActive(true);
+
+            Engine.Place("VipUI", popup.transform, true, typeof(VipUI));
+            // Five button cases: first buy, month package, event package (two orders), type 4; each
+            // buy button is named as OnClickProduct's cases and carries its label.
+            BigSizeEventPopupUI eventPopup = Engine.Place("BigSizeEventPopupUI", popup.transform, false, typeof(BigSizeEventPopupUI)).GetComponent<BigSizeEventPopupUI>();
+            string[][] cases =
+            {
+                new[] { "Btn_First_0", "Btn_First_1", "Btn_First_2" },
+                new[] { "Btn_Package" },
+                new[] { "Btn_OneChance0_0", "Btn_OneChance0_1", "Btn_OneChance0_2" },
+                new[] { "Btn_OneChance1_0", "Btn_OneChance1_1", "Btn_OneChance1_2" },
+                new string[0],
+            };
+            System.Collections.Generic.List<GameObject> buttons = new System.Collections.Generic.List<GameObject>();
+            System.Collections.Generic.List<UILabel> labels = new System.Collections.Generic.List<UILabel>();
+            GameObject[] caseObjects = new GameObject[cases.Length];
+            for (int i = 0; i < cases.Length; i++)
+            {
+                caseObjects[i] = Engine.Place("Case_" + i, eventPopup.transform, true);
+                foreach (string name in cases[i])
+                {
+                    GameObject button = Engine.Place(name, caseObjects[i].transform, true, typeof(UIButton));
+                    buttons.Add(button);
+                    labels.Add(Engine.Place("Label", button.transform, true, typeof(UILabel)).GetComponent<UILabel>());
+                }
+            }
+            eventPopup._btn_Case = WireAll(eventPopup._btn_Case, caseObjects);
+            eventPopup._btn_Event = WireAll(eventPopup._btn_Event, buttons.ToArray());
+            eventPopup._label_btn = WireAll(eventPopup._label_btn, labels.ToArray());
+            eventPopup._event_Popup = Wire(eventPopup._event_Popup, eventPopup.gameObject);
+            eventPopup.gameObject.SetActive(true);
+
+            // The rank row template has two rewards.
+            EventCollectRankRewardSlotUI rankRow = Engine.Place("EventCollectRankRewardSlotUI", prefabs.transform, false, typeof(EventCollectRankRewardSlotUI)).GetComponent<EventCollectRankRewardSlotUI>();
+            rankRow._sprite_Item = Keep(rankRow._sprite_Item, 2);
+            rankRow._label_Item = Keep(rankRow._label_Item, 2);
+            rankRow.gameObject.SetActive(true);
+            EventCollectUI collect = Engine.Place("EventCollectUI", popup.transform, false, typeof(EventCollectUI)).GetComponent<EventCollectUI>();
+            collect._rankRewardSlotPrefab = Wire(collect._rankRewardSlotPrefab, rankRow.gameObject);
+            GameObject grid = Engine.Place("Grid", collect._rankRewardPanel.transform, true, typeof(UIGrid));
+            collect._grid_RankReward = Wire(collect._grid_RankReward, grid.GetComponent<UIGrid>());
+            collect.gameObject.SetActive(true);
         }
 
         /// <summary>
@@ -89,11 +156,30 @@ namespace GameStart
             Engine.Place("Player", null, true, typeof(NavMeshAgent), typeof(MapTestSceneMain));
         }
 
+        /// <summary>Points an array field at placed scene objects instead of the blank placeholders it got.</summary>
+        static T[] WireAll<T>(T[] placeholders, T[] real) where T : UnityEngine.Object
+        {
+            foreach (T p in placeholders) Drop(p);
+            return real;
+        }
+
+        /// <summary>Keeps the first n of an array field's blank placeholders.</summary>
+        static T[] Keep<T>(T[] placeholders, int n) where T : UnityEngine.Object
+        {
+            for (int i = n; i < placeholders.Length; i++) Drop(placeholders[i]);
+            return placeholders[..n];
+        }
+
         /// <summary>Points a field at a placed scene object instead of the blank placeholder it got.</summary>
         static T Wire<T>(T placeholder, T real) where T : UnityEngine.Object
         {
-            UnityEngine.Object.DestroyImmediate(placeholder is Component c ? c.gameObject : placeholder);
+            Drop(placeholder);
             return real;
+        }
+
+        static void Drop(UnityEngine.Object placeholder)
+        {
+            UnityEngine.Object.DestroyImmediate(placeholder is Component c ? c.gameObject : placeholder);
         }
     }
 }

@@ -1,0 +1,7 @@
+/// <summary>
+/// One message of S2C_InGameNotice.
+/// </summary>
+public class NoticeMessage
+{
+    public string msg;
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// A reply's result.
+/// </summary>
+public enum PACKETRESULT
+{
+    SUCCESS = 0,
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// A quest that the player has.
+/// </summary>
+public class QuestInfo
+{
+    public int id;
+}

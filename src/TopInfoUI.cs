@@ -1,0 +1,73 @@
+using UnityEngine;
+
+/// <summary>
+/// The top bar over the screens: the open screen's state, set by ChangeState.
+/// </summary>
+public class TopInfoUI : MonoBehaviour
+{
+    public static TopInfoUI Instance;
+
+    public enum TopInfoUIState
+    {
+        kTownLobby,
+        kQuestLobby,
+        kPvpMode,
+        kPvpTeam,
+        kPvpArena,
+        kMagicTrialUI,
+        kMagicDragonBoxUI,
+        kKnightDuelUI,
+        kFriendUI,
+        kFightRankUI,
+        kTownPlaceUI,
+        kTownUpgradeCompoundUI,
+        kTownBattleLobby,
+        kTownBattleMode,
+        kTownBattlePve,
+        kSkillUpgrade,
+        kHeroUIAdv,
+        kHeroUIAdvTeam,
+        kHeroUIChallengeTeam,
+        kHeroUIHerit,
+        kHeroUIMix,
+        kHeroUIPvpArena,
+        kHeroUIPvpArenaTeam,
+        kHeroUIPvpTeamTeam,
+        kHeroUITeam,
+        kHeroUITownBattleMapEnemyInfo,
+        kHeroUITownBattleTeam,
+        kHeroUITownBattleToShop,
+        kHeroUpCompound,
+        kHeroPictureCompound,
+        kHeroMagicTrialTeam,
+        kGuildUI,
+        kGuildRank,
+        kGuildFeedBoss,
+        kGuildQuestSelect,
+        kGuildAtlarSwitch,
+        kActivityUIshop,
+    }
+
+    public TopInfoUIState _state;
+
+    void Awake()
+    {
+        Instance = this;
+        gameObject.SetActive(false);
+    }
+
+    public void Show()
+    {
+        gameObject.SetActive(true);
+    }
+
+    public void Hide()
+    {
+        gameObject.SetActive(false);
+    }
+
+    public void ChangeState(TopInfoUIState state)
+    {
+        _state = state;
+    }
+}
