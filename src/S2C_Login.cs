@@ -4,4 +4,10 @@
 public class S2C_Login
 {
     public string nickname;
+    public string userID;
+    public int rmb;
+    public int vip;
+    public int tutorial;
+    public string guildID = "-1";
+    public bool reward;
 }

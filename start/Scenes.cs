@@ -44,7 +44,8 @@ namespace GameStart
             manager._messageBoxLayerUIRoot = Wire(manager._messageBoxLayerUIRoot, messageBox);
             manager.gameObject.SetActive(true);
 
-            Engine.Place("Main", null, true, typeof(Main));
+            // Managers that live as long as the game ride on Main's object, which persists across scene loads.
+            Engine.Place("Main", null, true, typeof(Main), typeof(UserInfo), typeof(HeroInven), typeof(ItemInven));
             Engine.Place("PacketManager", null, true, typeof(PacketManager));
             Engine.Place("PlatformHelper", null, true, typeof(PlatformHelper));
 
