@@ -9,5 +9,6 @@ public class S2C_Login
     public int vip;
     public int tutorial;
     public string guildID = "-1";
+    public DailyRewardUIData dailyReward;
     public bool reward;
 }
