@@ -1,12 +1,13 @@
 using UnityEngine;
 
 /// <summary>
-/// Shared assets that scene objects link to: the icon atlases.
+/// The shared art that screens link to: the hero and item atlases.
 /// </summary>
 public class LinkObjects : MonoBehaviour
 {
     public static LinkObjects Instance;
 
+    public UIAtlas HeroAtlas;
     public UIAtlas ItemAtlas;
     public UIAtlas ItemAtlasPlus;
 

@@ -16,6 +16,7 @@ public class ShopUI : MonoBehaviour
     void Awake()
     {
         Instance = this;
+        gameObject.SetActive(false);
     }
 
     /// <summary>Opens the shop on its gem tab.</summary>

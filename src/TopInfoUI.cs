@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// The top bar over the screens: the open screen's state, set by ChangeState.
+/// The top bar over the lobby and the screens, in the state of the screen under it (ChangeState).
 /// </summary>
 public class TopInfoUI : MonoBehaviour
 {
@@ -48,7 +48,8 @@ public class TopInfoUI : MonoBehaviour
         kActivityUIshop,
     }
 
-    public TopInfoUIState _state;
+    public TopInfoUIState _state = TopInfoUIState.kTownLobby;
+    public TopInfoUIState _preState = TopInfoUIState.kTownLobby;
 
     void Awake()
     {
@@ -68,6 +69,7 @@ public class TopInfoUI : MonoBehaviour
 
     public void ChangeState(TopInfoUIState state)
     {
+        _preState = _state;
         _state = state;
     }
 }

@@ -8,6 +8,7 @@ public class UserInfo : MonoBehaviour
 {
     public static UserInfo Instance;
 
+    /// <summary>The account as the last User_Info reply sent it.</summary>
     public UserInfoData UserInfoData = new UserInfoData();
 
     void Awake()

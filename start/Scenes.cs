@@ -44,7 +44,8 @@ namespace GameStart
             manager._messageBoxLayerUIRoot = Wire(manager._messageBoxLayerUIRoot, messageBox);
             manager.gameObject.SetActive(true);
 
-            Engine.Place("Main", null, true, typeof(Main));
+            // Managers that live as long as the game ride on Main's object, which persists across scene loads.
+            Engine.Place("Main", null, true, typeof(Main), typeof(UserInfo), typeof(HeroInven), typeof(ItemInven));
             Engine.Place("PacketManager", null, true, typeof(PacketManager));
             Engine.Place("PlatformHelper", null, true, typeof(PlatformHelper));
 
@@ -66,6 +67,7 @@ namespace GameStart
             announcement.AnnouncementPrefab = Wire(announcement.AnnouncementPrefab, entry);
             announcement.gameObject.SetActive(true);
             PlaceLobbyPopups(manager, ngui, popup, prefabs);
+            PlaceHeroUI(ngui.transform, popup.transform, prefabs.transform);
             Engine.Place("MessageBoxUI", messageBox.transform, true, typeof(MessageBoxUI));
             Engine.Place("ExitMessageBoxUI", messageBox.transform, true, typeof(ExitMessageBoxUI));
             Engine.Place("MessageBox", messageBox.transform, true, typeof(MessageBox));
@@ -77,11 +79,10 @@ namespace GameStart
 
         /// <summary>
         /// The top bar, the shop and the notices on the NGUI layer; the VIP screen, the event popup and
-        /// the collect event on the popup layer; the rank row template; the player and the shared links.
+        /// the collect event on the popup layer; the rank row template; the shared links.
         /// </summary>
         static void PlaceLobbyPopups(UIManager manager, UIRoot ngui, UIRoot popup, GameObject prefabs)
         {
-            Engine.Place("UserInfo", null, true, typeof(UserInfo));
             Engine.Place("LinkObjects", null, true, typeof(LinkObjects));
 
             Engine.Place("TopInfoUI", ngui.transform, true, typeof(TopInfoUI));
@@ -139,6 +140,16 @@ namespace GameStart
             GameObject grid = Engine.Place("Grid", collect._rankRewardPanel.transform, true, typeof(UIGrid));
             collect._grid_RankReward = Wire(collect._grid_RankReward, grid.GetComponent<UIGrid>());
             collect.gameObject.SetActive(true);
+        }
+
+        /// <summary>
+        /// The hero screen: its manager with a state object per state (each active, its panel hidden).
+        /// The screen itself is hidden until the lobby shows it.
+        /// </summary>
+        static void PlaceHeroUI(Transform ngui, Transform popup, Transform prefabs)
+        {
+            HeroUIManager manager = Engine.Place("HeroUIManager", ngui, true, typeof(HeroUIManager)).GetComponent<HeroUIManager>();
+            manager.gameObject.SetActive(false);
         }
 
         /// <summary>
