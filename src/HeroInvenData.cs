@@ -1,8 +1,11 @@
 /// <summary>
-/// The player's parties: the chosen one, and each party's hero uids.
+/// The Hero_Inven reply: the player's heroes, the parties (three uids each) and the chosen one,
+/// and the master heroes' table ids.
 /// </summary>
 public class HeroInvenData
 {
+    public HeroInfo[] hero = new HeroInfo[0];
+    public int[][] party = new int[0][];
     public int selectPartyNumber;
-    public int[][] party = new int[][] { new int[3], new int[3], new int[3] };
+    public int[] hero_master_ids = new int[0];
 }

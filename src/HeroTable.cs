@@ -1,5 +1,5 @@
 /// <summary>
-/// The hero table, found by hero id.
+/// The hero table (Resources/Table/HeroTableData.json).
 /// </summary>
 public class HeroTable
 {

@@ -9,6 +9,7 @@ public class UserInfo : MonoBehaviour
 {
     public static UserInfo Instance;
 
+    /// <summary>The account as the last User_Info reply sent it.</summary>
     public UserInfoData UserInfoData = new UserInfoData();
 
     /// <summary>The server's events that are running now.</summary>
@@ -27,10 +28,10 @@ public class UserInfo : MonoBehaviour
         ClientSocket.Instance.SendPacket(packet);
     }
 
-    /// <summary>The VIP grade of the login.</summary>
+    /// <summary>The VIP grade of the login result.</summary>
     public int GetVipGrade()
     {
-        return ClientSocket.Instance._loginResult == null ? 0 : ClientSocket.Instance._loginResult.vip;
+        return ClientSocket.Instance._loginResult.vip;
     }
 
     public VipTableData GetVipTableData()
@@ -66,10 +67,10 @@ public class UserInfo : MonoBehaviour
             ShopUI.Instance.OnClickTopJewelButton();
     }
 
-    /// <summary>Opens the shop, where keys are sold.</summary>
+    /// <summary>Opens the shop at its gems, which buy keys.</summary>
     public void BuyKey()
     {
         if (ShopUI.Instance != null)
-            ShopUI.Instance.Send_ShopUI();
+            ShopUI.Instance.OnClickTopJewelButton();
     }
 }

@@ -1,10 +1,10 @@
-/// <summary>
-/// The VIP table, found by grade.
-/// </summary>
 public class VipTable
 {
+    /// <summary>
+    /// The row of that VIP grade; null when the table has none.
+    /// </summary>
     public static VipTableData GetPropertyFromGrade(int grade)
     {
-        return Table<VipTableData>.TableList.Find(data => data.Grade == grade);
+        return System.Array.Find(Table<VipTableData>.DataList, row => row.Grade == grade);
     }
 }

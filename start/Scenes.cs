@@ -44,7 +44,8 @@ namespace GameStart
             manager._messageBoxLayerUIRoot = Wire(manager._messageBoxLayerUIRoot, messageBox);
             manager.gameObject.SetActive(true);
 
-            Engine.Place("Main", null, true, typeof(Main));
+            // Managers that live as long as the game ride on Main's object, which persists across scene loads.
+            Engine.Place("Main", null, true, typeof(Main), typeof(UserInfo), typeof(HeroInven), typeof(ItemInven));
             Engine.Place("PacketManager", null, true, typeof(PacketManager));
             Engine.Place("PlatformHelper", null, true, typeof(PlatformHelper));
 
@@ -65,6 +66,7 @@ namespace GameStart
             AnnouncementUI announcement = Engine.Place("AnnouncementUI", popup.transform, false, typeof(AnnouncementUI)).GetComponent<AnnouncementUI>();
             announcement.AnnouncementPrefab = Wire(announcement.AnnouncementPrefab, entry);
             announcement.gameObject.SetActive(true);
+            PlaceLobbyPopups(manager, ngui, popup, prefabs);
             PlaceHeroUI(ngui.transform, popup.transform, prefabs.transform);
             PlaceAdventure(manager, ngui.transform, popup.transform, prefabs.transform);
             Engine.Place("MessageBoxUI", messageBox.transform, true, typeof(MessageBoxUI));
@@ -74,6 +76,71 @@ namespace GameStart
 
             // Its Start begins the login.
             Engine.Place("LoginMain", null, true, typeof(LoginMain));
+        }
+
+        /// <summary>
+        /// The top bar, the shop and the notices on the NGUI layer; the VIP screen, the event popup and
+        /// the collect event on the popup layer; the rank row template; the shared links.
+        /// </summary>
+        static void PlaceLobbyPopups(UIManager manager, UIRoot ngui, UIRoot popup, GameObject prefabs)
+        {
+            Engine.Place("LinkObjects", null, true, typeof(LinkObjects));
+
+            Engine.Place("TopInfoUI", ngui.transform, true, typeof(TopInfoUI));
+            GameObject shop = Engine.Place("ShopUI", ngui.transform, true, typeof(UIPanel), typeof(ShopUI));
+            manager._shopUI = Wire(manager._shopUI, shop.GetComponent<UIPanel>());
+            // The notice roll: a label that a position tween carries across the screen.
+            InGameNoticeUI notice = Engine.Place("InGameNoticeUI", ngui.transform, false, typeof(InGameNoticeUI)).GetComponent<InGameNoticeUI>();
+            GameObject roll = Engine.Place("RollLabel", notice._rollSubtitles.transform, true, typeof(UILabel), typeof(TweenPosition));
+            TweenPosition move = roll.GetComponent<TweenPosition>();
+            move.from = new Vector3(700f, 0f, 0f);
+            move.to = new Vector3(-700f, 0f, 0f);
+            move.duration = 6f;
+            move.enabled = false;
+            notice._rollLabels = Wire(notice._rollLabels, roll.GetComponent<UILabel>());
+            notice.gameObject.SetActive(true);
+
+            Engine.Place("VipUI", popup.transform, true, typeof(VipUI));
+            // Five button cases: first buy, month package, event package (two orders), type 4; each
+            // buy button is named as OnClickProduct's cases and carries its label.
+            BigSizeEventPopupUI eventPopup = Engine.Place("BigSizeEventPopupUI", popup.transform, false, typeof(BigSizeEventPopupUI)).GetComponent<BigSizeEventPopupUI>();
+            string[][] cases =
+            {
+                new[] { "Btn_First_0", "Btn_First_1", "Btn_First_2" },
+                new[] { "Btn_Package" },
+                new[] { "Btn_OneChance0_0", "Btn_OneChance0_1", "Btn_OneChance0_2" },
+                new[] { "Btn_OneChance1_0", "Btn_OneChance1_1", "Btn_OneChance1_2" },
+                new string[0],
+            };
+            System.Collections.Generic.List<GameObject> buttons = new System.Collections.Generic.List<GameObject>();
+            System.Collections.Generic.List<UILabel> labels = new System.Collections.Generic.List<UILabel>();
+            GameObject[] caseObjects = new GameObject[cases.Length];
+            for (int i = 0; i < cases.Length; i++)
+            {
+                caseObjects[i] = Engine.Place("Case_" + i, eventPopup.transform, true);
+                foreach (string name in cases[i])
+                {
+                    GameObject button = Engine.Place(name, caseObjects[i].transform, true, typeof(UIButton));
+                    buttons.Add(button);
+                    labels.Add(Engine.Place("Label", button.transform, true, typeof(UILabel)).GetComponent<UILabel>());
+                }
+            }
+            eventPopup._btn_Case = WireAll(eventPopup._btn_Case, caseObjects);
+            eventPopup._btn_Event = WireAll(eventPopup._btn_Event, buttons.ToArray());
+            eventPopup._label_btn = WireAll(eventPopup._label_btn, labels.ToArray());
+            eventPopup._event_Popup = Wire(eventPopup._event_Popup, eventPopup.gameObject);
+            eventPopup.gameObject.SetActive(true);
+
+            // The rank row template has two rewards.
+            EventCollectRankRewardSlotUI rankRow = Engine.Place("EventCollectRankRewardSlotUI", prefabs.transform, false, typeof(EventCollectRankRewardSlotUI)).GetComponent<EventCollectRankRewardSlotUI>();
+            rankRow._sprite_Item = Keep(rankRow._sprite_Item, 2);
+            rankRow._label_Item = Keep(rankRow._label_Item, 2);
+            rankRow.gameObject.SetActive(true);
+            EventCollectUI collect = Engine.Place("EventCollectUI", popup.transform, false, typeof(EventCollectUI)).GetComponent<EventCollectUI>();
+            collect._rankRewardSlotPrefab = Wire(collect._rankRewardSlotPrefab, rankRow.gameObject);
+            GameObject grid = Engine.Place("Grid", collect._rankRewardPanel.transform, true, typeof(UIGrid));
+            collect._grid_RankReward = Wire(collect._grid_RankReward, grid.GetComponent<UIGrid>());
+            collect.gameObject.SetActive(true);
         }
 
         /// <summary>
@@ -87,7 +154,7 @@ namespace GameStart
         }
 
         /// <summary>
-        /// The adventure: its managers (under UIManager, so they persist); the quest lobby with its stage
+        /// The adventure: its managers (on Main's object, so they persist); the quest lobby with its stage
         /// map, a quest button and the shard box (eight area tabs in one toggle group, the trade panel
         /// "Panel" hidden); the hero screen's adventure state with the sweep panel (AdvWipeOut) and the
         /// guild trial state; the result screen on the popup layer ("Panel_Success", "Panel_Fail", an
@@ -96,12 +163,9 @@ namespace GameStart
         /// </summary>
         static void PlaceAdventure(UIManager manager, Transform ngui, Transform popup, Transform prefabs)
         {
-            foreach (Type t in new[] { typeof(UserInfo), typeof(QuestManager), typeof(PlayerManager), typeof(CharacterManager),
-                typeof(ChallengeBattleManager), typeof(TrialBattleManager), typeof(GuildQuestBattleInfo), typeof(GuildQuestBattleManager) })
-                Engine.Place(t.Name, manager.transform, true, t);
-            Engine.Place("TopInfoUI", ngui, true, typeof(TopInfoUI));
-            GameObject shop = Engine.Place("ShopUI", ngui, true, typeof(UIPanel), typeof(ShopUI));
-            manager._shopUI = Wire(manager._shopUI, shop.GetComponent<UIPanel>());
+            foreach (Type t in new[] { typeof(QuestManager), typeof(PlayerManager), typeof(CharacterManager), typeof(ChallengeBattleManager),
+                typeof(TrialBattleManager), typeof(GuildQuestBattleInfo), typeof(GuildQuestBattleManager) })
+                Main.Instance.gameObject.AddComponent(t);
 
             QuestLobbyUI lobby = Engine.Place("QuestLobbyUI", ngui, false, typeof(UIPanel), typeof(QuestLobbyUI)).GetComponent<QuestLobbyUI>();
             manager._questLobbyUI = Wire(manager._questLobbyUI, lobby.GetComponent<UIPanel>());
@@ -161,12 +225,12 @@ namespace GameStart
                 tabs[i].GetComponent<UIToggle>().group = 1;
                 names[i] = Engine.Place("Label", tabs[i].transform, true, typeof(UILabel)).GetComponent<UILabel>();
             }
-            shard._TabArea = Wire(shard._TabArea, tabs);
-            shard._tabAreaName = Wire(shard._tabAreaName, names);
+            shard._TabArea = WireAll(shard._TabArea, tabs);
+            shard._tabAreaName = WireAll(shard._tabAreaName, names);
             UISprite[] stars = new UISprite[5];
             for (int i = 0; i < stars.Length; i++)
                 stars[i] = Engine.Place("Star" + i, shard._bossGradeTable.transform, true, typeof(UISprite)).GetComponent<UISprite>();
-            shard._bossGradeStars = Wire(shard._bossGradeStars, stars);
+            shard._bossGradeStars = WireAll(shard._bossGradeStars, stars);
             Into(normal, shard._ImageNormalMonster, shard._TextNormalNeedCount, shard._TextNormalMax, shard._TextMyNormalCount,
                 shard._ImageNormalComplete, shard._normalMonsterToolTip, shard._label_shard_consume_count_monster, shard._label_shard_monster_button);
             Into(boss, shard._ImageBossMonster, shard._TextBossNeedCount, shard._TextBossMax, shard._TextMyBossCount, shard._ImageBossComplete,
@@ -211,7 +275,7 @@ namespace GameStart
             UISprite[] stars = new UISprite[3];
             for (int i = 0; i < stars.Length; i++)
                 stars[i] = Engine.Place("Star" + i, advResult.Find("StarLevel"), true, typeof(UISprite)).GetComponent<UISprite>();
-            result.stars = Wire(result.stars, stars);
+            result.stars = WireAll(result.stars, stars);
             result.camerViews = new[] { Engine.Place("CameraView0", success, true, typeof(UIViewport)), Engine.Place("CameraView1", fail, true, typeof(UIViewport)) };
             Into(success, result._label_Success_Gold, result._label_Success_GetExp, result._obj_Success_VipGold, result._obj_Success_VipExp,
                 result._obj_Success_EventGold, result._label_Success_CurrentArea, result._staticLabel_Exp, result._staticLabel_Gold,
@@ -264,17 +328,29 @@ namespace GameStart
         }
 
         /// <summary>Points an array field at placed scene objects instead of the blank placeholders it got.</summary>
-        static T[] Wire<T>(T[] placeholders, T[] real) where T : UnityEngine.Object
+        static T[] WireAll<T>(T[] placeholders, T[] real) where T : UnityEngine.Object
         {
-            foreach (T p in placeholders) Wire(p, p);
+            foreach (T p in placeholders) Drop(p);
             return real;
+        }
+
+        /// <summary>Keeps the first n of an array field's blank placeholders.</summary>
+        static T[] Keep<T>(T[] placeholders, int n) where T : UnityEngine.Object
+        {
+            for (int i = n; i < placeholders.Length; i++) Drop(placeholders[i]);
+            return placeholders[..n];
         }
 
         /// <summary>Points a field at a placed scene object instead of the blank placeholder it got.</summary>
         static T Wire<T>(T placeholder, T real) where T : UnityEngine.Object
         {
-            UnityEngine.Object.DestroyImmediate(placeholder is Component c ? c.gameObject : placeholder);
+            Drop(placeholder);
             return real;
+        }
+
+        static void Drop(UnityEngine.Object placeholder)
+        {
+            UnityEngine.Object.DestroyImmediate(placeholder is Component c ? c.gameObject : placeholder);
         }
     }
 }
