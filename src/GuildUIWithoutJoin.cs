@@ -1,8 +1,6 @@
 using LitJson;
 using System.Collections.Generic;
 using UnityEngine;
-using lotus;
-using SDK;
 
 /// <summary>
 /// Screen for a player without a guild. It covers creating a guild, the list of guilds applied to,

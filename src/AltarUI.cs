@@ -1,0 +1,27 @@
+using UnityEngine;
+
+/// <summary>
+/// The screen of one guild war altar.
+/// </summary>
+public class AltarUI : MonoBehaviour
+{
+    public static AltarUI Instance;
+
+    public UILabel LabelName;
+
+    private Altar_Info m_Info;
+
+    void Awake()
+    {
+        Instance = this;
+        gameObject.SetActive(false);
+    }
+
+    public void Show(Altar_Info info)
+    {
+        m_Info = info;
+        GuildAltarBattleTableData row = Table<GuildAltarBattleTableData>.GetProperty(info.Id);
+        LabelName.text = row != null ? row.Name : string.Empty;
+        gameObject.SetActive(true);
+    }
+}

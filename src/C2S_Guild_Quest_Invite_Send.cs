@@ -1,0 +1,10 @@
+/// <summary>
+/// Invites members (their UserUIDs) to the sender's guild quest room (PacketType.Guild_Quest_Invite_Send).
+/// </summary>
+public class C2S_Guild_Quest_Invite_Send
+{
+    public string[] UserID;
+    public string SendUserID;
+    public int BossType;
+    public int TableID;
+}

@@ -1,0 +1,35 @@
+using UnityEngine;
+
+/// <summary>
+/// The guild quest battle's requests: reviving the player for gems.
+/// </summary>
+public class GuildQuestBattleManager : MonoBehaviour
+{
+    public static GuildQuestBattleManager Instance;
+
+    void Awake()
+    {
+        Instance = this;
+        PacketManager.Instance.AddPacket(PacketType.Guild_Quest_UserRebirth, Recv_Guild_Quest_UserRebirth);
+    }
+
+    public void Send_Guild_Quest_UseCashRebirth()
+    {
+        C2S_Guild_Quest_UserRebirth msg = new C2S_Guild_Quest_UserRebirth();
+        msg.UseCash = true;
+        CPacket packet = new CPacket();
+        packet.AddBsonPacket(msg, PacketType.Guild_Quest_UserRebirth);
+        ClientSocket.Instance.SendPacketWaitRequest(packet);
+    }
+
+    void Recv_Guild_Quest_UserRebirth(CPacket packet)
+    {
+        S2C_Guild_Quest_UserRebirth msg = packet.GetBsonPacket<S2C_Guild_Quest_UserRebirth>();
+        if (msg.result != 0)
+        {
+            Debug.LogError("guild quest rebirth error : " + msg.result);
+            return;
+        }
+        GuildQuestBattleResponUI.Instance.Hide();
+    }
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// The guild members online, who may be invited to a guild quest room.
+/// </summary>
+public class S2C_Guild_Quest_LineInfo
+{
+    public int result;
+    public GuildInviteMember[] Members;
+}
