@@ -17,4 +17,13 @@ public class AdvQuestUI : MonoBehaviour
     {
         gameObject.SetActive(false);
     }
+
+    public UIButton[] _skillButtons;
+
+    /// <summary>Puts the battle's skill buttons back to their usable state.</summary>
+    public void ResetSkillButton()
+    {
+        foreach (UIButton button in _skillButtons)
+            button.isEnabled = true;
+    }
 }

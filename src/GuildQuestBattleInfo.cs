@@ -9,17 +9,17 @@ public class GuildQuestBattleInfo : MonoBehaviour
 {
     public static GuildQuestBattleInfo Instance;
 
-    public S2C_Guild_Quest_Info Guild_Quest_Info = new S2C_Guild_Quest_Info();
+    public GuildQuestInfo Guild_Quest_Info = new GuildQuestInfo();
     public int RoomUID = -1;
     public int CurQuestIdx;
     public List<GuildQuestRoomSlotInfo> Rooms = new List<GuildQuestRoomSlotInfo>();
     public List<GuildQuestUserInfo> InviteUsers = new List<GuildQuestUserInfo>();
 
-    public GuildQuestBossInfo GetCurBossInfo
+    public GuildBossInfo GetCurBossInfo
     {
         get
         {
-            return Guild_Quest_Info.Boss;
+            return Guild_Quest_Info.BossInfo;
         }
     }
 
@@ -38,7 +38,7 @@ public class GuildQuestBattleInfo : MonoBehaviour
 
     void Recv_Guild_Quest_Info(CPacket packet)
     {
-        S2C_Guild_Quest_Info msg = packet.GetBsonPacket<S2C_Guild_Quest_Info>();
+        GuildQuestInfo msg = packet.GetBsonPacket<GuildQuestInfo>();
         if (msg.result != 0)
         {
             Debug.LogError("guild quest info error : " + msg.result);
@@ -47,7 +47,7 @@ public class GuildQuestBattleInfo : MonoBehaviour
         Guild_Quest_Info = msg;
         RoomUID = msg.RoomUID;
         CurQuestIdx = msg.CurQuestIdx;
-        Rooms = new List<GuildQuestRoomSlotInfo>(msg.Rooms ?? new GuildQuestRoomSlotInfo[0]);
+        Rooms = new List<GuildQuestRoomSlotInfo>(msg.Rooms);
         HeroUIStateGuildQuest.Instance.Show();
     }
 

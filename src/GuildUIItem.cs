@@ -1,14 +1,13 @@
 using UnityEngine;
 
 /// <summary>
-/// A guild row: its name, level and rank; a null guild blanks it. The apply button applies to the
+/// A guild row: its name and level; a null guild blanks it. The apply button applies to the
 /// guild, or cancels an application already made.
 /// </summary>
 public class GuildUIItem : MonoBehaviour
 {
     public UILabel LabelName;
     public UILabel LabelLevel;
-    public UILabel LabelRank;
     public GameObject AppointObj;
     public GameObject HighlightObj;
 
@@ -27,7 +26,6 @@ public class GuildUIItem : MonoBehaviour
         m_Message = msg;
         LabelName.text = msg != null ? msg.Name : string.Empty;
         LabelLevel.text = msg != null ? msg.Level.ToString() : string.Empty;
-        LabelRank.text = msg != null ? msg.RankNum.ToString() : string.Empty;
         HighlightObj.SetActive(highlight);
     }
 

@@ -4,4 +4,5 @@
 public class HeroTableData : TableInfo
 {
     public string IconID;
+    public int Grade;
 }

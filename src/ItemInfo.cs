@@ -6,4 +6,6 @@ public class ItemInfo
     public int uid;
     public int item_table_id;
     public int stack_count;
+
+    public ItemTableData tableData { get { return ItemTable.GetProperty(item_table_id); } }
 }

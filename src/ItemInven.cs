@@ -7,6 +7,8 @@ public class ItemInven
 {
     public static ItemInven Instance = new ItemInven();
 
+    public ItemInvenData ItemInvenData = new ItemInvenData();
+
     public Dictionary<int, ItemInfo> InfoLilsts = new Dictionary<int, ItemInfo>();
 
     /// <summary>The first stack of the item with that table id; null when the player has none.</summary>

@@ -28,11 +28,23 @@ public class MessageBoxUI : MonoBehaviour
         PushMessageBox(text, null, null, null);
     }
 
+    /// <summary>OK closes the box and sends method to target.</summary>
+    public void PushMessageBox(string text, GameObject target, string method)
+    {
+        PushMessageBox(text, target, method, null);
+    }
+
     /// <summary>OK closes the box and sends method to target; okLabel names the OK button.</summary>
     public void PushMessageBox(string text, GameObject target, string method, string okLabel)
     {
+        PushMessageBox(text, target, method, okLabel, null, null, null);
+    }
+
+    /// <summary>A Yes/No box: Yes (the OK button) sends yesMethod to yesTarget, No sends noMethod to noTarget.</summary>
+    public void PushMessageBox(string text, GameObject yesTarget, string yesMethod, string yesLabel, GameObject noTarget, string noMethod, string noLabel)
+    {
         _messages.Enqueue(text);
-        _callbacks.Enqueue(new object[] { target, method, okLabel });
+        _callbacks.Enqueue(new object[] { yesTarget, yesMethod, yesLabel, noTarget, noMethod, noLabel });
         if (!gameObject.activeSelf)
         {
             ShowNext();
@@ -49,6 +61,17 @@ public class MessageBoxUI : MonoBehaviour
 
     object[] _current;
 
+    public void OnNoBtnClick()
+    {
+        object[] done = _current;
+        ShowNext();
+        if (done != null && done[3] != null && done[4] != null)
+            ((GameObject)done[3]).SendMessage((string)done[4]);
+    }
+
+    public GameObject _noButton;
+    public UILabel _noLabel;
+
     void ShowNext()
     {
         if (_messages.Count == 0)
@@ -60,6 +83,8 @@ public class MessageBoxUI : MonoBehaviour
         _messageLabel.text = _messages.Dequeue();
         _current = _callbacks.Dequeue();
         _okLabel.text = _current[2] != null ? (string)_current[2] : InGameMessageTable.GetPropertyFromLanguage("_staticButtonLabel_Ok");
+        _noButton.SetActive(_current[3] != null);
+        _noLabel.text = _current[5] != null ? (string)_current[5] : string.Empty;
         gameObject.SetActive(true);
     }
 }

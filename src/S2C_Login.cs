@@ -6,4 +6,7 @@ public class S2C_Login
     public string nickname;
     public DailyRewardUIData dailyReward;
     public bool reward;
+    public string guildID;
+    public string userID;
+    public int vip;
 }

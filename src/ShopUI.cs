@@ -17,4 +17,9 @@ public class ShopUI : MonoBehaviour
     {
         gameObject.SetActive(true);
     }
+
+    public void OnClickTopGoldButton()
+    {
+        gameObject.SetActive(true);
+    }
 }

@@ -9,6 +9,7 @@ public class SociatyInfo : MonoBehaviour
     public static SociatyInfo Instance;
 
     public S2C_Guild_Info GuildInfo;
+    [System.NonSerialized]
     public GuildUIWithoutJoin SociatyUIWithoutJoin;
 
     /// <summary>The login's guildID is "-1" without a guild.</summary>

@@ -11,6 +11,11 @@ public class TopInfoUI : MonoBehaviour
     {
         kTownLobby,
         kMagicDragonBoxUI,
+        kGuildUI,
+        kGuildRank,
+        kGuildFeedBoss,
+        kGuildQuestSelect,
+        kGuildAtlarSwitch,
     }
 
     public TopInfoUIState _state = TopInfoUIState.kTownLobby;

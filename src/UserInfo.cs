@@ -15,6 +15,17 @@ public class UserInfo : MonoBehaviour
         Instance = this;
     }
 
+    /// <summary>The VIP grade of the login.</summary>
+    public int GetVipGrade()
+    {
+        return ClientSocket.Instance._loginResult == null ? 0 : ClientSocket.Instance._loginResult.vip;
+    }
+
+    public VipTableData GetVipTableData()
+    {
+        return VipTable.GetPropertyFromGrade(GetVipGrade());
+    }
+
     /// <summary>After a paid purchase: asks the server for the gems.</summary>
     public void SendBuyGem()
     {

@@ -5,4 +5,5 @@ public class UserInfoData
 {
     public int gold;
     public int gem;
+    public AccountInfo accountInfo = new AccountInfo();
 }

@@ -66,7 +66,9 @@ namespace GameStart
             announcement.AnnouncementPrefab = Wire(announcement.AnnouncementPrefab, entry);
             announcement.gameObject.SetActive(true);
             PlaceHeroUI(ngui.transform, popup.transform, prefabs.transform);
-            Engine.Place("MessageBoxUI", messageBox.transform, true, typeof(MessageBoxUI));
+            PlaceGuildUI(ngui.transform, popup.transform, prefabs.transform);
+            MessageBoxUI box = Engine.Place("MessageBoxUI", messageBox.transform, true, typeof(MessageBoxUI)).GetComponent<MessageBoxUI>();
+            box._noLabel.transform.SetParent(box._noButton.transform, false);
             Engine.Place("ExitMessageBoxUI", messageBox.transform, true, typeof(ExitMessageBoxUI));
             Engine.Place("MessageBox", messageBox.transform, true, typeof(MessageBox));
             Engine.Place("ConnectUI", messageBox.transform, true, typeof(ConnectUI));
@@ -83,6 +85,89 @@ namespace GameStart
         {
             HeroUIManager manager = Engine.Place("HeroUIManager", ngui, true, typeof(HeroUIManager)).GetComponent<HeroUIManager>();
             manager.gameObject.SetActive(false);
+        }
+
+        /// <summary>
+        /// The guild screens: SociatyInfo first (GuildUIRank's Awake reads it), the guild quest and
+        /// war keepers, then the screens, each list's rows under its UIWrapContent and its row
+        /// templates under the hidden Prefabs root.
+        /// </summary>
+        static void PlaceGuildUI(Transform ngui, Transform popup, Transform prefabs)
+        {
+            Engine.Place("SociatyInfo", ngui, true, typeof(SociatyInfo));
+            Engine.Place("GuildQuestBattleInfo", ngui, true, typeof(GuildQuestBattleInfo));
+            Engine.Place("GuildQuestBattleManager", ngui, true, typeof(GuildQuestBattleManager));
+            // Shared screens that the guild calls, until their own placement lands.
+            Engine.Place("UserInfo", null, true, typeof(UserInfo));
+            Engine.Place("TopInfoUI", ngui, true, typeof(TopInfoUI));
+            Engine.Place("ShopUI", ngui, true, typeof(UIPanel), typeof(ShopUI));
+            Engine.Place("AdvQuestUI", ngui, true, typeof(AdvQuestUI));
+            Engine.Place("FightRatioUI", popup, true, typeof(FightRatioUI));
+
+            GuildUIItem guildRow = Engine.Place("GuildUIItem", prefabs, true, typeof(GuildUIItem)).GetComponent<GuildUIItem>();
+            GuildUIWithoutJoin without = Engine.Place("GuildUIWithoutJoin", ngui, false, typeof(GuildUIWithoutJoin)).GetComponent<GuildUIWithoutJoin>();
+            without.StaticLabels = Rows(without.StaticLabels, without.transform, "StaticLabel", 8);
+            without.ApplyItem = Wire(without.ApplyItem, guildRow);
+            without.ApplyJoinWindow.PrefabItem = Wire(without.ApplyJoinWindow.PrefabItem, guildRow);
+            without.InviteScrollView = Wire(without.InviteScrollView, ScrollView(without.transform, "InviteScrollView"));
+            without.WrapContent = Wire(without.WrapContent, Engine.Place("WrapContent", without.InviteScrollView.transform, true, typeof(UIWrapContent)).GetComponent<UIWrapContent>());
+            without.InviteItemArray = Rows(without.InviteItemArray, without.WrapContent.transform, "InviteItem", 6);
+            without.SenderGuild.gameObject.SetActive(false);
+            without.gameObject.SetActive(true);
+            Engine.Place("GuildUIWithJoin", ngui, true, typeof(GuildUIWithJoin));
+
+            GuildUIRank rank = Engine.Place("GuildUIRank", ngui, false, typeof(GuildUIRank)).GetComponent<GuildUIRank>();
+            rank.MemberScrollView = Wire(rank.MemberScrollView, ScrollView(rank.transform, "MemberScrollView"));
+            rank.WrapContent = Wire(rank.WrapContent, Engine.Place("WrapContent", rank.MemberScrollView.transform, true, typeof(UIWrapContent)).GetComponent<UIWrapContent>());
+            rank.MemberArray = Rows(rank.MemberArray, rank.WrapContent.transform, "MemberItem", 5);
+            rank.BtnGetReward.gameObject.AddComponent<BoxCollider>();
+            rank.gameObject.SetActive(true);
+
+            GuildQuestRoomSlotUI roomRow = Engine.Place("GuildQuestRoomSlotUI", prefabs, true, typeof(GuildQuestRoomSlotUI)).GetComponent<GuildQuestRoomSlotUI>();
+            roomRow.BtnJoin.gameObject.AddComponent<BoxCollider>();
+            GuildQuestInviteSlotUI inviteRow = Engine.Place("GuildQuestInviteSlotUI", prefabs, true, typeof(GuildQuestInviteSlotUI)).GetComponent<GuildQuestInviteSlotUI>();
+            HeroUIStateGuildQuest quest = Engine.Place("HeroUIStateGuildQuest", ngui, false, typeof(HeroUIStateGuildQuest)).GetComponent<HeroUIStateGuildQuest>();
+            GuildBossFeedUI feed = quest.FeedBossUI;
+            feed.BossFoodID = new int[] { 5001, 5002, 5003, 5004, 5005, 5006 };
+            feed.StaticLabels = Rows(feed.StaticLabels, feed.transform, "StaticLabel", 19);
+            feed.StaticTipLabels = Rows(feed.StaticTipLabels, feed.transform, "StaticTipLabel", 3);
+            feed.FoodPortions = Rows(feed.FoodPortions, feed.transform, "FoodPortion", 6);
+            feed.gameObject.SetActive(false);
+            quest.QuestRoomUI.PrefabRoomSlot = Wire(quest.QuestRoomUI.PrefabRoomSlot, roomRow);
+            GuildQuestInviteUI invite = Engine.Place("GuildQuestInviteUI", quest.QuestRoomUI.transform, true, typeof(GuildQuestInviteUI)).GetComponent<GuildQuestInviteUI>();
+            quest.QuestRoomUI.QuestInviteUI = Wire(quest.QuestRoomUI.QuestInviteUI, invite);
+            invite.PrefabSlot = Wire(invite.PrefabSlot, inviteRow);
+            GuildQuestRankUI questRank = quest.QuestRankUI;
+            questRank.MemberScrollView = Wire(questRank.MemberScrollView, ScrollView(questRank.transform, "MemberScrollView"));
+            questRank.WrapContent = Wire(questRank.WrapContent, Engine.Place("WrapContent", questRank.MemberScrollView.transform, true, typeof(UIWrapContent)).GetComponent<UIWrapContent>());
+            questRank.MemberArray = Rows(questRank.MemberArray, questRank.WrapContent.transform, "MemberItem", 6);
+            quest.gameObject.SetActive(true);
+            Engine.Place("GuildQuestSelectUI", ngui, true, typeof(GuildQuestSelectUI)).SetActive(false);
+            Engine.Place("GuildAtlarUIManager", ngui, true, typeof(GuildAtlarUIManager));
+            Engine.Place("GuildQuestBattleResponUI", popup, true, typeof(GuildQuestBattleResponUI));
+
+            AltarInfo altarRow = Engine.Place("AltarInfo", prefabs, true, typeof(AltarInfo)).GetComponent<AltarInfo>();
+            GuildPVPInfo pvp = Engine.Place("GuildPVPInfo", ngui, false, typeof(GuildPVPInfo)).GetComponent<GuildPVPInfo>();
+            pvp.PrefabAltar = Wire(pvp.PrefabAltar, altarRow);
+            pvp.gameObject.SetActive(true);
+            Engine.Place("AltarUI", popup, true, typeof(AltarUI));
+        }
+
+        /// <summary>A scroll view with its clipping panel.</summary>
+        static UIScrollView ScrollView(Transform parent, string name)
+        {
+            return Engine.Place(name, parent, true, typeof(UIPanel), typeof(UIScrollView)).GetComponent<UIScrollView>();
+        }
+
+        /// <summary>n objects carrying T under parent, in place of an array field's blank placeholders.</summary>
+        static T[] Rows<T>(T[] placeholders, Transform parent, string name, int n) where T : Component
+        {
+            foreach (T p in placeholders)
+                if (p != null) UnityEngine.Object.DestroyImmediate(p.gameObject);
+            T[] rows = new T[n];
+            for (int i = 0; i < n; i++)
+                rows[i] = Engine.Place(name + i, parent, true, typeof(T)).GetComponent<T>();
+            return rows;
         }
 
         /// <summary>

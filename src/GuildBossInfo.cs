@@ -1,0 +1,7 @@
+/// <summary>
+/// The guild boss being fought.
+/// </summary>
+public class GuildBossInfo
+{
+    public int BossID;
+}
