@@ -4,9 +4,11 @@
 public class S2C_Login
 {
     public string nickname;
+    public string userID;
+    public int rmb;
+    public int vip;
+    public int tutorial;
+    public string guildID = "-1";
     public DailyRewardUIData dailyReward;
     public bool reward;
-    public string guildID;
-    public string userID;
-    public int vip;
 }

@@ -8,22 +8,12 @@ public class UserInfo : MonoBehaviour
 {
     public static UserInfo Instance;
 
+    /// <summary>The account as the last User_Info reply sent it.</summary>
     public UserInfoData UserInfoData = new UserInfoData();
 
     void Awake()
     {
         Instance = this;
-    }
-
-    /// <summary>The VIP grade of the login.</summary>
-    public int GetVipGrade()
-    {
-        return ClientSocket.Instance._loginResult == null ? 0 : ClientSocket.Instance._loginResult.vip;
-    }
-
-    public VipTableData GetVipTableData()
-    {
-        return VipTable.GetPropertyFromGrade(GetVipGrade());
     }
 
     /// <summary>After a paid purchase: asks the server for the gems.</summary>
@@ -32,5 +22,16 @@ public class UserInfo : MonoBehaviour
         CPacket packet = new CPacket();
         packet.AddBsonPacket(new C2S_BuyGem(), PacketType.Shop_buyGem);
         ClientSocket.Instance.SendPacket(packet);
+    }
+
+    /// <summary>The VIP grade of the login result.</summary>
+    public int GetVipGrade()
+    {
+        return ClientSocket.Instance._loginResult.vip;
+    }
+
+    public VipTableData GetVipTableData()
+    {
+        return VipTable.GetPropertyFromGrade(GetVipGrade());
     }
 }
