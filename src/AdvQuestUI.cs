@@ -115,4 +115,13 @@ public class AdvQuestUI : MonoBehaviour
         manager._bQuestClear = _ChallengeClear.result == 0;
         AdvQuestResultUI.Instance.Show();
     }
+
+    public UIButton[] _skillButtons;
+
+    /// <summary>Puts the battle's skill buttons back to their usable state.</summary>
+    public void ResetSkillButton()
+    {
+        foreach (UIButton button in _skillButtons)
+            button.isEnabled = true;
+    }
 }

@@ -1,16 +1,24 @@
 using UnityEngine;
 
 /// <summary>
-/// The fight ratio (power) display that pops up over a screen.
+/// The fight ratio popup: a short text that shows what changed.
 /// </summary>
 public class FightRatioUI : MonoBehaviour
 {
     public static FightRatioUI Instance;
 
+    public UILabel _label;
+
     void Awake()
     {
         Instance = this;
         gameObject.SetActive(false);
+    }
+
+    public void PlayAniation(string text)
+    {
+        _label.text = text;
+        gameObject.SetActive(true);
     }
 
     /// <summary>Pops up the fight ratio after an adventure.</summary>

@@ -1,24 +1,42 @@
 using UnityEngine;
 
 /// <summary>
-/// The guild boss battle: what it won. Its end packet shows the win on the result screen.
+/// The guild quest battle's requests: reviving the player for gems; its end shows the win and what it
+/// brought.
 /// </summary>
 public class GuildQuestBattleManager : MonoBehaviour
 {
     public static GuildQuestBattleManager Instance;
 
-    int _gold;
-    int _exp;
-
     void Awake()
     {
         Instance = this;
-    }
-
-    void Start()
-    {
+        PacketManager.Instance.AddPacket(PacketType.Guild_Quest_UserRebirth, Recv_Guild_Quest_UserRebirth);
         PacketManager.Instance.AddPacket(PacketType.Guild_Quest_End, Recv_GuildQuestEnd);
     }
+
+    public void Send_Guild_Quest_UseCashRebirth()
+    {
+        C2S_Guild_Quest_UserRebirth msg = new C2S_Guild_Quest_UserRebirth();
+        msg.UseCash = true;
+        CPacket packet = new CPacket();
+        packet.AddBsonPacket(msg, PacketType.Guild_Quest_UserRebirth);
+        ClientSocket.Instance.SendPacketWaitRequest(packet);
+    }
+
+    void Recv_Guild_Quest_UserRebirth(CPacket packet)
+    {
+        S2C_Guild_Quest_UserRebirth msg = packet.GetBsonPacket<S2C_Guild_Quest_UserRebirth>();
+        if (msg.result != 0)
+        {
+            Debug.LogError("guild quest rebirth error : " + msg.result);
+            return;
+        }
+        GuildQuestBattleResponUI.Instance.Hide();
+    }
+
+    int _gold;
+    int _exp;
 
     public int GetGold()
     {

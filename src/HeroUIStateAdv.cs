@@ -35,4 +35,9 @@ public class HeroUIStateAdv : HeroUIStateBase
         _questName.text = QuestManager.Instance.GetQuestName();
         AdvWipeOut.Instance.OnEnable();
     }
+
+    /// <summary>A potion slot.</summary>
+    public class Portion
+    {
+    }
 }

@@ -1,10 +1,10 @@
-/// <summary>
-/// The guild boss table, found by boss.
-/// </summary>
 public class TranScriptTable
 {
+    /// <summary>
+    /// The row of that boss; null when none has it.
+    /// </summary>
     public static TranScriptTableData GetPropertyFromBossID(int bossID)
     {
-        return Table<TranScriptTableData>.TableList.Find(data => data.BossID == bossID);
+        return System.Array.Find(Table<TranScriptTableData>.DataList, row => row.BossID == bossID);
     }
 }

@@ -11,4 +11,5 @@ public class VipTableData : TableInfo
     public int ElitePVEBuyCount;
     public int AddAdventureExpRate;
     public int AddAdventureGoldRate;
+    public int ArenaRevivalTime;
 }

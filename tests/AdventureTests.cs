@@ -64,7 +64,7 @@ public class AdventureTests
     {
         Assert.True(TestScene.RunUntil(() => MessageBoxUI.Instance.gameObject.activeSelf));
         string text = MessageBoxUI.Instance._messageLabel.text;
-        Launcher.Run("tap MessageBoxUI." + (ok ? "OnOkBtnClick" : "OnCancelBtnClick"));
+        Launcher.Run("tap MessageBoxUI." + (ok ? "OnOkBtnClick" : "OnNoBtnClick"));
         return text;
     }
 
@@ -267,7 +267,7 @@ public class AdventureTests
             Assert.False(result._obj_Success_VipExp.activeSelf);
 
             Launcher.Run("tap AdvQuestResultUI.Hide");
-            server.Push("Guild_Quest_Info", @"{""AttackCount"": 2, ""AssistCount"": 0, ""BossInfo"": {""BossID"": 900}}");
+            server.Push("Guild_Quest_Info", @"{""AttackCount"": 2, ""AssistCount"": 0, ""BossInfo"": {""BossID"": 9001}}");
             server.Push("Guild_Quest_End", @"{""getGold"": 1000, ""getExp"": 2000}");
             ShownResult();
             Assert.Equal("Ancient Dragon", result._label_Success_CurrentArea.text);
