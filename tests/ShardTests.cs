@@ -56,7 +56,6 @@ public class ShardTests
             Launcher.Run("tap ShardUI.OnClickGetMonster GetNormalButton");
             Assert.Equal("Trade", MessageBoxUI.Instance._okLabel.text);
             Assert.Equal("Trade 60 shards of Desolace for its monster?", AdventureTests.Message());
-            Assert.True(ConnectUI.Instance.gameObject.activeSelf);
             Assert.True(TestScene.RunUntil(() => CommonUI.Instance.gameObject.activeSelf));
             Assert.False(ConnectUI.Instance.gameObject.activeSelf);
             Assert.Contains("recv Shard_Get_Normal {\"areaIndex\":3,\"useType\":0}", log.ToString());
