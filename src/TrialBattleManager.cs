@@ -47,6 +47,5 @@ public class TrialBattleManager : MonoBehaviour
             clear.getItemTypeList.Add(reward.itemType);
         }
         AdvQuestUI.Instance.AdvBattleType = BattleTypeEnum.kBatttleTrial;
-        AdvQuestResultUI.Instance.Show();
     }
 }
