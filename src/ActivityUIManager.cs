@@ -20,6 +20,10 @@ public class ActivityUIManager : MonoBehaviour
     void Awake()
     {
         Instance = this;
+    }
+
+    void Start()
+    {
         gameObject.SetActive(false);
     }
 

@@ -11,6 +11,7 @@ public class TopInfoUI : MonoBehaviour
     {
         kTownLobby,
         kMagicDragonBoxUI,
+        kActivityUIshop,
     }
 
     public TopInfoUIState _state = TopInfoUIState.kTownLobby;

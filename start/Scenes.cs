@@ -1,4 +1,5 @@
 using System;
+using System.Reflection;
 using UnityEngine;
 
 namespace GameStart
@@ -45,7 +46,7 @@ namespace GameStart
             manager.gameObject.SetActive(true);
 
             // Managers that live as long as the game ride on Main's object, which persists across scene loads.
-            Engine.Place("Main", null, true, typeof(Main), typeof(UserInfo), typeof(HeroInven), typeof(ItemInven));
+            Engine.Place("Main", null, true, typeof(Main), typeof(UserInfo), typeof(HeroInven), typeof(ItemInven), typeof(ActivityInfo), typeof(QuestManager));
             Engine.Place("PacketManager", null, true, typeof(PacketManager));
             Engine.Place("PlatformHelper", null, true, typeof(PlatformHelper));
 
@@ -67,6 +68,7 @@ namespace GameStart
             announcement.AnnouncementPrefab = Wire(announcement.AnnouncementPrefab, entry);
             announcement.gameObject.SetActive(true);
             PlaceHeroUI(ngui.transform, popup.transform, prefabs.transform);
+            PlaceActivityUI(popup.transform, prefabs.transform);
             Engine.Place("MessageBoxUI", messageBox.transform, true, typeof(MessageBoxUI));
             Engine.Place("ExitMessageBoxUI", messageBox.transform, true, typeof(ExitMessageBoxUI));
             Engine.Place("MessageBox", messageBox.transform, true, typeof(MessageBox));
@@ -84,6 +86,60 @@ namespace GameStart
         {
             HeroUIManager manager = Engine.Place("HeroUIManager", ngui, true, typeof(HeroUIManager)).GetComponent<HeroUIManager>();
             manager.gameObject.SetActive(false);
+        }
+
+        /// <summary>
+        /// The activity window (a tab per type, copied from the tab template, and a panel per type),
+        /// the first-recharge window with its panel, the key popup; the reward row with its icon and
+        /// the tab are templates under Prefabs. Each is placed active so that Awake sets its Instance.
+        /// </summary>
+        static void PlaceActivityUI(Transform popup, Transform prefabs)
+        {
+            ActivityUIItem icon = Engine.Place("ActivityUIItem", prefabs, true, typeof(ActivityUIItem), typeof(UIDragScrollView)).GetComponent<ActivityUIItem>();
+            ActivityUIRewardSlot row = Engine.Place("ActivityUIRewardSlot", prefabs, true, typeof(ActivityUIRewardSlot)).GetComponent<ActivityUIRewardSlot>();
+            row.ItemPrefab = Wire(row.ItemPrefab, icon.gameObject);
+            row.GetText = Wire(row.GetText, Engine.Place("GetText", row.GetButton.transform, true, typeof(UILabel)).GetComponent<UILabel>());
+            GameObject arrows = Engine.Place("Arrows", row.transform, true, typeof(UISprite));
+            arrows.GetComponent<UISprite>().spriteName = "activity_arrows";
+            row.Arrows = Wire(row.Arrows, arrows);
+            ActivityUITab tab = Engine.Place("ActivityUITab", prefabs, true, typeof(ActivityUITab)).GetComponent<ActivityUITab>();
+            tab.NewSign.spriteName = "activity_new";
+
+            // The panels are placed before their windows, so that their Start (labels) runs before
+            // the windows' Start hides them, as when the scene loads.
+            ActivityUIFirstRecharge firstPanel = PlaceActivityPanel("activityUIFirstRecharge", typeof(ActivityUIFirstRecharge), popup, row.gameObject) as ActivityUIFirstRecharge;
+            Type[] panelTypes =
+            {
+                typeof(ActivityUIFirstRecharge), typeof(ActivityUIBase), typeof(ActivityUIBase),
+                typeof(ActivityUIBase), typeof(ActivityUIFreshMan), typeof(ActivityUIBase),
+                typeof(ActivityUIBase), typeof(ActivityUIWeeklyCard), typeof(ActivityUIYearlyCard),
+                typeof(ActivityUIBase), typeof(ActivityUIBase),
+            };
+            ActivityUIBase[] panels = new ActivityUIBase[panelTypes.Length];
+            for (int i = 0; i < panelTypes.Length; i++)
+                panels[i] = PlaceActivityPanel(((ActivityUIConst.ActivityType)i).ToString(), panelTypes[i], popup, row.gameObject);
+
+            FirstRechargeUI firstRecharge = Engine.Place("FirstRechargeUI", popup, true, typeof(FirstRechargeUI)).GetComponent<FirstRechargeUI>();
+            firstPanel.transform.SetParent(firstRecharge.transform, false);
+            firstRecharge.activityUIFirstRecharge = Wire(firstRecharge.activityUIFirstRecharge, firstPanel);
+
+            ActivityUIManager manager = Engine.Place("ActivityUIManager", popup, true, typeof(ActivityUIManager)).GetComponent<ActivityUIManager>();
+            manager.TabPrefab = Wire(manager.TabPrefab, tab.gameObject);
+            foreach (ActivityUIBase blank in manager.ActivityPanels) UnityEngine.Object.DestroyImmediate(blank.gameObject);
+            foreach (ActivityUIBase panel in panels) panel.transform.SetParent(manager.transform, false);
+            manager.ActivityPanels = panels;
+            Engine.Place("ActivityUIGetKey", popup, true, typeof(ActivityUIGetKey));
+        }
+
+        /// <summary>A panel: its rows are copies of the row template, laid out in name order; its shop button carries its label.</summary>
+        static ActivityUIBase PlaceActivityPanel(string name, Type type, Transform parent, GameObject row)
+        {
+            ActivityUIBase panel = (ActivityUIBase)Engine.Place(name, parent, true, type).GetComponent(type);
+            panel.RewardPrefab = Wire(panel.RewardPrefab, row);
+            panel.RewardParents.sorting = UITable.Sorting.Alphabetic;
+            FieldInfo shop = type.GetField("BtnGoShop");
+            if (shop != null) Engine.Place("Label", ((UIButton)shop.GetValue(panel)).transform, true, typeof(UILabel));
+            return panel;
         }
 
         /// <summary>

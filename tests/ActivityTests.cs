@@ -1,0 +1,151 @@
+using System;
+using System.IO;
+using GameServer;
+using GameStart;
+using UnityEngine;
+using Xunit;
+
+[Collection("Engine")]
+public class ActivityTests
+{
+    const string Window = @"
+        ""Activity_Info"": [{""info"": [{""activity_id"": 10301, ""state"": 1}, {""activity_id"": 10302, ""state"": 0},
+                                    {""activity_id"": 10401, ""state"": 0, ""param"": 1200}, {""activity_id"": 10402, ""state"": 0, ""param"": 1200}]}],
+        ""Activity_Info_Slot"": [{""result"": 0, ""type"": 1, ""Slots"": [{""ID"": 10401, ""ItemIDs"": [7101], ""ItemCount"": [5000], ""ConditionValue1"": 1000},
+                                                                {""ID"": 10402, ""ItemIDs"": [7102], ""ItemCount"": [20], ""ConditionValue1"": 3000}]}],
+        ""Activity_GetReward"": [{""result"": 0}]";
+
+    /// <summary>Logs in with the login replies and these, runs the body, then closes the connection.</summary>
+    static void LoggedIn(string replies, Action<StringWriter> body)
+    {
+        StringWriter log = new StringWriter();
+        using (Server server = new Server(LoginTests.Replies.TrimEnd().TrimEnd('}') + "," + replies + "}", log))
+        {
+            server.Start(ServerSettings.Load().port);
+            ClientSocket.Instance._loginResult = null;
+            TestScene.Load(Scenes.Login);
+            Assert.True(TestScene.RunUntil(() => ClientSocket.Instance._loginResult != null));
+            try { body(log); }
+            finally { ClientSocket.Instance.Shutdown(); }
+        }
+    }
+
+    static ActivityUIRewardSlot Row(int n) { return (ActivityUIRewardSlot)Launcher.FindComponent("ActivityUIRewardSlot#" + n); }
+
+    static void OpenWindow()
+    {
+        Launcher.Run("tap ActivityInfo.Send_Activity_Info");
+        Assert.True(TestScene.RunUntil(() => ActivityUIManager.Instance.gameObject.activeSelf));
+        Engine.RunFrames(2);
+    }
+
+    [Fact]
+    public void TheWindowShowsATabPerTypeTheFirstTabsRowsAndAServerFedTabAsksForItsRows()
+    {
+        LoggedIn(Window, log =>
+        {
+            OpenWindow();
+            ActivityUIManager manager = ActivityUIManager.Instance;
+            Assert.Equal(2, manager.TabDic.Count);
+            ActivityUITab newcomer = manager.TabDic[ActivityUIConst.ActivityType.FreshMan];
+            Assert.Equal("Newcomer", newcomer.ActivityText.text);
+            Assert.Equal("activity_tab_fresh_man", newcomer.ActivityIcon.spriteName);
+            Assert.True(newcomer.NewSign.gameObject.activeSelf);
+            Assert.False(manager.TabDic[ActivityUIConst.ActivityType.ConsumeRecharge].NewSign.gameObject.activeSelf);
+            Assert.Equal(ActivityUIConst.ActivityType.FreshMan, manager.CurActivityType);
+
+            // Three items and two heroes: arrows; the row's text and name by its state.
+            ActivityUIRewardSlot first = Row(1);
+            ActivityUIItem[] icons = first.ItemParent.GetComponentsInChildren<ActivityUIItem>();
+            Assert.Equal(new[] { "icon_gold", "hero_knight", "icon_gem", "hero_archer", "icon_potion" }, Array.ConvertAll(icons, i => i.Icon.spriteName));
+            Assert.Equal(new[] { "10000", "", "20", "", "3" }, Array.ConvertAll(icons, i => i.Count.text));
+            Assert.True(first.Arrows.activeSelf);
+            Assert.Equal("Reach level 5", first.Notice.text);
+            Assert.Equal("Newcomer", first.titleText.text);
+            Assert.Equal("Claim", first.GetText.text);
+            Assert.Equal("aGainReward10", first.name);
+            ActivityUIRewardSlot second = Row(2);
+            Assert.False(second.Arrows.activeSelf);
+            Assert.Equal("Not reached", second.GetText.text);
+            Assert.False(second.GetButton.isEnabled);
+            Assert.Equal("bNotGainReward11", second.name);
+
+            Launcher.Run("tap ActivityUITab#2.TabClick");
+            Assert.True(TestScene.RunUntil(() => manager.CurActivityType == ActivityUIConst.ActivityType.ConsumeRecharge));
+            Assert.Contains("recv Activity_Info_Slot {\"type\":1}", log.ToString());
+            Assert.False(manager.GetPanel(ActivityUIConst.ActivityType.FreshMan).gameObject.activeSelf);
+            Assert.Equal("icon_gold", Row(1).ItemParent.GetComponentInChildren<ActivityUIItem>().Icon.spriteName);
+            Assert.Equal("5000", Row(1).ItemParent.GetComponentInChildren<ActivityUIItem>().Count.text);
+            Assert.Equal("icon_gem", Row(2).ItemParent.GetComponentInChildren<ActivityUIItem>().Icon.spriteName);
+
+            // The tab switches back without asking again.
+            Launcher.Run("tap ActivityUITab#1.TabClick");
+            Assert.Equal(ActivityUIConst.ActivityType.FreshMan, manager.CurActivityType);
+            Assert.True(manager.GetPanel(ActivityUIConst.ActivityType.FreshMan).gameObject.activeSelf);
+            Assert.False(manager.GetPanel(ActivityUIConst.ActivityType.ConsumeRecharge).gameObject.activeSelf);
+        });
+    }
+
+    [Fact]
+    public void AClaimSendsGetRewardAndClearsTheNewMarkTheReplyMarksItClaimedAFullBagSendsNothing()
+    {
+        LoggedIn(Window, log =>
+        {
+            OpenWindow();
+            ActivityUITab newcomer = ActivityUIManager.Instance.TabDic[ActivityUIConst.ActivityType.FreshMan];
+            for (int uid = 1; uid <= 200; uid++)
+                ItemInven.Instance.InfoLilsts[uid] = new ItemInfo { uid = uid, item_table_id = 7103, stack_count = 1 };
+
+            Launcher.Run("tap ActivityUIRewardSlot#1.RewardClick");
+            Assert.Equal("Your bag is full. Make room to claim the reward.", MessageBoxUI.Instance._messageLabel.text);
+            Assert.True(newcomer.NewSign.gameObject.activeSelf);
+            Launcher.Run("tap MessageBoxUI.OnOkBtnClick");
+
+            ItemInven.Instance.InfoLilsts.Clear();
+            Launcher.Run("tap ActivityUIRewardSlot#1.RewardClick");
+            Assert.False(newcomer.NewSign.gameObject.activeSelf);
+            Assert.True(TestScene.RunUntil(() => Row(1).GetText.text == "Claimed"));
+            Assert.Single(log.ToString().Split("recv Activity_GetReward"), s => s.StartsWith(" {\"activityID\":10301}"));
+            Assert.Equal(2, Array.Find(ActivityInfo.Instance.CurActivityInfo.info, i => i.activity_id == 10301).state);
+            Assert.False(Row(1).GetButton.isEnabled);
+        });
+    }
+
+    [Fact]
+    public void FirstRechargeShowsItsRowWithTheShopButtonUntilPaidThenClaimsWithoutTabs()
+    {
+        string replies = @"""Activity_Info"": [{""info"": [{""activity_id"": 10301, ""state"": 1}, {""activity_id"": 10201, ""state"": 0}]},
+                                              {""info"": [{""activity_id"": 10201, ""state"": 1}]}],
+                           ""Activity_GetReward"": [{""result"": 0}]";
+        LoggedIn(replies, log =>
+        {
+            FirstRechargeUI window = FirstRechargeUI.Instance;
+            ActivityUIFirstRecharge panel = window.activityUIFirstRecharge;
+            Launcher.Run("tap FirstRechargeUI.Show");
+            Assert.True(TestScene.RunUntil(() => window.gameObject.activeSelf));
+            Engine.RunFrames(2);
+            Assert.Contains("recv Activity_Info {}", log.ToString());
+            Assert.False(ActivityUIManager.Instance.gameObject.activeSelf);
+            ActivityUIRewardSlot row = Assert.Single(panel.RewardList);
+            Assert.Equal("First Recharge", row.titleText.text);
+            Assert.True(panel.BtnGoShop.gameObject.activeSelf);
+            Assert.Equal("Recharge", panel.BtnGoShop.GetComponentInChildren<UILabel>().text);
+            Assert.False(row.GetButton.gameObject.activeSelf);
+
+            Launcher.Run("tap FirstRechargeUI.onClickCloseBtn");
+            Assert.False(window.isClickFirstRecharge);
+            Assert.False(window.gameObject.activeSelf);
+
+            Launcher.Run("tap FirstRechargeUI.Show");
+            Assert.True(TestScene.RunUntil(() => window.gameObject.activeSelf && row.State == 1));
+            Engine.RunFrames(2);
+            Assert.Single(panel.RewardList);
+            Assert.False(panel.BtnGoShop.gameObject.activeSelf);
+            Assert.True(row.GetButton.gameObject.activeSelf);
+            Launcher.Run("tap ActivityUIRewardSlot#1.RewardClick");
+            Assert.True(TestScene.RunUntil(() => row.GetText.text == "Claimed"));
+            Assert.Contains("recv Activity_GetReward {\"activityID\":10201}", log.ToString());
+            Assert.Empty(ActivityUIManager.Instance.TabDic);
+        });
+    }
+}
