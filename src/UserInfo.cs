@@ -44,4 +44,15 @@ public class UserInfo : MonoBehaviour
     {
         UserInfoData = packet.GetBsonPacket<UserInfoData>();
     }
+
+    /// <summary>The VIP grade of the login result.</summary>
+    public int GetVipGrade()
+    {
+        return ClientSocket.Instance._loginResult.vip;
+    }
+
+    public VipTableData GetVipTableData()
+    {
+        return VipTable.GetPropertyFromGrade(GetVipGrade());
+    }
 }
