@@ -36,4 +36,10 @@ public class GuildUIWithJoin : MonoBehaviour
     {
         JoinObj.SetActive(false);
     }
+
+    /// <summary>Opens the guild war, which lists its altars.</summary>
+    public void OnClickGuildPvpButton()
+    {
+        GuildPVPInfo.Instance.Send_GuildNewWar_Info();
+    }
 }

@@ -67,4 +67,18 @@ public class SociatyInfo : MonoBehaviour
         SociatyUIWithoutJoin.InitData(msg.guilds ?? new GuildMessage[0]);
         SociatyUIWithoutJoin.Show();
     }
+
+    public void Send_Guild_NoticeUI()
+    {
+        CPacket packet = new CPacket();
+        packet.AddBsonPacket(new C2S_Guild_Notice_Info(), PacketType.Guild_Notice_Info);
+        ClientSocket.Instance.SendPacket(packet);
+    }
+
+    public void Send_Guild_Atlar_Info()
+    {
+        CPacket packet = new CPacket();
+        packet.AddBsonPacket(new C2S_Guild_Atlar_Info(), PacketType.Guild_Atlar_Info);
+        ClientSocket.Instance.SendPacket(packet);
+    }
 }
