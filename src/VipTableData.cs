@@ -7,4 +7,5 @@ public class VipTableData : TableInfo
     public string Name;
     public string ToolTip;
     public int OpenPoint;
+    public int ArenaRevivalTime;
 }
