@@ -1,8 +1,9 @@
 using UnityEngine;
 
 /// <summary>
-/// The adventure's current quest: its id and index, type and stars, and what the last run won.
-/// Quest ids count from 10001 (common) and 20001 (elite), ten quests a stage.
+/// The adventure's quests and what they hand out: the current quest's id and index, type and
+/// stars, and what the last run won. Quest ids count from 10001 (common) and 20001 (elite), ten
+/// quests a stage.
 /// </summary>
 public class QuestManager : MonoBehaviour
 {
@@ -24,6 +25,16 @@ public class QuestManager : MonoBehaviour
     void Awake()
     {
         Instance = this;
+    }
+
+    /// <summary>
+    /// Whether the item bag (Global ItemInvenMax stacks) has room for itemCnt more items and
+    /// equipCnt more pieces of equipment.
+    /// </summary>
+    public bool EnoughItemCntInBag(int itemCnt, int equipCnt)
+    {
+        int used = ItemInven.Instance != null ? ItemInven.Instance.InfoLilsts.Count : 0;
+        return used + itemCnt + equipCnt <= Table<GlobalTableData>.GetProperty("ItemInvenMax").Note;
     }
 
     /// <summary>Makes the quest at that place of that stage, of the current type, the current one.</summary>
@@ -52,11 +63,5 @@ public class QuestManager : MonoBehaviour
     {
         QuestTableData data = Table<QuestTableData>.GetProperty(CurCurQuestID);
         return data == null ? string.Empty : data.name;
-    }
-
-    /// <summary>Whether the bag (Inventory_Max stacks) has room for that many more items.</summary>
-    public bool EnoughItemCntInBag(int itemCnt, int equipCnt)
-    {
-        return ItemInven.Instance.InfoLilsts.Count + itemCnt <= GlobalTable.GetNote("Inventory_Max");
     }
 }

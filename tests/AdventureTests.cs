@@ -18,9 +18,9 @@ public class AdventureTests
         ""party"": [[11, 12, 14], [11, 12, 13]], ""selectPartyNumber"": 1}";
 
     /// <summary>
-    /// Logs in with the server stand-in (VIP grade vip), takes the heroes and 20 sweep tickets as their
-    /// replies bring them and the account as User_Info would, then opens the adventure lobby as the
-    /// town lobby's button does and runs the test.
+    /// Logs in with the server stand-in (VIP grade vip), takes the heroes, 20 sweep tickets and the
+    /// account as their replies bring them, then opens the adventure lobby as the town lobby's button
+    /// does and runs the test.
     /// </summary>
     public static void Play(int vip, string replies, Action<Server, StringWriter> test)
     {
@@ -34,15 +34,11 @@ public class AdventureTests
             server.Push("Hero_Inven", Heroes);
             server.Push("Item_Inven", @"{""item"": [{""uid"": 1, ""item_table_id"": 3101, ""stack_count"": 20}]}");
             Assert.True(TestScene.RunUntil(() => HeroInven.Instance.IsUpdate && ItemInven.Instance.IsUpdate));
-            UserInfoData data = UserInfo.Instance.UserInfoData;
-            data.gem = 500;
-            data.adv_play_point = 200;
-            data.accountInfo = new AccountInfo { level = 5, exp = 80, nextLevelExp = 100 };
-            data.quests = new[] { new QuestInfo { id = 20001, stars = 3, wipeOutTimes = 2, resetCount = 1 } };
-            data.areaBossShard = new AreaBossShardInfo[8];
-            for (int i = 0; i < 8; i++)
-                data.areaBossShard[i] = new AreaBossShardInfo { areaIndex = i, shardCount = 5 * i };
-            data.areaBossShard[3] = new AreaBossShardInfo { areaIndex = 3, shardCount = 45, getCountNormal = 3, getCountBoss = 0 };
+            server.Push("User_Info", @"{""gem"": 500, ""adv_play_point"": 200, ""accountInfo"": {""level"": 5, ""exp"": 80, ""nextLevelExp"": 100},
+                ""quests"": [{""id"": 20001, ""stars"": 3, ""wipeOutTimes"": 2, ""resetCount"": 1}],
+                ""areaBossShard"": [{""areaIndex"": 0}, {""areaIndex"": 1, ""shardCount"": 5}, {""areaIndex"": 2, ""shardCount"": 10},
+                    {""areaIndex"": 3, ""shardCount"": 45, ""getCountNormal"": 3}, {""areaIndex"": 4}, {""areaIndex"": 5}, {""areaIndex"": 6}, {""areaIndex"": 7}]}");
+            Assert.True(TestScene.RunUntil(() => UserInfo.Instance.UserInfoData.gem == 500));
             GuildTrialInfo.Instance = new GuildTrialInfo();
 
             AdvQuestUI template = (AdvQuestUI)Launcher.FindComponent("AdvQuestUI");
@@ -112,11 +108,11 @@ public class AdventureTests
             ShopUI.Instance.gameObject.SetActive(false);
             ClientSocket.Instance._loginResult.vip = 1;
 
-            for (int uid = 100; uid < 200; uid++)
+            for (int uid = 100; uid < 290; uid++)
                 ItemInven.Instance.InfoLilsts[uid] = new ItemInfo { uid = uid, item_table_id = 3201, stack_count = 1 };
             Launcher.Run("tap AdvWipeOut.WipeOutTen wipeOutTen");
             Assert.Equal("Your bag is full.", Message());
-            for (int uid = 100; uid < 200; uid++)
+            for (int uid = 100; uid < 290; uid++)
                 ItemInven.Instance.InfoLilsts.Remove(uid);
 
             UserInfo.Instance.UserInfoData.quests[0].stars = 2;
