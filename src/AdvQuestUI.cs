@@ -43,6 +43,11 @@ public class AdvQuestUI : MonoBehaviour
     /// <summary>Hides the whole screen, and the result screen with its hero rows.</summary>
     public void ShowAllHide()
     {
+        if (AdvQuestResultUI.Instance != null)
+        {
+            AdvQuestResultUI.Instance.Hide();
+            AdvQuestResultUI.Instance.ClearInstanceList();
+        }
         gameObject.SetActive(false);
     }
 
@@ -56,6 +61,7 @@ public class AdvQuestUI : MonoBehaviour
     {
         _bWipeOut = true;
         SetRewards(AdvWipeOut.Instance.wipeOutRec.wipeOutReward.Length, itemIDs, itemCounts, itemTypes);
+        AdvQuestResultUI.Instance.Show();
     }
 
     void SetRewards(int count, int[] itemIDs, int[] itemCounts, string[] itemTypes)
@@ -94,6 +100,7 @@ public class AdvQuestUI : MonoBehaviour
             types[i] = _advClear.rewards[i].itemType;
         }
         SetRewards(count, ids, counts, types);
+        AdvQuestResultUI.Instance.Show();
     }
 
     void Recv_ChallengeClear(CPacket packet)
@@ -106,6 +113,7 @@ public class AdvQuestUI : MonoBehaviour
         manager._getGold = new SecureInt(_ChallengeClear.integral);
         manager._getExp = new SecureInt(_ChallengeClear.getExp);
         manager._bQuestClear = _ChallengeClear.result == 0;
+        AdvQuestResultUI.Instance.Show();
     }
 
     public UIButton[] _skillButtons;

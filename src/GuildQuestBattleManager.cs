@@ -54,5 +54,6 @@ public class GuildQuestBattleManager : MonoBehaviour
         _gold = end.getGold;
         _exp = end.getExp;
         AdvQuestUI.Instance.AdvBattleType = BattleTypeEnum.kGuildQuest;
+        AdvQuestResultUI.Instance.ShowGuildQuestWinResult();
     }
 }

@@ -47,5 +47,6 @@ public class TrialBattleManager : MonoBehaviour
             clear.getItemTypeList.Add(reward.itemType);
         }
         AdvQuestUI.Instance.AdvBattleType = BattleTypeEnum.kBatttleTrial;
+        AdvQuestResultUI.Instance.Show();
     }
 }

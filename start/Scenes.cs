@@ -331,6 +331,7 @@ namespace GameStart
             Engine.Place("CommonInfoUI", popup, true, typeof(CommonInfoUI));
             Engine.Place("FightRatioUI", popup, true, typeof(FightRatioUI));
             Engine.Place("AdvScenarioUI", popup, true, typeof(AdvScenarioUI));
+            PlaceAdvQuestResultUI(popup, prefabs);
 
             Engine.Place("AdvQuestUI", prefabs, true, typeof(AdvQuestUI));
         }
@@ -376,6 +377,61 @@ namespace GameStart
             shard._shardPanel.SetActive(false);
             shard.gameObject.SetActive(true);
             return shard;
+        }
+
+        /// <summary>
+        /// The battle result: "Panel_Success" (buttons, result, rewards with their arrows and table, hero
+        /// row template) and "Panel_Fail", two camera views over "UI Camera1", the reward and shard
+        /// templates under Prefabs.
+        /// </summary>
+        static void PlaceAdvQuestResultUI(Transform popup, Transform prefabs)
+        {
+            Engine.Place("UI Camera1", popup, true, typeof(Camera));
+            AdvQuestResultUI result = Engine.Place("AdvQuestResultUI", popup, false, typeof(AdvQuestResultUI)).GetComponent<AdvQuestResultUI>();
+            Transform success = result._successPanel.transform;
+            Transform fail = result._failPanel.transform;
+            result._successPanel.name = "Panel_Success";
+            result._failPanel.name = "Panel_Fail";
+            Transform buttons = Engine.Place("Buttons", success, true).transform;
+            foreach (string b in new[] { "Button_StageResult_Ok", "Button_StageResult_Challenge_Ok", "Button_StageResult_NextArea", "Button_StageResult_Replay" })
+                Engine.Place(b, buttons, true, typeof(UISprite), typeof(UIButton));
+            Transform failButtons = Engine.Place("Buttons", Engine.Place("Panel_Result", fail, true).transform, true).transform;
+            foreach (string b in new[] { "Button_StageResult_NextArea", "Button_StageResult_Replay" })
+                Engine.Place(b, failButtons, true, typeof(UISprite), typeof(UIButton));
+            Transform advResult = Engine.Place("AdvResult", success, true).transform;
+            Engine.Place("StarLevel", advResult, true);
+            Engine.Place("CostTime", advResult, true);
+            Transform reward = Engine.Place("AdvReward", success, true).transform;
+            Engine.Place("ArrowLeft", reward, true, typeof(UISprite));
+            Engine.Place("ArrowRight", reward, true, typeof(UISprite));
+            Into(reward, result.DragPanel);
+            result.rewardTable.transform.SetParent(result.DragPanel.transform, false);
+            result.rewardTable.sorting = UITable.Sorting.Alphabetic;
+            UISprite[] stars = new UISprite[3];
+            for (int i = 0; i < stars.Length; i++)
+                stars[i] = Engine.Place("Star" + i, advResult.Find("StarLevel"), true, typeof(UISprite)).GetComponent<UISprite>();
+            result.stars = WireAll(result.stars, stars);
+            result.camerViews = new[] { Engine.Place("CameraView0", success, true, typeof(UIViewport)), Engine.Place("CameraView1", fail, true, typeof(UIViewport)) };
+            Into(success, result._label_Success_Gold, result._label_Success_GetExp, result._obj_Success_VipGold, result._obj_Success_VipExp,
+                result._obj_Success_EventGold, result._label_Success_CurrentArea, result._staticLabel_Exp, result._staticLabel_Gold,
+                result._buttonLabel_Success_NextArea, result._staticLabel_BonusReward);
+            Into(fail, result._label_Fail_Gold, result._label_Fail_GetExp, result._obj_Fail_VipGold, result._obj_Fail_VipExp,
+                result._obj_Fail_EventGold, result._label_Fail_CurrentArea, result._staticLabel_Exp2, result._staticLabel_Gold2,
+                result._buttonLabel_Fail_NextArea, result._result_Tip_UI, result.BattleDefeatTip1, result.BattleDefeatTip2, result.BattleDefeatTip3);
+            Into(result._obj_Success_VipGold.transform, result._label_Success_VipGold);
+            Into(result._obj_Success_VipExp.transform, result._label_Success_VipGetExp);
+            Into(result._obj_Success_EventGold.transform, result._label_Success_EventGold);
+            Into(result._obj_Fail_VipGold.transform, result._label_Fail_VipGold);
+            Into(result._obj_Fail_VipExp.transform, result._label_Fail_VipGetExp);
+            Into(result._obj_Fail_EventGold.transform, result._label_Fail_EventGold);
+            Into(result.camerViews[0].transform, result._successHeroSlot);
+            Into(result.camerViews[1].transform, result._failHeroSlot);
+            foreach (AdvQuestResultHeroSlot slot in result._successHeroSlot) slot.gameObject.SetActive(false);
+            foreach (AdvQuestResultHeroSlot slot in result._failHeroSlot) slot.gameObject.SetActive(false);
+            result._result_Tip_UI.gameObject.SetActive(false);
+            result.rewardDemo = Wire(result.rewardDemo, Engine.Place("rewardDemo", prefabs, true, typeof(AdvQuestResultGetItem)));
+            result.shardDemo = Wire(result.shardDemo, Engine.Place("shardDemo", prefabs, true, typeof(AdvQuestResultGetItem)));
+            result.gameObject.SetActive(true);
         }
 
         /// <summary>A button as AdvWipeOut's need: a sprite and a collider.</summary>

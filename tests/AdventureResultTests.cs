@@ -1,0 +1,157 @@
+using GameStart;
+using UnityEngine;
+using Xunit;
+
+[Collection("Engine")]
+public class AdventureResultTests
+{
+    const string SweepReplies = @", ""Adv_WipeOut"": [{""result"": 1}, {""result"": 2}, {""result"": 3}, {""result"": 4}, {""result"": 0, ""getGold"": 1234, ""getExp"": 25,
+        ""addAccountExp"": 50, ""vip_bonus_exp"": 3000, ""wipeOutTicketCount"": {""uid"": 1, ""item_table_id"": 3101, ""stack_count"": 19},
+        ""wipeOutReward"": [{""itemID"": 3201, ""itemCount"": 2, ""itemType"": ""item""}, {""itemID"": 3202, ""itemCount"": 1, ""itemType"": ""item""},
+            {""itemID"": 3201, ""itemCount"": 1, ""itemType"": ""item""}, {""itemID"": 3202, ""itemCount"": 1, ""itemType"": ""item""},
+            {""itemID"": 3201, ""itemCount"": 1, ""itemType"": ""item""}, {""itemID"": 1004, ""itemCount"": 1, ""itemType"": ""hero""}]}],
+        ""User_Info"": [[]], ""Hero_Inven"": [[]]";
+
+    static AdvQuestResultUI ShownResult()
+    {
+        Assert.True(TestScene.RunUntil(() => AdvQuestResultUI.Instance.gameObject.activeSelf));
+        return AdvQuestResultUI.Instance;
+    }
+
+    static bool Shown(AdvQuestResultUI result, string path) { return result.transform.Find(path).gameObject.activeSelf; }
+
+    [Fact]
+    public void SweepReplyShowsItsMessageOrTheSweepsResult()
+    {
+        AdventureTests.Play(1, SweepReplies, (server, log) =>
+        {
+            AdventureTests.OpenElite(0);
+            foreach (string text in new[] { "Not enough keys.", "Not enough sweep tickets.", "Not enough stars.", "No runs left." })
+            {
+                Launcher.Run("tap AdvWipeOut.WipeOut wipeOut");
+                Assert.Equal(text, AdventureTests.Message());
+            }
+            Launcher.Run("tap AdvWipeOut.WipeOut wipeOut");
+            AdvQuestResultUI result = null;
+            Assert.True(TestScene.RunUntil(() => (result = AdvQuestResultUI.Instance) != null && result.gameObject.activeSelf));
+            TestScene.RunUntil(() => log.ToString().Contains("recv Hero_Inven"));
+            Assert.Contains("recv User_Info", log.ToString());
+            Assert.Equal(1, AdvWipeOut.Instance.CurWipeOutTimeRemain);
+            Assert.Equal(19, ItemInven.Instance.GetItemCountByTableID(3101));
+            Assert.False(HeroUIManager.Instance.gameObject.activeSelf);
+
+            Assert.Equal("Victory", result._label_ResultTiele.text);
+            Assert.Equal("Elite Forest Path", result._label_Success_CurrentArea.text);
+            Assert.Equal("1,234", result._label_Success_Gold.text);
+            Assert.Equal("3,000", result._label_Success_VipGetExp.text);
+            Assert.True(result._obj_Success_VipExp.activeSelf);
+            Assert.False(result._obj_Success_VipGold.activeSelf);
+            Assert.False(result.transform.Find("Panel_Success/Buttons/Button_StageResult_NextArea").gameObject.activeSelf);
+            Assert.False(result.transform.Find("Panel_Success/Buttons/Button_StageResult_Replay").gameObject.activeSelf);
+
+            // One level up at most: 80 + 50 over 100 leaves 30.
+            Assert.Equal("6", result._label_Account_Level.text);
+            Assert.Equal("30 / 100", result._label_Account_Exp.text);
+            Assert.Equal(0.3f, result._Account_Exp_Gage.value, 3);
+            Assert.True(AdvScenarioUI.Instance.gameObject.activeSelf);
+
+            // A row a town hero, the last first; the hero outside the party gets the sweep's exp too.
+            Assert.Equal(4, result.instanceList.Count);
+            Assert.Equal(35, HeroInven.Instance.GetHeroInfo(14).exp);
+            Assert.Equal("35", result.instanceList[0].GetComponent<AdvQuestResultHeroSlot>()._heroExp.text);
+
+            TestScene.RunUntil(() => result.rewardTable.transform.childCount == 6);
+            Engine.RunFrame();
+            Assert.NotNull(result.rewardTable.transform.Find("reward_5"));
+            Assert.Equal("Tuck", result.rewardTable.transform.Find("reward_5").GetComponent<AdvQuestResultGetItem>()._name.text);
+            Assert.True(result.transform.Find("Panel_Success/AdvReward/ArrowRight").gameObject.activeSelf);
+        });
+    }
+
+    [Fact]
+    public void AdventureEndShowsTheWinWithStarsAndShardOrTheLoss()
+    {
+        AdventureTests.Play(0, "", (server, log) =>
+        {
+            AdventureTests.OpenElite(0);
+            server.Push("Adv_Start", @"{""result"": 0, ""shardDropCount"": 2}");
+            server.Push("Adv_Clear", @"{""advClearResult"": 0, ""starRating"": 2, ""getGold"": 900, ""getExp"": 70,
+                ""rewards"": [{""itemID"": 3201, ""itemCount"": 3, ""itemType"": ""item""}]}");
+            AdvQuestResultUI result = ShownResult();
+            Assert.Equal("Victory", result._label_ResultTiele.text);
+            Assert.Equal("900", result._label_Success_Gold.text);
+            Assert.True(Shown(result, "Panel_Success/Buttons/Button_StageResult_NextArea"));
+            Assert.True(Shown(result, "Panel_Success/Buttons/Button_StageResult_Replay"));
+            Assert.True(result.stars[0].gameObject.activeSelf);
+            Assert.False(result.stars[1].gameObject.activeSelf);
+            Engine.RunSeconds(1.1f);
+            Assert.True(result.stars[1].gameObject.activeSelf);
+            Assert.False(result.stars[2].gameObject.activeSelf);
+            AdvQuestResultGetItem shard = result.rewardTable.transform.Find("shard").GetComponent<AdvQuestResultGetItem>();
+            Assert.Equal("shard_forest", shard._icon.spriteName);
+
+            Launcher.Run("tap AdvQuestUI.ShowAllHide");
+            Assert.Empty(result.instanceList);
+            UserInfo.Instance._activeEvents.Add(EventID.kAdventureGold);
+            server.Push("Adv_Clear", @"{""advClearResult"": 1, ""getGold"": 900}");
+            ShownResult();
+            Assert.False(result._successPanel.activeSelf);
+            Assert.Equal("Defeat", result._label_ResultTiele.text);
+            Assert.Equal(new[] { "0", "0", "0" }, new[] { result._label_Fail_Gold.text, result._label_Fail_GetExp.text, result._label_Fail_EventGold.text });
+            Assert.True(result._result_Tip_UI.gameObject.activeSelf);
+            Assert.True(result._obj_Fail_EventGold.activeSelf);
+        });
+    }
+
+    [Fact]
+    public void ChallengeTrialAndGuildBossEndsShowTheirResults()
+    {
+        AdventureTests.Play(1, "", (server, log) =>
+        {
+            server.Push("Challenge_Clear", @"{""result"": 0, ""challengeID"": 50001, ""integral"": 150, ""getExp"": 40, ""vip_add_exp"": 5}");
+            AdvQuestResultUI result = ShownResult();
+            Assert.True(Shown(result, "Panel_Success/Buttons/Button_StageResult_Challenge_Ok"));
+            Assert.False(Shown(result, "Panel_Success/Buttons/Button_StageResult_Ok"));
+            Assert.Equal("Challenge won", result._label_ResultTiele.text);
+            Assert.Equal("150", result._label_Success_Gold.text);
+            Assert.True(TestScene.RunUntil(() => result.rewardTable.transform.childCount == 2));
+            Assert.Equal("2", result.rewardTable.transform.Find("reward_0").GetComponent<AdvQuestResultGetItem>()._count.text);
+
+            Launcher.Run("tap AdvQuestResultUI.Hide");
+            server.Push("Adv_Trial_End", @"{""result"": 0, ""trialID"": 60001, ""getGold"": 1234, ""getExp"": 60,
+                ""rewards"": [{""itemID"": 3001, ""itemCount"": 500, ""itemType"": ""item""}]}");
+            ShownResult();
+            Assert.Equal("1,734", result._label_Success_Gold.text);
+            Assert.Equal("Central Trial", result._label_Success_CurrentArea.text);
+            Assert.False(result._obj_Success_VipExp.activeSelf);
+
+            Launcher.Run("tap AdvQuestResultUI.Hide");
+            server.Push("Guild_Quest_Info", @"{""AttackCount"": 2, ""AssistCount"": 0, ""BossInfo"": {""BossID"": 9001}}");
+            server.Push("Guild_Quest_End", @"{""getGold"": 1000, ""getExp"": 2000}");
+            ShownResult();
+            Assert.Equal("Ancient Dragon", result._label_Success_CurrentArea.text);
+            Assert.Equal(new[] { "100", "100" }, new[] { result._label_Success_VipGetExp.text, result._label_Success_VipGold.text });
+            Assert.Equal(3, GuildQuestBattleInfo.Instance.Guild_Quest_Info.AttackCount);
+            Assert.True(TestScene.RunUntil(() => result.rewardTable.transform.childCount == 2));
+            server.Push("Guild_Quest_End", @"{""getGold"": 1000, ""getExp"": 2000}");
+            Assert.True(TestScene.RunUntil(() => GuildQuestBattleInfo.Instance.Guild_Quest_Info.AssistCount == 1));
+        });
+    }
+
+    [Fact]
+    public void GuildTrialSweepSendsTheTrialAndCountsTheRun()
+    {
+        AdventureTests.Play(0, @", ""Adv_WipeOut"": [{""result"": 0, ""getGold"": 10}], ""User_Info"": [[]], ""Hero_Inven"": [[]]", (server, log) =>
+        {
+            AdventureTests.OpenElite(0);
+            GuildTrialInfo.Instance.CurTrialID = 60001;
+            GuildTrialInfo.Instance.TrialList.Add(new GuildTrialData { TrialID = 60001, Times = 1 });
+            QuestManager.Instance.IsGuildTrialMode = true;
+            Launcher.Run("tap AdvWipeOut.Send_Guild_TrialWipeOut");
+            Assert.True(TestScene.RunUntil(() => AdvQuestResultUI.Instance.gameObject.activeSelf));
+            Assert.Contains("recv Adv_WipeOut {\"questID\":60001,\"teamNumber\":2,\"wipeOutTimes\":1}", log.ToString());
+            Assert.Equal(2, GuildTrialInfo.Instance.GetInfoByID(60001).Times);
+            Assert.Equal("Runs left: 2", HeroUIStateGuildTrial.Instance._wipeOutTimesLabel.text);
+        });
+    }
+}
