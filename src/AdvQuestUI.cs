@@ -60,23 +60,8 @@ public class AdvQuestUI : MonoBehaviour
     public void ShowQuestWipOutResult(int[] itemIDs, int[] itemCounts, string[] itemTypes)
     {
         _bWipeOut = true;
-        SetRewards(AdvWipeOut.Instance.wipeOutRec.wipeOutReward.Length, itemIDs, itemCounts, itemTypes);
+        AdvQuestClear.Instance.Set(AdvWipeOut.Instance.wipeOutRec.wipeOutReward.Length, itemIDs, itemCounts, itemTypes);
         AdvQuestResultUI.Instance.Show();
-    }
-
-    void SetRewards(int count, int[] itemIDs, int[] itemCounts, string[] itemTypes)
-    {
-        AdvQuestClear clear = AdvQuestClear.Instance;
-        clear._getItemCount = count;
-        clear.getItemIDList.Clear();
-        clear.getItemCountList.Clear();
-        clear.getItemTypeList.Clear();
-        for (int i = 0; i < count; i++)
-        {
-            clear.getItemIDList.Add(itemIDs[i]);
-            clear.getItemCountList.Add(itemCounts[i]);
-            clear.getItemTypeList.Add(itemTypes[i]);
-        }
     }
 
     void Recv_AdvClear(CPacket packet)
@@ -89,17 +74,7 @@ public class AdvQuestUI : MonoBehaviour
         QuestManager.Instance._getExp = _advClear.getExp;
         VIPGetExp = _advClear.vip_bonus_exp;
         VIPGetGold = _advClear.vip_bonus_gold;
-        int count = _advClear.rewards.Length;
-        int[] ids = new int[count];
-        int[] counts = new int[count];
-        string[] types = new string[count];
-        for (int i = 0; i < count; i++)
-        {
-            ids[i] = _advClear.rewards[i].itemID;
-            counts[i] = _advClear.rewards[i].itemCount;
-            types[i] = _advClear.rewards[i].itemType;
-        }
-        SetRewards(count, ids, counts, types);
+        AdvQuestClear.Instance.Set(_advClear.rewards);
         AdvQuestResultUI.Instance.Show();
     }
 

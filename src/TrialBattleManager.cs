@@ -35,17 +35,7 @@ public class TrialBattleManager : MonoBehaviour
         _getGold = end.getGold;
         _getExp = new SecureInt(end.getExp);
         _bQuestClear = end.result == (int)TrialClearResult.kTrialClearSuccess;
-        AdvQuestClear clear = AdvQuestClear.Instance;
-        clear._getItemCount = end.rewards.Length;
-        clear.getItemIDList.Clear();
-        clear.getItemCountList.Clear();
-        clear.getItemTypeList.Clear();
-        foreach (WipeOutReward reward in end.rewards)
-        {
-            clear.getItemIDList.Add(reward.itemID);
-            clear.getItemCountList.Add(reward.itemCount);
-            clear.getItemTypeList.Add(reward.itemType);
-        }
+        AdvQuestClear.Instance.Set(end.rewards);
         AdvQuestUI.Instance.AdvBattleType = BattleTypeEnum.kBatttleTrial;
         AdvQuestResultUI.Instance.Show();
     }
