@@ -175,4 +175,14 @@ public class ClientSocket
         packet.AddBsonPacket(data, PacketType.Login);
         SendPacketWaitRequest(packet);
     }
+
+    /// <summary>
+    /// While the tutorial plays.
+    /// </summary>
+    public bool _isTutorial;
+
+    /// <summary>
+    /// Whether the account may change its login (bind a platform ID); the lobby then shows the binding button.
+    /// </summary>
+    public bool IsChangeLoginState;
 }

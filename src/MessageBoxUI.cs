@@ -62,4 +62,39 @@ public class MessageBoxUI : MonoBehaviour
         _okLabel.text = _current[2] != null ? (string)_current[2] : InGameMessageTable.GetPropertyFromLanguage("_staticButtonLabel_Ok");
         gameObject.SetActive(true);
     }
+
+    public bool _isLockAniPlayTown;
+    public bool _isLockAniPlayShop;
+    public bool _isLockAniPlayTrial;
+
+    /// <summary>Tells that another player attacked, as any message.</summary>
+    public void PushMessageBoxForBeAttack(string text)
+    {
+        PushMessageBox(text);
+    }
+
+    EventDelegate.Callback _ransom;
+    EventDelegate.Callback _revenge;
+
+    /// <summary>The occupied castle's box: the tip's message with its two values; ransom or revenge.</summary>
+    public void PushOccupyMessage(EventDelegate.Callback ransom, EventDelegate.Callback revenge, TipMessage tip)
+    {
+        _ransom = ransom;
+        _revenge = revenge;
+        PushMessageBox(string.Format(tip.message, tip.value1, tip.value2));
+    }
+
+    public void OnRansomBtnClick()
+    {
+        OnOkBtnClick();
+        if (_ransom != null)
+            _ransom();
+    }
+
+    public void OnRevengeBtnClick()
+    {
+        OnOkBtnClick();
+        if (_revenge != null)
+            _revenge();
+    }
 }

@@ -24,4 +24,23 @@ public class ResourceManager
     {
         Resources.UnloadUnusedAssets();
     }
+
+    System.Collections.Generic.Dictionary<string, Object> _res = new System.Collections.Generic.Dictionary<string, Object>();
+
+    /// <summary>An asset by its path under the project ("Resources/..."), kept until ClearRes.</summary>
+    public T RetrieveObject<T>(string path) where T : Object
+    {
+        Object res;
+        if (!_res.TryGetValue(path, out res))
+        {
+            res = Resources.Load<T>(path.StartsWith("Resources/") ? path.Substring("Resources/".Length) : path);
+            _res[path] = res;
+        }
+        return res as T;
+    }
+
+    public void ClearRes()
+    {
+        _res.Clear();
+    }
 }

@@ -39,4 +39,23 @@ public class TutorialUI : MonoBehaviour
     {
         return !IsPlaying;
     }
+
+    public enum StartUIEnum
+    {
+        kTownLobbyUI,
+    }
+
+    public StartUIEnum _startUI;
+
+    public bool IsTutorial()
+    {
+        return ClientSocket.Instance._isTutorial;
+    }
+
+    /// <summary>Shows the tutorial's step on the screen that starts it.</summary>
+    public void Play(StartUIEnum startUI, GameObject target)
+    {
+        _startUI = startUI;
+        Tutorial_Start();
+    }
 }

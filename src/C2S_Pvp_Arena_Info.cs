@@ -1,0 +1,7 @@
+/// <summary>
+/// Asks for the arena (PacketType.Pvp_Arena_Info). It has no fields.
+/// </summary>
+public class C2S_Pvp_Arena_Info
+{
+
+}

@@ -1,0 +1,50 @@
+using UnityEngine;
+
+/// <summary>
+/// The trial screen: challenges, the world boss and the transcript boss.
+/// </summary>
+public class MagicTrialUI : MonoBehaviour
+{
+    public static MagicTrialUI Instance;
+
+    void Awake()
+    {
+        Instance = this;
+        gameObject.SetActive(false);
+    }
+
+    public void Show()
+    {
+        gameObject.SetActive(true);
+    }
+
+    public void Hide()
+    {
+        gameObject.SetActive(false);
+    }
+
+    public GameObject _challengeObj;
+    public GameObject _worldBossObj;
+    public GameObject _transBossObj;
+
+    public void SendChallengeData()
+    {
+        TownLobbyUI.Instance.SendChallengeData();
+    }
+
+    public void ChallengeEnterClick()
+    {
+        ChallengeUI.Instance.Show();
+        _challengeObj.SetActive(true);
+    }
+
+    public void WorldBossEnterClick()
+    {
+        _worldBossObj.SetActive(true);
+    }
+
+    public void OnClickTransBossBtn()
+    {
+        _transBossObj.SetActive(true);
+    }
+}

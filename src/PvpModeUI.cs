@@ -1,0 +1,35 @@
+using UnityEngine;
+
+/// <summary>
+/// The PvP mode screen: arena, team battle and mines.
+/// </summary>
+public class PvpModeUI : MonoBehaviour
+{
+    public static PvpModeUI Instance;
+
+    void Awake()
+    {
+        Instance = this;
+        gameObject.SetActive(false);
+    }
+
+    public void Show()
+    {
+        gameObject.SetActive(true);
+    }
+
+    public void Hide()
+    {
+        gameObject.SetActive(false);
+    }
+
+    public GameObject PvpResources_NewSign;
+    public GameObject _arenaPanel;
+
+    public void OnPvpArenaClick()
+    {
+        Show();
+        _arenaPanel.SetActive(true);
+        TopInfoUI.Instance.ChangeState(TopInfoUI.TopInfoUIState.kPvpMode);
+    }
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// A row of the quest table: the quest's name and the keys (play points) a run of it takes.
+/// </summary>
+public class QuestTableData : TableInfo
+{
+    public string name;
+    public int UsePoint;
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// A product's cooldown in seconds.
+/// </summary>
+public class ShopCoolTimeData
+{
+    public int id;
+    public int cool_time;
+}

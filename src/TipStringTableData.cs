@@ -1,0 +1,7 @@
+/// <summary>
+/// A loading tip.
+/// </summary>
+public class TipStringTableData : TableInfo
+{
+    public string Text;
+}
