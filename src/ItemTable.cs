@@ -1,5 +1,5 @@
 /// <summary>
-/// The item table, found by item id.
+/// The item table (Resources/Table/ItemTableData.json).
 /// </summary>
 public class ItemTable
 {

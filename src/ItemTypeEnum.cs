@@ -1,15 +1,15 @@
 /// <summary>
-/// What kind of item a table row is; a hero fragment names its hero in OptionPoint[0].
+/// What an item is (ItemTableData.ItemType).
 /// </summary>
 public enum ItemTypeEnum
 {
-    kNone = 0,
-    kInventory,
+    kNone,
     kHeroFragment,
+    kInventory,
     kVip,
     kGatherCoin,
     kMonthJewel,
-    kDiamond,
-    kYearJewel,
     kWeekJewel,
+    kYearJewel,
+    kDiamond,
 }
