@@ -22,4 +22,9 @@ public class AchievementUI : MonoBehaviour
     {
         gameObject.SetActive(true);
     }
+
+    public void Hide()
+    {
+        gameObject.SetActive(false);
+    }
 }

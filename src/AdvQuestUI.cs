@@ -17,4 +17,26 @@ public class AdvQuestUI : MonoBehaviour
     {
         gameObject.SetActive(false);
     }
+
+    /// <summary>Whether the next adventure opens as a replay; cleared before every scene load.</summary>
+    public static bool opemReplay;
+
+    public void Hide()
+    {
+        gameObject.SetActive(false);
+    }
+
+    /// <summary>The last adventure clear, which the result screen shows.</summary>
+    public CPacket _advClearPacket;
+
+    /// <summary>Registers the battle-end packet that this screen shows: Adv_Clear.</summary>
+    public void AddPacket()
+    {
+        PacketManager.Instance.AddPacket(PacketType.Adv_Clear, Recv_AdvClear);
+    }
+
+    void Recv_AdvClear(CPacket packet)
+    {
+        _advClearPacket = packet;
+    }
 }

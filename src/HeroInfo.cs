@@ -24,4 +24,7 @@ public class HeroInfo
         int grade;
         return skill_list != null && skill_list.TryGetValue(skillID, out grade) ? grade : 1;
     }
+
+    /// <summary>A hero the player has not looked at yet.</summary>
+    public bool isNew;
 }

@@ -81,4 +81,37 @@ public class HeroInven : MonoBehaviour
     {
         HeroInvenData.hero_master_ids = masterIds;
     }
+
+    /// <summary>Where a hero may be placed: the buildings, numbered as TownObjectTypeEnum.</summary>
+    public enum PlacementEnum
+    {
+        kNone,
+        kTree,
+        kMine,
+        kSkin,
+        kMagic,
+        kForge,
+        kCastle,
+    }
+
+    /// <summary>Whether any hero is new, for the lobby's hero badge.</summary>
+    public bool CheckNewSign()
+    {
+        foreach (HeroInfo hero in InfoLists.Values)
+            if (hero.isNew)
+                return true;
+        return false;
+    }
+
+    public PlacementEnum GetTypeFromBuildingUid(int uid)
+    {
+        TownObjectInfo info = TownInfo.Instance.GetTownObjectInfo(uid);
+        return info == null ? PlacementEnum.kNone : (PlacementEnum)info.tableData.TownObjectType;
+    }
+
+    public int GetBuildingUidFromType(PlacementEnum type)
+    {
+        TownObjectInfo info = TownInfo.Instance.GetTownObjectFromType((TownObjectTypeEnum)type);
+        return info == null ? 0 : info.uid;
+    }
 }

@@ -63,4 +63,10 @@ public class ItemInven : MonoBehaviour
                 count += item.stack_count;
         return count;
     }
+
+    /// <summary>Whether the item shows in one of the bag's tabs: any item with a type.</summary>
+    public bool townItemInvenInSixType(ItemInfo info)
+    {
+        return info.tableData != null && info.tableData.ItemType != ItemTypeEnum.kNone;
+    }
 }

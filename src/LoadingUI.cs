@@ -1,5 +1,3 @@
-using calretiaFramework.Foundation.Util.Event;
-using DigitalOpus.MB.Core;
 using UnityEngine;
 using System.Collections;
 using System;

@@ -16,11 +16,65 @@ public class UserInfo : MonoBehaviour
         Instance = this;
     }
 
+    void Start()
+    {
+        PacketManager.Instance.AddPacket(PacketType.User_Info, Recv_User_Info);
+        PacketManager.Instance.AddPacket(PacketType.Event_List, Recv_S2C_Event_List);
+    }
+
     /// <summary>After a paid purchase: asks the server for the gems.</summary>
     public void SendBuyGem()
     {
         CPacket packet = new CPacket();
         packet.AddBsonPacket(new C2S_BuyGem(), PacketType.Shop_buyGem);
         ClientSocket.Instance.SendPacket(packet);
+    }
+
+
+    /// <summary>Asks the server for the account data (User_Info), waiting for the reply when asked.</summary>
+    public void SendUserInfo(bool isWait = true)
+    {
+        CPacket packet = new CPacket();
+        packet.AddBsonPacket(new C2S_User_Info(), PacketType.User_Info);
+        if (isWait)
+            ClientSocket.Instance.SendPacketWaitRequest(packet);
+        else
+            ClientSocket.Instance.SendPacket(packet);
+    }
+
+    void Recv_User_Info(CPacket packet)
+    {
+        UserInfoData = packet.GetBsonPacket<UserInfoData>();
+    }
+
+    /// <summary>The running events, from the last Event_List reply.</summary>
+    public int[] _activeEvents = new int[0];
+
+    public void Send_C2S_Event_List()
+    {
+        CPacket packet = new CPacket();
+        packet.AddBsonPacket(new C2S_Event_List(), PacketType.Event_List);
+        ClientSocket.Instance.SendPacket(packet);
+    }
+
+    void Recv_S2C_Event_List(CPacket packet)
+    {
+        _activeEvents = packet.GetBsonPacket<S2C_Event_List>().events;
+    }
+
+    public bool IsActiveEvent(EventID id)
+    {
+        return System.Array.IndexOf(_activeEvents, (int)id) >= 0;
+    }
+
+    public int IsActiveEventCount()
+    {
+        return _activeEvents.Length;
+    }
+
+    /// <summary>The keys (adventure play points) that charge by themselves up to this count.</summary>
+    public int GetAutoChargeMaxKey()
+    {
+        return GlobalTable.GetNote("AutoChargeMaxKey");
     }
 }

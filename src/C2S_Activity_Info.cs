@@ -1,0 +1,7 @@
+/// <summary>
+/// Asks for the activities (PacketType.Activity_Info). It has no fields.
+/// </summary>
+public class C2S_Activity_Info
+{
+
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Asks for the guild's altar (PacketType.Guild_Atlar_Info). It has no fields.
+/// </summary>
+public class C2S_Guild_Atlar_Info
+{
+
+}
