@@ -131,6 +131,11 @@ public class ClientSocket
     /// </summary>
     public S2C_Login _loginResult;
 
+    /// <summary>
+    /// While the tutorial plays.
+    /// </summary>
+    public bool _isTutorial;
+
     S2C_PreLogin _preLoginResult;
 
     /// <summary>
@@ -175,11 +180,6 @@ public class ClientSocket
         packet.AddBsonPacket(data, PacketType.Login);
         SendPacketWaitRequest(packet);
     }
-
-    /// <summary>
-    /// While the tutorial plays.
-    /// </summary>
-    public bool _isTutorial;
 
     /// <summary>
     /// Whether the account may change its login (bind a platform ID); the lobby then shows the binding button.

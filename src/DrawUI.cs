@@ -29,7 +29,7 @@ public class DrawUI : MonoBehaviour
     public void Send_ShopUI()
     {
         CPacket msg = new CPacket();
-        msg.AddBsonPacket(new C2S_ShopUI(), PacketType.Shop_Info);
+        msg.AddBsonPacket(new C2S_Shop_Info(), PacketType.Shop_Info);
         ClientSocket.Instance.SendPacketWaitRequest(msg);
         Show();
     }

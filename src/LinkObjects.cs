@@ -14,5 +14,10 @@ public class LinkObjects : MonoBehaviour
     void Awake()
     {
         Instance = this;
+        DontDestroyOnLoad(gameObject);
     }
+
+    /// <summary>The adventure screen's prefabs: with and without a joystick.</summary>
+    public GameObject AdvQuestUIRes;
+    public GameObject advQuestWithNoJoyStick;
 }

@@ -30,6 +30,16 @@ public class UserInfo : MonoBehaviour
         ClientSocket.Instance.SendPacket(packet);
     }
 
+    /// <summary>The VIP grade of the login result.</summary>
+    public int GetVipGrade()
+    {
+        return ClientSocket.Instance._loginResult.vip;
+    }
+
+    public VipTableData GetVipTableData()
+    {
+        return VipTable.GetPropertyFromGrade(GetVipGrade());
+    }
 
     /// <summary>Asks the server for the account data (User_Info), waiting for the reply when asked.</summary>
     public void SendUserInfo(bool isWait = true)

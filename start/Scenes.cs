@@ -11,6 +11,9 @@ namespace GameStart
     {
         public const string Login = "Login";
         public const string MapTest = "MapTest";
+        public const string Empty = "Empty";
+        public const string LobbyBridge = "LobbyBridge";
+        public const string TownMain = "town_main";
 
         /// <summary>Level indexes as Application.LoadLevel(int) names them.</summary>
         public static void Register()
@@ -18,6 +21,9 @@ namespace GameStart
             Engine.SceneNames.Clear();
             Engine.SceneNames.Add(Login);
             Engine.SceneNames.Add(MapTest);
+            Engine.SceneNames.Add(Empty);
+            Engine.SceneNames.Add(LobbyBridge);
+            Engine.SceneNames.Add(TownMain);
             Engine.SceneLoader = Place;
         }
 
@@ -28,6 +34,10 @@ namespace GameStart
             {
                 case Login: PlaceLogin(); break;
                 case MapTest: PlaceMapTest(); break;
+                // Loading passes through these two; they hold nothing.
+                case Empty: break;
+                case LobbyBridge: break;
+                case TownMain: PlaceTownMain(); break;
                 default: throw new ArgumentException("no scene named " + scene);
             }
         }
@@ -66,7 +76,9 @@ namespace GameStart
             AnnouncementUI announcement = Engine.Place("AnnouncementUI", popup.transform, false, typeof(AnnouncementUI)).GetComponent<AnnouncementUI>();
             announcement.AnnouncementPrefab = Wire(announcement.AnnouncementPrefab, entry);
             announcement.gameObject.SetActive(true);
+            PlaceLobbyPopups(manager, ngui, popup, prefabs);
             PlaceHeroUI(ngui.transform, popup.transform, prefabs.transform);
+            PlaceTownLobby(ngui.transform, popup.transform, messageBox.transform, prefabs.transform);
             Engine.Place("MessageBoxUI", messageBox.transform, true, typeof(MessageBoxUI));
             Engine.Place("ExitMessageBoxUI", messageBox.transform, true, typeof(ExitMessageBoxUI));
             Engine.Place("MessageBox", messageBox.transform, true, typeof(MessageBox));
@@ -77,6 +89,71 @@ namespace GameStart
         }
 
         /// <summary>
+        /// The top bar, the shop and the notices on the NGUI layer; the VIP screen, the event popup and
+        /// the collect event on the popup layer; the rank row template; the shared links.
+        /// </summary>
+        static void PlaceLobbyPopups(UIManager manager, UIRoot ngui, UIRoot popup, GameObject prefabs)
+        {
+            Engine.Place("LinkObjects", null, true, typeof(LinkObjects));
+
+            Engine.Place("TopInfoUI", ngui.transform, true, typeof(TopInfoUI));
+            GameObject shop = Engine.Place("ShopUI", ngui.transform, true, typeof(UIPanel), typeof(ShopUI));
+            manager._shopUI = Wire(manager._shopUI, shop.GetComponent<UIPanel>());
+            // The notice roll: a label that a position tween carries across the screen.
+            InGameNoticeUI notice = Engine.Place("InGameNoticeUI", ngui.transform, false, typeof(InGameNoticeUI)).GetComponent<InGameNoticeUI>();
+            GameObject roll = Engine.Place("RollLabel", notice._rollSubtitles.transform, true, typeof(UILabel), typeof(TweenPosition));
+            TweenPosition move = roll.GetComponent<TweenPosition>();
+            move.from = new Vector3(700f, 0f, 0f);
+            move.to = new Vector3(-700f, 0f, 0f);
+            move.duration = 6f;
+            move.enabled = false;
+            notice._rollLabels = Wire(notice._rollLabels, roll.GetComponent<UILabel>());
+            notice.gameObject.SetActive(true);
+
+            Engine.Place("VipUI", popup.transform, true, typeof(VipUI));
+            // Five button cases: first buy, month package, event package (two orders), type 4; each
+            // buy button is named as OnClickProduct's cases and carries its label.
+            BigSizeEventPopupUI eventPopup = Engine.Place("BigSizeEventPopupUI", popup.transform, false, typeof(BigSizeEventPopupUI)).GetComponent<BigSizeEventPopupUI>();
+            string[][] cases =
+            {
+                new[] { "Btn_First_0", "Btn_First_1", "Btn_First_2" },
+                new[] { "Btn_Package" },
+                new[] { "Btn_OneChance0_0", "Btn_OneChance0_1", "Btn_OneChance0_2" },
+                new[] { "Btn_OneChance1_0", "Btn_OneChance1_1", "Btn_OneChance1_2" },
+                new string[0],
+            };
+            System.Collections.Generic.List<GameObject> buttons = new System.Collections.Generic.List<GameObject>();
+            System.Collections.Generic.List<UILabel> labels = new System.Collections.Generic.List<UILabel>();
+            GameObject[] caseObjects = new GameObject[cases.Length];
+            for (int i = 0; i < cases.Length; i++)
+            {
+                caseObjects[i] = Engine.Place("Case_" + i, eventPopup.transform, true);
+                foreach (string name in cases[i])
+                {
+                    GameObject button = Engine.Place(name, caseObjects[i].transform, true, typeof(UIButton));
+                    buttons.Add(button);
+                    labels.Add(Engine.Place("Label", button.transform, true, typeof(UILabel)).GetComponent<UILabel>());
+                }
+            }
+            eventPopup._btn_Case = WireAll(eventPopup._btn_Case, caseObjects);
+            eventPopup._btn_Event = WireAll(eventPopup._btn_Event, buttons.ToArray());
+            eventPopup._label_btn = WireAll(eventPopup._label_btn, labels.ToArray());
+            eventPopup._event_Popup = Wire(eventPopup._event_Popup, eventPopup.gameObject);
+            eventPopup.gameObject.SetActive(true);
+
+            // The rank row template has two rewards.
+            EventCollectRankRewardSlotUI rankRow = Engine.Place("EventCollectRankRewardSlotUI", prefabs.transform, false, typeof(EventCollectRankRewardSlotUI)).GetComponent<EventCollectRankRewardSlotUI>();
+            rankRow._sprite_Item = Keep(rankRow._sprite_Item, 2);
+            rankRow._label_Item = Keep(rankRow._label_Item, 2);
+            rankRow.gameObject.SetActive(true);
+            EventCollectUI collect = Engine.Place("EventCollectUI", popup.transform, false, typeof(EventCollectUI)).GetComponent<EventCollectUI>();
+            collect._rankRewardSlotPrefab = Wire(collect._rankRewardSlotPrefab, rankRow.gameObject);
+            GameObject grid = Engine.Place("Grid", collect._rankRewardPanel.transform, true, typeof(UIGrid));
+            collect._grid_RankReward = Wire(collect._grid_RankReward, grid.GetComponent<UIGrid>());
+            collect.gameObject.SetActive(true);
+        }
+
+        /// <summary>
         /// The hero screen: its manager with a state object per state (each active, its panel hidden).
         /// The screen itself is hidden until the lobby shows it.
         /// </summary>
@@ -84,6 +161,84 @@ namespace GameStart
         {
             HeroUIManager manager = Engine.Place("HeroUIManager", ngui, true, typeof(HeroUIManager)).GetComponent<HeroUIManager>();
             manager.gameObject.SetActive(false);
+        }
+
+        /// <summary>
+        /// The town lobby and the loading screen, the managers they call (on one object kept across
+        /// scene loads) and the screens the lobby opens.
+        /// </summary>
+        static void PlaceTownLobby(Transform ngui, Transform popup, Transform messageBox, Transform prefabs)
+        {
+            GameObject managers = Engine.Place("LobbyManagers", null, true, typeof(TownInfo), typeof(SoundManager),
+                typeof(BattleManager), typeof(WorldBossBattleManager), typeof(PvpArenaManager), typeof(PvpTeamManager),
+                typeof(TownBattleManager), typeof(GuildPVPBattleManager), typeof(TranscriptBossBattleManager),
+                typeof(ScenarioTutorialManager), typeof(TestMain), typeof(SocialManager));
+            UnityEngine.Object.DontDestroyOnLoad(managers);
+            // Managers and screens of other parts that the lobby and the loading screen call.
+            GameObject others = Engine.Place("LobbyCalledManagers", null, true, typeof(QuestManager), typeof(ActivityInfo),
+                typeof(SociatyInfo), typeof(AchieveStorage), typeof(ChallengeBattleManager), typeof(TrialBattleManager),
+                typeof(GuildQuestBattleManager), typeof(GuildQuestBattleInfo), typeof(GuildTrialInfo));
+            UnityEngine.Object.DontDestroyOnLoad(others);
+            foreach (Type t in new[] { typeof(QuestLobbyUI), typeof(GuildUIWithJoin), typeof(AltarUI), typeof(ActivityUIManager) })
+                Engine.Place(t.Name, ngui, true, t);
+
+            // The adventure screen's prefabs, which the lobby copies on its first adventure.
+            LinkObjects links = LinkObjects.Instance;
+            links.AdvQuestUIRes = Wire(links.AdvQuestUIRes, Engine.Place("AdvQuestUI", prefabs, true, typeof(AdvQuestUI)));
+            links.advQuestWithNoJoyStick = Wire(links.advQuestWithNoJoyStick, Engine.Place("AdvQuestUINoJoyStick", prefabs, true, typeof(AdvQuestUI)));
+
+            foreach (Type t in new[] { typeof(AccountUI), typeof(TownInfoUI), typeof(TownBattleModeUI), typeof(TownObjectPlacementUI),
+                typeof(TownObjectInfoUI), typeof(TownCastleInfoUI), typeof(MagicTrialUI), typeof(ChallengeUI), typeof(FriendUI),
+                typeof(DrawUI), typeof(HelpUI_long), typeof(EventUI), typeof(HonorShopUI), typeof(FightRankUI), typeof(GuessUI),
+                typeof(FRIEND_ZMUI), typeof(PvpModeUI), typeof(PvpTeamUI), typeof(KnightDuelUI), typeof(PvpTeamBattleUI),
+                typeof(PvpArenaUI), typeof(TownBattleUI), typeof(BattleStartUI), typeof(GuildWar), typeof(GameOptionsUI), typeof(MailUI), typeof(FirstRechargeUI) })
+                Engine.Place(t.Name, ngui, true, t);
+            Engine.Place("LootedHistoryUI", popup, true, typeof(LootedHistoryUI));
+            Engine.Place("ClickLockPanel", messageBox, true, typeof(ClickLockPanel));
+
+            // The loading screen: five grade stars in their table.
+            LoadingUI loading = Engine.Place("LoadingUI", ngui, false, typeof(LoadingUI)).GetComponent<LoadingUI>();
+            UISprite[] stars = new UISprite[5];
+            for (int i = 0; i < stars.Length; i++)
+                stars[i] = Engine.Place("Star" + i, loading._starTable.transform, true, typeof(UISprite)).GetComponent<UISprite>();
+            loading._stars = WireAll(loading._stars, stars);
+            loading.gameObject.SetActive(true);
+
+            TownLobbyUI lobby = Engine.Place("TownLobbyUI", ngui, false, typeof(TownLobbyUI)).GetComponent<TownLobbyUI>();
+            lobby._spriteNewAchievements = Keep(lobby._spriteNewAchievements, 2);
+            // Two shortcut buttons, each with its label child.
+            GameObject[] shortcuts = new GameObject[2];
+            for (int i = 0; i < shortcuts.Length; i++)
+            {
+                shortcuts[i] = Engine.Place("Button_Faster" + i, lobby._townLobbyUI.transform, false, typeof(UIButton), typeof(FasterActivetyFunction));
+                Engine.Place("Text_Button_Lobby_Hero", shortcuts[i].transform, true, typeof(UILabel));
+            }
+            lobby.butBoss = WireAll(lobby.butBoss, shortcuts);
+            // The binding label sits on its button, which Awake shows or hides.
+            GameObject binding = Engine.Place("Button_IDBinding", lobby._townLobbyUI.transform, true);
+            lobby.StaticLabelIDBinding = Wire(lobby.StaticLabelIDBinding, Engine.Place("Label", binding.transform, true, typeof(UILabel)).GetComponent<UILabel>());
+            // The opening cloud lives under its own root, which the lobby destroys after it plays.
+            GameObject cloud = Engine.Place("FxCloud", ngui, true);
+            lobby.FxCloudAnimation = Wire(lobby.FxCloudAnimation, Engine.Place("Cloud", cloud.transform, true, typeof(Animation)).GetComponent<Animation>());
+            lobby.gameObject.SetActive(true);
+        }
+
+        /// <summary>
+        /// The town: "01_town" with its places (a slot per place index), the lobby view, the hero
+        /// background view and the castle's floors.
+        /// </summary>
+        static void PlaceTownMain()
+        {
+            TownPositionInfo town = Engine.Place("01_town", null, false, typeof(TownPositionInfo)).GetComponent<TownPositionInfo>();
+            GameObject[] slots = new GameObject[8];
+            for (int i = 0; i < slots.Length; i++)
+            {
+                slots[i] = Engine.Place("Place" + i, town.transform, true);
+                slots[i].transform.position = new Vector3(10f * i, 0f, 0f);
+            }
+            town.TownObjectPositionObj = WireAll(town.TownObjectPositionObj, slots);
+            town.FloorObjs = Keep(town.FloorObjs, 3);
+            town.gameObject.SetActive(true);
         }
 
         /// <summary>
@@ -101,11 +256,30 @@ namespace GameStart
             Engine.Place("Player", null, true, typeof(NavMeshAgent), typeof(MapTestSceneMain));
         }
 
+        /// <summary>Points an array field at placed scene objects instead of the blank placeholders it got.</summary>
+        static T[] WireAll<T>(T[] placeholders, T[] real) where T : UnityEngine.Object
+        {
+            foreach (T p in placeholders) Drop(p);
+            return real;
+        }
+
+        /// <summary>Keeps the first n of an array field's blank placeholders.</summary>
+        static T[] Keep<T>(T[] placeholders, int n) where T : UnityEngine.Object
+        {
+            for (int i = n; i < placeholders.Length; i++) Drop(placeholders[i]);
+            return placeholders[..n];
+        }
+
         /// <summary>Points a field at a placed scene object instead of the blank placeholder it got.</summary>
         static T Wire<T>(T placeholder, T real) where T : UnityEngine.Object
         {
-            UnityEngine.Object.DestroyImmediate(placeholder is Component c ? c.gameObject : placeholder);
+            Drop(placeholder);
             return real;
+        }
+
+        static void Drop(UnityEngine.Object placeholder)
+        {
+            UnityEngine.Object.DestroyImmediate(placeholder is Component c ? c.gameObject : placeholder);
         }
     }
 }

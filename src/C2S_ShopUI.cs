@@ -1,7 +1,0 @@
-/// <summary>
-/// Asks for the shop (PacketType.Shop_Info). It has no fields.
-/// </summary>
-public class C2S_ShopUI
-{
-
-}
