@@ -18,6 +18,15 @@ public class AdvQuestUI : MonoBehaviour
         gameObject.SetActive(false);
     }
 
+    public UIButton[] _skillButtons;
+
+    /// <summary>Puts the battle's skill buttons back to their usable state.</summary>
+    public void ResetSkillButton()
+    {
+        foreach (UIButton button in _skillButtons)
+            button.isEnabled = true;
+    }
+
     /// <summary>Whether the next adventure opens as a replay; cleared before every scene load.</summary>
     public static bool opemReplay;
 

@@ -1,11 +1,15 @@
 using UnityEngine;
 
 /// <summary>
-/// The guild altar screen; Is_Occupy tells whether the guild occupies an altar.
+/// The screen of one guild war altar.
 /// </summary>
 public class AltarUI : MonoBehaviour
 {
     public static AltarUI Instance;
+
+    public UILabel LabelName;
+
+    private Altar_Info m_Info;
 
     void Awake()
     {
@@ -13,15 +17,19 @@ public class AltarUI : MonoBehaviour
         gameObject.SetActive(false);
     }
 
-    public void Show()
+    public void Show(Altar_Info info)
     {
+        m_Info = info;
+        GuildAltarBattleTableData row = Table<GuildAltarBattleTableData>.GetProperty(info.Id);
+        LabelName.text = row != null ? row.Name : string.Empty;
         gameObject.SetActive(true);
     }
+
+    /// <summary>Whether the guild occupies an altar: 0 when not.</summary>
+    public int Is_Occupy;
 
     public void Hide()
     {
         gameObject.SetActive(false);
     }
-
-    public int Is_Occupy;
 }

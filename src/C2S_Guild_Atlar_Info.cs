@@ -1,7 +1,6 @@
 /// <summary>
-/// Asks for the guild's altar (PacketType.Guild_Atlar_Info). It has no fields.
+/// Asks for the guild's altars (PacketType.Guild_Atlar_Info). It has no fields.
 /// </summary>
 public class C2S_Guild_Atlar_Info
 {
-
 }

@@ -3,5 +3,4 @@
 /// </summary>
 public class C2S_Guild_Notice_Info
 {
-
 }

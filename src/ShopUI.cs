@@ -52,6 +52,17 @@ public class ShopUI : MonoBehaviour
         PlatformContext.Instance.BuyProduct(_activeProductData.ProductID);
     }
 
+    /// <summary>Opens the shop on its gold tab.</summary>
+    public void OnClickTopGoldButton()
+    {
+        gameObject.SetActive(true);
+        _activeTab = ShopProductType.GOLD;
+        for (int i = 0; i < _tabPanels.Length; i++)
+        {
+            _tabPanels[i].SetActive(i == (int)_activeTab);
+        }
+    }
+
     /// <summary>The shop as the top bar's shield button opens it.</summary>
     public void OnClickTopProtectiveButton()
     {

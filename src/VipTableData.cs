@@ -7,6 +7,7 @@ public class VipTableData : TableInfo
     public string Name;
     public string ToolTip;
     public int OpenPoint;
+    public int ArenaRevivalTime;
     /// <summary>How many buildings may be built at once.</summary>
     public int QueueLimit;
 }

@@ -72,6 +72,8 @@ namespace GameStart
             Engine.Place("TutorialUI", popup.transform, true, typeof(TutorialUI));
             // The announcement entry prefab: a template under a hidden root, copied by AddAnnouncement.
             GameObject prefabs = Engine.Place("Prefabs", null, false);
+            // Templates stand for prefab assets, which no scene load unloads.
+            UnityEngine.Object.DontDestroyOnLoad(prefabs);
             GameObject entry = Engine.Place("AnnouncementContentUI", prefabs.transform, true, typeof(AnnouncementContentUI));
             AnnouncementUI announcement = Engine.Place("AnnouncementUI", popup.transform, false, typeof(AnnouncementUI)).GetComponent<AnnouncementUI>();
             announcement.AnnouncementPrefab = Wire(announcement.AnnouncementPrefab, entry);
@@ -79,7 +81,9 @@ namespace GameStart
             PlaceLobbyPopups(manager, ngui, popup, prefabs);
             PlaceHeroUI(ngui.transform, popup.transform, prefabs.transform);
             PlaceTownLobby(ngui.transform, popup.transform, messageBox.transform, prefabs.transform);
-            Engine.Place("MessageBoxUI", messageBox.transform, true, typeof(MessageBoxUI));
+            PlaceGuildUI(ngui.transform, popup.transform, prefabs.transform);
+            MessageBoxUI box = Engine.Place("MessageBoxUI", messageBox.transform, true, typeof(MessageBoxUI)).GetComponent<MessageBoxUI>();
+            box._noLabel.transform.SetParent(box._noButton.transform, false);
             Engine.Place("ExitMessageBoxUI", messageBox.transform, true, typeof(ExitMessageBoxUI));
             Engine.Place("MessageBox", messageBox.transform, true, typeof(MessageBox));
             Engine.Place("ConnectUI", messageBox.transform, true, typeof(ConnectUI));
@@ -164,6 +168,86 @@ namespace GameStart
         }
 
         /// <summary>
+        /// The guild screens: SociatyInfo first (GuildUIRank's Awake reads it), the guild quest and
+        /// war keepers, then the screens, each list's rows under its UIWrapContent and its row
+        /// templates under the hidden Prefabs root.
+        /// </summary>
+        static void PlaceGuildUI(Transform ngui, Transform popup, Transform prefabs)
+        {
+            Engine.Place("SociatyInfo", ngui, true, typeof(SociatyInfo));
+            Engine.Place("GuildQuestBattleInfo", ngui, true, typeof(GuildQuestBattleInfo));
+            Engine.Place("GuildQuestBattleManager", ngui, true, typeof(GuildQuestBattleManager));
+            // Shared screens that the guild calls, until their own placement lands.
+            Engine.Place("AdvQuestUI", ngui, true, typeof(AdvQuestUI));
+            Engine.Place("FightRatioUI", popup, true, typeof(FightRatioUI));
+
+            GuildUIItem guildRow = Engine.Place("GuildUIItem", prefabs, true, typeof(GuildUIItem)).GetComponent<GuildUIItem>();
+            GuildUIWithoutJoin without = Engine.Place("GuildUIWithoutJoin", ngui, false, typeof(GuildUIWithoutJoin)).GetComponent<GuildUIWithoutJoin>();
+            without.StaticLabels = Rows(without.StaticLabels, without.transform, "StaticLabel", 8);
+            without.ApplyItem = Wire(without.ApplyItem, guildRow);
+            without.ApplyJoinWindow.PrefabItem = Wire(without.ApplyJoinWindow.PrefabItem, guildRow);
+            without.InviteScrollView = Wire(without.InviteScrollView, ScrollView(without.transform, "InviteScrollView"));
+            without.WrapContent = Wire(without.WrapContent, Engine.Place("WrapContent", without.InviteScrollView.transform, true, typeof(UIWrapContent)).GetComponent<UIWrapContent>());
+            without.InviteItemArray = Rows(without.InviteItemArray, without.WrapContent.transform, "InviteItem", 6);
+            without.SenderGuild.gameObject.SetActive(false);
+            without.gameObject.SetActive(true);
+            Engine.Place("GuildUIWithJoin", ngui, true, typeof(GuildUIWithJoin));
+
+            GuildUIRank rank = Engine.Place("GuildUIRank", ngui, false, typeof(GuildUIRank)).GetComponent<GuildUIRank>();
+            rank.MemberScrollView = Wire(rank.MemberScrollView, ScrollView(rank.transform, "MemberScrollView"));
+            rank.WrapContent = Wire(rank.WrapContent, Engine.Place("WrapContent", rank.MemberScrollView.transform, true, typeof(UIWrapContent)).GetComponent<UIWrapContent>());
+            rank.MemberArray = Rows(rank.MemberArray, rank.WrapContent.transform, "MemberItem", 5);
+            rank.BtnGetReward.gameObject.AddComponent<BoxCollider>();
+            rank.gameObject.SetActive(true);
+
+            GuildQuestRoomSlotUI roomRow = Engine.Place("GuildQuestRoomSlotUI", prefabs, true, typeof(GuildQuestRoomSlotUI)).GetComponent<GuildQuestRoomSlotUI>();
+            roomRow.BtnJoin.gameObject.AddComponent<BoxCollider>();
+            GuildQuestInviteSlotUI inviteRow = Engine.Place("GuildQuestInviteSlotUI", prefabs, true, typeof(GuildQuestInviteSlotUI)).GetComponent<GuildQuestInviteSlotUI>();
+            HeroUIStateGuildQuest quest = Engine.Place("HeroUIStateGuildQuest", ngui, false, typeof(HeroUIStateGuildQuest)).GetComponent<HeroUIStateGuildQuest>();
+            GuildBossFeedUI feed = quest.FeedBossUI;
+            feed.BossFoodID = new int[] { 5001, 5002, 5003, 5004, 5005, 5006 };
+            feed.StaticLabels = Rows(feed.StaticLabels, feed.transform, "StaticLabel", 19);
+            feed.StaticTipLabels = Rows(feed.StaticTipLabels, feed.transform, "StaticTipLabel", 3);
+            feed.FoodPortions = Rows(feed.FoodPortions, feed.transform, "FoodPortion", 6);
+            feed.gameObject.SetActive(false);
+            quest.QuestRoomUI.PrefabRoomSlot = Wire(quest.QuestRoomUI.PrefabRoomSlot, roomRow);
+            GuildQuestInviteUI invite = Engine.Place("GuildQuestInviteUI", quest.QuestRoomUI.transform, true, typeof(GuildQuestInviteUI)).GetComponent<GuildQuestInviteUI>();
+            quest.QuestRoomUI.QuestInviteUI = Wire(quest.QuestRoomUI.QuestInviteUI, invite);
+            invite.PrefabSlot = Wire(invite.PrefabSlot, inviteRow);
+            GuildQuestRankUI questRank = quest.QuestRankUI;
+            questRank.MemberScrollView = Wire(questRank.MemberScrollView, ScrollView(questRank.transform, "MemberScrollView"));
+            questRank.WrapContent = Wire(questRank.WrapContent, Engine.Place("WrapContent", questRank.MemberScrollView.transform, true, typeof(UIWrapContent)).GetComponent<UIWrapContent>());
+            questRank.MemberArray = Rows(questRank.MemberArray, questRank.WrapContent.transform, "MemberItem", 6);
+            quest.gameObject.SetActive(true);
+            Engine.Place("GuildQuestSelectUI", ngui, true, typeof(GuildQuestSelectUI)).SetActive(false);
+            Engine.Place("GuildAtlarUIManager", ngui, true, typeof(GuildAtlarUIManager));
+            Engine.Place("GuildQuestBattleResponUI", popup, true, typeof(GuildQuestBattleResponUI));
+
+            AltarInfo altarRow = Engine.Place("AltarInfo", prefabs, true, typeof(AltarInfo)).GetComponent<AltarInfo>();
+            GuildPVPInfo pvp = Engine.Place("GuildPVPInfo", ngui, false, typeof(GuildPVPInfo)).GetComponent<GuildPVPInfo>();
+            pvp.PrefabAltar = Wire(pvp.PrefabAltar, altarRow);
+            pvp.gameObject.SetActive(true);
+            Engine.Place("AltarUI", popup, true, typeof(AltarUI));
+        }
+
+        /// <summary>A scroll view with its clipping panel.</summary>
+        static UIScrollView ScrollView(Transform parent, string name)
+        {
+            return Engine.Place(name, parent, true, typeof(UIPanel), typeof(UIScrollView)).GetComponent<UIScrollView>();
+        }
+
+        /// <summary>n objects carrying T under parent, in place of an array field's blank placeholders.</summary>
+        static T[] Rows<T>(T[] placeholders, Transform parent, string name, int n) where T : Component
+        {
+            foreach (T p in placeholders)
+                if (p != null) UnityEngine.Object.DestroyImmediate(p.gameObject);
+            T[] rows = new T[n];
+            for (int i = 0; i < n; i++)
+                rows[i] = Engine.Place(name + i, parent, true, typeof(T)).GetComponent<T>();
+            return rows;
+        }
+
+        /// <summary>
         /// The town lobby and the loading screen, the managers they call (on one object kept across
         /// scene loads) and the screens the lobby opens.
         /// </summary>
@@ -176,10 +260,9 @@ namespace GameStart
             UnityEngine.Object.DontDestroyOnLoad(managers);
             // Managers and screens of other parts that the lobby and the loading screen call.
             GameObject others = Engine.Place("LobbyCalledManagers", null, true, typeof(QuestManager), typeof(ActivityInfo),
-                typeof(SociatyInfo), typeof(AchieveStorage), typeof(ChallengeBattleManager), typeof(TrialBattleManager),
-                typeof(GuildQuestBattleManager), typeof(GuildQuestBattleInfo), typeof(GuildTrialInfo));
+                typeof(AchieveStorage), typeof(ChallengeBattleManager), typeof(TrialBattleManager), typeof(GuildTrialInfo));
             UnityEngine.Object.DontDestroyOnLoad(others);
-            foreach (Type t in new[] { typeof(QuestLobbyUI), typeof(GuildUIWithJoin), typeof(AltarUI), typeof(ActivityUIManager) })
+            foreach (Type t in new[] { typeof(QuestLobbyUI), typeof(ActivityUIManager) })
                 Engine.Place(t.Name, ngui, true, t);
 
             // The adventure screen's prefabs, which the lobby copies on its first adventure.
