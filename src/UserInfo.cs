@@ -30,17 +30,6 @@ public class UserInfo : MonoBehaviour
         ClientSocket.Instance.SendPacket(packet);
     }
 
-    /// <summary>The VIP grade of the login result.</summary>
-    public int GetVipGrade()
-    {
-        return ClientSocket.Instance._loginResult.vip;
-    }
-
-    public VipTableData GetVipTableData()
-    {
-        return VipTable.GetPropertyFromGrade(GetVipGrade());
-    }
-
     /// <summary>Asks the server for the account data (User_Info), waiting for the reply when asked.</summary>
     public void SendUserInfo(bool isWait = true)
     {
@@ -55,6 +44,17 @@ public class UserInfo : MonoBehaviour
     void Recv_User_Info(CPacket packet)
     {
         UserInfoData = packet.GetBsonPacket<UserInfoData>();
+    }
+
+    /// <summary>The VIP grade of the login result.</summary>
+    public int GetVipGrade()
+    {
+        return ClientSocket.Instance._loginResult.vip;
+    }
+
+    public VipTableData GetVipTableData()
+    {
+        return VipTable.GetPropertyFromGrade(GetVipGrade());
     }
 
     /// <summary>The running events, from the last Event_List reply.</summary>

@@ -1,4 +1,5 @@
 using System;
+using System.Reflection;
 using UnityEngine;
 
 namespace GameStart
@@ -55,7 +56,7 @@ namespace GameStart
             manager.gameObject.SetActive(true);
 
             // Managers that live as long as the game ride on Main's object, which persists across scene loads.
-            Engine.Place("Main", null, true, typeof(Main), typeof(UserInfo), typeof(HeroInven), typeof(ItemInven));
+            Engine.Place("Main", null, true, typeof(Main), typeof(UserInfo), typeof(HeroInven), typeof(ItemInven), typeof(ActivityInfo), typeof(QuestManager));
             Engine.Place("PacketManager", null, true, typeof(PacketManager));
             Engine.Place("PlatformHelper", null, true, typeof(PlatformHelper));
 
@@ -80,6 +81,7 @@ namespace GameStart
             announcement.gameObject.SetActive(true);
             PlaceLobbyPopups(manager, ngui, popup, prefabs);
             PlaceHeroUI(ngui.transform, popup.transform, prefabs.transform);
+            PlaceActivityUI(popup.transform, prefabs.transform);
             PlaceTownLobby(ngui.transform, popup.transform, messageBox.transform, prefabs.transform);
             PlaceGuildUI(ngui.transform, popup.transform, prefabs.transform);
             MessageBoxUI box = Engine.Place("MessageBoxUI", messageBox.transform, true, typeof(MessageBoxUI)).GetComponent<MessageBoxUI>();
@@ -165,6 +167,60 @@ namespace GameStart
         {
             HeroUIManager manager = Engine.Place("HeroUIManager", ngui, true, typeof(HeroUIManager)).GetComponent<HeroUIManager>();
             manager.gameObject.SetActive(false);
+        }
+
+        /// <summary>
+        /// The activity window (a tab per type, copied from the tab template, and a panel per type),
+        /// the first-recharge window with its panel, the key popup; the reward row with its icon and
+        /// the tab are templates under Prefabs. Each is placed active so that Awake sets its Instance.
+        /// </summary>
+        static void PlaceActivityUI(Transform popup, Transform prefabs)
+        {
+            ActivityUIItem icon = Engine.Place("ActivityUIItem", prefabs, true, typeof(ActivityUIItem), typeof(UIDragScrollView)).GetComponent<ActivityUIItem>();
+            ActivityUIRewardSlot row = Engine.Place("ActivityUIRewardSlot", prefabs, true, typeof(ActivityUIRewardSlot)).GetComponent<ActivityUIRewardSlot>();
+            row.ItemPrefab = Wire(row.ItemPrefab, icon.gameObject);
+            row.GetText = Wire(row.GetText, Engine.Place("GetText", row.GetButton.transform, true, typeof(UILabel)).GetComponent<UILabel>());
+            GameObject arrows = Engine.Place("Arrows", row.transform, true, typeof(UISprite));
+            arrows.GetComponent<UISprite>().spriteName = "activity_arrows";
+            row.Arrows = Wire(row.Arrows, arrows);
+            ActivityUITab tab = Engine.Place("ActivityUITab", prefabs, true, typeof(ActivityUITab)).GetComponent<ActivityUITab>();
+            tab.NewSign.spriteName = "activity_new";
+
+            // The panels are placed before their windows, so that their Start (labels) runs before
+            // the windows' Start hides them, as when the scene loads.
+            ActivityUIFirstRecharge firstPanel = PlaceActivityPanel("activityUIFirstRecharge", typeof(ActivityUIFirstRecharge), popup, row.gameObject) as ActivityUIFirstRecharge;
+            Type[] panelTypes =
+            {
+                typeof(ActivityUIFirstRecharge), typeof(ActivityUIBase), typeof(ActivityUIBase),
+                typeof(ActivityUIBase), typeof(ActivityUIFreshMan), typeof(ActivityUIBase),
+                typeof(ActivityUIBase), typeof(ActivityUIWeeklyCard), typeof(ActivityUIYearlyCard),
+                typeof(ActivityUIBase), typeof(ActivityUIBase),
+            };
+            ActivityUIBase[] panels = new ActivityUIBase[panelTypes.Length];
+            for (int i = 0; i < panelTypes.Length; i++)
+                panels[i] = PlaceActivityPanel(((ActivityUIConst.ActivityType)i).ToString(), panelTypes[i], popup, row.gameObject);
+
+            FirstRechargeUI firstRecharge = Engine.Place("FirstRechargeUI", popup, true, typeof(FirstRechargeUI)).GetComponent<FirstRechargeUI>();
+            firstPanel.transform.SetParent(firstRecharge.transform, false);
+            firstRecharge.activityUIFirstRecharge = Wire(firstRecharge.activityUIFirstRecharge, firstPanel);
+
+            ActivityUIManager manager = Engine.Place("ActivityUIManager", popup, true, typeof(ActivityUIManager)).GetComponent<ActivityUIManager>();
+            manager.TabPrefab = Wire(manager.TabPrefab, tab.gameObject);
+            foreach (ActivityUIBase blank in manager.ActivityPanels) UnityEngine.Object.DestroyImmediate(blank.gameObject);
+            foreach (ActivityUIBase panel in panels) panel.transform.SetParent(manager.transform, false);
+            manager.ActivityPanels = panels;
+            Engine.Place("ActivityUIGetKey", popup, true, typeof(ActivityUIGetKey));
+        }
+
+        /// <summary>A panel: its rows are copies of the row template, laid out in name order; its shop button carries its label.</summary>
+        static ActivityUIBase PlaceActivityPanel(string name, Type type, Transform parent, GameObject row)
+        {
+            ActivityUIBase panel = (ActivityUIBase)Engine.Place(name, parent, true, type).GetComponent(type);
+            panel.RewardPrefab = Wire(panel.RewardPrefab, row);
+            panel.RewardParents.sorting = UITable.Sorting.Alphabetic;
+            FieldInfo shop = type.GetField("BtnGoShop");
+            if (shop != null) Engine.Place("Label", ((UIButton)shop.GetValue(panel)).transform, true, typeof(UILabel));
+            return panel;
         }
 
         /// <summary>
@@ -259,10 +315,9 @@ namespace GameStart
                 typeof(ScenarioTutorialManager), typeof(TestMain), typeof(SocialManager));
             UnityEngine.Object.DontDestroyOnLoad(managers);
             // Managers and screens of other parts that the lobby and the loading screen call.
-            GameObject others = Engine.Place("LobbyCalledManagers", null, true, typeof(QuestManager), typeof(ActivityInfo),
-                typeof(AchieveStorage), typeof(ChallengeBattleManager), typeof(TrialBattleManager), typeof(GuildTrialInfo));
+            GameObject others = Engine.Place("LobbyCalledManagers", null, true, typeof(AchieveStorage), typeof(ChallengeBattleManager), typeof(TrialBattleManager), typeof(GuildTrialInfo));
             UnityEngine.Object.DontDestroyOnLoad(others);
-            foreach (Type t in new[] { typeof(QuestLobbyUI), typeof(ActivityUIManager) })
+            foreach (Type t in new[] { typeof(QuestLobbyUI) })
                 Engine.Place(t.Name, ngui, true, t);
 
             // The adventure screen's prefabs, which the lobby copies on its first adventure.
@@ -274,7 +329,7 @@ namespace GameStart
                 typeof(TownObjectInfoUI), typeof(TownCastleInfoUI), typeof(MagicTrialUI), typeof(ChallengeUI), typeof(FriendUI),
                 typeof(DrawUI), typeof(HelpUI_long), typeof(EventUI), typeof(HonorShopUI), typeof(FightRankUI), typeof(GuessUI),
                 typeof(FRIEND_ZMUI), typeof(PvpModeUI), typeof(PvpTeamUI), typeof(KnightDuelUI), typeof(PvpTeamBattleUI),
-                typeof(PvpArenaUI), typeof(TownBattleUI), typeof(BattleStartUI), typeof(GuildWar), typeof(GameOptionsUI), typeof(MailUI), typeof(FirstRechargeUI) })
+                typeof(PvpArenaUI), typeof(TownBattleUI), typeof(BattleStartUI), typeof(GuildWar), typeof(GameOptionsUI), typeof(MailUI) })
                 Engine.Place(t.Name, ngui, true, t);
             Engine.Place("LootedHistoryUI", popup, true, typeof(LootedHistoryUI));
             Engine.Place("ClickLockPanel", messageBox, true, typeof(ClickLockPanel));
