@@ -1,5 +1,5 @@
 /// <summary>
-/// The events whose badges the lobby shows.
+/// The server's events; kAdventureGold raises the gold of adventures. The lobby shows badges for them.
 /// </summary>
 public enum EventID
 {

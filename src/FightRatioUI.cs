@@ -20,4 +20,10 @@ public class FightRatioUI : MonoBehaviour
         _label.text = text;
         gameObject.SetActive(true);
     }
+
+    /// <summary>Pops up the fight ratio after an adventure.</summary>
+    public void SetAdventureFightRatio()
+    {
+        gameObject.SetActive(true);
+    }
 }

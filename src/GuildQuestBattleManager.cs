@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// The guild quest battle's requests: reviving the player for gems.
+/// The guild quest battle's requests: reviving the player for gems; its end shows the win and what it
+/// brought.
 /// </summary>
 public class GuildQuestBattleManager : MonoBehaviour
 {
@@ -11,6 +12,7 @@ public class GuildQuestBattleManager : MonoBehaviour
     {
         Instance = this;
         PacketManager.Instance.AddPacket(PacketType.Guild_Quest_UserRebirth, Recv_Guild_Quest_UserRebirth);
+        PacketManager.Instance.AddPacket(PacketType.Guild_Quest_End, Recv_GuildQuestEnd);
     }
 
     public void Send_Guild_Quest_UseCashRebirth()
@@ -31,6 +33,27 @@ public class GuildQuestBattleManager : MonoBehaviour
             return;
         }
         GuildQuestBattleResponUI.Instance.Hide();
+    }
+
+    int _gold;
+    int _exp;
+
+    public int GetGold()
+    {
+        return _gold;
+    }
+
+    public int GetExp()
+    {
+        return _exp;
+    }
+
+    void Recv_GuildQuestEnd(CPacket packet)
+    {
+        S2C_GuildQuestEnd end = packet.GetBsonPacket<S2C_GuildQuestEnd>();
+        _gold = end.getGold;
+        _exp = end.getExp;
+        AdvQuestUI.Instance.AdvBattleType = BattleTypeEnum.kGuildQuest;
     }
 
     public bool _isPlaying;

@@ -1,17 +1,22 @@
-using UnityEngine;
+using System.Collections.Generic;
 
 /// <summary>
-/// The guild trial: its adventure areas.
+/// The guild trials (Guild_Trial_Info) and the one chosen.
 /// </summary>
-public class GuildTrialInfo : MonoBehaviour
+public class GuildTrialInfo
 {
-    public static GuildTrialInfo Instance;
+    public static GuildTrialInfo Instance = new GuildTrialInfo();
 
-    void Awake()
+    public int CurTrialID;
+    public List<GuildTrialData> TrialList = new List<GuildTrialData>();
+
+    /// <summary>The trial of that id; null when there is none.</summary>
+    public GuildTrialData GetInfoByID(int trialID)
     {
-        Instance = this;
+        return TrialList.Find(t => t.TrialID == trialID);
     }
 
+    /// <summary>1 opens the next trial area, -1 the previous one.</summary>
     public int _areaOffset;
 
     public void NextAdvPlayShow()

@@ -40,22 +40,26 @@ public class TutorialUI : MonoBehaviour
         return !IsPlaying;
     }
 
+    /// <summary>The screens whose showing may step a tutorial on.</summary>
     public enum StartUIEnum
     {
+        kQuestResultPanel,
         kTownLobbyUI,
     }
 
     public StartUIEnum _startUI;
 
+    /// <summary>While the login's tutorial runs, or a tutorial step plays.</summary>
     public bool IsTutorial()
     {
-        return ClientSocket.Instance._isTutorial;
+        return ClientSocket.Instance._isTutorial || IsPlaying;
     }
 
-    /// <summary>Shows the tutorial's step on the screen that starts it.</summary>
+    /// <summary>Shows the tutorial over that screen's object.</summary>
     public void Play(StartUIEnum startUI, GameObject target)
     {
         _startUI = startUI;
-        Tutorial_Start();
+        IsPlaying = true;
+        gameObject.SetActive(true);
     }
 }

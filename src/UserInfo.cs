@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 using PROTOCOL.GAME;
 
@@ -10,6 +11,9 @@ public class UserInfo : MonoBehaviour
 
     /// <summary>The account as the last User_Info reply sent it.</summary>
     public UserInfoData UserInfoData = new UserInfoData();
+
+    /// <summary>The server's events that are running now.</summary>
+    public List<EventID> _activeEvents = new List<EventID>();
 
     void Awake()
     {
@@ -57,8 +61,29 @@ public class UserInfo : MonoBehaviour
         return VipTable.GetPropertyFromGrade(GetVipGrade());
     }
 
-    /// <summary>The running events, from the last Event_List reply.</summary>
-    public int[] _activeEvents = new int[0];
+    public string getAccountLevelIconName()
+    {
+        return "icon_account_level_" + UserInfoData.accountInfo.level;
+    }
+
+    public bool IsActiveEvent(EventID eventID)
+    {
+        return _activeEvents.Contains(eventID);
+    }
+
+    /// <summary>Opens the shop at its gems.</summary>
+    public void BuyGem()
+    {
+        if (ShopUI.Instance != null)
+            ShopUI.Instance.OnClickTopJewelButton();
+    }
+
+    /// <summary>Opens the shop at its gems, which buy keys.</summary>
+    public void BuyKey()
+    {
+        if (ShopUI.Instance != null)
+            ShopUI.Instance.OnClickTopJewelButton();
+    }
 
     public void Send_C2S_Event_List()
     {
@@ -69,17 +94,12 @@ public class UserInfo : MonoBehaviour
 
     void Recv_S2C_Event_List(CPacket packet)
     {
-        _activeEvents = packet.GetBsonPacket<S2C_Event_List>().events;
-    }
-
-    public bool IsActiveEvent(EventID id)
-    {
-        return System.Array.IndexOf(_activeEvents, (int)id) >= 0;
+        _activeEvents = new List<EventID>(System.Array.ConvertAll(packet.GetBsonPacket<S2C_Event_List>().events, e => (EventID)e));
     }
 
     public int IsActiveEventCount()
     {
-        return _activeEvents.Length;
+        return _activeEvents.Count;
     }
 
     /// <summary>The keys (adventure play points) that charge by themselves up to this count.</summary>

@@ -84,6 +84,7 @@ namespace GameStart
             PlaceActivityUI(popup.transform, prefabs.transform);
             PlaceTownLobby(ngui.transform, popup.transform, messageBox.transform, prefabs.transform);
             PlaceGuildUI(ngui.transform, popup.transform, prefabs.transform);
+            PlaceAdventure(manager, ngui.transform, popup.transform, prefabs.transform);
             MessageBoxUI box = Engine.Place("MessageBoxUI", messageBox.transform, true, typeof(MessageBoxUI)).GetComponent<MessageBoxUI>();
             box._noLabel.transform.SetParent(box._noButton.transform, false);
             Engine.Place("ExitMessageBoxUI", messageBox.transform, true, typeof(ExitMessageBoxUI));
@@ -233,9 +234,6 @@ namespace GameStart
             Engine.Place("SociatyInfo", ngui, true, typeof(SociatyInfo));
             Engine.Place("GuildQuestBattleInfo", ngui, true, typeof(GuildQuestBattleInfo));
             Engine.Place("GuildQuestBattleManager", ngui, true, typeof(GuildQuestBattleManager));
-            // Shared screens that the guild calls, until their own placement lands.
-            Engine.Place("AdvQuestUI", ngui, true, typeof(AdvQuestUI));
-            Engine.Place("FightRatioUI", popup, true, typeof(FightRatioUI));
 
             GuildUIItem guildRow = Engine.Place("GuildUIItem", prefabs, true, typeof(GuildUIItem)).GetComponent<GuildUIItem>();
             GuildUIWithoutJoin without = Engine.Place("GuildUIWithoutJoin", ngui, false, typeof(GuildUIWithoutJoin)).GetComponent<GuildUIWithoutJoin>();
@@ -304,6 +302,109 @@ namespace GameStart
         }
 
         /// <summary>
+        /// The adventure: its managers (on Main's object, so they persist); the quest lobby with its stage
+        /// map, a quest button and the shard box (eight area tabs in one toggle group, the trade panel
+        /// "Panel" hidden); the hero screen's adventure state with the sweep panel (AdvWipeOut) and the
+        /// guild trial state; the result screen on the popup layer ("Panel_Success", "Panel_Fail", an
+        /// active "UI Camera1", reward and shard templates); the shared hero screens; the adventure
+        /// screen's prefab, which the lobby copies.
+        /// </summary>
+        static void PlaceAdventure(UIManager manager, Transform ngui, Transform popup, Transform prefabs)
+        {
+            foreach (Type t in new[] { typeof(QuestManager), typeof(PlayerManager), typeof(CharacterManager), typeof(ChallengeBattleManager),
+                typeof(TrialBattleManager) })
+                Main.Instance.gameObject.AddComponent(t);
+
+            QuestLobbyUI lobby = Engine.Place("QuestLobbyUI", ngui, false, typeof(UIPanel), typeof(QuestLobbyUI)).GetComponent<QuestLobbyUI>();
+            manager._questLobbyUI = Wire(manager._questLobbyUI, lobby.GetComponent<UIPanel>());
+            QuestStagePanel stage = Engine.Place("QuestStagePanel", lobby.transform, false, typeof(QuestStagePanel)).GetComponent<QuestStagePanel>();
+            lobby._questStagePanel = Wire(lobby._questStagePanel, stage);
+            Engine.Place("QuestStageButton", stage.transform, true, typeof(UISprite), typeof(BoxCollider), typeof(QuestStageButton));
+            stage._shardUI = Wire(stage._shardUI, PlaceShardUI(lobby.transform));
+            stage.gameObject.SetActive(true);
+            lobby.gameObject.SetActive(true);
+
+            HeroUIStateAdv adv = Engine.Place("HeroUIStateAdv", HeroUIManager.Instance.transform, false, typeof(HeroUIStateAdv)).GetComponent<HeroUIStateAdv>();
+            adv._questPanel.SetActive(false);
+            adv._questName.transform.SetParent(adv._questPanel.transform, false);
+            AdvWipeOut wipeOut = Engine.Place("AdvWipeOut", adv._questPanel.transform, false, typeof(AdvWipeOut)).GetComponent<AdvWipeOut>();
+            wipeOut.wipeOut = Wire(wipeOut.wipeOut, Button("wipeOut", wipeOut.transform));
+            wipeOut.wipeOutTen = Wire(wipeOut.wipeOutTen, Button("wipeOutTen", wipeOut.transform));
+            wipeOut.resetBtn = Wire(wipeOut.resetBtn, Button("resetBtn", wipeOut.transform));
+            wipeOut.advStartBtn = Wire(wipeOut.advStartBtn, Button("advStartBtn", wipeOut.transform));
+            wipeOut.wipeOutLabel.transform.SetParent(wipeOut.wipeOut.transform, false);
+            wipeOut.wipeOutTenLabel.transform.SetParent(wipeOut.wipeOutTen.transform, false);
+            wipeOut.gameObject.SetActive(true);
+            adv.gameObject.SetActive(true);
+            HeroUIManager.Instance._states[(int)HeroUIConst.StateType.kStateAdv] = adv;
+            Engine.Place("HeroUIStateGuildTrial", HeroUIManager.Instance.transform, true, typeof(HeroUIStateGuildTrial));
+
+            GameObject commonUI = Engine.Place("CommonUI", ngui, true, typeof(UIPanel), typeof(CommonUI));
+            manager._commonUI = Wire(manager._commonUI, commonUI.GetComponent<UIPanel>());
+            Engine.Place("CommonInfoUI", popup, true, typeof(CommonInfoUI));
+            Engine.Place("FightRatioUI", popup, true, typeof(FightRatioUI));
+            Engine.Place("AdvScenarioUI", popup, true, typeof(AdvScenarioUI));
+
+            Engine.Place("AdvQuestUI", prefabs, true, typeof(AdvQuestUI));
+        }
+
+        /// <summary>The shard box of the stage map, and its trade panel "Panel" (hidden) with the area tabs.</summary>
+        static ShardUI PlaceShardUI(Transform parent)
+        {
+            ShardUI shard = Engine.Place("ShardUI", parent, false, typeof(ShardUI)).GetComponent<ShardUI>();
+            shard._shardPanel.name = "Panel";
+            Transform panel = shard._shardPanel.transform;
+            Transform content = Engine.Place("ContentView", panel, true).transform;
+            Transform normal = Engine.Place("NormalMonster", content, true).transform;
+            Transform boss = Engine.Place("BossMonster", content, true).transform;
+            foreach (Transform monster in new[] { normal, boss })
+            {
+                Engine.Place("TextUI04", monster, true, typeof(UILabel));
+                Engine.Place("TextUI05", monster, true, typeof(UILabel));
+            }
+            Engine.Place("GetNormalButton", normal, true, typeof(UISprite), typeof(BoxCollider));
+            Engine.Place("GetBossButton", boss, true, typeof(UISprite), typeof(BoxCollider));
+            GameObject[] tabs = new GameObject[8];
+            UILabel[] names = new UILabel[8];
+            for (int i = 0; i < tabs.Length; i++)
+            {
+                tabs[i] = Engine.Place("Tab_ShardMenu_Group" + i, panel, true, typeof(UISprite), typeof(BoxCollider), typeof(UIToggle));
+                tabs[i].GetComponent<UIToggle>().group = 1;
+                names[i] = Engine.Place("Label", tabs[i].transform, true, typeof(UILabel)).GetComponent<UILabel>();
+            }
+            shard._TabArea = WireAll(shard._TabArea, tabs);
+            shard._tabAreaName = WireAll(shard._tabAreaName, names);
+            UISprite[] stars = new UISprite[5];
+            for (int i = 0; i < stars.Length; i++)
+                stars[i] = Engine.Place("Star" + i, shard._bossGradeTable.transform, true, typeof(UISprite)).GetComponent<UISprite>();
+            shard._bossGradeStars = WireAll(shard._bossGradeStars, stars);
+            Into(normal, shard._ImageNormalMonster, shard._TextNormalNeedCount, shard._TextNormalMax, shard._TextMyNormalCount,
+                shard._ImageNormalComplete, shard._normalMonsterToolTip, shard._label_shard_consume_count_monster, shard._label_shard_monster_button);
+            Into(boss, shard._ImageBossMonster, shard._TextBossNeedCount, shard._TextBossMax, shard._TextMyBossCount, shard._ImageBossComplete,
+                shard._bossGradeTable, shard._label_shard_get_boss, shard._label_shard_consume_count_boss, shard._label_shard_boss_button);
+            Into(panel, shard._buttonExit, shard._TextMyShardCount, shard._label_shard_panel_title, shard._label_shard_explan,
+                shard._label_shard_monster_count, shard._label_shard_get_monster);
+            Into(panel, shard._ImageAreaShard);
+            Into(panel, shard._TextAreaName);
+            shard._shardPanel.SetActive(false);
+            shard.gameObject.SetActive(true);
+            return shard;
+        }
+
+        /// <summary>A button as AdvWipeOut's need: a sprite and a collider.</summary>
+        static GameObject Button(string name, Transform parent)
+        {
+            return Engine.Place(name, parent, true, typeof(UISprite), typeof(BoxCollider));
+        }
+
+        /// <summary>Moves placed objects under another parent, as the screen's layout has them.</summary>
+        static void Into(Transform parent, params UnityEngine.Object[] objects)
+        {
+            foreach (UnityEngine.Object o in objects)
+                (o is GameObject go ? go.transform : ((Component)o).transform).SetParent(parent, false);
+        }
+
+        /// <summary>
         /// The town lobby and the loading screen, the managers they call (on one object kept across
         /// scene loads) and the screens the lobby opens.
         /// </summary>
@@ -315,10 +416,8 @@ namespace GameStart
                 typeof(ScenarioTutorialManager), typeof(TestMain), typeof(SocialManager));
             UnityEngine.Object.DontDestroyOnLoad(managers);
             // Managers and screens of other parts that the lobby and the loading screen call.
-            GameObject others = Engine.Place("LobbyCalledManagers", null, true, typeof(AchieveStorage), typeof(ChallengeBattleManager), typeof(TrialBattleManager), typeof(GuildTrialInfo));
+            GameObject others = Engine.Place("LobbyCalledManagers", null, true, typeof(AchieveStorage));
             UnityEngine.Object.DontDestroyOnLoad(others);
-            foreach (Type t in new[] { typeof(QuestLobbyUI) })
-                Engine.Place(t.Name, ngui, true, t);
 
             // The adventure screen's prefabs, which the lobby copies on its first adventure.
             LinkObjects links = LinkObjects.Instance;
