@@ -12,4 +12,18 @@ public class Character : MonoBehaviour
     {
         _isCriticalKnockBack = true;
     }
+
+    public bool IsDead;
+    public Character _target;
+
+    /// <summary>Puts the effect on the character (a child object named after it, attached or at its place).</summary>
+    public GameObject CharacterAddEffect(EffectID id, bool isAttach)
+    {
+        GameObject effect = new GameObject(id.ToString());
+        if (isAttach)
+            effect.transform.SetParent(transform, false);
+        else
+            effect.transform.position = transform.position;
+        return effect;
+    }
 }

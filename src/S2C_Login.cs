@@ -4,4 +4,5 @@
 public class S2C_Login
 {
     public string nickname;
+    public string userID;
 }

@@ -8,6 +8,9 @@ public class UserInfo : MonoBehaviour
 {
     public static UserInfo Instance;
 
+    /// <summary>The account as the last User_Info reply sent it.</summary>
+    public UserInfoData UserInfoData = new UserInfoData();
+
     void Awake()
     {
         Instance = this;

@@ -77,6 +77,10 @@ namespace GameStart
                     Input.SetAxis(line.Substring(5, space - 5).Trim(), Num(line.Substring(space + 1)));
                     break;
                 case "send": Send(a1, a2); break;
+                case "platform":
+                    string[] answer = a2.Split(new[] { ' ' }, 2);
+                    PlatformSdk.Sdk.DeviceAnswer(a1, int.Parse(answer[0]), answer.Length > 1 ? answer[1] : "{}");
+                    break;
                 default: throw new ArgumentException("unknown command " + cmd);
             }
             Engine.RunFrame();

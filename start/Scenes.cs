@@ -69,9 +69,52 @@ namespace GameStart
             Engine.Place("ExitMessageBoxUI", messageBox.transform, true, typeof(ExitMessageBoxUI));
             Engine.Place("MessageBox", messageBox.transform, true, typeof(MessageBox));
             Engine.Place("ConnectUI", messageBox.transform, true, typeof(ConnectUI));
+            PlaceChatBookAchievements(ngui.transform, popup.transform, prefabs.transform);
 
             // Its Start begins the login.
             Engine.Place("LoginMain", null, true, typeof(LoginMain));
+        }
+
+        /// <summary>
+        /// The chat window (shown) with its whisper panel, the picture book, the element guide and the
+        /// info popup; the chat row (10 labels) and the book's area and hero cell (6 stars) templates
+        /// under Prefabs.
+        /// </summary>
+        static void PlaceChatBookAchievements(Transform ngui, Transform popup, Transform prefabs)
+        {
+            Engine.PlaceholderArrayLength = 10;
+            GameObject chatRow = Engine.Place("ChattingUISlot", prefabs, true, typeof(ChattingUISlot));
+            Engine.PlaceholderArrayLength = 6;
+            PictureBookUISlotCharacter cell = Engine.Place("PictureBookUISlotCharacter", prefabs, true, typeof(PictureBookUISlotCharacter)).GetComponent<PictureBookUISlotCharacter>();
+            Engine.PlaceholderArrayLength = 4;
+            cell._gradePosition.AddComponent<UITable>();
+            cell._hero_FragmentEffect.AddComponent<UISprite>();
+            PictureBookUISlotArea area = Engine.Place("PictureBookUISlotArea", prefabs, true, typeof(PictureBookUISlotArea)).GetComponent<PictureBookUISlotArea>();
+            area._slotPrefab = Wire(area._slotPrefab, cell.gameObject);
+
+            PrivateChattingUI whisper = Engine.Place("PrivateChattingUI", popup, false, typeof(PrivateChattingUI)).GetComponent<PrivateChattingUI>();
+            whisper._chatMsgPrefab = Wire(whisper._chatMsgPrefab, chatRow);
+            ChattingUI chat = Engine.Place("ChattingUI", ngui, false, typeof(ChattingUI)).GetComponent<ChattingUI>();
+            chat._chatMsgPrefab = Wire(chat._chatMsgPrefab, chatRow);
+            chat._privateChattingUI = Wire(chat._privateChattingUI, whisper);
+            Engine.Place("Label", chat.PrivateChatInput.transform, true, typeof(UILabel));
+            chat.gameObject.SetActive(true);
+
+            PictureBookUI book = Engine.Place("PictureBookUI", ngui, false, typeof(PictureBookUI)).GetComponent<PictureBookUI>();
+            book._areaPrefab = Wire(book._areaPrefab, area.gameObject);
+            UnityEngine.Object.DestroyImmediate(book._characterModelObject);
+            book._characterModelObject = null;
+            foreach (PictureBookUISlotCharacter placeholder in book._evolutionSlots)
+                UnityEngine.Object.DestroyImmediate(placeholder.gameObject);
+            book._evolutionSlots = new PictureBookUISlotCharacter[2];
+            for (int i = 0; i < book._evolutionSlots.Length; i++)
+                book._evolutionSlots[i] = NGUITools.AddChild(book._infoObj, cell.gameObject).GetComponent<PictureBookUISlotCharacter>();
+            book.gameObject.SetActive(true);
+
+            GameObject someone = Engine.Place("SomeoneUI", ngui, true, typeof(SomeoneUI));
+            someone.SetActive(false);
+            Engine.Place("CommonInfoUI", popup, true, typeof(CommonInfoUI));
+            Engine.Place("ElementExplainUI", popup, true, typeof(ElementExplainUI));
         }
 
         /// <summary>

@@ -285,6 +285,11 @@ public class UIInput : MonoBehaviour
     {
         if (Label != null) Label.text = string.IsNullOrEmpty(mValue) ? defaultText : mValue;
     }
+
+    /// <summary>Whether the input has the keyboard focus; false deselects it.</summary>
+    public bool isSelected { get { return mSelected; } set { mSelected = value; } }
+
+    [NonSerialized] bool mSelected;
 }
 
 /// <summary>A bar filled to value (0..1).</summary>

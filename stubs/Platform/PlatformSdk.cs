@@ -65,6 +65,17 @@ namespace PlatformSdk
             SdkPump.Post("pay", PayFail, order.ToJson());
         }
 
+        /// <summary>
+        /// An answer that the device gives on its own (logout, account switch, exit), delivered on
+        /// the next frame; a paid purchase is refused, as billing never pays here.
+        /// </summary>
+        public static void DeviceAnswer(string evt, int code, string json)
+        {
+            if (evt == "pay" && code == Success)
+                throw new InvalidOperationException("billing never answers paid");
+            SdkPump.Post(evt, code, string.IsNullOrEmpty(json) ? "{}" : json);
+        }
+
         internal static void Deliver(string evt, int code, string json)
         {
             if (s_listener != null) s_listener(evt, code, json);

@@ -1,0 +1,7 @@
+/// <summary>
+/// The effects a character can carry.
+/// </summary>
+public enum EffectID
+{
+    kBoss_mark,
+}
