@@ -200,12 +200,12 @@ public class ChattingUISlot : MonoBehaviour
                     {
                         first[i] = chatBytes[i];
                     }
-                    for (int j = 60; j < leng - 1 && j - 60 < second.Length; j++)
+                    for (int j = 60; j < leng && j - 60 < second.Length; j++)
                     {
                         second[j - 60] = chatBytes[j];
                     }
                     firstChat = System.Text.Encoding.Default.GetString(first);
-                    secondChat = System.Text.Encoding.Default.GetString(second);
+                    secondChat = System.Text.Encoding.Default.GetString(second, 0, System.Math.Min(leng - 60, second.Length));
                     // A split row uses a full-width colon " ：", while an unsplit row uses " : ".
                     msgLabel.text = string.Format(" ：{0}", firstChat);
 
@@ -245,12 +245,12 @@ public class ChattingUISlot : MonoBehaviour
                     {
                         first[i] = chatBytes[i];
                     }
-                    for (int j = 60; j < leng - 1 && j - 60 < second.Length; j++)
+                    for (int j = 60; j < leng && j - 60 < second.Length; j++)
                     {
                         second[j - 60] = chatBytes[j];
                     }
                     firstChat = System.Text.Encoding.Default.GetString(first);
-                    secondChat = System.Text.Encoding.Default.GetString(second);
+                    secondChat = System.Text.Encoding.Default.GetString(second, 0, System.Math.Min(leng - 60, second.Length));
                     msgLabel.text = string.Format(" ：{0}", firstChat);
 
                     //귓속말에 분리된 메시지 삽입
@@ -323,12 +323,12 @@ public class ChattingUISlot : MonoBehaviour
                 {
                     first[i] = chatBytes[i];
                 }
-                for (int j = 60; j < leng - 1 && j - 60 < second.Length; j++)
+                for (int j = 60; j < leng && j - 60 < second.Length; j++)
                 {
                     second[j - 60] = chatBytes[j];
                 }
                 firstChat = System.Text.Encoding.Default.GetString(first);
-                secondChat = System.Text.Encoding.Default.GetString(second);
+                secondChat = System.Text.Encoding.Default.GetString(second, 0, System.Math.Min(leng - 60, second.Length));
                 msgLabel.text = string.Format(" ：{0}", firstChat);
 
                 //채팅에 분리된 메시지 삽입

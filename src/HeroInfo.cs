@@ -10,6 +10,8 @@ public class HeroInfo
     public int level = 1;
     public int exp;
     public int att_amount;
+    public int enchant;
+    public int enchantExp;
     /// <summary>Skill table id -> the grade the hero has.</summary>
     public Dictionary<int, int> skill_list = new Dictionary<int, int>();
     public int[] specializatio_list = new int[0];

@@ -12,6 +12,8 @@ public class HeroTableData : TableInfo
     public int HeroType;
     public int HeroColour;
     public int[] SkillID = new int[0];
+    public int SkillCount;
+    public int MaxUpgrade;
     public int soulid1;
     public int soulnum1;
     public int soulid2;
