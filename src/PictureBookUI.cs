@@ -36,12 +36,8 @@ public class PictureBookUI : MonoBehaviour
     void Awake()
     {
         Instance = this;
-        gameObject.SetActive(false);
-    }
-
-    void Start()
-    {
         PacketManager.Instance.AddPacket(PacketType.Book_Hero_Info, new EventHandler(Recv_S2C_Book_Hero_Info));
+        gameObject.SetActive(false);
     }
 
     public void Send_C2S_Book_Hero_Info()
@@ -135,11 +131,14 @@ public class PictureBookUI : MonoBehaviour
             }
         }
 
+        // The previous model and its shadow make way for the new ones.
         if (_characterModelObject != null)
-            Destroy(_characterModelObject);
+            DestroyImmediate(_characterModelObject);
+        Transform shadow = _modelParent.FindChild("shadow");
+        if (shadow != null)
+            DestroyImmediate(shadow.gameObject);
         _characterModelObject = new GameObject(heroData.DataCode);
         _characterModelObject.transform.SetParent(_modelParent, false);
-        if (_modelParent.FindChild("shadow") == null)
-            new GameObject("shadow").transform.SetParent(_modelParent, false);
+        new GameObject("shadow").transform.SetParent(_modelParent, false);
     }
 }

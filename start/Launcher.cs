@@ -183,6 +183,7 @@ namespace GameStart
             if (!t.gameObject.activeSelf) return;
             foreach (Component c in t.GetComponents<Component>())
             {
+                if (c is Behaviour b && !b.enabled) continue;
                 if (c is UILabel label) sb.AppendLine("  label " + path + ": " + label.text);
                 else if (c is UISprite sprite) sb.AppendLine("  sprite " + path + ": " + sprite.spriteName);
                 else if (c is UIToggle toggle) sb.AppendLine("  toggle " + path + ": " + (toggle.value ? "on" : "off"));

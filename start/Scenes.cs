@@ -169,6 +169,11 @@ namespace GameStart
             PictureBookUISlotCharacter cell = Engine.Place("PictureBookUISlotCharacter", prefabs, true, typeof(PictureBookUISlotCharacter)).GetComponent<PictureBookUISlotCharacter>();
             Engine.PlaceholderArrayLength = 4;
             cell._gradePosition.AddComponent<UITable>();
+            foreach (GameObject star in cell._gradeStars)
+            {
+                star.AddComponent<UISprite>().spriteName = "star";
+                star.transform.SetParent(cell._gradePosition.transform, false);
+            }
             cell._hero_FragmentEffect.AddComponent<UISprite>();
             PictureBookUISlotArea area = Engine.Place("PictureBookUISlotArea", prefabs, true, typeof(PictureBookUISlotArea)).GetComponent<PictureBookUISlotArea>();
             area._slotPrefab = Wire(area._slotPrefab, cell.gameObject);
@@ -187,6 +192,10 @@ namespace GameStart
             book._characterModelObject = null;
             foreach (PictureBookUISlotCharacter placeholder in book._evolutionSlots)
                 UnityEngine.Object.DestroyImmediate(placeholder.gameObject);
+            // The info panel holds the hero's name, icon, evolution cells and model.
+            book._infoNameLabel.transform.SetParent(book._infoObj.transform, false);
+            book._infoIcon.transform.SetParent(book._infoObj.transform, false);
+            book._modelParent.SetParent(book._infoObj.transform, false);
             book._evolutionSlots = new PictureBookUISlotCharacter[2];
             for (int i = 0; i < book._evolutionSlots.Length; i++)
                 book._evolutionSlots[i] = NGUITools.AddChild(book._infoObj, cell.gameObject).GetComponent<PictureBookUISlotCharacter>();

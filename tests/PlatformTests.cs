@@ -83,4 +83,43 @@ public class PlatformTests
             Assert.Equal("Login", Application.loadedLevelName);
         }
     }
+
+    [Fact]
+    public void PlatformCommandDeliversTheDeviceAnswerNextFrame()
+    {
+        TestScene.Load(Scenes.Login);
+        PlatformAction.GetInstance().InitPlatformContext();
+        Engine.RunFrames(3);
+        PlayerPrefs.SetString("KakaoKey", "key");
+        PlayerPrefs.SetInt("ShowAdvScenario_10000_kAdventureStart", 1);
+        PlayerPrefs.SetInt("TownBattleUseHeroQuestion", 1);
+        Launcher.Run("platform logout 10");
+        Launcher.Run("platform switchAccount 12");
+        Engine.RunFrame();
+        Assert.Equal("key", PlayerPrefs.GetString("KakaoKey"));
+        Assert.False(Engine.QuitRequested);
+
+        Launcher.Run("platform logout 0");
+        Assert.True(Engine.QuitRequested);
+        Assert.Equal("", PlayerPrefs.GetString("KakaoKey"));
+        Assert.Equal(0, PlayerPrefs.GetInt("ShowAdvScenario_10000_kAdventureStart"));
+        Assert.Equal(0, PlayerPrefs.GetInt("TownBattleUseHeroQuestion"));
+
+        Engine.QuitRequested = false;
+        PlayerPrefs.SetString("KakaoKey", "key");
+        Launcher.Run("platform switchAccount 0 {\"account\":\"other\"}");
+        Assert.True(Engine.QuitRequested);
+        Assert.Equal("", PlayerPrefs.GetString("KakaoKey"));
+
+        Engine.QuitRequested = false;
+        Launcher.Run("platform destroy 11");
+        Assert.False(Engine.QuitRequested);
+        Launcher.Run("tap ExitMessageBoxUI.OnOkBtnClick");
+        Assert.True(Engine.QuitRequested);
+        Engine.QuitRequested = false;
+        Launcher.Run("platform destroy 0");
+        Assert.True(Engine.QuitRequested);
+
+        Assert.Throws<InvalidOperationException>(() => Launcher.Run("platform pay 0"));
+    }
 }
