@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 using PROTOCOL.GAME;
 
@@ -11,9 +12,17 @@ public class UserInfo : MonoBehaviour
     /// <summary>The account as the last User_Info reply sent it.</summary>
     public UserInfoData UserInfoData = new UserInfoData();
 
+    /// <summary>The server's events that are running now.</summary>
+    public List<EventID> _activeEvents = new List<EventID>();
+
     void Awake()
     {
         Instance = this;
+    }
+
+    void Start()
+    {
+        PacketManager.Instance.AddPacket(PacketType.User_Info, Recv_User_Info);
     }
 
     /// <summary>After a paid purchase: asks the server for the gems.</summary>
@@ -22,6 +31,22 @@ public class UserInfo : MonoBehaviour
         CPacket packet = new CPacket();
         packet.AddBsonPacket(new C2S_BuyGem(), PacketType.Shop_buyGem);
         ClientSocket.Instance.SendPacket(packet);
+    }
+
+    /// <summary>Asks the server for the account data (User_Info), waiting for the reply when asked.</summary>
+    public void SendUserInfo(bool isWait = true)
+    {
+        CPacket packet = new CPacket();
+        packet.AddBsonPacket(new C2S_User_Info(), PacketType.User_Info);
+        if (isWait)
+            ClientSocket.Instance.SendPacketWaitRequest(packet);
+        else
+            ClientSocket.Instance.SendPacket(packet);
+    }
+
+    void Recv_User_Info(CPacket packet)
+    {
+        UserInfoData = packet.GetBsonPacket<UserInfoData>();
     }
 
     /// <summary>The VIP grade of the login result.</summary>
@@ -33,5 +58,29 @@ public class UserInfo : MonoBehaviour
     public VipTableData GetVipTableData()
     {
         return VipTable.GetPropertyFromGrade(GetVipGrade());
+    }
+
+    public string getAccountLevelIconName()
+    {
+        return "icon_account_level_" + UserInfoData.accountInfo.level;
+    }
+
+    public bool IsActiveEvent(EventID eventID)
+    {
+        return _activeEvents.Contains(eventID);
+    }
+
+    /// <summary>Opens the shop at its gems.</summary>
+    public void BuyGem()
+    {
+        if (ShopUI.Instance != null)
+            ShopUI.Instance.OnClickTopJewelButton();
+    }
+
+    /// <summary>Opens the shop at its gems, which buy keys.</summary>
+    public void BuyKey()
+    {
+        if (ShopUI.Instance != null)
+            ShopUI.Instance.OnClickTopJewelButton();
     }
 }

@@ -1,5 +1,6 @@
 /// <summary>
-/// A row of the VIP table: a grade, its name and perks text, and the points (money paid) that open it.
+/// A row of the VIP table: a grade, its name and perks text, and the points (money paid) that open it;
+/// the elite resets a day it allows and its adventure exp and gold bonuses (in ten-thousandths).
 /// </summary>
 public class VipTableData : TableInfo
 {
@@ -7,4 +8,8 @@ public class VipTableData : TableInfo
     public string Name;
     public string ToolTip;
     public int OpenPoint;
+    public int ElitePVEBuyCount;
+    public int AddAdventureExpRate;
+    public int AddAdventureGoldRate;
+    public int ArenaRevivalTime;
 }
