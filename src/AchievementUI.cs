@@ -10,6 +10,7 @@ public class AchievementUI : MonoBehaviour
     public enum StageTypeEnum
     {
         kNotify,
+        kList,
     }
 
     void Awake()
@@ -26,5 +27,19 @@ public class AchievementUI : MonoBehaviour
     public void Hide()
     {
         gameObject.SetActive(false);
+    }
+
+    public AchieveInfo _lastSlot;
+
+    /// <summary>Shows an achievement's row as it now stands.</summary>
+    public void SetupSlot(AchieveInfo info)
+    {
+        _lastSlot = info;
+    }
+
+    /// <summary>Moves an achievement row's progress.</summary>
+    public void UpdateProgress(AchieveInfo info)
+    {
+        _lastSlot = info;
     }
 }

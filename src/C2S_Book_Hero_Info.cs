@@ -1,7 +1,6 @@
 /// <summary>
-/// Asks for the picture book (PacketType.Book_Hero_Info). It has no fields.
+/// Asks for the heroes the player has collected (PacketType.Book_Hero_Info). It has no fields.
 /// </summary>
 public class C2S_Book_Hero_Info
 {
-
 }

@@ -25,6 +25,8 @@ public class HeroInfo
         return skill_list != null && skill_list.TryGetValue(skillID, out grade) ? grade : 1;
     }
 
+    public int AwakeLevel;
+
     /// <summary>A hero the player has not looked at yet.</summary>
     public bool isNew;
 }

@@ -1,8 +1,9 @@
 /// <summary>
-/// The achievements' time and badge (0 none, 1 reward, 2 new).
+/// The Achieve_List reply: the asking UpdateType, the time of the list and every achievement's progress.
 /// </summary>
 public class S2C_Achieve_List
 {
+    public int type;
     public long update_time;
-    public int newSign;
+    public AchieveInfo[] achieves = new AchieveInfo[0];
 }

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Another player's town, shown over the lobby.
+/// The screen of another player's town.
 /// </summary>
 public class SomeoneUI : MonoBehaviour
 {
@@ -10,19 +10,9 @@ public class SomeoneUI : MonoBehaviour
     void Awake()
     {
         Instance = this;
-        gameObject.SetActive(false);
     }
 
-    public void Show()
-    {
-        gameObject.SetActive(true);
-    }
-
-    public void Hide()
-    {
-        gameObject.SetActive(false);
-    }
-
+    /// <summary>While another player's town shows over the lobby.</summary>
     public bool IsEnable
     {
         get { return gameObject.activeInHierarchy; }
@@ -30,15 +20,17 @@ public class SomeoneUI : MonoBehaviour
 
     public bool _isShowHeros;
 
+    /// <summary>Shows the other player's heroes.</summary>
     public void StatusShowHeros()
     {
         _isShowHeros = true;
-        Show();
+        gameObject.SetActive(true);
     }
 
+    /// <summary>Shows the other player's town again.</summary>
     public void StatusRecoveryMemorise()
     {
         _isShowHeros = false;
-        Show();
+        gameObject.SetActive(true);
     }
 }
