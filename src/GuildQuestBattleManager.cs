@@ -56,4 +56,11 @@ public class GuildQuestBattleManager : MonoBehaviour
         AdvQuestUI.Instance.AdvBattleType = BattleTypeEnum.kGuildQuest;
         AdvQuestResultUI.Instance.ShowGuildQuestWinResult();
     }
+
+    public bool _isPlaying;
+
+    public void LoadQuestComplete()
+    {
+        _isPlaying = true;
+    }
 }

@@ -16,4 +16,8 @@ public class LinkObjects : MonoBehaviour
         Instance = this;
         DontDestroyOnLoad(gameObject);
     }
+
+    /// <summary>The adventure screen's prefabs: with and without a joystick.</summary>
+    public GameObject AdvQuestUIRes;
+    public GameObject advQuestWithNoJoyStick;
 }

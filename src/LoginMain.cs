@@ -65,6 +65,9 @@ public class LoginMain : MonoBehaviour
         else
         {
             _state = LoginState.kLoginComplete;
+            // The lobby reads the account data on its first show.
+            UserInfo.Instance.SendUserInfo(false);
+            LoadingUI.Instance.LoadSecene(LoadingUI.kLOBBY_BRIDGE_SCENE, LoadingUI.LoadingUIState.kLobbyBridge);
         }
     }
 

@@ -64,4 +64,21 @@ public class QuestManager : MonoBehaviour
         QuestTableData data = Table<QuestTableData>.GetProperty(CurCurQuestID);
         return data == null ? string.Empty : data.name;
     }
+
+    public bool startMonsterSlider;
+    public int maxMonstersNum;
+    public int currentMonstersNum;
+    public bool IsLoadQusetComplete;
+    public bool _isReplay;
+
+    /// <summary>Loads the adventure's data; the loading screen waits for IsLoadQusetComplete.</summary>
+    public void LoadQuestDate()
+    {
+        IsLoadQusetComplete = true;
+    }
+
+    public void GuildTrialReplay()
+    {
+        _isReplay = true;
+    }
 }

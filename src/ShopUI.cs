@@ -62,4 +62,18 @@ public class ShopUI : MonoBehaviour
             _tabPanels[i].SetActive(i == (int)_activeTab);
         }
     }
+
+    /// <summary>The shop as the top bar's shield button opens it.</summary>
+    public void OnClickTopProtectiveButton()
+    {
+        gameObject.SetActive(true);
+        Send_ShopUI();
+    }
+
+    /// <summary>The shop as the lobby's event shop button opens it.</summary>
+    public void BuyEventShop()
+    {
+        gameObject.SetActive(true);
+        Send_ShopUI();
+    }
 }

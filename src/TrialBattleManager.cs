@@ -39,4 +39,11 @@ public class TrialBattleManager : MonoBehaviour
         AdvQuestUI.Instance.AdvBattleType = BattleTypeEnum.kBatttleTrial;
         AdvQuestResultUI.Instance.Show();
     }
+
+    public bool _isPlaying;
+
+    public void MagicTrialSceneLoadComplete()
+    {
+        _isPlaying = true;
+    }
 }

@@ -12,6 +12,9 @@ namespace GameStart
     {
         public const string Login = "Login";
         public const string MapTest = "MapTest";
+        public const string Empty = "Empty";
+        public const string LobbyBridge = "LobbyBridge";
+        public const string TownMain = "town_main";
 
         /// <summary>Level indexes as Application.LoadLevel(int) names them.</summary>
         public static void Register()
@@ -19,6 +22,9 @@ namespace GameStart
             Engine.SceneNames.Clear();
             Engine.SceneNames.Add(Login);
             Engine.SceneNames.Add(MapTest);
+            Engine.SceneNames.Add(Empty);
+            Engine.SceneNames.Add(LobbyBridge);
+            Engine.SceneNames.Add(TownMain);
             Engine.SceneLoader = Place;
         }
 
@@ -29,6 +35,10 @@ namespace GameStart
             {
                 case Login: PlaceLogin(); break;
                 case MapTest: PlaceMapTest(); break;
+                // Loading passes through these two; they hold nothing.
+                case Empty: break;
+                case LobbyBridge: break;
+                case TownMain: PlaceTownMain(); break;
                 default: throw new ArgumentException("no scene named " + scene);
             }
         }
@@ -63,6 +73,8 @@ namespace GameStart
             Engine.Place("TutorialUI", popup.transform, true, typeof(TutorialUI));
             // The announcement entry prefab: a template under a hidden root, copied by AddAnnouncement.
             GameObject prefabs = Engine.Place("Prefabs", null, false);
+            // Templates stand for prefab assets, which no scene load unloads.
+            UnityEngine.Object.DontDestroyOnLoad(prefabs);
             GameObject entry = Engine.Place("AnnouncementContentUI", prefabs.transform, true, typeof(AnnouncementContentUI));
             AnnouncementUI announcement = Engine.Place("AnnouncementUI", popup.transform, false, typeof(AnnouncementUI)).GetComponent<AnnouncementUI>();
             announcement.AnnouncementPrefab = Wire(announcement.AnnouncementPrefab, entry);
@@ -70,6 +82,7 @@ namespace GameStart
             PlaceLobbyPopups(manager, ngui, popup, prefabs);
             PlaceHeroUI(ngui.transform, popup.transform, prefabs.transform);
             PlaceActivityUI(popup.transform, prefabs.transform);
+            PlaceTownLobby(ngui.transform, popup.transform, messageBox.transform, prefabs.transform);
             PlaceGuildUI(ngui.transform, popup.transform, prefabs.transform);
             PlaceAdventure(manager, ngui.transform, popup.transform, prefabs.transform);
             MessageBoxUI box = Engine.Place("MessageBoxUI", messageBox.transform, true, typeof(MessageBoxUI)).GetComponent<MessageBoxUI>();
@@ -77,6 +90,7 @@ namespace GameStart
             Engine.Place("ExitMessageBoxUI", messageBox.transform, true, typeof(ExitMessageBoxUI));
             Engine.Place("MessageBox", messageBox.transform, true, typeof(MessageBox));
             Engine.Place("ConnectUI", messageBox.transform, true, typeof(ConnectUI));
+            PlaceChatBookAchievements(ngui.transform, popup.transform, prefabs.transform);
 
             // Its Start begins the login.
             Engine.Place("LoginMain", null, true, typeof(LoginMain));
@@ -298,8 +312,7 @@ namespace GameStart
         /// </summary>
         static void PlaceAdventure(UIManager manager, Transform ngui, Transform popup, Transform prefabs)
         {
-            foreach (Type t in new[] { typeof(QuestManager), typeof(PlayerManager), typeof(CharacterManager), typeof(ChallengeBattleManager),
-                typeof(TrialBattleManager) })
+            foreach (Type t in new[] { typeof(PlayerManager), typeof(CharacterManager), typeof(ChallengeBattleManager), typeof(TrialBattleManager) })
                 Main.Instance.gameObject.AddComponent(t);
 
             QuestLobbyUI lobby = Engine.Place("QuestLobbyUI", ngui, false, typeof(UIPanel), typeof(QuestLobbyUI)).GetComponent<QuestLobbyUI>();
@@ -328,12 +341,9 @@ namespace GameStart
 
             GameObject commonUI = Engine.Place("CommonUI", ngui, true, typeof(UIPanel), typeof(CommonUI));
             manager._commonUI = Wire(manager._commonUI, commonUI.GetComponent<UIPanel>());
-            Engine.Place("CommonInfoUI", popup, true, typeof(CommonInfoUI));
             Engine.Place("FightRatioUI", popup, true, typeof(FightRatioUI));
             Engine.Place("AdvScenarioUI", popup, true, typeof(AdvScenarioUI));
             PlaceAdvQuestResultUI(popup, prefabs);
-
-            Engine.Place("AdvQuestUI", prefabs, true, typeof(AdvQuestUI));
         }
 
         /// <summary>The shard box of the stage map, and its trade panel "Panel" (hidden) with the area tabs.</summary>
@@ -445,6 +455,134 @@ namespace GameStart
         {
             foreach (UnityEngine.Object o in objects)
                 (o is GameObject go ? go.transform : ((Component)o).transform).SetParent(parent, false);
+        }
+
+        /// <summary>
+        /// The chat window (shown) with its whisper panel, the picture book, the element guide and the
+        /// info popup; the chat row (10 labels) and the book's area and hero cell (6 stars) templates
+        /// under Prefabs.
+        /// </summary>
+        static void PlaceChatBookAchievements(Transform ngui, Transform popup, Transform prefabs)
+        {
+            Engine.PlaceholderArrayLength = 10;
+            GameObject chatRow = Engine.Place("ChattingUISlot", prefabs, true, typeof(ChattingUISlot));
+            // A row's labels show only once a Setup fills them.
+            foreach (UILabel label in chatRow.GetComponent<ChattingUISlot>()._msgTypes)
+                label.gameObject.SetActive(false);
+            Engine.PlaceholderArrayLength = 6;
+            PictureBookUISlotCharacter cell = Engine.Place("PictureBookUISlotCharacter", prefabs, true, typeof(PictureBookUISlotCharacter)).GetComponent<PictureBookUISlotCharacter>();
+            Engine.PlaceholderArrayLength = 4;
+            cell._gradePosition.AddComponent<UITable>();
+            foreach (GameObject star in cell._gradeStars)
+            {
+                star.AddComponent<UISprite>().spriteName = "star";
+                star.transform.SetParent(cell._gradePosition.transform, false);
+            }
+            cell._hero_FragmentEffect.AddComponent<UISprite>();
+            PictureBookUISlotArea area = Engine.Place("PictureBookUISlotArea", prefabs, true, typeof(PictureBookUISlotArea)).GetComponent<PictureBookUISlotArea>();
+            area._slotPrefab = Wire(area._slotPrefab, cell.gameObject);
+
+            PrivateChattingUI whisper = Engine.Place("PrivateChattingUI", popup, false, typeof(PrivateChattingUI)).GetComponent<PrivateChattingUI>();
+            whisper._chatMsgPrefab = Wire(whisper._chatMsgPrefab, chatRow);
+            ChattingUI chat = Engine.Place("ChattingUI", ngui, false, typeof(ChattingUI)).GetComponent<ChattingUI>();
+            chat._chatMsgPrefab = Wire(chat._chatMsgPrefab, chatRow);
+            chat._privateChattingUI = Wire(chat._privateChattingUI, whisper);
+            Engine.Place("Label", chat.PrivateChatInput.transform, true, typeof(UILabel));
+            chat.gameObject.SetActive(true);
+
+            PictureBookUI book = Engine.Place("PictureBookUI", ngui, false, typeof(PictureBookUI)).GetComponent<PictureBookUI>();
+            book._areaPrefab = Wire(book._areaPrefab, area.gameObject);
+            UnityEngine.Object.DestroyImmediate(book._characterModelObject);
+            book._characterModelObject = null;
+            foreach (PictureBookUISlotCharacter placeholder in book._evolutionSlots)
+                UnityEngine.Object.DestroyImmediate(placeholder.gameObject);
+            // The info panel holds the hero's name, icon, evolution cells and model.
+            book._infoNameLabel.transform.SetParent(book._infoObj.transform, false);
+            book._infoIcon.transform.SetParent(book._infoObj.transform, false);
+            book._modelParent.SetParent(book._infoObj.transform, false);
+            book._evolutionSlots = new PictureBookUISlotCharacter[2];
+            for (int i = 0; i < book._evolutionSlots.Length; i++)
+                book._evolutionSlots[i] = NGUITools.AddChild(book._infoObj, cell.gameObject).GetComponent<PictureBookUISlotCharacter>();
+            book.gameObject.SetActive(true);
+
+            GameObject someone = Engine.Place("SomeoneUI", ngui, true, typeof(SomeoneUI));
+            someone.SetActive(false);
+            Engine.Place("CommonInfoUI", popup, true, typeof(CommonInfoUI));
+            Engine.Place("ElementExplainUI", popup, true, typeof(ElementExplainUI));
+        }
+
+        /// <summary>
+        /// The town lobby and the loading screen, the managers they call (on one object kept across
+        /// scene loads) and the screens the lobby opens.
+        /// </summary>
+        static void PlaceTownLobby(Transform ngui, Transform popup, Transform messageBox, Transform prefabs)
+        {
+            GameObject managers = Engine.Place("LobbyManagers", null, true, typeof(TownInfo), typeof(SoundManager),
+                typeof(BattleManager), typeof(WorldBossBattleManager), typeof(PvpArenaManager), typeof(PvpTeamManager),
+                typeof(TownBattleManager), typeof(GuildPVPBattleManager), typeof(TranscriptBossBattleManager),
+                typeof(ScenarioTutorialManager), typeof(TestMain), typeof(SocialManager));
+            UnityEngine.Object.DontDestroyOnLoad(managers);
+            // Managers and screens of other parts that the lobby and the loading screen call.
+            GameObject others = Engine.Place("LobbyCalledManagers", null, true, typeof(AchieveStorage));
+            UnityEngine.Object.DontDestroyOnLoad(others);
+
+            // The adventure screen's prefabs, which the lobby copies on its first adventure.
+            LinkObjects links = LinkObjects.Instance;
+            links.AdvQuestUIRes = Wire(links.AdvQuestUIRes, Engine.Place("AdvQuestUI", prefabs, true, typeof(AdvQuestUI)));
+            links.advQuestWithNoJoyStick = Wire(links.advQuestWithNoJoyStick, Engine.Place("AdvQuestUINoJoyStick", prefabs, true, typeof(AdvQuestUI)));
+
+            foreach (Type t in new[] { typeof(AccountUI), typeof(TownInfoUI), typeof(TownBattleModeUI), typeof(TownObjectPlacementUI),
+                typeof(TownObjectInfoUI), typeof(TownCastleInfoUI), typeof(MagicTrialUI), typeof(ChallengeUI), typeof(FriendUI),
+                typeof(DrawUI), typeof(HelpUI_long), typeof(EventUI), typeof(HonorShopUI), typeof(FightRankUI), typeof(GuessUI),
+                typeof(FRIEND_ZMUI), typeof(PvpModeUI), typeof(PvpTeamUI), typeof(KnightDuelUI), typeof(PvpTeamBattleUI),
+                typeof(PvpArenaUI), typeof(TownBattleUI), typeof(BattleStartUI), typeof(GuildWar), typeof(GameOptionsUI), typeof(MailUI) })
+                Engine.Place(t.Name, ngui, true, t);
+            Engine.Place("LootedHistoryUI", popup, true, typeof(LootedHistoryUI));
+            Engine.Place("ClickLockPanel", messageBox, true, typeof(ClickLockPanel));
+
+            // The loading screen: five grade stars in their table.
+            LoadingUI loading = Engine.Place("LoadingUI", ngui, false, typeof(LoadingUI)).GetComponent<LoadingUI>();
+            UISprite[] stars = new UISprite[5];
+            for (int i = 0; i < stars.Length; i++)
+                stars[i] = Engine.Place("Star" + i, loading._starTable.transform, true, typeof(UISprite)).GetComponent<UISprite>();
+            loading._stars = WireAll(loading._stars, stars);
+            loading.gameObject.SetActive(true);
+
+            TownLobbyUI lobby = Engine.Place("TownLobbyUI", ngui, false, typeof(TownLobbyUI)).GetComponent<TownLobbyUI>();
+            lobby._spriteNewAchievements = Keep(lobby._spriteNewAchievements, 2);
+            // Two shortcut buttons, each with its label child.
+            GameObject[] shortcuts = new GameObject[2];
+            for (int i = 0; i < shortcuts.Length; i++)
+            {
+                shortcuts[i] = Engine.Place("Button_Faster" + i, lobby._townLobbyUI.transform, false, typeof(UIButton), typeof(FasterActivetyFunction));
+                Engine.Place("Text_Button_Lobby_Hero", shortcuts[i].transform, true, typeof(UILabel));
+            }
+            lobby.butBoss = WireAll(lobby.butBoss, shortcuts);
+            // The binding label sits on its button, which Awake shows or hides.
+            GameObject binding = Engine.Place("Button_IDBinding", lobby._townLobbyUI.transform, true);
+            lobby.StaticLabelIDBinding = Wire(lobby.StaticLabelIDBinding, Engine.Place("Label", binding.transform, true, typeof(UILabel)).GetComponent<UILabel>());
+            // The opening cloud lives under its own root, which the lobby destroys after it plays.
+            GameObject cloud = Engine.Place("FxCloud", ngui, true);
+            lobby.FxCloudAnimation = Wire(lobby.FxCloudAnimation, Engine.Place("Cloud", cloud.transform, true, typeof(Animation)).GetComponent<Animation>());
+            lobby.gameObject.SetActive(true);
+        }
+
+        /// <summary>
+        /// The town: "01_town" with its places (a slot per place index), the lobby view, the hero
+        /// background view and the castle's floors.
+        /// </summary>
+        static void PlaceTownMain()
+        {
+            TownPositionInfo town = Engine.Place("01_town", null, false, typeof(TownPositionInfo)).GetComponent<TownPositionInfo>();
+            GameObject[] slots = new GameObject[8];
+            for (int i = 0; i < slots.Length; i++)
+            {
+                slots[i] = Engine.Place("Place" + i, town.transform, true);
+                slots[i].transform.position = new Vector3(10f * i, 0f, 0f);
+            }
+            town.TownObjectPositionObj = WireAll(town.TownObjectPositionObj, slots);
+            town.FloorObjs = Keep(town.FloorObjs, 3);
+            town.gameObject.SetActive(true);
         }
 
         /// <summary>

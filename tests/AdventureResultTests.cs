@@ -10,7 +10,7 @@ public class AdventureResultTests
         ""wipeOutReward"": [{""itemID"": 3201, ""itemCount"": 2, ""itemType"": ""item""}, {""itemID"": 3202, ""itemCount"": 1, ""itemType"": ""item""},
             {""itemID"": 3201, ""itemCount"": 1, ""itemType"": ""item""}, {""itemID"": 3202, ""itemCount"": 1, ""itemType"": ""item""},
             {""itemID"": 3201, ""itemCount"": 1, ""itemType"": ""item""}, {""itemID"": 1004, ""itemCount"": 1, ""itemType"": ""hero""}]}],
-        ""User_Info"": [[]], ""Hero_Inven"": [[]]";
+        ""Hero_Inven"": [[]]";
 
     static AdvQuestResultUI ShownResult()
     {
@@ -34,8 +34,8 @@ public class AdventureResultTests
             Launcher.Run("tap AdvWipeOut.WipeOut wipeOut");
             AdvQuestResultUI result = null;
             Assert.True(TestScene.RunUntil(() => (result = AdvQuestResultUI.Instance) != null && result.gameObject.activeSelf));
-            TestScene.RunUntil(() => log.ToString().Contains("recv Hero_Inven"));
-            Assert.Contains("recv User_Info", log.ToString());
+            Assert.True(AdventureTests.SentAfter(log, "recv Adv_WipeOut", "recv User_Info"));
+            Assert.True(AdventureTests.SentAfter(log, "recv Adv_WipeOut", "recv Hero_Inven"));
             Assert.Equal(1, AdvWipeOut.Instance.CurWipeOutTimeRemain);
             Assert.Equal(19, ItemInven.Instance.GetItemCountByTableID(3101));
             Assert.False(HeroUIManager.Instance.gameObject.activeSelf);
@@ -141,7 +141,7 @@ public class AdventureResultTests
     [Fact]
     public void GuildTrialSweepSendsTheTrialAndCountsTheRun()
     {
-        AdventureTests.Play(0, @", ""Adv_WipeOut"": [{""result"": 0, ""getGold"": 10}], ""User_Info"": [[]], ""Hero_Inven"": [[]]", (server, log) =>
+        AdventureTests.Play(0, @", ""Adv_WipeOut"": [{""result"": 0, ""getGold"": 10}], ""Hero_Inven"": [[]]", (server, log) =>
         {
             AdventureTests.OpenElite(0);
             GuildTrialInfo.Instance.CurTrialID = 60001;

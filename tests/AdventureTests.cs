@@ -18,32 +18,29 @@ public class AdventureTests
         ""party"": [[11, 12, 14], [11, 12, 13]], ""selectPartyNumber"": 1}";
 
     /// <summary>
-    /// Logs in with the server stand-in (VIP grade vip), takes the heroes, 20 sweep tickets and the
-    /// account as their replies bring them, then opens the adventure lobby as the town lobby's button
-    /// does and runs the test.
+    /// Logs in with the server stand-in (VIP grade vip) and reaches the town lobby; the account,
+    /// 20 sweep tickets and the heroes come as their replies bring them; then the lobby's adventure
+    /// button opens the adventure lobby and the test runs.
     /// </summary>
     public static void Play(int vip, string replies, Action<Server, StringWriter> test)
     {
         StringWriter log = new StringWriter();
-        using (Server server = new Server("{" + Login + @"""Login"": [{""nickname"": ""Alice"", ""vip"": " + vip + "}]" + replies + "}", log))
+        using (Server server = new Server("{" + Login + @"""Login"": [{""nickname"": ""Alice"", ""vip"": " + vip + @", ""guildID"": ""-1""}],
+            ""Town_Info"": [{""town_objects"": []}], ""Item_Inven"": [{""item"": [{""uid"": 1, ""item_table_id"": 3101, ""stack_count"": 20}]}],
+            ""User_Info"": [{""gem"": 500, ""adv_play_point"": 200, ""accountInfo"": {""level"": 5, ""exp"": 80, ""nextLevelExp"": 100},
+                ""quests"": [{""id"": 20001, ""stars"": 3, ""wipeOutTimes"": 2, ""resetCount"": 1}],
+                ""areaBossShard"": [{""areaIndex"": 0}, {""areaIndex"": 1, ""shardCount"": 5}, {""areaIndex"": 2, ""shardCount"": 10},
+                    {""areaIndex"": 3, ""shardCount"": 45, ""getCountNormal"": 3}, {""areaIndex"": 4}, {""areaIndex"": 5}, {""areaIndex"": 6}, {""areaIndex"": 7}]}, []]"
+            + replies + "}", log))
         {
             server.Start(ServerSettings.Load().port);
             ClientSocket.Instance._loginResult = null;
             TestScene.Load(Scenes.Login);
-            Assert.True(TestScene.RunUntil(() => ClientSocket.Instance._loginResult != null));
+            Assert.True(TestScene.RunUntil(() => TownLobbyUI.Instance != null && TownLobbyUI.Instance.gameObject.activeSelf && ItemInven.Instance.IsUpdate));
             server.Push("Hero_Inven", Heroes);
-            server.Push("Item_Inven", @"{""item"": [{""uid"": 1, ""item_table_id"": 3101, ""stack_count"": 20}]}");
-            Assert.True(TestScene.RunUntil(() => HeroInven.Instance.IsUpdate && ItemInven.Instance.IsUpdate));
-            server.Push("User_Info", @"{""gem"": 500, ""adv_play_point"": 200, ""accountInfo"": {""level"": 5, ""exp"": 80, ""nextLevelExp"": 100},
-                ""quests"": [{""id"": 20001, ""stars"": 3, ""wipeOutTimes"": 2, ""resetCount"": 1}],
-                ""areaBossShard"": [{""areaIndex"": 0}, {""areaIndex"": 1, ""shardCount"": 5}, {""areaIndex"": 2, ""shardCount"": 10},
-                    {""areaIndex"": 3, ""shardCount"": 45, ""getCountNormal"": 3}, {""areaIndex"": 4}, {""areaIndex"": 5}, {""areaIndex"": 6}, {""areaIndex"": 7}]}");
-            Assert.True(TestScene.RunUntil(() => UserInfo.Instance.UserInfoData.gem == 500));
+            Assert.True(TestScene.RunUntil(() => HeroInven.Instance.IsUpdate));
             GuildTrialInfo.Instance = new GuildTrialInfo();
-
-            AdvQuestUI template = (AdvQuestUI)Launcher.FindComponent("AdvQuestUI");
-            NGUITools.AddChild(UIManager.Instance.gameObject, template.gameObject).GetComponent<AdvQuestUI>().AddPacket();
-            Launcher.Run("tap QuestLobbyUI.Show");
+            Launcher.Run("tap TownLobbyUI.OnAdventureLobbyClick");
             test(server, log);
             ClientSocket.Instance.Shutdown();
         }
@@ -62,6 +59,16 @@ public class AdventureTests
         string text = MessageBoxUI.Instance._messageLabel.text;
         Launcher.Run("tap MessageBoxUI." + (ok ? "OnOkBtnClick" : "OnNoBtnClick"));
         return text;
+    }
+
+    /// <summary>Waits for a packet sent after another (the login sent a User_Info already).</summary>
+    public static bool SentAfter(StringWriter log, string first, string then)
+    {
+        return TestScene.RunUntil(() =>
+        {
+            int at = log.ToString().IndexOf(first);
+            return at >= 0 && log.ToString().LastIndexOf(then) > at;
+        });
     }
 
     static string Sprite(GameObject button) { return button.GetComponent<UISprite>().spriteName; }
@@ -145,7 +152,7 @@ public class AdventureTests
     [Fact]
     public void ResetChecksResetsAndGemsThenTakesTheReply()
     {
-        Play(1, @", ""Adv_ResetWipeOut"": [{""result"": 0, ""resetTimes"": 0, ""wipeOutTimes"": 3, ""gem"": 400}], ""User_Info"": [[]]", (server, log) =>
+        Play(1, @", ""Adv_ResetWipeOut"": [{""result"": 0, ""resetTimes"": 0, ""wipeOutTimes"": 3, ""gem"": 400}]", (server, log) =>
         {
             QuestInfo quest = UserInfo.Instance.UserInfoData.quests[0];
             quest.resetCount = 0;
@@ -164,7 +171,7 @@ public class AdventureTests
             OpenElite(0);
             Launcher.Run("tap AdvWipeOut.ResetWipeOut resetBtn");
             Assert.Equal("Reset the runs for 100 gems?", Message());
-            Assert.True(TestScene.RunUntil(() => log.ToString().Contains("recv User_Info")));
+            Assert.True(SentAfter(log, "recv Adv_ResetWipeOut", "recv User_Info"));
             Assert.Contains("recv Adv_ResetWipeOut {\"questID\":20001}", log.ToString());
             Assert.Equal(new[] { 0, 3, 400 }, new[] { quest.resetCount, quest.wipeOutTimes, UserInfo.Instance.UserInfoData.gem });
             Assert.Equal("Runs left: 3/3", AdvWipeOut.Instance.remainWipeOutLabel.text);
