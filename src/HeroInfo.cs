@@ -9,7 +9,8 @@ public class HeroInfo
     public int hero_table_id;
     public int level = 1;
     public int exp;
-    public int att_amount;
+    /// <summary>What the specialization adds: attack, defence, life.</summary>
+    public int[] att_amount = new int[3];
     public int enchant;
     public int enchantExp;
     /// <summary>Skill table id -> the grade the hero has.</summary>
@@ -23,5 +24,30 @@ public class HeroInfo
     {
         int grade;
         return skill_list != null && skill_list.TryGetValue(skillID, out grade) ? grade : 1;
+    }
+
+    /// <summary>The skill table row of the base skill at the grade.</summary>
+    public SkillTableData GetSkillDataFromGrade(int baseSkillID, int grade)
+    {
+        return System.Array.Find(Table<SkillTableData>.DataList, row => row.BaseID == baseSkillID && row.Grade == grade);
+    }
+
+    /// <summary>The hero's specialization row of the kind (0 attack, 1 defence, 2 life); null without one.</summary>
+    public SpecializationTableData GetSpecializeInfoFromLevel(int type)
+    {
+        return specializatio_list != null && 0 <= type && type < specializatio_list.Length ? Table<SpecializationTableData>.GetProperty(specializatio_list[type]) : null;
+    }
+
+    /// <summary>The specialization level: the grades of the hero's rows added up.</summary>
+    public int GetSpecializeLevel()
+    {
+        int level = 0;
+        for (int i = 0; i < specializatio_list.Length; i++)
+        {
+            SpecializationTableData row = Table<SpecializationTableData>.GetProperty(specializatio_list[i]);
+            if (row != null)
+                level += row.SpeGrade;
+        }
+        return level;
     }
 }

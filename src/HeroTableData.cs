@@ -20,4 +20,12 @@ public class HeroTableData : TableInfo
     public int soulnum2;
 
     public string name { get { return Name; } }
+    public int HeroUpExp;
+    public int MinMaxEvolution;
+    public int Attack;
+    public int Defense;
+    public int HP;
+    public int EnchantAttack;
+    public int EnchantDefense;
+    public int EnchantHP;
 }

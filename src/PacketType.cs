@@ -567,4 +567,6 @@ public enum PacketType
 	guild_newwar_list,
 	guild_newwar_occupy,
 	guild_newwar_message,
+	ReqAttSpecial,			// 영웅 특화 정보
+	Req_Hero_Upgrade,		// 영웅 특화 적용
 }

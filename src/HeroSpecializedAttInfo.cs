@@ -1,0 +1,7 @@
+/// <summary>
+/// What one specialization row adds to the hero's stat.
+/// </summary>
+public class HeroSpecializedAttInfo
+{
+	public int nAdd;
+}

@@ -1,0 +1,40 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// The hero screen's hero list: a card per hero the player owns.
+/// </summary>
+public class HeroUIShare : MonoBehaviour
+{
+	public static HeroUIShare Instance;
+
+	public GameObject _cardPrefab;
+	public UIGrid _grid;
+
+	public List<HeroUISlotHero> HeroUICardLists = new List<HeroUISlotHero>();
+
+	void Awake()
+	{
+		Instance = this;
+	}
+
+	/// <summary>Makes the cards again from the player's heroes, none picked.</summary>
+	public void Setup()
+	{
+		foreach (HeroUISlotHero card in HeroUICardLists)
+		{
+			card.gameObject.SetActive(false);
+			Destroy(card.gameObject);
+		}
+		HeroUICardLists.Clear();
+
+		foreach (HeroInfo hero in HeroInven.Instance.InfoLists.Values)
+		{
+			HeroUISlotHero card = NGUITools.AddChild(_grid.gameObject, _cardPrefab).GetComponent<HeroUISlotHero>();
+			card.Setup(hero);
+			card.ChangeState(HeroUIConst.StateTypeCard.kNormal);
+			HeroUICardLists.Add(card);
+		}
+		_grid.Reposition();
+	}
+}

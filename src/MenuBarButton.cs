@@ -1,0 +1,7 @@
+/// <summary>
+/// A menu bar button: a button with a sprite drawn over it.
+/// </summary>
+public class MenuBarButton : UIButton
+{
+	public string frontEffectSprite;
+}

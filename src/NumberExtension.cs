@@ -1,0 +1,11 @@
+/// <summary>
+/// Number helpers the screens call on amounts.
+/// </summary>
+public static class NumberExtension
+{
+	/// <summary>The amount as text.</summary>
+	public static string Core2(this int value)
+	{
+		return value.ToString();
+	}
+}
