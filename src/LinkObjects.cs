@@ -14,5 +14,6 @@ public class LinkObjects : MonoBehaviour
     void Awake()
     {
         Instance = this;
+        DontDestroyOnLoad(gameObject);
     }
 }

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// The top bar over the lobby and the screens, in the state of the screen under it.
+/// The top bar over the lobby and the screens, in the state of the screen under it (ChangeState).
 /// </summary>
 public class TopInfoUI : MonoBehaviour
 {
@@ -10,7 +10,42 @@ public class TopInfoUI : MonoBehaviour
     public enum TopInfoUIState
     {
         kTownLobby,
+        kQuestLobby,
+        kPvpMode,
+        kPvpTeam,
+        kPvpArena,
+        kMagicTrialUI,
         kMagicDragonBoxUI,
+        kKnightDuelUI,
+        kFriendUI,
+        kFightRankUI,
+        kTownPlaceUI,
+        kTownUpgradeCompoundUI,
+        kTownBattleLobby,
+        kTownBattleMode,
+        kTownBattlePve,
+        kSkillUpgrade,
+        kHeroUIAdv,
+        kHeroUIAdvTeam,
+        kHeroUIChallengeTeam,
+        kHeroUIHerit,
+        kHeroUIMix,
+        kHeroUIPvpArena,
+        kHeroUIPvpArenaTeam,
+        kHeroUIPvpTeamTeam,
+        kHeroUITeam,
+        kHeroUITownBattleMapEnemyInfo,
+        kHeroUITownBattleTeam,
+        kHeroUITownBattleToShop,
+        kHeroUpCompound,
+        kHeroPictureCompound,
+        kHeroMagicTrialTeam,
+        kGuildUI,
+        kGuildRank,
+        kGuildFeedBoss,
+        kGuildQuestSelect,
+        kGuildAtlarSwitch,
+        kActivityUIshop,
     }
 
     public TopInfoUIState _state = TopInfoUIState.kTownLobby;
@@ -19,6 +54,7 @@ public class TopInfoUI : MonoBehaviour
     void Awake()
     {
         Instance = this;
+        gameObject.SetActive(false);
     }
 
     public void Show()
