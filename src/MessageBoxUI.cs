@@ -62,4 +62,21 @@ public class MessageBoxUI : MonoBehaviour
         _okLabel.text = _current[2] != null ? (string)_current[2] : InGameMessageTable.GetPropertyFromLanguage("_staticButtonLabel_Ok");
         gameObject.SetActive(true);
     }
+
+    /// <summary>OK closes the box and sends method to target.</summary>
+    public void PushMessageBox(string text, GameObject target, string method)
+    {
+        PushMessageBox(text, target, method, null);
+    }
+
+    /// <summary>A box that lists items, each with its count under the text; OK sends method to target.</summary>
+    public void PushMessageBoxDisplayItems(string text, GameObject target, string method, string okLabel, List<ItemTableData> items, List<int> counts)
+    {
+        System.Text.StringBuilder lines = new System.Text.StringBuilder(text);
+        for (int i = 0; i < items.Count; i++)
+        {
+            lines.Append('\n').Append(items[i] != null ? items[i].Name : string.Empty).Append(" x").Append(counts[i]);
+        }
+        PushMessageBox(lines.ToString(), target, method, okLabel);
+    }
 }

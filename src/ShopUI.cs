@@ -51,4 +51,21 @@ public class ShopUI : MonoBehaviour
 
         PlatformContext.Instance.BuyProduct(_activeProductData.ProductID);
     }
+
+    /// <summary>Opens the shop on its gold tab.</summary>
+    public void OnClickTopGoldButton()
+    {
+        gameObject.SetActive(true);
+        _activeTab = ShopProductType.GOLD;
+        for (int i = 0; i < _tabPanels.Length; i++)
+        {
+            _tabPanels[i].SetActive(i == (int)_activeTab);
+        }
+    }
+
+    /// <summary>Opens the shop on its gem tab.</summary>
+    public void BuyGem()
+    {
+        OnClickTopJewelButton();
+    }
 }

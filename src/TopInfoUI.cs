@@ -72,4 +72,11 @@ public class TopInfoUI : MonoBehaviour
         _preState = _state;
         _state = state;
     }
+
+    public UILabel _titleLabel;
+
+    public void SetTitleLabel(string title)
+    {
+        _titleLabel.text = title;
+    }
 }

@@ -39,4 +39,13 @@ public class TutorialUI : MonoBehaviour
     {
         return !IsPlaying;
     }
+
+    /// <summary>The tutorial step that waits for the player's action.</summary>
+    public enum TutorialActionEventEnum
+    {
+        kNone = 0,
+        kHeroMix,
+    }
+
+    public TutorialActionEventEnum ActionEvent = TutorialActionEventEnum.kNone;
 }

@@ -16,6 +16,11 @@ public class UserInfo : MonoBehaviour
         Instance = this;
     }
 
+    void Start()
+    {
+        PacketManager.Instance.AddPacket(PacketType.User_Info, Recv_User_Info);
+    }
+
     /// <summary>After a paid purchase: asks the server for the gems.</summary>
     public void SendBuyGem()
     {
@@ -33,5 +38,21 @@ public class UserInfo : MonoBehaviour
     public VipTableData GetVipTableData()
     {
         return VipTable.GetPropertyFromGrade(GetVipGrade());
+    }
+
+    /// <summary>Asks the server for the account data (User_Info), waiting for the reply when asked.</summary>
+    public void SendUserInfo(bool isWait = true)
+    {
+        CPacket packet = new CPacket();
+        packet.AddBsonPacket(new C2S_User_Info(), PacketType.User_Info);
+        if (isWait)
+            ClientSocket.Instance.SendPacketWaitRequest(packet);
+        else
+            ClientSocket.Instance.SendPacket(packet);
+    }
+
+    void Recv_User_Info(CPacket packet)
+    {
+        UserInfoData = packet.GetBsonPacket<UserInfoData>();
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using UnityEngine;
 
 namespace GameStart
@@ -143,12 +144,147 @@ namespace GameStart
         }
 
         /// <summary>
-        /// The hero screen: its manager with a state object per state (each active, its panel hidden).
-        /// The screen itself is hidden until the lobby shows it.
+        /// The hero screen: its manager with an active object per state (fields wired) beside the
+        /// states' panels (hidden), the hero lists with their card templates, the model stage, and
+        /// the skill and specialization screens beside the info panel, the latter under a HeroUIInfo
+        /// of its own. The screen itself is hidden until the lobby shows it.
         /// </summary>
         static void PlaceHeroUI(Transform ngui, Transform popup, Transform prefabs)
         {
             HeroUIManager manager = Engine.Place("HeroUIManager", ngui, true, typeof(HeroUIManager)).GetComponent<HeroUIManager>();
+            Transform root = manager.transform;
+            Engine.Place("UI Camera1", null, true, typeof(Camera));
+            Engine.Place("HeroTeamUI", root, true, typeof(HeroTeamUI));
+            Engine.Place("MenuBarUI", root, true, typeof(MenuBarUI)).GetComponent<MenuBarUI>().BtnObjs.Add(Engine.Place("MenuButton", root, true, typeof(MenuBarButton)).GetComponent<MenuBarButton>());
+            Engine.Place("HeroUIModelManager", root, false, typeof(HeroUIModelManager)).SetActive(true);
+            if (GameObject.Find("FightRatioUI") == null)
+                Engine.Place("FightRatioUI", popup, true, typeof(FightRatioUI));
+
+            // The hero list and its card template; a card is a hero's name, level, enchant and icon.
+            GameObject card = Engine.Place("HeroUISlotHero", prefabs, true, typeof(HeroUISlotHero));
+            HeroUIShareList shareList = Engine.Place("HeroUIShareList", root, true, typeof(HeroUIShareList)).GetComponent<HeroUIShareList>();
+            HeroUIShare share = shareList._ui;
+            share._cardPrefab = Wire(share._cardPrefab, card);
+            share._grid = Wire(share._grid, Engine.Place("Grid", share.transform, true, typeof(UIGrid)).GetComponent<UIGrid>());
+            shareList.gameObject.SetActive(false);
+
+            HeroUITeam team = Engine.Place("HeroUITeam", root, true, typeof(HeroUITeam)).GetComponent<HeroUITeam>();
+            team._tabs = Keep(team._tabs, 3);
+            team._memberLabels = Keep(team._memberLabels, 3);
+            HeroUIStateTeam teamState = Engine.Place("HeroUIStateTeam", root, false, typeof(HeroUIStateTeam)).GetComponent<HeroUIStateTeam>();
+            teamState._manager = Wire(teamState._manager, manager);
+            teamState._ui = Wire(teamState._ui, team);
+            teamState._uiShareList = Wire(teamState._uiShareList, shareList);
+            teamState.gameObject.SetActive(true);
+            team.gameObject.SetActive(false);
+
+            HeroUIInfo info = Engine.Place("HeroUIInfo", root, true, typeof(HeroUIInfo)).GetComponent<HeroUIInfo>();
+            HeroUIStateInfo infoState = Engine.Place("HeroUIStateInfo", root, false, typeof(HeroUIStateInfo)).GetComponent<HeroUIStateInfo>();
+            infoState._manager = Wire(infoState._manager, manager);
+            infoState._ui = Wire(infoState._ui, info);
+            infoState.gameObject.SetActive(true);
+            info.gameObject.SetActive(false);
+
+            // The enchant: the target and material slots, four stages (stage 2 plays the result's
+            // tween), the material source panel with a row per source (an "icon" and a "desc").
+            HeroUIUP up = Engine.Place("HeroUIUP", root, false, typeof(HeroUIUP)).GetComponent<HeroUIUP>();
+            up.checkState = true;
+            PictureBoolUISlotCompond[] rows = new PictureBoolUISlotCompond[3];
+            for (int i = 0; i < rows.Length; i++)
+            {
+                rows[i] = Engine.Place("SourceRow" + i, up.compoundItemUp.transform, true, typeof(PictureBoolUISlotCompond)).GetComponent<PictureBoolUISlotCompond>();
+                Engine.Place("icon", rows[i].transform, true, typeof(UISprite));
+                Engine.Place("desc", rows[i].transform, true, typeof(UILabel));
+            }
+            up.SlotsCompondUp = WireAll(up.SlotsCompondUp, rows);
+            up.compoundItemUp.SetActive(false);
+            HeroUIStateUP upState = Engine.Place("HeroUIStateUP", root, false, typeof(HeroUIStateUP)).GetComponent<HeroUIStateUP>();
+            upState._manager = Wire(upState._manager, manager);
+            upState._ui = Wire(upState._ui, up);
+            up._state = Wire(up._state, upState);
+            GameObject[] upStages = new GameObject[4];
+            for (int i = 0; i < upStages.Length; i++)
+                upStages[i] = Engine.Place("Stage" + i, up.transform, false);
+            upState._stages = WireAll(upState._stages, upStages);
+            TweenScale result = upStages[2].AddComponent<TweenScale>();
+            result.duration = 0.5f;
+            result.enabled = false;
+            result.onFinished.Add(new EventDelegate(up, "OnTweenFinishedHandler"));
+            upState._resultTween = Wire(upState._resultTween, result);
+            upState.gameObject.SetActive(true);
+            up.gameObject.SetActive(true);
+            up.gameObject.SetActive(false);
+
+            HeroUIMix mix = Engine.Place("HeroUIMix", root, true, typeof(HeroUIMix)).GetComponent<HeroUIMix>();
+            HeroUIStateMix mixState = Engine.Place("HeroUIStateMix", root, false, typeof(HeroUIStateMix)).GetComponent<HeroUIStateMix>();
+            mixState._manager = Wire(mixState._manager, manager);
+            mixState._ui = Wire(mixState._ui, mix);
+            mixState._share = Wire(mixState._share, share);
+            GameObject[] mixStages = new GameObject[3];
+            for (int i = 0; i < mixStages.Length; i++)
+                mixStages[i] = Engine.Place("Stage" + i, mix.transform, false);
+            mixState._stages = WireAll(mixState._stages, mixStages);
+            mixState.gameObject.SetActive(true);
+            mix.gameObject.SetActive(false);
+
+            HeroUIRandomLv randomLv = Engine.Place("HeroUIRandomLv", root, true, typeof(HeroUIRandomLv)).GetComponent<HeroUIRandomLv>();
+            HeroUIStateRandomLv randomLvState = Engine.Place("HeroUIStateRandomLv", root, false, typeof(HeroUIStateRandomLv)).GetComponent<HeroUIStateRandomLv>();
+            randomLvState._manager = Wire(randomLvState._manager, manager);
+            randomLvState._ui = Wire(randomLvState._ui, randomLv);
+            randomLvState._stages = Keep(randomLvState._stages, 1);
+            randomLvState.gameObject.SetActive(true);
+            randomLv.gameObject.SetActive(false);
+
+            // The inherit: its list and card template, the main and assist cards before and after
+            // (each with its "Variable" and "Function" parts), the button.
+            GameObject heroCard = Engine.Place("HeroCard", prefabs, true, typeof(HeroCard));
+            HeroListUI heroList = Engine.Place("HeroListUI", root, true, typeof(HeroListUI)).GetComponent<HeroListUI>();
+            heroList._cardPrefab = Wire(heroList._cardPrefab, heroCard);
+            heroList._grid = Wire(heroList._grid, Engine.Place("Grid", heroList.transform, true, typeof(UIGrid)).GetComponent<UIGrid>());
+            heroList.gameObject.SetActive(false);
+            HeroUIStateHerit herit = Engine.Place("HeroUIStateHerit", root, false, typeof(HeroUIStateHerit)).GetComponent<HeroUIStateHerit>();
+            GameObject heritPanel = Engine.Place("HeritPanel", root, false);
+            herit._ui = Wire(herit._ui, heritPanel);
+            herit.heritBut = Wire(herit.heritBut, Engine.Place("HeritButton", heritPanel.transform, true, typeof(UIButton), typeof(BoxCollider)).GetComponent<UIButton>());
+            GameObject[] heritCards = new GameObject[4];
+            string[] heritCardNames = { "HeroMain", "HeroAssist", "HeritHeroMain", "HeritHeroAssist" };
+            for (int i = 0; i < heritCards.Length; i++)
+            {
+                heritCards[i] = Engine.Place(heritCardNames[i], heritPanel.transform, true, typeof(HeroCard));
+                Engine.Place("Variable", heritCards[i].transform, true);
+                Engine.Place("Function", heritCards[i].transform, true);
+            }
+            herit.heroMain = Wire(herit.heroMain, heritCards[0]);
+            herit.heroAssist = Wire(herit.heroAssist, heritCards[1]);
+            herit.heritHeroMain = Wire(herit.heritHeroMain, heritCards[2]);
+            herit.heritheroAssist = Wire(herit.heritheroAssist, heritCards[3]);
+            // The state's labels belong to its panel.
+            foreach (Transform child in new System.Collections.Generic.List<Transform>(herit.transform.Cast<Transform>()))
+                child.SetParent(heritPanel.transform, false);
+            herit.gameObject.SetActive(true);
+            manager._states[(int)HeroUIConst.StateType.kStateTeam] = teamState;
+            manager._states[(int)HeroUIConst.StateType.kStateInfo] = infoState;
+            manager._states[(int)HeroUIConst.StateType.kStateUP] = upState;
+            manager._states[(int)HeroUIConst.StateType.kStateMix] = mixState;
+            manager._states[(int)HeroUIConst.StateType.kStateRandomLv] = randomLvState;
+            manager._states[(int)HeroUIConst.StateType.kStateHerit] = herit;
+
+            // The skill screen (three rows) and, under a HeroUIInfo of its own, the specialization
+            // screen (three rows, its "Label_Back" button, the row detail); both hide themselves.
+            HeroSkillUpgradeUI skill = Engine.Place("HeroSkillUpgradeUI", root, false, typeof(HeroSkillUpgradeUI)).GetComponent<HeroSkillUpgradeUI>();
+            skill._skillSlotUI = Keep(skill._skillSlotUI, 3);
+            skill.gameObject.SetActive(true);
+            GameObject specParent = Engine.Place("HeroSpecializeInfo", root, true, typeof(HeroUIInfo));
+            foreach (Transform child in specParent.transform)
+                child.gameObject.SetActive(false);
+            HeroSpecializeUI spec = Engine.Place("HeroSpecializeUI", specParent.transform, false, typeof(HeroSpecializeUI), typeof(HeroSpecializeDetailUI)).GetComponent<HeroSpecializeUI>();
+            spec._specializeUI = Keep(spec._specializeUI, 3);
+            HeroSpecializeDetailUI detail = spec.GetComponent<HeroSpecializeDetailUI>();
+            detail.list = WireAll(detail.list, new HeroSpecializeSlotUI[0]);
+            Engine.Place("Label_Back", spec.transform, true, typeof(UIButton));
+            spec.gameObject.SetActive(true);
+            Engine.Place("Specialization_ShowAlert", popup, false, typeof(SpecializationUpgradePopUI));
+
             manager.gameObject.SetActive(false);
         }
 
