@@ -76,10 +76,14 @@ public class HeroUIInfo : MonoBehaviour
 			HeroSkillUpgradeUI.Instance.gameObject, "OnClickSkillResetConfirm", InGameMessageTable.GetPropertyFromLanguage("_staticButtonLabel_Ok"));
 	}
 
-	/// <summary>true opens the specialization screen for the active hero (it shows on the reply); false leaves it.</summary>
+	/// <summary>
+	/// true opens the specialization screen and asks for the active hero's specialization, which
+	/// the reply fills in; false leaves it.
+	/// </summary>
 	public void OnClickSpecienlized(bool isOn)
 	{
 		_isSpecialized = isOn;
+		HeroSpecializeUI.Instance.gameObject.SetActive(isOn);
 		if (isOn)
 		{
 			HeroSpecializeUI.Instance.OpenSpecialized();

@@ -173,6 +173,8 @@ public class HeroUIStateTeam : HeroUIStateBase
                     selectParty = 0;
                 else
                     selectParty = currentParty;
+
+                _selectParty	= selectParty;
             }
         }
         // 팀은 0, 1, 2로만 보내야 한다.
