@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// The fight ratio (power) popup that shows over a screen when a hero's power changes.
+/// The fight ratio popup: a short text that shows what changed.
 /// </summary>
 public class FightRatioUI : MonoBehaviour
 {
@@ -13,6 +13,12 @@ public class FightRatioUI : MonoBehaviour
     {
         Instance = this;
         gameObject.SetActive(false);
+    }
+
+    public void PlayAniation(string text)
+    {
+        _label.text = text;
+        gameObject.SetActive(true);
     }
 
     /// <summary>The hero's power: its stats and what its specialization adds.</summary>

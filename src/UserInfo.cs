@@ -29,17 +29,6 @@ public class UserInfo : MonoBehaviour
         ClientSocket.Instance.SendPacket(packet);
     }
 
-    /// <summary>The VIP grade of the login result.</summary>
-    public int GetVipGrade()
-    {
-        return ClientSocket.Instance._loginResult.vip;
-    }
-
-    public VipTableData GetVipTableData()
-    {
-        return VipTable.GetPropertyFromGrade(GetVipGrade());
-    }
-
     /// <summary>Asks the server for the account data (User_Info), waiting for the reply when asked.</summary>
     public void SendUserInfo(bool isWait = true)
     {
@@ -54,5 +43,16 @@ public class UserInfo : MonoBehaviour
     void Recv_User_Info(CPacket packet)
     {
         UserInfoData = packet.GetBsonPacket<UserInfoData>();
+    }
+
+    /// <summary>The VIP grade of the login result.</summary>
+    public int GetVipGrade()
+    {
+        return ClientSocket.Instance._loginResult.vip;
+    }
+
+    public VipTableData GetVipTableData()
+    {
+        return VipTable.GetPropertyFromGrade(GetVipGrade());
     }
 }

@@ -12,8 +12,8 @@ using Xunit;
 [Collection("Engine")]
 public class HeroTests
 {
-    const string Heroes = @"{""hero"": [{""uid"": 11, ""hero_table_id"": 101, ""level"": 15, ""specializatio_list"": [101, 201, 301]},
-        {""uid"": 12, ""hero_table_id"": 102, ""level"": 8}, {""uid"": 13, ""hero_table_id"": 103, ""level"": 3}],
+    const string Heroes = @"{""hero"": [{""uid"": 11, ""hero_table_id"": 10101, ""level"": 15, ""specializatio_list"": [101, 201, 301]},
+        {""uid"": 12, ""hero_table_id"": 10102, ""level"": 8}, {""uid"": 13, ""hero_table_id"": 10103, ""level"": 3}],
         ""party"": [[11, 12, 0], [12, 0, 0], [0, 0, 0]], ""selectPartyNumber"": 1}";
 
     sealed class Session : IDisposable
@@ -192,7 +192,7 @@ public class HeroTests
     [Fact]
     public void EnchantSendsAndShowsTheResultAfterTheAnimation()
     {
-        using (Session s = new Session(@"""Hero_Enchant"": [{""errorCode"": 0, ""hero"": {""uid"": 11, ""hero_table_id"": 101, ""level"": 15, ""enchant"": 1}}, {""errorCode"": 3}]"))
+        using (Session s = new Session(@"""Hero_Enchant"": [{""errorCode"": 0, ""hero"": {""uid"": 11, ""hero_table_id"": 10101, ""level"": 15, ""enchant"": 1}}, {""errorCode"": 3}]"))
         {
             Open("OnClickUP");
             Launcher.Run("tap HeroUIUP.OnClickEnchantBtn");
@@ -246,9 +246,8 @@ public class HeroTests
             Launcher.Run("tap MessageBoxUI.OnOkBtnClick");
             Assert.True(s.Got("recv Hero_Reset {\"uidBase\":11}"));
             Assert.True(TestScene.RunUntil(() => Box() == "The hero's enchant was reset."));
-            string after = s.Log.ToString().Substring(s.Log.ToString().IndexOf("recv Hero_Reset"));
-            Assert.Contains("recv Hero_Inven", after);
-            Assert.Contains("recv Item_Inven", after);
+            Assert.True(TestScene.RunUntil(() => s.Log.ToString().IndexOf("recv Item_Inven", s.Log.ToString().IndexOf("recv Hero_Reset")) > 0));
+            Assert.True(TestScene.RunUntil(() => s.Log.ToString().IndexOf("recv Hero_Inven", s.Log.ToString().IndexOf("recv Hero_Reset")) > 0));
             Assert.True(s.Got("recv User_Info"));
 
             Launcher.Run("tap MessageBoxUI.OnOkBtnClick");
@@ -260,7 +259,7 @@ public class HeroTests
     [Fact]
     public void MixSendsBothHeroesAndPutsTheNewOneInTheirPlace()
     {
-        using (Session s = new Session(@"""Hero_Mix"": [{""hero"": {""uid"": 14, ""hero_table_id"": 103, ""level"": 1}}, {""hero"": {""uid"": 0}}]"))
+        using (Session s = new Session(@"""Hero_Mix"": [{""hero"": {""uid"": 14, ""hero_table_id"": 10103, ""level"": 1}}, {""hero"": {""uid"": 0}}]"))
         {
             Open("OnClickMix");
             HeroUIStateMix.Instance.Send_C2S_Hero_Mix(11, 99);
@@ -290,7 +289,7 @@ public class HeroTests
             Assert.True(s.Got("recv Hero_RandomLv {\"uid\":11}"));
             Assert.True(TestScene.RunUntil(() => HeroUIStateRandomLv.Instance.isUpdate));
             Assert.Equal(60, HeroInven.Instance.ActiveHero.level);
-            Assert.Equal(new[] { 101 }, HeroInven.Instance.HeroInvenData.hero_master_ids);
+            Assert.Equal(new[] { 10101 }, HeroInven.Instance.HeroInvenData.hero_master_ids);
             Engine.RunFrames(2);
             Assert.Equal("Lv.60", Find<HeroUIRandomLv>("HeroUIRandomLv")._levelLabel.text);
 
@@ -301,7 +300,7 @@ public class HeroTests
                 Assert.True(TestScene.RunUntil(() => HeroUIStateRandomLv.Instance.isUpdate));
             }
             Assert.Equal(60, HeroInven.Instance.ActiveHero.level);
-            Assert.Equal(new[] { 101 }, HeroInven.Instance.HeroInvenData.hero_master_ids);
+            Assert.Equal(new[] { 10101 }, HeroInven.Instance.HeroInvenData.hero_master_ids);
         }
     }
 
@@ -419,7 +418,7 @@ public class HeroTests
             Launcher.Run("tap HeroUIInfo.OnClickSpecienlized true");
             Assert.True(s.Got("recv ReqAttSpecial {\"hero_uid\":11,\"type\":-1}"));
             HeroSpecializeUI ui = HeroSpecializeUI.Instance;
-            Assert.True(TestScene.RunUntil(() => ui.gameObject.activeSelf));
+            Assert.True(TestScene.RunUntil(() => ui.AttackLabel.text == "10"));
             Engine.RunFrames(1);
             Assert.True(panel == null);
             Assert.True(Find<SpecializationUpgradePopUI>("SpecializationUpgradePopUI").gameObject.activeSelf);
