@@ -161,8 +161,6 @@ namespace GameStart
             Engine.Place("HeroTeamUI", root, true, typeof(HeroTeamUI));
             Engine.Place("MenuBarUI", root, true, typeof(MenuBarUI)).GetComponent<MenuBarUI>().BtnObjs.Add(Engine.Place("MenuButton", root, true, typeof(MenuBarButton)).GetComponent<MenuBarButton>());
             Engine.Place("HeroUIModelManager", root, false, typeof(HeroUIModelManager)).SetActive(true);
-            if (GameObject.Find("FightRatioUI") == null)
-                Engine.Place("FightRatioUI", popup, true, typeof(FightRatioUI));
 
             // The hero list and its card template; a card is a hero's name, level, enchant and icon.
             GameObject card = Engine.Place("HeroUISlotHero", prefabs, true, typeof(HeroUISlotHero));

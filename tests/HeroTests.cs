@@ -211,6 +211,10 @@ public class HeroTests
             Assert.True(TestScene.RunUntil(() => Box() == "The enchant failed."));
             Launcher.Run("tap MessageBoxUI.OnOkBtnClick");
             Assert.Equal(0, HeroUIStateUP.Instance.GetStage());
+
+            HeroInven.Instance.ActiveHero.enchant = 20;
+            Launcher.Run("tap HeroUIUP.OnClickOK");
+            Assert.Equal(HeroUIConst.StateType.kStateInfo, HeroUIManager.Instance.GetState());
         }
     }
 
