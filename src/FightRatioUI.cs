@@ -21,6 +21,12 @@ public class FightRatioUI : MonoBehaviour
         gameObject.SetActive(true);
     }
 
+    /// <summary>Pops up the fight ratio after an adventure.</summary>
+    public void SetAdventureFightRatio()
+    {
+        gameObject.SetActive(true);
+    }
+
     /// <summary>The hero's power: its stats and what its specialization adds.</summary>
     int FightRatio(HeroInfo hero)
     {

@@ -26,6 +26,8 @@ public class HeroInfo
         return skill_list != null && skill_list.TryGetValue(skillID, out grade) ? grade : 1;
     }
 
+    public int AwakeLevel;
+
     /// <summary>The skill table row of the base skill at the grade.</summary>
     public SkillTableData GetSkillDataFromGrade(int baseSkillID, int grade)
     {

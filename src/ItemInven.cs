@@ -63,4 +63,16 @@ public class ItemInven : MonoBehaviour
                 count += item.stack_count;
         return count;
     }
+
+    /// <summary>Takes the server's count of an item: the player's stack of that item id gets it.</summary>
+    public void SyncItemInfoByItemID(ItemInfo info)
+    {
+        if (info == null)
+            return;
+        ItemInfo own = GetItem(info.item_table_id);
+        if (own != null)
+            own.stack_count = info.stack_count;
+        else
+            InfoLilsts[info.uid] = info;
+    }
 }

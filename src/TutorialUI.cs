@@ -40,6 +40,24 @@ public class TutorialUI : MonoBehaviour
         return !IsPlaying;
     }
 
+    /// <summary>The screens whose showing may step a tutorial on.</summary>
+    public enum StartUIEnum
+    {
+        kQuestResultPanel,
+    }
+
+    public bool IsTutorial()
+    {
+        return IsPlaying;
+    }
+
+    /// <summary>Shows the tutorial over that screen's object.</summary>
+    public void Play(StartUIEnum startUI, GameObject target)
+    {
+        IsPlaying = true;
+        gameObject.SetActive(true);
+    }
+
     /// <summary>The tutorial step that waits for the player's action.</summary>
     public enum TutorialActionEventEnum
     {

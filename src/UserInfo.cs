@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 using PROTOCOL.GAME;
 
@@ -10,6 +11,9 @@ public class UserInfo : MonoBehaviour
 
     /// <summary>The account as the last User_Info reply sent it.</summary>
     public UserInfoData UserInfoData = new UserInfoData();
+
+    /// <summary>The server's events that are running now.</summary>
+    public List<EventID> _activeEvents = new List<EventID>();
 
     void Awake()
     {
@@ -54,5 +58,29 @@ public class UserInfo : MonoBehaviour
     public VipTableData GetVipTableData()
     {
         return VipTable.GetPropertyFromGrade(GetVipGrade());
+    }
+
+    public string getAccountLevelIconName()
+    {
+        return "icon_account_level_" + UserInfoData.accountInfo.level;
+    }
+
+    public bool IsActiveEvent(EventID eventID)
+    {
+        return _activeEvents.Contains(eventID);
+    }
+
+    /// <summary>Opens the shop at its gems.</summary>
+    public void BuyGem()
+    {
+        if (ShopUI.Instance != null)
+            ShopUI.Instance.OnClickTopJewelButton();
+    }
+
+    /// <summary>Opens the shop at its gems, which buy keys.</summary>
+    public void BuyKey()
+    {
+        if (ShopUI.Instance != null)
+            ShopUI.Instance.OnClickTopJewelButton();
     }
 }

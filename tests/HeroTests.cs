@@ -261,6 +261,46 @@ public class HeroTests
     }
 
     [Fact]
+    public void MaterialSourceListsQuestsAndOpensOneAsAnAdventure()
+    {
+        using (Session s = new Session(""))
+        {
+            Open("OnClickUP");
+            Launcher.Run("tap HeroUIUP.CheckUpItems");
+            HeroUIUP up = HeroUIUP.Instance;
+            Assert.True(up.compoundItemUp.activeSelf);
+            Assert.Equal("Where to get White Shard", up.checkTitleLabel.text);
+            Assert.Equal(new[] { "Forest Path", "Forest Lake", "Elite Forest Path" },
+                Array.ConvertAll(new[] { 0, 1, 2 }, i => up.SlotsCompondUp[i].transform.Find("desc").GetComponent<UILabel>().text));
+            Assert.False(up.SlotsCompondUp[3].gameObject.activeSelf);
+
+            UserInfoData user = UserInfo.Instance.UserInfoData;
+            Launcher.Run("tap PictureBoolUISlotCompond#2.ClickQuestInfo");
+            Assert.Equal("This stage is not open yet.", Box());
+            Launcher.Run("tap MessageBoxUI.OnOkBtnClick");
+            user.quests = new[] { new QuestInfo { id = 10002 }, new QuestInfo { id = 20001 } };
+            Launcher.Run("tap PictureBoolUISlotCompond#2.ClickQuestInfo");
+            Assert.Equal("Needs account level 20.", Box());
+            Launcher.Run("tap MessageBoxUI.OnOkBtnClick");
+            Launcher.Run("tap PictureBoolUISlotCompond#3.ClickQuestInfo");
+            Assert.Equal("Clear the common stage first.", Box());
+            Launcher.Run("tap MessageBoxUI.OnOkBtnClick");
+
+            // Only while the stage panel is hidden.
+            QuestLobbyUI.Instance.Show();
+            Launcher.Run("tap PictureBoolUISlotCompond#1.ClickQuestInfo");
+            Assert.Equal(HeroUIConst.StateType.kStateUP, HeroUIManager.Instance.GetState());
+            QuestLobbyUI.Instance.Hide();
+            Launcher.Run("tap PictureBoolUISlotCompond#1.ClickQuestInfo");
+            Assert.Equal(HeroUIConst.StateType.kStateAdv, HeroUIManager.Instance.GetState());
+            Assert.Equal(HeroUIConst.ContentType.kAdv, HeroUIManager.Instance._contentType);
+            Assert.Equal(10001, QuestManager.Instance.CurCurQuestID);
+            Assert.False(up.gameObject.activeSelf);
+            Assert.Equal(TopInfoUI.TopInfoUIState.kHeroUpCompound, TopInfoUI.Instance._state);
+        }
+    }
+
+    [Fact]
     public void MixSendsBothHeroesAndPutsTheNewOneInTheirPlace()
     {
         using (Session s = new Session(@"""Hero_Mix"": [{""hero"": {""uid"": 14, ""hero_table_id"": 10103, ""level"": 1}}, {""hero"": {""uid"": 0}}]"))
