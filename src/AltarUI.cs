@@ -24,4 +24,12 @@ public class AltarUI : MonoBehaviour
         LabelName.text = row != null ? row.Name : string.Empty;
         gameObject.SetActive(true);
     }
+
+    /// <summary>Whether the guild occupies an altar: 0 when not.</summary>
+    public int Is_Occupy;
+
+    public void Hide()
+    {
+        gameObject.SetActive(false);
+    }
 }

@@ -52,4 +52,6 @@ public class HeroInfo
         }
         return level;
     }
+    /// <summary>A hero the player has not looked at yet.</summary>
+    public bool isNew;
 }

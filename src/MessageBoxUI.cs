@@ -98,4 +98,39 @@ public class MessageBoxUI : MonoBehaviour
         }
         PushMessageBox(lines.ToString(), target, method, okLabel);
     }
+
+    public bool _isLockAniPlayTown;
+    public bool _isLockAniPlayShop;
+    public bool _isLockAniPlayTrial;
+
+    /// <summary>Tells that another player attacked, as any message.</summary>
+    public void PushMessageBoxForBeAttack(string text)
+    {
+        PushMessageBox(text);
+    }
+
+    EventDelegate.Callback _ransom;
+    EventDelegate.Callback _revenge;
+
+    /// <summary>The occupied castle's box: the tip's message with its two values; ransom or revenge.</summary>
+    public void PushOccupyMessage(EventDelegate.Callback ransom, EventDelegate.Callback revenge, TipMessage tip)
+    {
+        _ransom = ransom;
+        _revenge = revenge;
+        PushMessageBox(string.Format(tip.message, tip.value1, tip.value2));
+    }
+
+    public void OnRansomBtnClick()
+    {
+        OnOkBtnClick();
+        if (_ransom != null)
+            _ransom();
+    }
+
+    public void OnRevengeBtnClick()
+    {
+        OnOkBtnClick();
+        if (_revenge != null)
+            _revenge();
+    }
 }

@@ -87,9 +87,7 @@ public class PacketManager : MonoBehaviour
 
     static bool IsLoading()
     {
-        // LoadingUI.cs is not in the build yet; once it is, this line is
-        // return LoadingUI.Instance != null && LoadingUI.Instance.IsLoading;
-        return false;
+        return LoadingUI.Instance != null && LoadingUI.Instance.IsLoading;
     }
 
     void DispatchHeld()

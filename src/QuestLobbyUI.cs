@@ -30,4 +30,27 @@ public class QuestLobbyUI : MonoBehaviour
         QuestManager.Instance.questType = type;
         _questStagePanel.SetStage(_questStagePanel.GetStageIdx(), (int)type);
     }
+
+    /// <summary>1 opens the next area, -1 the previous one, 0 the current one.</summary>
+    public int _areaOffset;
+    public bool _isReplay;
+
+    public void NextAdvPlayShow()
+    {
+        _areaOffset = 1;
+        Show();
+    }
+
+    public void PrevAdvPlayShow()
+    {
+        _areaOffset = -1;
+        Show();
+    }
+
+    /// <summary>Opens the lobby to play the last quest again.</summary>
+    public void AdvReplay()
+    {
+        _isReplay = true;
+        Show();
+    }
 }

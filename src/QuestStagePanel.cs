@@ -33,6 +33,12 @@ public class QuestStagePanel : MonoBehaviour
         PacketManager.Instance.AddPacket(PacketType.Adv_Start, Recv_AdvStart);
     }
 
+    /// <summary>The stage panel is shown: its map.</summary>
+    void OnEnable()
+    {
+        _state = QuestStageState.NORMAL;
+    }
+
     /// <summary>The stage panel is hidden.</summary>
     void OnDisable()
     {

@@ -73,7 +73,21 @@ public class TopInfoUI : MonoBehaviour
         _state = state;
     }
 
+    public UISprite _spriteMailNew;
+    public UISprite _spriteMailNotice;
     public UILabel _titleLabel;
+
+    /// <summary>The mail badge: new mail came.</summary>
+    public void LobbyMailNew(bool isNew)
+    {
+        _spriteMailNew.gameObject.SetActive(isNew);
+    }
+
+    /// <summary>The mailbox mark: mail waits in it.</summary>
+    public void LobbyMailNotice(bool isExist)
+    {
+        _spriteMailNotice.gameObject.SetActive(isExist);
+    }
 
     public void SetTitleLabel(string title)
     {

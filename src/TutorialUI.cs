@@ -44,16 +44,21 @@ public class TutorialUI : MonoBehaviour
     public enum StartUIEnum
     {
         kQuestResultPanel,
+        kTownLobbyUI,
     }
 
+    public StartUIEnum _startUI;
+
+    /// <summary>While the login's tutorial runs, or a tutorial step plays.</summary>
     public bool IsTutorial()
     {
-        return IsPlaying;
+        return ClientSocket.Instance._isTutorial || IsPlaying;
     }
 
     /// <summary>Shows the tutorial over that screen's object.</summary>
     public void Play(StartUIEnum startUI, GameObject target)
     {
+        _startUI = startUI;
         IsPlaying = true;
         gameObject.SetActive(true);
     }

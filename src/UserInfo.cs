@@ -23,6 +23,7 @@ public class UserInfo : MonoBehaviour
     void Start()
     {
         PacketManager.Instance.AddPacket(PacketType.User_Info, Recv_User_Info);
+        PacketManager.Instance.AddPacket(PacketType.Event_List, Recv_S2C_Event_List);
     }
 
     /// <summary>After a paid purchase: asks the server for the gems.</summary>
@@ -82,5 +83,28 @@ public class UserInfo : MonoBehaviour
     {
         if (ShopUI.Instance != null)
             ShopUI.Instance.OnClickTopJewelButton();
+    }
+
+    public void Send_C2S_Event_List()
+    {
+        CPacket packet = new CPacket();
+        packet.AddBsonPacket(new C2S_Event_List(), PacketType.Event_List);
+        ClientSocket.Instance.SendPacket(packet);
+    }
+
+    void Recv_S2C_Event_List(CPacket packet)
+    {
+        _activeEvents = new List<EventID>(System.Array.ConvertAll(packet.GetBsonPacket<S2C_Event_List>().events, e => (EventID)e));
+    }
+
+    public int IsActiveEventCount()
+    {
+        return _activeEvents.Count;
+    }
+
+    /// <summary>The keys (adventure play points) that charge by themselves up to this count.</summary>
+    public int GetAutoChargeMaxKey()
+    {
+        return GlobalTable.GetNote("AutoChargeMaxKey");
     }
 }

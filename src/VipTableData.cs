@@ -12,4 +12,6 @@ public class VipTableData : TableInfo
     public int AddAdventureExpRate;
     public int AddAdventureGoldRate;
     public int ArenaRevivalTime;
+    /// <summary>How many buildings may be built at once.</summary>
+    public int QueueLimit;
 }

@@ -13,6 +13,9 @@ namespace GameStart
     {
         public const string Login = "Login";
         public const string MapTest = "MapTest";
+        public const string Empty = "Empty";
+        public const string LobbyBridge = "LobbyBridge";
+        public const string TownMain = "town_main";
 
         /// <summary>Level indexes as Application.LoadLevel(int) names them.</summary>
         public static void Register()
@@ -20,6 +23,9 @@ namespace GameStart
             Engine.SceneNames.Clear();
             Engine.SceneNames.Add(Login);
             Engine.SceneNames.Add(MapTest);
+            Engine.SceneNames.Add(Empty);
+            Engine.SceneNames.Add(LobbyBridge);
+            Engine.SceneNames.Add(TownMain);
             Engine.SceneLoader = Place;
         }
 
@@ -30,6 +36,10 @@ namespace GameStart
             {
                 case Login: PlaceLogin(); break;
                 case MapTest: PlaceMapTest(); break;
+                // Loading passes through these two; they hold nothing.
+                case Empty: break;
+                case LobbyBridge: break;
+                case TownMain: PlaceTownMain(); break;
                 default: throw new ArgumentException("no scene named " + scene);
             }
         }
@@ -64,6 +74,8 @@ namespace GameStart
             Engine.Place("TutorialUI", popup.transform, true, typeof(TutorialUI));
             // The announcement entry prefab: a template under a hidden root, copied by AddAnnouncement.
             GameObject prefabs = Engine.Place("Prefabs", null, false);
+            // Templates stand for prefab assets, which no scene load unloads.
+            UnityEngine.Object.DontDestroyOnLoad(prefabs);
             GameObject entry = Engine.Place("AnnouncementContentUI", prefabs.transform, true, typeof(AnnouncementContentUI));
             AnnouncementUI announcement = Engine.Place("AnnouncementUI", popup.transform, false, typeof(AnnouncementUI)).GetComponent<AnnouncementUI>();
             announcement.AnnouncementPrefab = Wire(announcement.AnnouncementPrefab, entry);
@@ -71,6 +83,7 @@ namespace GameStart
             PlaceLobbyPopups(manager, ngui, popup, prefabs);
             PlaceHeroUI(ngui.transform, popup.transform, prefabs.transform);
             PlaceActivityUI(popup.transform, prefabs.transform);
+            PlaceTownLobby(ngui.transform, popup.transform, messageBox.transform, prefabs.transform);
             PlaceGuildUI(ngui.transform, popup.transform, prefabs.transform);
             PlaceAdventure(manager, ngui.transform, popup.transform, prefabs.transform);
             MessageBoxUI box = Engine.Place("MessageBoxUI", messageBox.transform, true, typeof(MessageBoxUI)).GetComponent<MessageBoxUI>();
@@ -580,6 +593,80 @@ namespace GameStart
             someone.SetActive(false);
             Engine.Place("CommonInfoUI", popup, true, typeof(CommonInfoUI));
             Engine.Place("ElementExplainUI", popup, true, typeof(ElementExplainUI));
+        }
+
+        /// <summary>
+        /// The town lobby and the loading screen, the managers they call (on one object kept across
+        /// scene loads) and the screens the lobby opens.
+        /// </summary>
+        static void PlaceTownLobby(Transform ngui, Transform popup, Transform messageBox, Transform prefabs)
+        {
+            GameObject managers = Engine.Place("LobbyManagers", null, true, typeof(TownInfo), typeof(SoundManager),
+                typeof(BattleManager), typeof(WorldBossBattleManager), typeof(PvpArenaManager), typeof(PvpTeamManager),
+                typeof(TownBattleManager), typeof(GuildPVPBattleManager), typeof(TranscriptBossBattleManager),
+                typeof(ScenarioTutorialManager), typeof(TestMain), typeof(SocialManager));
+            UnityEngine.Object.DontDestroyOnLoad(managers);
+            // Managers and screens of other parts that the lobby and the loading screen call.
+            GameObject others = Engine.Place("LobbyCalledManagers", null, true, typeof(AchieveStorage));
+            UnityEngine.Object.DontDestroyOnLoad(others);
+
+            // The adventure screen's prefabs, which the lobby copies on its first adventure.
+            LinkObjects links = LinkObjects.Instance;
+            links.AdvQuestUIRes = Wire(links.AdvQuestUIRes, Engine.Place("AdvQuestUI", prefabs, true, typeof(AdvQuestUI)));
+            links.advQuestWithNoJoyStick = Wire(links.advQuestWithNoJoyStick, Engine.Place("AdvQuestUINoJoyStick", prefabs, true, typeof(AdvQuestUI)));
+
+            foreach (Type t in new[] { typeof(AccountUI), typeof(TownInfoUI), typeof(TownBattleModeUI), typeof(TownObjectPlacementUI),
+                typeof(TownObjectInfoUI), typeof(TownCastleInfoUI), typeof(MagicTrialUI), typeof(ChallengeUI), typeof(FriendUI),
+                typeof(DrawUI), typeof(HelpUI_long), typeof(EventUI), typeof(HonorShopUI), typeof(FightRankUI), typeof(GuessUI),
+                typeof(FRIEND_ZMUI), typeof(PvpModeUI), typeof(PvpTeamUI), typeof(KnightDuelUI), typeof(PvpTeamBattleUI),
+                typeof(PvpArenaUI), typeof(TownBattleUI), typeof(BattleStartUI), typeof(GuildWar), typeof(GameOptionsUI), typeof(MailUI) })
+                Engine.Place(t.Name, ngui, true, t);
+            Engine.Place("LootedHistoryUI", popup, true, typeof(LootedHistoryUI));
+            Engine.Place("ClickLockPanel", messageBox, true, typeof(ClickLockPanel));
+
+            // The loading screen: five grade stars in their table.
+            LoadingUI loading = Engine.Place("LoadingUI", ngui, false, typeof(LoadingUI)).GetComponent<LoadingUI>();
+            UISprite[] stars = new UISprite[5];
+            for (int i = 0; i < stars.Length; i++)
+                stars[i] = Engine.Place("Star" + i, loading._starTable.transform, true, typeof(UISprite)).GetComponent<UISprite>();
+            loading._stars = WireAll(loading._stars, stars);
+            loading.gameObject.SetActive(true);
+
+            TownLobbyUI lobby = Engine.Place("TownLobbyUI", ngui, false, typeof(TownLobbyUI)).GetComponent<TownLobbyUI>();
+            lobby._spriteNewAchievements = Keep(lobby._spriteNewAchievements, 2);
+            // Two shortcut buttons, each with its label child.
+            GameObject[] shortcuts = new GameObject[2];
+            for (int i = 0; i < shortcuts.Length; i++)
+            {
+                shortcuts[i] = Engine.Place("Button_Faster" + i, lobby._townLobbyUI.transform, false, typeof(UIButton), typeof(FasterActivetyFunction));
+                Engine.Place("Text_Button_Lobby_Hero", shortcuts[i].transform, true, typeof(UILabel));
+            }
+            lobby.butBoss = WireAll(lobby.butBoss, shortcuts);
+            // The binding label sits on its button, which Awake shows or hides.
+            GameObject binding = Engine.Place("Button_IDBinding", lobby._townLobbyUI.transform, true);
+            lobby.StaticLabelIDBinding = Wire(lobby.StaticLabelIDBinding, Engine.Place("Label", binding.transform, true, typeof(UILabel)).GetComponent<UILabel>());
+            // The opening cloud lives under its own root, which the lobby destroys after it plays.
+            GameObject cloud = Engine.Place("FxCloud", ngui, true);
+            lobby.FxCloudAnimation = Wire(lobby.FxCloudAnimation, Engine.Place("Cloud", cloud.transform, true, typeof(Animation)).GetComponent<Animation>());
+            lobby.gameObject.SetActive(true);
+        }
+
+        /// <summary>
+        /// The town: "01_town" with its places (a slot per place index), the lobby view, the hero
+        /// background view and the castle's floors.
+        /// </summary>
+        static void PlaceTownMain()
+        {
+            TownPositionInfo town = Engine.Place("01_town", null, false, typeof(TownPositionInfo)).GetComponent<TownPositionInfo>();
+            GameObject[] slots = new GameObject[8];
+            for (int i = 0; i < slots.Length; i++)
+            {
+                slots[i] = Engine.Place("Place" + i, town.transform, true);
+                slots[i].transform.position = new Vector3(10f * i, 0f, 0f);
+            }
+            town.TownObjectPositionObj = WireAll(town.TownObjectPositionObj, slots);
+            town.FloorObjs = Keep(town.FloorObjs, 3);
+            town.gameObject.SetActive(true);
         }
 
         /// <summary>

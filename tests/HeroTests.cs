@@ -6,7 +6,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The hero screen, opened after login as the lobby opens it: Aria (uid 11, level 15) leads;
+/// The hero screen, opened from the town lobby after login: Aria (uid 11, level 15) leads;
 /// Bram (12) and Cora (13) are the others; the saved party is party 1.
 /// </summary>
 [Collection("Engine")]
@@ -21,21 +21,20 @@ public class HeroTests
         public readonly StringWriter Log = new StringWriter();
         readonly Server _server;
 
+        /// <summary>Logs in, waits for the town lobby (the server sends the heroes) and taps its hero button.</summary>
         public Session(string replies, string user = @"{""gold"": 5000, ""gem"": 100, ""friendship_point"": 500}",
             string items = @"{""item"": [{""uid"": 1, ""item_table_id"": 3171, ""stack_count"": 5}, {""uid"": 2, ""item_table_id"": 3172, ""stack_count"": 1}]}")
         {
             string login = LoginTests.Replies.Trim().TrimEnd('}');
-            _server = new Server(login + @", ""User_Info"": [" + user + @"], ""Hero_Inven"": [" + Heroes + @"], ""Item_Inven"": [" + items + "]"
-                + (replies.Length > 0 ? ", " + replies : "") + "}", Log);
+            _server = new Server(login + @", ""Event_Popup"": [{""result"": 0, ""popup_ids"": []}], ""Town_Info"": [{""town_objects"": []}], ""User_Info"": [" + user
+                + @"], ""Hero_Inven"": [" + Heroes + @"], ""Item_Inven"": [" + items + "]" + (replies.Length > 0 ? ", " + replies : "") + "}", Log);
             _server.Start(ServerSettings.Load().port);
             ClientSocket.Instance._loginResult = null;
             TestScene.Load(Scenes.Login);
-            Assert.True(TestScene.RunUntil(() => ClientSocket.Instance._loginResult != null));
-            _server.Push("User_Info", user);
+            Assert.True(TestScene.RunUntil(() => TownLobbyUI.Instance.gameObject.activeSelf && Log.ToString().Contains("recv Item_Inven")));
             _server.Push("Hero_Inven", Heroes);
-            _server.Push("Item_Inven", items);
             Assert.True(TestScene.RunUntil(() => HeroInven.Instance.IsUpdate && ItemInven.Instance.IsUpdate && UserInfo.Instance.UserInfoData.gold > 0));
-            Launcher.Run("tap HeroUIManager.Show");
+            Launcher.Run("tap TownLobbyUI.OnClickHeroManagement");
             Engine.RunFrames(3);
         }
 
