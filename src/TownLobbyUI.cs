@@ -1372,8 +1372,8 @@ public class TownLobbyUI : MonoBehaviour
 			for (int i = 0; i < townObjs.Length; ++i)
 			{
 				// Entries are compared by position, which relies on the list having been built in
-				// town_objects order. Any ID mismatch forces a full rebuild.
-				if (_townObjectList[i]._info.tableData.ID != townObjs[i].tableData.ID)
+				// town_objects order. A missing entry or any ID mismatch forces a full rebuild.
+				if (i >= _townObjectList.Count || _townObjectList[i]._info.tableData.ID != townObjs[i].tableData.ID)
 				{
 					isTutorial = true;
 					break;
