@@ -63,6 +63,12 @@ public class ShopUI : MonoBehaviour
         }
     }
 
+    /// <summary>Opens the shop on its gem tab.</summary>
+    public void BuyGem()
+    {
+        OnClickTopJewelButton();
+    }
+
     /// <summary>The shop as the top bar's shield button opens it.</summary>
     public void OnClickTopProtectiveButton()
     {
