@@ -13,9 +13,13 @@ public class MagicTrialUI : MonoBehaviour
         gameObject.SetActive(false);
     }
 
+    /// <summary>Opens on the trial list: no entry is open yet.</summary>
     public void Show()
     {
         gameObject.SetActive(true);
+        _challengeObj.SetActive(false);
+        _worldBossObj.SetActive(false);
+        _transBossObj.SetActive(false);
     }
 
     public void Hide()

@@ -68,13 +68,17 @@ public class QuestManager : MonoBehaviour
     public bool startMonsterSlider;
     public int maxMonstersNum;
     public int currentMonstersNum;
-    public bool IsLoadQusetComplete;
+    /// <summary>The adventure has loaded once all its monsters are made.</summary>
+    public bool IsLoadQusetComplete
+    {
+        get { return currentMonstersNum >= maxMonstersNum; }
+    }
     public bool _isReplay;
 
-    /// <summary>Loads the adventure's data; the loading screen waits for IsLoadQusetComplete.</summary>
+    /// <summary>Starts loading the adventure: none of its maxMonstersNum monsters is made yet.</summary>
     public void LoadQuestDate()
     {
-        IsLoadQusetComplete = true;
+        currentMonstersNum = 0;
     }
 
     public void GuildTrialReplay()

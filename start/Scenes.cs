@@ -15,6 +15,8 @@ namespace GameStart
         public const string Empty = "Empty";
         public const string LobbyBridge = "LobbyBridge";
         public const string TownMain = "town_main";
+        /// <summary>Scenes that the loading screen loads and whose content (battles, 3D views) lies outside this part.</summary>
+        static readonly string[] s_emptyScenes = { "UIScene", "Pvp_001", "lobby", "Scuffle", "HeroBG" };
 
         /// <summary>Level indexes as Application.LoadLevel(int) names them.</summary>
         public static void Register()
@@ -25,6 +27,7 @@ namespace GameStart
             Engine.SceneNames.Add(Empty);
             Engine.SceneNames.Add(LobbyBridge);
             Engine.SceneNames.Add(TownMain);
+            Engine.SceneNames.AddRange(s_emptyScenes);
             Engine.SceneLoader = Place;
         }
 
@@ -39,7 +42,9 @@ namespace GameStart
                 case Empty: break;
                 case LobbyBridge: break;
                 case TownMain: PlaceTownMain(); break;
-                default: throw new ArgumentException("no scene named " + scene);
+                default:
+                    if (Array.IndexOf(s_emptyScenes, scene) >= 0) break;
+                    throw new ArgumentException("no scene named " + scene);
             }
         }
 

@@ -33,7 +33,7 @@ public class TownLobbyTests : IDisposable
         server.Start(ServerSettings.Load().port);
         ClientSocket.Instance._loginResult = null;
         TestScene.Load(Scenes.Login);
-        Assert.True(TestScene.RunUntil(() => TownLobbyUI.Instance.gameObject.activeSelf && log.ToString().Contains("recv Lobby_NewSign")), log.ToString());
+        Assert.True(TestScene.RunUntil(() => TownLobbyUI.Instance.tableBoss != null && log.ToString().Contains("recv Lobby_NewSign")), log.ToString());
     }
 
     public void Dispose()
@@ -86,5 +86,161 @@ public class TownLobbyTests : IDisposable
         server.Push("Town_Object_Update", @"{""town_objects"": " + Buildings.Replace("]", @", {""uid"": 15, ""town_object_table_id"": 301, ""town_place_index"": 4}]") + "}");
         Assert.True(TestScene.RunUntil(() => Buildings_().Length == 5));
         Assert.Contains(Buildings_(), b => b._info.uid == 15 && b.transform.position.x == TownPositionInfo.Instance.TownObjectPositionObj[4].transform.position.x);
+    }
+
+    [Fact]
+    public void NewSignBitsLightTheBadgesAndTheNextRequestCarriesItsTime()
+    {
+        Enter(@"""Lobby_NewSign"": [{""update_time"": 777, ""newSign"": 63}],
+            ""Item_Inven"": [{""item"": [{""uid"": 5, ""item_table_id"": 12101, ""stack_count"": 1}]}],
+            ""Event_List"": [{""events"": [1]}],");
+        TownLobbyUI lobby = TownLobbyUI.Instance;
+        Assert.True(TestScene.RunUntil(() => lobby._spriteRewardNewSign.gameObject.activeSelf));
+        Recv("Achieve_List");
+        Assert.True(TopInfoUI.Instance._spriteMailNew.gameObject.activeSelf && TopInfoUI.Instance._spriteMailNotice.gameObject.activeSelf);
+        Assert.Equal(new[] { true, false }, lobby._spriteNewAchievements.Select(s => s.gameObject.activeSelf));
+        Assert.True(lobby._spriteNewFriends[0].gameObject.activeSelf && lobby._spriteNewFriends[1].gameObject.activeSelf);
+        Assert.True(lobby._spriteNewInventory.gameObject.activeSelf);
+
+        server.Push("Hero_Inven", @"{""hero"": [{""uid"": 1, ""hero_table_id"": 101, ""isNew"": true}]}");
+        Assert.True(TestScene.RunUntil(() => HeroInven.Instance.IsUpdate));
+        Launcher.Run("tap TownLobbyUI.Send_C2S_Lobby_NewSign");
+        Recv("Lobby_NewSign {\"update_time\":777}");
+        Assert.True(TestScene.RunUntil(() => lobby._spriteNewHero.gameObject.activeSelf));
+        Launcher.Run("tap TownLobbyUI.Show");
+        Assert.True(lobby._townBattleEventObj.activeSelf && lobby.EventNewImageObj.activeSelf);
+        Assert.False(lobby._shopEventObj.activeSelf);
+    }
+
+    [Fact]
+    public void LobbyButtonsOpenTheirScreensBehindTheirGates()
+    {
+        Enter(@"""Item_Inven"": [{""item"": []}], ""Hero_Inven"": [{""hero"": []}],");
+        TownLobbyUI lobby = TownLobbyUI.Instance;
+        Launcher.Run("tap TownLobbyUI.OnPressGemToolTip");
+        Assert.True(lobby._txtGemToolTip.gameObject.activeSelf);
+        Launcher.Run("tap TownLobbyUI.OnReleaseGemToolTip");
+        Assert.False(lobby._txtGemToolTip.gameObject.activeSelf);
+
+        Launcher.Run("tap TownLobbyUI.OnGuildButtonClick");
+        Assert.Equal("Guilds open at level 15.", MessageBoxUI.Instance._messageLabel.text);
+        Launcher.Run("tap MessageBoxUI.OnOkBtnClick");
+        Launcher.Run("tap TownLobbyUI.OnClickShopButton");
+        Assert.Equal("Clear the quest Old Mine first.", MessageBoxUI.Instance._messageLabel.text);
+        Launcher.Run("tap MessageBoxUI.OnOkBtnClick");
+        Launcher.Run("tap TownLobbyUI.OnClickCastleButton");
+        Assert.Equal("Your castle is occupied by Bob (power 0). Pay the ransom or take revenge?", MessageBoxUI.Instance._messageLabel.text);
+        Launcher.Run("tap MessageBoxUI.OnRevengeBtnClick");
+        Recv("Town_Battle_Revenge_Start");
+
+        Launcher.Run("tap TownLobbyUI.OnFriendButtonClick");
+        Assert.True(FriendUI.Instance.gameObject.activeSelf);
+        Assert.Equal(TopInfoUI.TopInfoUIState.kFriendUI, TopInfoUI.Instance._state);
+        Assert.False(lobby.gameObject.activeSelf);
+        Launcher.Run("tap TownLobbyUI.Show");
+        Launcher.Run("tap TownLobbyUI.OnItemInvenButtonClick");
+        Recv("Hero_Inven");
+        Assert.True(TestScene.RunUntil(() => HeroUIManager.Instance.gameObject.activeSelf));
+        Assert.Equal(HeroUIConst.ContentType.kTownEquip, HeroUIManager.Instance._contentType);
+    }
+
+    [Fact]
+    public void ShortcutsShowBossBeforeFreeBattleAndEnterAfterTheirWait()
+    {
+        Enter();
+        TownLobbyUI lobby = TownLobbyUI.Instance;
+        foreach (LimitTimeActivityTableData row in lobby.tableBoss.Concat(lobby.tableFreeBattle).Concat(lobby.tableGuid))
+            row.ActivityTime = "00:00-23:59";
+        lobby.IsFasterWorldBossTime();
+        lobby.IsFasterFreeBattleTime();
+        lobby.IsFasterGuidTime();
+        lobby.ShowWorldBoss();
+        Assert.Equal(new[] { "tableFreeBattle", "tableBoss" }, lobby.butBoss.Select(b => b.GetComponent<FasterActivetyFunction>().enterFunction));
+        Assert.Equal(new[] { "btn_freebattle", "btn_worldboss" }, lobby.butBoss.Select(b => b.GetComponent<UIButton>().normalSprite));
+        Assert.Equal("World boss", lobby.butBoss[1].transform.FindChild("Text_Button_Lobby_Hero").GetComponent<UILabel>().text);
+
+        Launcher.Run("tap TownLobbyUI.OnClickGuidBut");
+        Assert.Equal("Join or create a guild", MessageBoxUI.Instance._messageLabel.text);
+        Launcher.Run("tap TownLobbyUI.OnClickFasterBossBut");
+        Assert.True(MagicTrialUI.Instance.gameObject.activeSelf);
+        Assert.Equal(TopInfoUI.TopInfoUIState.kMagicTrialUI, TopInfoUI.Instance._state);
+        Assert.False(MagicTrialUI.Instance._worldBossObj.activeSelf);
+        Engine.RunSeconds(0.32f);
+        Recv("challenge_datainfo");
+        Assert.True(MagicTrialUI.Instance._worldBossObj.activeSelf);
+        Assert.False(lobby.gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void PlacementSendsEveryBuildingsPlaceAndASwapExchangesTwo()
+    {
+        Enter();
+        TownLobbyUI lobby = TownLobbyUI.Instance;
+        lobby.ChangeTownObjectPlacement((int)TownObjectTypeEnum.kCastle, 3);
+        lobby.SendSaveTownPlacement();
+        Recv("Town_Object_Place {\"objects\":[{\"uid\":11,\"place_index\":3},{\"uid\":12,\"place_index\":1},{\"uid\":13,\"place_index\":2},{\"uid\":14,\"place_index\":0}]}");
+        Assert.Equal(30f, lobby.GetTownObject(TownObjectTypeEnum.kCastle).transform.position.x);
+    }
+
+    [Fact]
+    public void AttackNoticesShowWhoAttacked()
+    {
+        Enter();
+        server.Push("town_capture_notify", @"{""player"": ""Bob""}");
+        Assert.True(TestScene.RunUntil(() => MessageBoxUI.Instance.gameObject.activeSelf));
+        Assert.Equal("Bob plundered your town!", MessageBoxUI.Instance._messageLabel.text);
+        server.Push("knight_battle_notify", @"{""player"": ""Cid""}");
+        server.Push("mines_battle_notify", @"{""player"": ""Dee""}");
+        Engine.RunSeconds(0.2f);
+        Launcher.Run("tap MessageBoxUI.OnOkBtnClick");
+        Assert.Equal("Cid attacked your knights!", MessageBoxUI.Instance._messageLabel.text);
+        Launcher.Run("tap MessageBoxUI.OnOkBtnClick");
+        Assert.Equal("Dee attacked your mine!", MessageBoxUI.Instance._messageLabel.text);
+    }
+
+    [Fact]
+    public void MinesGatheredOverAnHourLightTheResourceBadgesAndNoneClearsThem()
+    {
+        Enter(@"""mines_info"": [{""result"": 0, ""myMines"": [{""GainTime"": 100}, {""GainTime"": 3601}]}, {""result"": 0, ""myMines"": []}],");
+        TownLobbyUI lobby = TownLobbyUI.Instance;
+        Assert.True(TestScene.RunUntil(() => PvpModeUI.Instance.PvpResources_NewSign.activeSelf));
+        Assert.True(lobby._spriteTeamBattleNewSign.gameObject.activeSelf);
+        Launcher.Run("tap TownLobbyUI.Send_C2S_BattleUserQuery");
+        Assert.True(TestScene.RunUntil(() => !PvpModeUI.Instance.PvpResources_NewSign.activeSelf));
+        Assert.False(lobby._spriteTeamBattleNewSign.gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void LoadingSkipsTheLoadForViewsFoldsLobbyStatesAndFillsTheMonsterSlider()
+    {
+        Enter();
+        LoadingUI loading = LoadingUI.Instance;
+        TownPositionInfo town = TownPositionInfo.Instance;
+        loading.LoadSecene(LoadingUI.kHERO_BG_SCENE, LoadingUI.LoadingUIState.kHeroBG);
+        Assert.True(town.HeroBGObj.activeSelf && !town.TownLobbyObj.activeSelf);
+        Assert.Equal(LoadingUI.LoadingUIState.kHeroBG, loading.State);
+        loading.LoadSecene(LoadingUI.kTOWN_MAIN, LoadingUI.LoadingUIState.kAdvReady);
+        Assert.Equal(LoadingUI.LoadingUIState.kTownLobby, loading.State);
+        Assert.Equal(TopInfoUI.TopInfoUIState.kHeroUIAdv, TopInfoUI.Instance._state);
+        loading.LoadSecene(LoadingUI.kTOWN_MAIN, LoadingUI.LoadingUIState.kTownLobby);
+        Engine.RunFrames(3);
+        Assert.Same(town, TownPositionInfo.Instance);
+        Assert.False(loading.gameObject.activeSelf);
+        Assert.Equal(TopInfoUI.TopInfoUIState.kTownLobby, TopInfoUI.Instance._state);
+
+        QuestManager quest = QuestManager.Instance;
+        quest.startMonsterSlider = true;
+        quest.maxMonstersNum = 8;
+        loading.LoadSecene(LoadingUI.kLOBBY_SCENE, LoadingUI.LoadingUIState.kAdvQuest, "Clear the forest");
+        Assert.Equal("Clear the forest", loading._label_LoadingTip.text);
+        Assert.True(TestScene.RunUntil(() => loading._monsterSlider.gameObject.activeSelf));
+        quest.currentMonstersNum = 3;
+        Engine.RunFrames(2);
+        Assert.Equal(0.375f, loading._monsterSlider.value);
+        quest.currentMonstersNum = 6;
+        Engine.RunFrames(2);
+        Assert.Equal(1f, loading._monsterSlider.value);
+        quest.currentMonstersNum = 8;
+        Assert.True(TestScene.RunUntil(() => !loading.gameObject.activeSelf && !loading.IsLoading));
     }
 }
