@@ -88,6 +88,17 @@ public class MessageBoxUI : MonoBehaviour
         gameObject.SetActive(true);
     }
 
+    /// <summary>A box that lists items, each with its count under the text; OK sends method to target.</summary>
+    public void PushMessageBoxDisplayItems(string text, GameObject target, string method, string okLabel, List<ItemTableData> items, List<int> counts)
+    {
+        System.Text.StringBuilder lines = new System.Text.StringBuilder(text);
+        for (int i = 0; i < items.Count; i++)
+        {
+            lines.Append('\n').Append(items[i] != null ? items[i].Name : string.Empty).Append(" x").Append(counts[i]);
+        }
+        PushMessageBox(lines.ToString(), target, method, okLabel);
+    }
+
     public bool _isLockAniPlayTown;
     public bool _isLockAniPlayShop;
     public bool _isLockAniPlayTrial;
