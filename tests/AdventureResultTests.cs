@@ -154,4 +154,40 @@ public class AdventureResultTests
             Assert.Equal("Runs left: 2", HeroUIStateGuildTrial.Instance._wipeOutTimesLabel.text);
         });
     }
+
+    [Fact]
+    public void ShortcutsLeaveTheResultForTheLobbyTheShopOrTheHeroes()
+    {
+        AdventureTests.Play(0, @", ""Adv_WipeOut"": [{""result"": 0, ""getGold"": 10}], ""Hero_Inven"": [[]]", (server, log) =>
+        {
+            AdventureTests.OpenElite(0);
+            foreach (string shortcut in new[] { "Lobby", "Shop", "Hero" })
+            {
+                Launcher.Run("tap AdvWipeOut.WipeOut wipeOut");
+                AdvQuestResultUI result = ShownResult();
+                int sent = log.ToString().Length;
+                Launcher.Run("tap AdvQuestResultUI.OnClickShotCut" + shortcut);
+                Assert.False(result.gameObject.activeSelf);
+                Assert.False(AdvQuestUI.Instance.gameObject.activeSelf);
+                Assert.True(TestScene.RunUntil(() => !LoadingUI.Instance.gameObject.activeSelf));
+                string after = log.ToString().Substring(sent);
+                Assert.Contains("recv User_Info", after);
+                if (shortcut == "Lobby")
+                {
+                    Assert.False(QuestLobbyUI.Instance.gameObject.activeSelf);
+                    Assert.True(TownLobbyUI.Instance.gameObject.activeSelf);
+                }
+                if (shortcut == "Shop")
+                {
+                    Assert.True(TestScene.RunUntil(() => log.ToString().Substring(sent).Contains("recv Shop_Info")));
+                    Assert.Contains("recv Hero_Inven", log.ToString().Substring(sent));
+                    Assert.Contains("recv Item_Inven", log.ToString().Substring(sent));
+                }
+                if (shortcut == "Hero")
+                    Assert.True(HeroUIManager.Instance.gameObject.activeSelf);
+                Launcher.Run("tap TownLobbyUI.OnAdventureLobbyClick");
+                AdventureTests.OpenElite(0);
+            }
+        });
+    }
 }

@@ -28,7 +28,7 @@ public class AdventureTests
         using (Server server = new Server("{" + Login + @"""Login"": [{""nickname"": ""Alice"", ""vip"": " + vip + @", ""guildID"": ""-1""}],
             ""Town_Info"": [{""town_objects"": []}], ""Item_Inven"": [{""item"": [{""uid"": 1, ""item_table_id"": 3101, ""stack_count"": 20}]}],
             ""User_Info"": [{""gem"": 500, ""adv_play_point"": 200, ""accountInfo"": {""level"": 5, ""exp"": 80, ""nextLevelExp"": 100},
-                ""quests"": [{""id"": 20001, ""stars"": 3, ""wipeOutTimes"": 2, ""resetCount"": 1}],
+                ""quests"": [{""id"": 10005}, {""id"": 20001, ""stars"": 3, ""wipeOutTimes"": 2, ""resetCount"": 1}],
                 ""areaBossShard"": [{""areaIndex"": 0}, {""areaIndex"": 1, ""shardCount"": 5}, {""areaIndex"": 2, ""shardCount"": 10},
                     {""areaIndex"": 3, ""shardCount"": 45, ""getCountNormal"": 3}, {""areaIndex"": 4}, {""areaIndex"": 5}, {""areaIndex"": 6}, {""areaIndex"": 7}]}, []]"
             + replies + "}", log))
@@ -85,7 +85,7 @@ public class AdventureTests
             Assert.Equal("1 times", wipe.resetTimesLabel.text);
             Assert.Equal(new[] { "popup_bt_br", "popup_bt_br", "popup_bt_off" }, new[] { Sprite(wipe.advStartBtn), Sprite(wipe.wipeOut), Sprite(wipe.resetBtn) });
 
-            UserInfo.Instance.UserInfoData.quests[0].wipeOutTimes = 0;
+            UserInfo.Instance.UserInfoData.quests[1].wipeOutTimes = 0;
             OpenElite(0);
             Assert.Equal(new[] { "popup_bt_off", "popup_bt_br", "popup_bt_br" }, new[] { Sprite(wipe.advStartBtn), Sprite(wipe.wipeOut), Sprite(wipe.resetBtn) });
             Assert.True(wipe.resetBtn.GetComponent<BoxCollider>().enabled);
@@ -122,11 +122,11 @@ public class AdventureTests
             for (int uid = 100; uid < 290; uid++)
                 ItemInven.Instance.InfoLilsts.Remove(uid);
 
-            UserInfo.Instance.UserInfoData.quests[0].stars = 2;
+            UserInfo.Instance.UserInfoData.quests[1].stars = 2;
             OpenElite(0);
             Launcher.Run("tap AdvWipeOut.WipeOut wipeOut");
             Assert.Equal("Clear the quest with three stars to sweep it.", Message());
-            UserInfo.Instance.UserInfoData.quests[0].stars = 3;
+            UserInfo.Instance.UserInfoData.quests[1].stars = 3;
             OpenElite(0);
 
             ItemInven.Instance.InfoLilsts[1].stack_count = 9;
@@ -154,7 +154,7 @@ public class AdventureTests
     {
         Play(1, @", ""Adv_ResetWipeOut"": [{""result"": 0, ""resetTimes"": 0, ""wipeOutTimes"": 3, ""gem"": 400}]", (server, log) =>
         {
-            QuestInfo quest = UserInfo.Instance.UserInfoData.quests[0];
+            QuestInfo quest = UserInfo.Instance.UserInfoData.quests[1];
             quest.resetCount = 0;
             OpenElite(0);
             Launcher.Run("tap AdvWipeOut.ResetWipeOut resetBtn");

@@ -35,6 +35,11 @@ public class ShardTests
             Launcher.Run("tap ShardUI.OnReleaseNormalMonsterImage");
             Assert.False(shard._normalMonsterToolTip.gameObject.activeSelf);
 
+            // In the town the boss image opens the boss's info.
+            Launcher.Run("tap ShardUI.OnPressBossMonsterImage");
+            Assert.True(CommonInfoUI.Instance.gameObject.activeSelf);
+            Assert.Equal("Desolace boss", CommonInfoUI.Instance._name.text);
+
             Launcher.Run("tap ShardUI.OnClickExit");
             Assert.False(shard._shardPanel.activeSelf);
             Assert.Equal(ShardUI.ShardState.FAIRYFOREST, shard._shardState);
