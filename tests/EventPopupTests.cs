@@ -8,35 +8,33 @@ using Xunit;
 [Collection("Engine")]
 public class EventPopupTests
 {
-    const string Replies = @"{
-        ""CDNInfo"": [{""info"": {""devilerUrl"": ""http://127.0.0.1/deliver"", ""downloadURL"": ""http://127.0.0.1/cdn""},
+    /// <summary>A player with the mall quest and a town of one building; the lobby's popup request gets popup_ids.</summary>
+    static string Replies(string downloadUrl) { return @"{
+        ""CDNInfo"": [{""info"": {""devilerUrl"": ""http://127.0.0.1/deliver"", ""downloadURL"": """ + downloadUrl + @"""},
                        ""servers"": [{""serverID"": 7, ""name"": ""New"", ""ipaddres"": ""127.0.0.1"", ""port"": 17777, ""type"": 1}]}],
         ""PreLoginByPlatform"": [{""result"": 0, ""accountId"": ""acc-1"", ""key"": ""key-1""}],
-        ""Login"": [{""nickname"": ""Alice""}],
+        ""Login"": [{""nickname"": ""Alice"", ""guildID"": ""-1""}],
+        ""User_Info"": [{""kakaoid"": ""u1"", ""accountInfo"": {""level"": 12}, ""quests"": [{""id"": 10005}]}],
+        ""Town_Info"": [{""town_objects"": [{""uid"": 11, ""town_object_table_id"": 601, ""town_place_index"": 0}]}],
         ""Event_Popup"": [{""result"": 0, ""popup_ids"": [3, 1, 2, 4, 5, 99]}, {""result"": 0, ""popup_ids"": [1, 4]}]
-    }";
+    }"; }
 
     [Fact]
     public void TheLobbysRequestQueuesUnviewedPopupsAProductIsBoughtUnpaidAndExitShowsTheNext()
     {
+        string cdn = Path.Combine(Path.GetTempPath(), "cdn-" + Environment.ProcessId);
+        Directory.CreateDirectory(Path.Combine(cdn, "png", LanguageManager.GetCdnFolder()));
+        File.WriteAllBytes(Path.Combine(cdn, "png", LanguageManager.GetCdnFolder(), "event_first_buy.png"), new byte[] { 137, 80, 78, 71 });
         StringWriter log = new StringWriter();
-        using (Server server = new Server(Replies, log))
+        using (Server server = new Server(Replies(new Uri(cdn).AbsoluteUri), log))
         {
             server.Start(ServerSettings.Load().port);
             ClientSocket.Instance._loginResult = null;
             TestScene.Load(Scenes.Login);
-            Assert.True(TestScene.RunUntil(() => ClientSocket.Instance._loginResult != null));
-            UserInfo.Instance.UserInfoData.quests = new[] { new QuestInfo { id = 10005 } };
-            string cdn = Path.Combine(Path.GetTempPath(), "cdn-" + Environment.ProcessId);
-            Directory.CreateDirectory(Path.Combine(cdn, "png", LanguageManager.GetCdnFolder()));
-            File.WriteAllBytes(Path.Combine(cdn, "png", LanguageManager.GetCdnFolder(), "event_first_buy.png"), new byte[] { 137, 80, 78, 71 });
-            ClientSocket.Instance.clientLoginInfo.downloadURL = new Uri(cdn).AbsoluteUri;
             BigSizeEventPopupUI popup = BigSizeEventPopupUI.Instance;
 
-            // The lobby's calls.
-            PacketManager.Instance.AddPacket(PacketType.Event_Popup, popup.Recv_S2C_EventPopup);
-            popup.Send_C2S_EventPopup(BigSizeEventPopupUI.EventPopupCallPlace.kTownLobby);
-            Assert.True(TestScene.RunUntil(() => popup.gameObject.activeSelf));
+            // The lobby asks for its popups.
+            Assert.True(TestScene.RunUntil(() => popup.gameObject.activeSelf), log.ToString());
             Assert.Contains("recv Event_Popup {\"popup_open_type\":1}", log.ToString());
             Assert.True(popup._btn_Case[0].activeSelf);
             Assert.False(popup._btn_Case[1].activeSelf);
