@@ -558,9 +558,9 @@ public class DailyRewardUI : MonoBehaviour
                 _touchClose.SetActive(false);
             }
 
-            // A lobby opening or a second tap closes. A first tap after the login stamp shows the
-            // reward view.
-            if (_state == State.kShowTodayFirst || _stages[1].activeSelf)
+            // A lobby opening, a calendar with no today cell or a second tap closes. A first tap
+            // after the login stamp shows the reward view.
+            if (_state == State.kShowTodayFirst || _state == State.kComplete || _stages[1].activeSelf)
             {
                 SwitchState(State.kDone);
             }

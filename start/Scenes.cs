@@ -65,6 +65,7 @@ namespace GameStart
             AnnouncementUI announcement = Engine.Place("AnnouncementUI", popup.transform, false, typeof(AnnouncementUI)).GetComponent<AnnouncementUI>();
             announcement.AnnouncementPrefab = Wire(announcement.AnnouncementPrefab, entry);
             announcement.gameObject.SetActive(true);
+            PlaceCalendarAndDraw(manager, ngui.transform, popup.transform, prefabs.transform);
             Engine.Place("MessageBoxUI", messageBox.transform, true, typeof(MessageBoxUI));
             Engine.Place("ExitMessageBoxUI", messageBox.transform, true, typeof(ExitMessageBoxUI));
             Engine.Place("MessageBox", messageBox.transform, true, typeof(MessageBox));
@@ -87,6 +88,74 @@ namespace GameStart
             ground.GetComponent<BoxCollider>().size = new Vector3(100, 1, 100);
             ground.transform.position = new Vector3(0, -0.5f, 0);
             Engine.Place("Player", null, true, typeof(NavMeshAgent), typeof(MapTestSceneMain));
+        }
+
+        /// <summary>
+        /// The login calendar (month grid as stage 0, today's reward as stage 1, its day cell a template)
+        /// and the prize-draw shop (prize rows copied from a template; the one-draw result under Fx, five
+        /// result cards under Fx2), with what they call: the player, the top bar, the shared atlases.
+        /// </summary>
+        static void PlaceCalendarAndDraw(UIManager manager, Transform ngui, Transform popup, Transform prefabs)
+        {
+            Engine.Place("UserInfo", manager.transform, true, typeof(UserInfo));
+            Engine.Place("LinkObjects", manager.transform, true, typeof(LinkObjects));
+            Engine.Place("TopInfoUI", ngui, true, typeof(TopInfoUI));
+            Engine.Place("ActivityUIGetKey", popup, true, typeof(ActivityUIGetKey));
+
+            DailyRewardUISlot cell = DaySlot("DailyRewardUISlot", prefabs);
+            DailyRewardUI daily = Engine.Place("DailyRewardUI", popup, false, typeof(UIPanel), typeof(DailyRewardUI)).GetComponent<DailyRewardUI>();
+            manager._dailyRewardUI = Wire(manager._dailyRewardUI, daily.GetComponent<UIPanel>());
+            daily._staticLabels = Take(daily._staticLabels, 3);
+            daily._stages = Take(daily._stages, 2);
+            daily._stages[1].SetActive(false);
+            daily._dailyRewardPrefab = Wire(daily._dailyRewardPrefab, cell.gameObject);
+            daily._titleLabel.transform.SetParent(daily._stages[0].transform, false);
+            daily._explainLabel.transform.SetParent(daily._stages[0].transform, false);
+            GameObject grid = Engine.Place("Days", daily._stages[0].transform, true, typeof(UITable));
+            daily._dailyPosition = Wire(daily._dailyPosition, grid);
+            daily._dailyRewardPrefabTable = Wire(daily._dailyRewardPrefabTable, grid.GetComponent<UITable>());
+            daily._rewardObjs2 = new[] { DaySlot("Reward1", daily._stages[1].transform), DaySlot("Reward2", daily._stages[1].transform) };
+            daily._touchCloseText.transform.SetParent(daily._touchClose.transform, false);
+            daily._touchClose.SetActive(false);
+            daily._btnClose.gameObject.SetActive(false);
+            daily.gameObject.SetActive(true);
+
+            GameObject row = Engine.Place("ShopItem", prefabs, true, typeof(ShopItem));
+            DynamicStore store = Engine.Place("DynamicStore", ngui, false, typeof(DynamicStore)).GetComponent<DynamicStore>();
+            store.mShopItem = Wire(store.mShopItem, row);
+            store.ShopGrid = Wire(store.ShopGrid, Engine.Place("ShopGrid", store.transform, true, typeof(UIGrid)).transform);
+            store.Shop.transform.SetParent(store.Fx.transform, false);
+            store.Cards = Take(store.Cards, 0);
+            store.Cards = new Card_01[5];
+            for (int i = 0; i < 5; i++)
+                store.Cards[i] = Engine.Place("Card" + (i + 1), store.Fx2.transform, true, typeof(Card_01)).GetComponent<Card_01>();
+            store.Fx.SetActive(false);
+            store.Fx2.SetActive(false);
+            store.gameObject.SetActive(true);
+        }
+
+        /// <summary>A calendar day cell: weekday, Sunday and today images; its stamp motion starts off.</summary>
+        static DailyRewardUISlot DaySlot(string name, Transform parent)
+        {
+            DailyRewardUISlot slot = Engine.Place(name, parent, false, typeof(DailyRewardUISlot)).GetComponent<DailyRewardUISlot>();
+            slot._dayImgaes = Take(slot._dayImgaes, 3);
+            slot._dayImgaes[0].spriteName = "day_weekday";
+            slot._dayImgaes[1].spriteName = "day_sunday";
+            slot._dayImgaes[2].spriteName = "day_today";
+            slot._rewardDoneSprite.spriteName = "stamp";
+            GameObject motion = Engine.Place("StampMotion", slot.transform, false, typeof(UISprite));
+            motion.GetComponent<UISprite>().spriteName = "stamp_motion";
+            slot._rewardDoneObj = Wire(slot._rewardDoneObj, motion);
+            slot.gameObject.SetActive(true);
+            return slot;
+        }
+
+        /// <summary>The first n of an array field's blank placeholders; the rest are removed.</summary>
+        static T[] Take<T>(T[] placeholders, int n) where T : UnityEngine.Object
+        {
+            for (int i = n; i < placeholders.Length; i++)
+                UnityEngine.Object.DestroyImmediate(placeholders[i] is Component c ? c.gameObject : placeholders[i]);
+            return placeholders[..n];
         }
 
         /// <summary>Points a field at a placed scene object instead of the blank placeholder it got.</summary>
