@@ -44,7 +44,8 @@ namespace GameStart
             manager._messageBoxLayerUIRoot = Wire(manager._messageBoxLayerUIRoot, messageBox);
             manager.gameObject.SetActive(true);
 
-            Engine.Place("Main", null, true, typeof(Main));
+            // Managers that live as long as the game ride on Main's object, which persists across scene loads.
+            Engine.Place("Main", null, true, typeof(Main), typeof(UserInfo), typeof(HeroInven), typeof(ItemInven));
             Engine.Place("PacketManager", null, true, typeof(PacketManager));
             Engine.Place("PlatformHelper", null, true, typeof(PlatformHelper));
 
@@ -65,6 +66,7 @@ namespace GameStart
             AnnouncementUI announcement = Engine.Place("AnnouncementUI", popup.transform, false, typeof(AnnouncementUI)).GetComponent<AnnouncementUI>();
             announcement.AnnouncementPrefab = Wire(announcement.AnnouncementPrefab, entry);
             announcement.gameObject.SetActive(true);
+            PlaceHeroUI(ngui.transform, popup.transform, prefabs.transform);
             PlaceCalendarAndDraw(manager, ngui.transform, popup.transform, prefabs.transform);
             Engine.Place("MessageBoxUI", messageBox.transform, true, typeof(MessageBoxUI));
             Engine.Place("ExitMessageBoxUI", messageBox.transform, true, typeof(ExitMessageBoxUI));
@@ -73,6 +75,16 @@ namespace GameStart
 
             // Its Start begins the login.
             Engine.Place("LoginMain", null, true, typeof(LoginMain));
+        }
+
+        /// <summary>
+        /// The hero screen: its manager with a state object per state (each active, its panel hidden).
+        /// The screen itself is hidden until the lobby shows it.
+        /// </summary>
+        static void PlaceHeroUI(Transform ngui, Transform popup, Transform prefabs)
+        {
+            HeroUIManager manager = Engine.Place("HeroUIManager", ngui, true, typeof(HeroUIManager)).GetComponent<HeroUIManager>();
+            manager.gameObject.SetActive(false);
         }
 
         /// <summary>
@@ -93,11 +105,10 @@ namespace GameStart
         /// <summary>
         /// The login calendar (month grid as stage 0, today's reward as stage 1, its day cell a template)
         /// and the prize-draw shop (prize rows copied from a template; the one-draw result under Fx, five
-        /// result cards under Fx2), with what they call: the player, the top bar, the shared atlases.
+        /// result cards under Fx2), with what they call: the top bar, the shared atlases.
         /// </summary>
         static void PlaceCalendarAndDraw(UIManager manager, Transform ngui, Transform popup, Transform prefabs)
         {
-            Engine.Place("UserInfo", manager.transform, true, typeof(UserInfo));
             Engine.Place("LinkObjects", manager.transform, true, typeof(LinkObjects));
             Engine.Place("TopInfoUI", ngui, true, typeof(TopInfoUI));
             Engine.Place("ActivityUIGetKey", popup, true, typeof(ActivityUIGetKey));
