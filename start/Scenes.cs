@@ -1,4 +1,5 @@
 using System;
+using System.Reflection;
 using UnityEngine;
 
 namespace GameStart
@@ -45,7 +46,7 @@ namespace GameStart
             manager.gameObject.SetActive(true);
 
             // Managers that live as long as the game ride on Main's object, which persists across scene loads.
-            Engine.Place("Main", null, true, typeof(Main), typeof(UserInfo), typeof(HeroInven), typeof(ItemInven));
+            Engine.Place("Main", null, true, typeof(Main), typeof(UserInfo), typeof(HeroInven), typeof(ItemInven), typeof(ActivityInfo), typeof(QuestManager));
             Engine.Place("PacketManager", null, true, typeof(PacketManager));
             Engine.Place("PlatformHelper", null, true, typeof(PlatformHelper));
 
@@ -68,8 +69,11 @@ namespace GameStart
             announcement.gameObject.SetActive(true);
             PlaceLobbyPopups(manager, ngui, popup, prefabs);
             PlaceHeroUI(ngui.transform, popup.transform, prefabs.transform);
+            PlaceActivityUI(popup.transform, prefabs.transform);
+            PlaceGuildUI(ngui.transform, popup.transform, prefabs.transform);
             PlaceCalendarAndDraw(manager, ngui.transform, popup.transform, prefabs.transform);
-            Engine.Place("MessageBoxUI", messageBox.transform, true, typeof(MessageBoxUI));
+            MessageBoxUI box = Engine.Place("MessageBoxUI", messageBox.transform, true, typeof(MessageBoxUI)).GetComponent<MessageBoxUI>();
+            box._noLabel.transform.SetParent(box._noButton.transform, false);
             Engine.Place("ExitMessageBoxUI", messageBox.transform, true, typeof(ExitMessageBoxUI));
             Engine.Place("MessageBox", messageBox.transform, true, typeof(MessageBox));
             Engine.Place("ConnectUI", messageBox.transform, true, typeof(ConnectUI));
@@ -154,6 +158,140 @@ namespace GameStart
         }
 
         /// <summary>
+        /// The activity window (a tab per type, copied from the tab template, and a panel per type),
+        /// the first-recharge window with its panel, the key popup; the reward row with its icon and
+        /// the tab are templates under Prefabs. Each is placed active so that Awake sets its Instance.
+        /// </summary>
+        static void PlaceActivityUI(Transform popup, Transform prefabs)
+        {
+            ActivityUIItem icon = Engine.Place("ActivityUIItem", prefabs, true, typeof(ActivityUIItem), typeof(UIDragScrollView)).GetComponent<ActivityUIItem>();
+            ActivityUIRewardSlot row = Engine.Place("ActivityUIRewardSlot", prefabs, true, typeof(ActivityUIRewardSlot)).GetComponent<ActivityUIRewardSlot>();
+            row.ItemPrefab = Wire(row.ItemPrefab, icon.gameObject);
+            row.GetText = Wire(row.GetText, Engine.Place("GetText", row.GetButton.transform, true, typeof(UILabel)).GetComponent<UILabel>());
+            GameObject arrows = Engine.Place("Arrows", row.transform, true, typeof(UISprite));
+            arrows.GetComponent<UISprite>().spriteName = "activity_arrows";
+            row.Arrows = Wire(row.Arrows, arrows);
+            ActivityUITab tab = Engine.Place("ActivityUITab", prefabs, true, typeof(ActivityUITab)).GetComponent<ActivityUITab>();
+            tab.NewSign.spriteName = "activity_new";
+
+            // The panels are placed before their windows, so that their Start (labels) runs before
+            // the windows' Start hides them, as when the scene loads.
+            ActivityUIFirstRecharge firstPanel = PlaceActivityPanel("activityUIFirstRecharge", typeof(ActivityUIFirstRecharge), popup, row.gameObject) as ActivityUIFirstRecharge;
+            Type[] panelTypes =
+            {
+                typeof(ActivityUIFirstRecharge), typeof(ActivityUIBase), typeof(ActivityUIBase),
+                typeof(ActivityUIBase), typeof(ActivityUIFreshMan), typeof(ActivityUIBase),
+                typeof(ActivityUIBase), typeof(ActivityUIWeeklyCard), typeof(ActivityUIYearlyCard),
+                typeof(ActivityUIBase), typeof(ActivityUIBase),
+            };
+            ActivityUIBase[] panels = new ActivityUIBase[panelTypes.Length];
+            for (int i = 0; i < panelTypes.Length; i++)
+                panels[i] = PlaceActivityPanel(((ActivityUIConst.ActivityType)i).ToString(), panelTypes[i], popup, row.gameObject);
+
+            FirstRechargeUI firstRecharge = Engine.Place("FirstRechargeUI", popup, true, typeof(FirstRechargeUI)).GetComponent<FirstRechargeUI>();
+            firstPanel.transform.SetParent(firstRecharge.transform, false);
+            firstRecharge.activityUIFirstRecharge = Wire(firstRecharge.activityUIFirstRecharge, firstPanel);
+
+            ActivityUIManager manager = Engine.Place("ActivityUIManager", popup, true, typeof(ActivityUIManager)).GetComponent<ActivityUIManager>();
+            manager.TabPrefab = Wire(manager.TabPrefab, tab.gameObject);
+            foreach (ActivityUIBase blank in manager.ActivityPanels) UnityEngine.Object.DestroyImmediate(blank.gameObject);
+            foreach (ActivityUIBase panel in panels) panel.transform.SetParent(manager.transform, false);
+            manager.ActivityPanels = panels;
+            Engine.Place("ActivityUIGetKey", popup, true, typeof(ActivityUIGetKey));
+        }
+
+        /// <summary>A panel: its rows are copies of the row template, laid out in name order; its shop button carries its label.</summary>
+        static ActivityUIBase PlaceActivityPanel(string name, Type type, Transform parent, GameObject row)
+        {
+            ActivityUIBase panel = (ActivityUIBase)Engine.Place(name, parent, true, type).GetComponent(type);
+            panel.RewardPrefab = Wire(panel.RewardPrefab, row);
+            panel.RewardParents.sorting = UITable.Sorting.Alphabetic;
+            FieldInfo shop = type.GetField("BtnGoShop");
+            if (shop != null) Engine.Place("Label", ((UIButton)shop.GetValue(panel)).transform, true, typeof(UILabel));
+            return panel;
+        }
+
+        /// <summary>
+        /// The guild screens: SociatyInfo first (GuildUIRank's Awake reads it), the guild quest and
+        /// war keepers, then the screens, each list's rows under its UIWrapContent and its row
+        /// templates under the hidden Prefabs root.
+        /// </summary>
+        static void PlaceGuildUI(Transform ngui, Transform popup, Transform prefabs)
+        {
+            Engine.Place("SociatyInfo", ngui, true, typeof(SociatyInfo));
+            Engine.Place("GuildQuestBattleInfo", ngui, true, typeof(GuildQuestBattleInfo));
+            Engine.Place("GuildQuestBattleManager", ngui, true, typeof(GuildQuestBattleManager));
+            // Shared screens that the guild calls, until their own placement lands.
+            Engine.Place("AdvQuestUI", ngui, true, typeof(AdvQuestUI));
+            Engine.Place("FightRatioUI", popup, true, typeof(FightRatioUI));
+
+            GuildUIItem guildRow = Engine.Place("GuildUIItem", prefabs, true, typeof(GuildUIItem)).GetComponent<GuildUIItem>();
+            GuildUIWithoutJoin without = Engine.Place("GuildUIWithoutJoin", ngui, false, typeof(GuildUIWithoutJoin)).GetComponent<GuildUIWithoutJoin>();
+            without.StaticLabels = Rows(without.StaticLabels, without.transform, "StaticLabel", 8);
+            without.ApplyItem = Wire(without.ApplyItem, guildRow);
+            without.ApplyJoinWindow.PrefabItem = Wire(without.ApplyJoinWindow.PrefabItem, guildRow);
+            without.InviteScrollView = Wire(without.InviteScrollView, ScrollView(without.transform, "InviteScrollView"));
+            without.WrapContent = Wire(without.WrapContent, Engine.Place("WrapContent", without.InviteScrollView.transform, true, typeof(UIWrapContent)).GetComponent<UIWrapContent>());
+            without.InviteItemArray = Rows(without.InviteItemArray, without.WrapContent.transform, "InviteItem", 6);
+            without.SenderGuild.gameObject.SetActive(false);
+            without.gameObject.SetActive(true);
+            Engine.Place("GuildUIWithJoin", ngui, true, typeof(GuildUIWithJoin));
+
+            GuildUIRank rank = Engine.Place("GuildUIRank", ngui, false, typeof(GuildUIRank)).GetComponent<GuildUIRank>();
+            rank.MemberScrollView = Wire(rank.MemberScrollView, ScrollView(rank.transform, "MemberScrollView"));
+            rank.WrapContent = Wire(rank.WrapContent, Engine.Place("WrapContent", rank.MemberScrollView.transform, true, typeof(UIWrapContent)).GetComponent<UIWrapContent>());
+            rank.MemberArray = Rows(rank.MemberArray, rank.WrapContent.transform, "MemberItem", 5);
+            rank.BtnGetReward.gameObject.AddComponent<BoxCollider>();
+            rank.gameObject.SetActive(true);
+
+            GuildQuestRoomSlotUI roomRow = Engine.Place("GuildQuestRoomSlotUI", prefabs, true, typeof(GuildQuestRoomSlotUI)).GetComponent<GuildQuestRoomSlotUI>();
+            roomRow.BtnJoin.gameObject.AddComponent<BoxCollider>();
+            GuildQuestInviteSlotUI inviteRow = Engine.Place("GuildQuestInviteSlotUI", prefabs, true, typeof(GuildQuestInviteSlotUI)).GetComponent<GuildQuestInviteSlotUI>();
+            HeroUIStateGuildQuest quest = Engine.Place("HeroUIStateGuildQuest", ngui, false, typeof(HeroUIStateGuildQuest)).GetComponent<HeroUIStateGuildQuest>();
+            GuildBossFeedUI feed = quest.FeedBossUI;
+            feed.BossFoodID = new int[] { 5001, 5002, 5003, 5004, 5005, 5006 };
+            feed.StaticLabels = Rows(feed.StaticLabels, feed.transform, "StaticLabel", 19);
+            feed.StaticTipLabels = Rows(feed.StaticTipLabels, feed.transform, "StaticTipLabel", 3);
+            feed.FoodPortions = Rows(feed.FoodPortions, feed.transform, "FoodPortion", 6);
+            feed.gameObject.SetActive(false);
+            quest.QuestRoomUI.PrefabRoomSlot = Wire(quest.QuestRoomUI.PrefabRoomSlot, roomRow);
+            GuildQuestInviteUI invite = Engine.Place("GuildQuestInviteUI", quest.QuestRoomUI.transform, true, typeof(GuildQuestInviteUI)).GetComponent<GuildQuestInviteUI>();
+            quest.QuestRoomUI.QuestInviteUI = Wire(quest.QuestRoomUI.QuestInviteUI, invite);
+            invite.PrefabSlot = Wire(invite.PrefabSlot, inviteRow);
+            GuildQuestRankUI questRank = quest.QuestRankUI;
+            questRank.MemberScrollView = Wire(questRank.MemberScrollView, ScrollView(questRank.transform, "MemberScrollView"));
+            questRank.WrapContent = Wire(questRank.WrapContent, Engine.Place("WrapContent", questRank.MemberScrollView.transform, true, typeof(UIWrapContent)).GetComponent<UIWrapContent>());
+            questRank.MemberArray = Rows(questRank.MemberArray, questRank.WrapContent.transform, "MemberItem", 6);
+            quest.gameObject.SetActive(true);
+            Engine.Place("GuildQuestSelectUI", ngui, true, typeof(GuildQuestSelectUI)).SetActive(false);
+            Engine.Place("GuildAtlarUIManager", ngui, true, typeof(GuildAtlarUIManager));
+            Engine.Place("GuildQuestBattleResponUI", popup, true, typeof(GuildQuestBattleResponUI));
+
+            AltarInfo altarRow = Engine.Place("AltarInfo", prefabs, true, typeof(AltarInfo)).GetComponent<AltarInfo>();
+            GuildPVPInfo pvp = Engine.Place("GuildPVPInfo", ngui, false, typeof(GuildPVPInfo)).GetComponent<GuildPVPInfo>();
+            pvp.PrefabAltar = Wire(pvp.PrefabAltar, altarRow);
+            pvp.gameObject.SetActive(true);
+            Engine.Place("AltarUI", popup, true, typeof(AltarUI));
+        }
+
+        /// <summary>A scroll view with its clipping panel.</summary>
+        static UIScrollView ScrollView(Transform parent, string name)
+        {
+            return Engine.Place(name, parent, true, typeof(UIPanel), typeof(UIScrollView)).GetComponent<UIScrollView>();
+        }
+
+        /// <summary>n objects carrying T under parent, in place of an array field's blank placeholders.</summary>
+        static T[] Rows<T>(T[] placeholders, Transform parent, string name, int n) where T : Component
+        {
+            foreach (T p in placeholders)
+                if (p != null) UnityEngine.Object.DestroyImmediate(p.gameObject);
+            T[] rows = new T[n];
+            for (int i = 0; i < n; i++)
+                rows[i] = Engine.Place(name + i, parent, true, typeof(T)).GetComponent<T>();
+            return rows;
+        }
+
+        /// <summary>
         /// The test map: the main camera (with its motion blur), a 100 x 100 ground whose top is at
         /// y = 0, and the player, which MapTestSceneMain moves with its NavMeshAgent.
         /// </summary>
@@ -171,12 +309,10 @@ namespace GameStart
         /// <summary>
         /// The login calendar (month grid as stage 0, today's reward as stage 1, its day cell a template)
         /// and the prize-draw shop (prize rows copied from a template; the one-draw result under Fx, five
-        /// result cards under Fx2), with the activity key popup that the shop's close hides.
+        /// result cards under Fx2).
         /// </summary>
         static void PlaceCalendarAndDraw(UIManager manager, Transform ngui, Transform popup, Transform prefabs)
         {
-            Engine.Place("ActivityUIGetKey", popup, true, typeof(ActivityUIGetKey));
-
             DailyRewardUISlot cell = DaySlot("DailyRewardUISlot", prefabs);
             DailyRewardUI daily = Engine.Place("DailyRewardUI", popup, false, typeof(UIPanel), typeof(DailyRewardUI)).GetComponent<DailyRewardUI>();
             manager._dailyRewardUI = Wire(manager._dailyRewardUI, daily.GetComponent<UIPanel>());

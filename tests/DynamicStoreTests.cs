@@ -44,7 +44,7 @@ public class DynamicStoreTests
             Assert.True(TestScene.RunUntil(() => store.Fx2.activeSelf));
             Assert.Equal(new[] { "Iron Sword", "Iron Sword", "Gems", "Knight Fragment", "Knight Fragment" },
                 System.Array.ConvertAll(store.Cards, c => c.Name.text));
-            Assert.Equal("hero_101", store.Cards[4].Icon.spriteName);
+            Assert.Equal("hero_knight", store.Cards[4].Icon.spriteName);
             Assert.Equal("4", store.lbllottery.text);
             Assert.Equal(50, UserInfo.Instance.UserInfoData.gem);
             Assert.Contains("recv shop_draw_reward {\"count\":5,\"bUseGem\":false}", log.ToString());
