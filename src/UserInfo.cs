@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 using PROTOCOL.GAME;
 
@@ -11,6 +12,9 @@ public class UserInfo : MonoBehaviour
     /// <summary>The account as the last User_Info reply sent it.</summary>
     public UserInfoData UserInfoData = new UserInfoData();
 
+    /// <summary>The server's events that are running now.</summary>
+    public List<EventID> _activeEvents = new List<EventID>();
+
     void Awake()
     {
         Instance = this;
@@ -19,6 +23,7 @@ public class UserInfo : MonoBehaviour
     void Start()
     {
         PacketManager.Instance.AddPacket(PacketType.User_Info, Recv_User_Info);
+        PacketManager.Instance.AddPacket(PacketType.Event_List, Recv_S2C_Event_List);
     }
 
     /// <summary>After a paid purchase: asks the server for the gems.</summary>
@@ -54,5 +59,52 @@ public class UserInfo : MonoBehaviour
     public VipTableData GetVipTableData()
     {
         return VipTable.GetPropertyFromGrade(GetVipGrade());
+    }
+
+    public string getAccountLevelIconName()
+    {
+        return "icon_account_level_" + UserInfoData.accountInfo.level;
+    }
+
+    public bool IsActiveEvent(EventID eventID)
+    {
+        return _activeEvents.Contains(eventID);
+    }
+
+    /// <summary>Opens the shop at its gems.</summary>
+    public void BuyGem()
+    {
+        if (ShopUI.Instance != null)
+            ShopUI.Instance.OnClickTopJewelButton();
+    }
+
+    /// <summary>Opens the shop at its gems, which buy keys.</summary>
+    public void BuyKey()
+    {
+        if (ShopUI.Instance != null)
+            ShopUI.Instance.OnClickTopJewelButton();
+    }
+
+    public void Send_C2S_Event_List()
+    {
+        CPacket packet = new CPacket();
+        packet.AddBsonPacket(new C2S_Event_List(), PacketType.Event_List);
+        ClientSocket.Instance.SendPacket(packet);
+    }
+
+    void Recv_S2C_Event_List(CPacket packet)
+    {
+        _activeEvents = new List<EventID>(System.Array.ConvertAll(packet.GetBsonPacket<S2C_Event_List>().events, e => (EventID)e));
+    }
+
+    public int IsActiveEventCount()
+    {
+        return _activeEvents.Count;
+    }
+
+    /// <summary>The keys (adventure play points) that charge by themselves up to this count.</summary>
+    public int GetAutoChargeMaxKey()
+    {
+        return GlobalTable.GetNote("AutoChargeMaxKey");
     }
 }

@@ -7,17 +7,32 @@ using Xunit;
 [Collection("Engine")]
 public class DailyRewardTests
 {
-    /// <summary>Logs in with the login reply's daily reward, and opens the calendar as the lobby does after login.</summary>
-    static Server OpenCalendar(int loginCount)
+    /// <summary>Logs in with that login reply and the other replies, and waits for the town lobby.</summary>
+    internal static Server EnterTown(StringWriter log, string login, string replies = "")
     {
-        Server server = new Server(LoginTests.Replies.Replace(@"""Login"": [{""nickname"": ""Alice""}]",
-            @"""Login"": [{""nickname"": ""Alice"", ""reward"": true, ""dailyReward"": {""month"": 12, ""login_count"": " + loginCount + "}}]"), new StringWriter());
+        Server server = new Server(@"{
+            ""CDNInfo"": [{""info"": {""devilerUrl"": ""http://127.0.0.1/d"", ""downloadURL"": ""http://127.0.0.1/c""},
+                ""servers"": [{""serverID"": 1, ""name"": ""S"", ""ipaddres"": ""127.0.0.1"", ""port"": 17777, ""type"": 1}]}],
+            ""PreLoginByPlatform"": [{""result"": 0, ""accountId"": ""a"", ""key"": ""k""}],
+            ""Login"": [" + login + @"],
+            ""User_Info"": [{""kakaoid"": ""u1"", ""accountInfo"": {""level"": 12}, ""gem"": 2000, ""gold"": 52000}],
+            ""Town_Info"": [{""town_objects"": [{""uid"": 11, ""town_object_table_id"": 601, ""town_place_index"": 0}]}],
+            " + replies + @"
+            ""Event_Popup"": [{""result"": 0, ""popup_ids"": []}]}", log);
         server.Start(ServerSettings.Load().port);
         ClientSocket.Instance._loginResult = null;
         TestScene.Load(Scenes.Login);
-        Assert.True(TestScene.RunUntil(() => ClientSocket.Instance._loginResult != null));
-        DailyRewardUI.Instance.Show();
-        Engine.RunFrames(2);
+        Assert.True(TestScene.RunUntil(() => TownLobbyUI.Instance.IsLobbyUIShow() && log.ToString().Contains("recv Lobby_NewSign")), log.ToString());
+        return server;
+    }
+
+    /// <summary>The login popups reach the calendar once the announcements close.</summary>
+    static Server OpenCalendar(int loginCount)
+    {
+        Server server = EnterTown(new StringWriter(), @"{""nickname"": ""Alice"", ""rmb"": 1, ""reward"": true, ""dailyReward"": {""month"": 12, ""login_count"": " + loginCount + "}}");
+        Assert.True(TestScene.RunUntil(() => AnnouncementUI.Instance.gameObject.activeSelf));
+        Launcher.Run("tap AnnouncementUI.OnCloseButtonClick");
+        Assert.True(TestScene.RunUntil(() => DailyRewardUI.Instance.gameObject.activeSelf && DailyRewardUI.Instance.CurrentState != DailyRewardUI.State.Unknown));
         return server;
     }
 
@@ -58,6 +73,7 @@ public class DailyRewardTests
             Assert.True(daily._btnClose.gameObject.activeSelf);
             Launcher.Run("tap DailyRewardUI.TouchClose");
             Assert.False(daily.gameObject.activeSelf);
+            ClientSocket.Instance.Shutdown();
         }
     }
 
@@ -74,6 +90,7 @@ public class DailyRewardTests
             Launcher.Run("tap DailyRewardUI.TouchClose");
             Assert.False(daily.gameObject.activeSelf);
             Assert.True(TopInfoUI.Instance.gameObject.activeSelf);
+            ClientSocket.Instance.Shutdown();
         }
     }
 }

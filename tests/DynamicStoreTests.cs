@@ -7,22 +7,22 @@ using Xunit;
 [Collection("Engine")]
 public class DynamicStoreTests
 {
-    const string Replies = @"{
+    const string Replies = @"
+        ""Item_Inven"": [{""item"": [{""uid"": 11, ""item_table_id"": 3081, ""stack_count"": 10}]}],
         ""shop_draw_info"": [{""result"": 0, ""items"": [{""id"": 1, ""itemcount"": 2}, {""id"": 2, ""itemcount"": 3}, {""id"": 3001, ""itemcount"": 3}, {""id"": 3002, ""itemcount"": 1}]}],
         ""shop_draw_reward"": [{""result"": 0, ""items"": [{""id"": 3001, ""itemcount"": 1}]},
                                {""result"": 0, ""items"": [{""id"": 2, ""itemcount"": 2}, {""id"": 3002, ""itemcount"": 1}, {""id"": 1, ""itemcount"": 2}]},
-                               {""result"": 1}, {""result"": 2}]
-    }";
+                               {""result"": 1}, {""result"": 2}],";
+
+    /// <summary>The list that each draw asks for again has come (its reply resets the draw count).</summary>
+    static bool Listed() { return !PacketManager.Instance.IsWaitPacket(PacketType.shop_draw_info); }
 
     [Fact]
     public void DrawsPayWithTicketsShowThePrizesAndCloseToTheLobby()
     {
         StringWriter log = new StringWriter();
-        using (Server server = new Server(Replies, log))
+        using (DailyRewardTests.EnterTown(log, @"{""nickname"": ""Alice"", ""rmb"": 1}", Replies))
         {
-            server.Start(ServerSettings.Load().port);
-            TestScene.Load(Scenes.Login);
-            Assert.True(TestScene.RunUntil(() => server.Push("Item_Inven", @"{""item"": [{""uid"": 11, ""item_table_id"": 3081, ""stack_count"": 10}]}") == 1));
             Assert.True(TestScene.RunUntil(() => ItemInven.Instance.GetItem(3081) != null));
             DynamicStore store = DynamicStore.Instance;
 
@@ -35,18 +35,18 @@ public class DynamicStoreTests
             Assert.Equal("3 left", store.ShopGrid.GetChild(1).GetComponent<ShopItem>().Number.text);
 
             Launcher.Run("tap DynamicStore.On_Drawonetimel");
-            Assert.True(TestScene.RunUntil(() => store.Fx.activeSelf));
+            Assert.True(TestScene.RunUntil(() => store.Fx.activeSelf && Listed()));
             Assert.Equal("Gold x500", store.Shop.Name.text);
             Assert.Equal("9", store.lbllottery.text);
-            Assert.Equal(500, UserInfo.Instance.UserInfoData.gold);
+            Assert.Equal(52500, UserInfo.Instance.UserInfoData.gold);
 
             Launcher.Run("tap DynamicStore.On_Drawfivetimes");
-            Assert.True(TestScene.RunUntil(() => store.Fx2.activeSelf));
+            Assert.True(TestScene.RunUntil(() => store.Fx2.activeSelf && Listed()));
             Assert.Equal(new[] { "Iron Sword", "Iron Sword", "Gems", "Knight Fragment", "Knight Fragment" },
                 System.Array.ConvertAll(store.Cards, c => c.Name.text));
             Assert.Equal("hero_knight", store.Cards[4].Icon.spriteName);
             Assert.Equal("4", store.lbllottery.text);
-            Assert.Equal(50, UserInfo.Instance.UserInfoData.gem);
+            Assert.Equal(2050, UserInfo.Instance.UserInfoData.gem);
             Assert.Contains("recv shop_draw_reward {\"count\":5,\"bUseGem\":false}", log.ToString());
 
             Launcher.Run("tap DynamicStore.On_Drawonetimel");
