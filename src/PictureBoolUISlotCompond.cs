@@ -43,7 +43,7 @@ public class PictureBoolUISlotCompond : MonoBehaviour
 
     public void ClickQuestInfo()
     {
-        if (HeroUIStateAdv.Instance != null && QuestStagePanel.Instance._state == QuestStagePanel.State.kHide)
+        if (HeroUIStateAdv.Instance != null && QuestStagePanel.Instance._state == QuestStagePanel.QuestStageState.kHide)
         {
             QuestInfo quest = UserInfo.Instance.UserInfoData.GetQuestInfo(QuestId);
             // Quest 10001 is allowed even with no quest record.
