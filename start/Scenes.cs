@@ -91,6 +91,7 @@ namespace GameStart
             PlaceTownLobby(ngui.transform, popup.transform, messageBox.transform, prefabs.transform);
             PlaceGuildUI(ngui.transform, popup.transform, prefabs.transform);
             PlaceAdventure(manager, ngui.transform, popup.transform, prefabs.transform);
+            PlaceCalendarAndDraw(manager, ngui.transform, popup.transform, prefabs.transform);
             MessageBoxUI box = Engine.Place("MessageBoxUI", messageBox.transform, true, typeof(MessageBoxUI)).GetComponent<MessageBoxUI>();
             box._noLabel.transform.SetParent(box._noButton.transform, false);
             Engine.Place("ExitMessageBoxUI", messageBox.transform, true, typeof(ExitMessageBoxUI));
@@ -739,6 +740,61 @@ namespace GameStart
             ground.GetComponent<BoxCollider>().size = new Vector3(100, 1, 100);
             ground.transform.position = new Vector3(0, -0.5f, 0);
             Engine.Place("Player", null, true, typeof(NavMeshAgent), typeof(MapTestSceneMain));
+        }
+
+        /// <summary>
+        /// The login calendar (month grid as stage 0, today's reward as stage 1, its day cell a template)
+        /// and the prize-draw shop (prize rows copied from a template; the one-draw result under Fx, five
+        /// result cards under Fx2).
+        /// </summary>
+        static void PlaceCalendarAndDraw(UIManager manager, Transform ngui, Transform popup, Transform prefabs)
+        {
+            DailyRewardUISlot cell = DaySlot("DailyRewardUISlot", prefabs);
+            DailyRewardUI daily = Engine.Place("DailyRewardUI", popup, false, typeof(UIPanel), typeof(DailyRewardUI)).GetComponent<DailyRewardUI>();
+            manager._dailyRewardUI = Wire(manager._dailyRewardUI, daily.GetComponent<UIPanel>());
+            daily._staticLabels = Keep(daily._staticLabels, 3);
+            daily._stages = Keep(daily._stages, 2);
+            daily._stages[1].SetActive(false);
+            daily._dailyRewardPrefab = Wire(daily._dailyRewardPrefab, cell.gameObject);
+            daily._titleLabel.transform.SetParent(daily._stages[0].transform, false);
+            daily._explainLabel.transform.SetParent(daily._stages[0].transform, false);
+            GameObject grid = Engine.Place("Days", daily._stages[0].transform, true, typeof(UITable));
+            daily._dailyPosition = Wire(daily._dailyPosition, grid);
+            daily._dailyRewardPrefabTable = Wire(daily._dailyRewardPrefabTable, grid.GetComponent<UITable>());
+            daily._rewardObjs2 = new[] { DaySlot("Reward1", daily._stages[1].transform), DaySlot("Reward2", daily._stages[1].transform) };
+            daily._touchCloseText.transform.SetParent(daily._touchClose.transform, false);
+            daily._touchClose.SetActive(false);
+            daily._btnClose.gameObject.SetActive(false);
+            daily.gameObject.SetActive(true);
+
+            GameObject row = Engine.Place("ShopItem", prefabs, true, typeof(ShopItem));
+            DynamicStore store = Engine.Place("DynamicStore", ngui, false, typeof(DynamicStore)).GetComponent<DynamicStore>();
+            store.mShopItem = Wire(store.mShopItem, row);
+            store.ShopGrid = Wire(store.ShopGrid, Engine.Place("ShopGrid", store.transform, true, typeof(UIGrid)).transform);
+            store.Shop.transform.SetParent(store.Fx.transform, false);
+            Card_01[] cards = new Card_01[5];
+            for (int i = 0; i < cards.Length; i++)
+                cards[i] = Engine.Place("Card" + (i + 1), store.Fx2.transform, true, typeof(Card_01)).GetComponent<Card_01>();
+            store.Cards = WireAll(store.Cards, cards);
+            store.Fx.SetActive(false);
+            store.Fx2.SetActive(false);
+            store.gameObject.SetActive(true);
+        }
+
+        /// <summary>A calendar day cell: weekday, Sunday and today images; its stamp motion starts off.</summary>
+        static DailyRewardUISlot DaySlot(string name, Transform parent)
+        {
+            DailyRewardUISlot slot = Engine.Place(name, parent, false, typeof(DailyRewardUISlot)).GetComponent<DailyRewardUISlot>();
+            slot._dayImgaes = Keep(slot._dayImgaes, 3);
+            slot._dayImgaes[0].spriteName = "day_weekday";
+            slot._dayImgaes[1].spriteName = "day_sunday";
+            slot._dayImgaes[2].spriteName = "day_today";
+            slot._rewardDoneSprite.spriteName = "stamp";
+            GameObject motion = Engine.Place("StampMotion", slot.transform, false, typeof(UISprite));
+            motion.GetComponent<UISprite>().spriteName = "stamp_motion";
+            slot._rewardDoneObj = Wire(slot._rewardDoneObj, motion);
+            slot.gameObject.SetActive(true);
+            return slot;
         }
 
         /// <summary>Points an array field at placed scene objects instead of the blank placeholders it got.</summary>
