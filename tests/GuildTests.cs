@@ -358,6 +358,8 @@ public class GuildTests : IDisposable
     public void ReviveShowsWaitLessVipAndCostThenRevivesForGems()
     {
         Login("g9", @"""Guild_Quest_UserRebirth"": [{""result"": 0}],");
+        // In a battle the adventure screen is there: the lobby copies it on the way in.
+        NGUITools.AddChild(UIManager.Instance.gameObject, LinkObjects.Instance.AdvQuestUIRes);
         Tap("GuildQuestBattleResponUI.Show");
         GuildQuestBattleResponUI ui = GuildQuestBattleResponUI.Instance;
         Assert.Equal("8", ui._label_Respon_Time.text);
