@@ -43,6 +43,11 @@ public class AdvQuestUI : MonoBehaviour
     /// <summary>Hides the whole screen, and the result screen with its hero rows.</summary>
     public void ShowAllHide()
     {
+        if (AdvQuestResultUI.Instance != null)
+        {
+            AdvQuestResultUI.Instance.Hide();
+            AdvQuestResultUI.Instance.ClearInstanceList();
+        }
         gameObject.SetActive(false);
     }
 
@@ -55,22 +60,8 @@ public class AdvQuestUI : MonoBehaviour
     public void ShowQuestWipOutResult(int[] itemIDs, int[] itemCounts, string[] itemTypes)
     {
         _bWipeOut = true;
-        SetRewards(AdvWipeOut.Instance.wipeOutRec.wipeOutReward.Length, itemIDs, itemCounts, itemTypes);
-    }
-
-    void SetRewards(int count, int[] itemIDs, int[] itemCounts, string[] itemTypes)
-    {
-        AdvQuestClear clear = AdvQuestClear.Instance;
-        clear._getItemCount = count;
-        clear.getItemIDList.Clear();
-        clear.getItemCountList.Clear();
-        clear.getItemTypeList.Clear();
-        for (int i = 0; i < count; i++)
-        {
-            clear.getItemIDList.Add(itemIDs[i]);
-            clear.getItemCountList.Add(itemCounts[i]);
-            clear.getItemTypeList.Add(itemTypes[i]);
-        }
+        AdvQuestClear.Instance.Set(AdvWipeOut.Instance.wipeOutRec.wipeOutReward.Length, itemIDs, itemCounts, itemTypes);
+        AdvQuestResultUI.Instance.Show();
     }
 
     void Recv_AdvClear(CPacket packet)
@@ -83,17 +74,8 @@ public class AdvQuestUI : MonoBehaviour
         QuestManager.Instance._getExp = _advClear.getExp;
         VIPGetExp = _advClear.vip_bonus_exp;
         VIPGetGold = _advClear.vip_bonus_gold;
-        int count = _advClear.rewards.Length;
-        int[] ids = new int[count];
-        int[] counts = new int[count];
-        string[] types = new string[count];
-        for (int i = 0; i < count; i++)
-        {
-            ids[i] = _advClear.rewards[i].itemID;
-            counts[i] = _advClear.rewards[i].itemCount;
-            types[i] = _advClear.rewards[i].itemType;
-        }
-        SetRewards(count, ids, counts, types);
+        AdvQuestClear.Instance.Set(_advClear.rewards);
+        AdvQuestResultUI.Instance.Show();
     }
 
     void Recv_ChallengeClear(CPacket packet)
@@ -106,6 +88,7 @@ public class AdvQuestUI : MonoBehaviour
         manager._getGold = new SecureInt(_ChallengeClear.integral);
         manager._getExp = new SecureInt(_ChallengeClear.getExp);
         manager._bQuestClear = _ChallengeClear.result == 0;
+        AdvQuestResultUI.Instance.Show();
     }
 
     public UIButton[] _skillButtons;

@@ -10,6 +10,7 @@ public class QuestStagePanel : MonoBehaviour
     {
         NORMAL,
         SHARDPANEL,
+        kHide,
     }
 
     public static QuestStagePanel Instance;
@@ -30,6 +31,18 @@ public class QuestStagePanel : MonoBehaviour
     void Start()
     {
         PacketManager.Instance.AddPacket(PacketType.Adv_Start, Recv_AdvStart);
+    }
+
+    /// <summary>The stage panel is shown: its map.</summary>
+    void OnEnable()
+    {
+        _state = QuestStageState.NORMAL;
+    }
+
+    /// <summary>The stage panel is hidden.</summary>
+    void OnDisable()
+    {
+        _state = QuestStageState.kHide;
     }
 
     /// <summary>Shows that stage of that quest type (0 common, 1 elite); the shard box shows its area.</summary>

@@ -5,4 +5,8 @@ public class QuestTableData : TableInfo
 {
     public string name;
     public int UsePoint;
+    public string QuestIcon;
+    public int LevelLimit;
+
+    public string Name { get { return name; } }
 }

@@ -62,4 +62,13 @@ public class TutorialUI : MonoBehaviour
         IsPlaying = true;
         gameObject.SetActive(true);
     }
+
+    /// <summary>The tutorial step that waits for the player's action.</summary>
+    public enum TutorialActionEventEnum
+    {
+        kNone = 0,
+        kHeroMix,
+    }
+
+    public TutorialActionEventEnum ActionEvent = TutorialActionEventEnum.kNone;
 }

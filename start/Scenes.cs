@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 
@@ -15,6 +16,8 @@ namespace GameStart
         public const string Empty = "Empty";
         public const string LobbyBridge = "LobbyBridge";
         public const string TownMain = "town_main";
+        /// <summary>Scenes that the loading screen loads and whose content (battles, 3D views) lies outside this part.</summary>
+        static readonly string[] s_emptyScenes = { "UIScene", "Pvp_001", "lobby", "Scuffle", "HeroBG" };
 
         /// <summary>Level indexes as Application.LoadLevel(int) names them.</summary>
         public static void Register()
@@ -25,6 +28,7 @@ namespace GameStart
             Engine.SceneNames.Add(Empty);
             Engine.SceneNames.Add(LobbyBridge);
             Engine.SceneNames.Add(TownMain);
+            Engine.SceneNames.AddRange(s_emptyScenes);
             Engine.SceneLoader = Place;
         }
 
@@ -39,7 +43,9 @@ namespace GameStart
                 case Empty: break;
                 case LobbyBridge: break;
                 case TownMain: PlaceTownMain(); break;
-                default: throw new ArgumentException("no scene named " + scene);
+                default:
+                    if (Array.IndexOf(s_emptyScenes, scene) >= 0) break;
+                    throw new ArgumentException("no scene named " + scene);
             }
         }
 
@@ -162,12 +168,147 @@ namespace GameStart
         }
 
         /// <summary>
-        /// The hero screen: its manager with a state object per state (each active, its panel hidden).
-        /// The screen itself is hidden until the lobby shows it.
+        /// The hero screen: its manager with an active object per state (fields wired) beside the
+        /// states' panels (hidden), the hero lists with their card templates, the model stage, and
+        /// the skill and specialization screens beside the info panel, the latter under a HeroUIInfo
+        /// of its own. The screen itself is hidden until the lobby shows it.
         /// </summary>
         static void PlaceHeroUI(Transform ngui, Transform popup, Transform prefabs)
         {
-            HeroUIManager manager = Engine.Place("HeroUIManager", ngui, true, typeof(HeroUIManager)).GetComponent<HeroUIManager>();
+            HeroUIManager manager = Engine.Place("HeroUIManager", ngui, true, typeof(UIPanel), typeof(HeroUIManager)).GetComponent<HeroUIManager>();
+            UIManager.Instance._heroUI = Wire(UIManager.Instance._heroUI, manager.GetComponent<UIPanel>());
+            Engine.Place("TownObjectUpgradeUI", ngui, true, typeof(TownObjectUpgradeUI)).SetActive(false);
+            Transform root = manager.transform;
+            Engine.Place("UI Camera1", null, true, typeof(Camera));
+            Engine.Place("HeroTeamUI", root, true, typeof(HeroTeamUI));
+            Engine.Place("MenuBarUI", root, true, typeof(MenuBarUI)).GetComponent<MenuBarUI>().BtnObjs.Add(Engine.Place("MenuButton", root, true, typeof(MenuBarButton)).GetComponent<MenuBarButton>());
+            Engine.Place("HeroUIModelManager", root, false, typeof(HeroUIModelManager)).SetActive(true);
+
+            // The hero list and its card template; a card is a hero's name, level, enchant and icon.
+            GameObject card = Engine.Place("HeroUISlotHero", prefabs, true, typeof(HeroUISlotHero));
+            HeroUIShareList shareList = Engine.Place("HeroUIShareList", root, true, typeof(HeroUIShareList)).GetComponent<HeroUIShareList>();
+            HeroUIShare share = shareList._ui;
+            share._cardPrefab = Wire(share._cardPrefab, card);
+            share._grid = Wire(share._grid, Engine.Place("Grid", share.transform, true, typeof(UIGrid)).GetComponent<UIGrid>());
+            shareList.gameObject.SetActive(false);
+
+            HeroUITeam team = Engine.Place("HeroUITeam", root, true, typeof(HeroUITeam)).GetComponent<HeroUITeam>();
+            team._tabs = Keep(team._tabs, 3);
+            team._memberLabels = Keep(team._memberLabels, 3);
+            HeroUIStateTeam teamState = Engine.Place("HeroUIStateTeam", root, false, typeof(HeroUIStateTeam)).GetComponent<HeroUIStateTeam>();
+            teamState._manager = Wire(teamState._manager, manager);
+            teamState._ui = Wire(teamState._ui, team);
+            teamState._uiShareList = Wire(teamState._uiShareList, shareList);
+            teamState.gameObject.SetActive(true);
+            team.gameObject.SetActive(false);
+
+            HeroUIInfo info = Engine.Place("HeroUIInfo", root, true, typeof(HeroUIInfo)).GetComponent<HeroUIInfo>();
+            HeroUIStateInfo infoState = Engine.Place("HeroUIStateInfo", root, false, typeof(HeroUIStateInfo)).GetComponent<HeroUIStateInfo>();
+            infoState._manager = Wire(infoState._manager, manager);
+            infoState._ui = Wire(infoState._ui, info);
+            infoState.gameObject.SetActive(true);
+            info.gameObject.SetActive(false);
+
+            // The enchant: the target and material slots, four stages (stage 2 plays the result's
+            // tween), the material source panel with a row per source (an "icon" and a "desc").
+            HeroUIUP up = Engine.Place("HeroUIUP", root, false, typeof(HeroUIUP)).GetComponent<HeroUIUP>();
+            up.checkState = true;
+            PictureBoolUISlotCompond[] rows = new PictureBoolUISlotCompond[4];
+            for (int i = 0; i < rows.Length; i++)
+            {
+                rows[i] = Engine.Place("SourceRow" + i, up.compoundItemUp.transform, true, typeof(PictureBoolUISlotCompond)).GetComponent<PictureBoolUISlotCompond>();
+                Engine.Place("icon", rows[i].transform, true, typeof(UISprite));
+                Engine.Place("desc", rows[i].transform, true, typeof(UILabel));
+            }
+            up.SlotsCompondUp = WireAll(up.SlotsCompondUp, rows);
+            up.compoundItemUp.SetActive(false);
+            HeroUIStateUP upState = Engine.Place("HeroUIStateUP", root, false, typeof(HeroUIStateUP)).GetComponent<HeroUIStateUP>();
+            upState._manager = Wire(upState._manager, manager);
+            upState._ui = Wire(upState._ui, up);
+            up._state = Wire(up._state, upState);
+            GameObject[] upStages = new GameObject[4];
+            for (int i = 0; i < upStages.Length; i++)
+                upStages[i] = Engine.Place("Stage" + i, up.transform, false);
+            upState._stages = WireAll(upState._stages, upStages);
+            TweenScale result = upStages[2].AddComponent<TweenScale>();
+            result.duration = 0.5f;
+            result.enabled = false;
+            result.onFinished.Add(new EventDelegate(up, "OnTweenFinishedHandler"));
+            upState._resultTween = Wire(upState._resultTween, result);
+            upState.gameObject.SetActive(true);
+            up.gameObject.SetActive(true);
+            up.gameObject.SetActive(false);
+
+            HeroUIMix mix = Engine.Place("HeroUIMix", root, true, typeof(HeroUIMix)).GetComponent<HeroUIMix>();
+            HeroUIStateMix mixState = Engine.Place("HeroUIStateMix", root, false, typeof(HeroUIStateMix)).GetComponent<HeroUIStateMix>();
+            mixState._manager = Wire(mixState._manager, manager);
+            mixState._ui = Wire(mixState._ui, mix);
+            mixState._share = Wire(mixState._share, share);
+            GameObject[] mixStages = new GameObject[3];
+            for (int i = 0; i < mixStages.Length; i++)
+                mixStages[i] = Engine.Place("Stage" + i, mix.transform, false);
+            mixState._stages = WireAll(mixState._stages, mixStages);
+            mixState.gameObject.SetActive(true);
+            mix.gameObject.SetActive(false);
+
+            HeroUIRandomLv randomLv = Engine.Place("HeroUIRandomLv", root, true, typeof(HeroUIRandomLv)).GetComponent<HeroUIRandomLv>();
+            HeroUIStateRandomLv randomLvState = Engine.Place("HeroUIStateRandomLv", root, false, typeof(HeroUIStateRandomLv)).GetComponent<HeroUIStateRandomLv>();
+            randomLvState._manager = Wire(randomLvState._manager, manager);
+            randomLvState._ui = Wire(randomLvState._ui, randomLv);
+            randomLvState._stages = Keep(randomLvState._stages, 1);
+            randomLvState.gameObject.SetActive(true);
+            randomLv.gameObject.SetActive(false);
+
+            // The inherit: its list and card template, the main and assist cards before and after
+            // (each with its "Variable" and "Function" parts), the button.
+            GameObject heroCard = Engine.Place("HeroCard", prefabs, true, typeof(HeroCard));
+            HeroListUI heroList = Engine.Place("HeroListUI", root, true, typeof(HeroListUI)).GetComponent<HeroListUI>();
+            heroList._cardPrefab = Wire(heroList._cardPrefab, heroCard);
+            heroList._grid = Wire(heroList._grid, Engine.Place("Grid", heroList.transform, true, typeof(UIGrid)).GetComponent<UIGrid>());
+            heroList.gameObject.SetActive(false);
+            HeroUIStateHerit herit = Engine.Place("HeroUIStateHerit", root, false, typeof(HeroUIStateHerit)).GetComponent<HeroUIStateHerit>();
+            GameObject heritPanel = Engine.Place("HeritPanel", root, false);
+            herit._ui = Wire(herit._ui, heritPanel);
+            herit.heritBut = Wire(herit.heritBut, Engine.Place("HeritButton", heritPanel.transform, true, typeof(UIButton), typeof(BoxCollider)).GetComponent<UIButton>());
+            GameObject[] heritCards = new GameObject[4];
+            string[] heritCardNames = { "HeroMain", "HeroAssist", "HeritHeroMain", "HeritHeroAssist" };
+            for (int i = 0; i < heritCards.Length; i++)
+            {
+                heritCards[i] = Engine.Place(heritCardNames[i], heritPanel.transform, true, typeof(HeroCard));
+                Engine.Place("Variable", heritCards[i].transform, true);
+                Engine.Place("Function", heritCards[i].transform, true);
+            }
+            herit.heroMain = Wire(herit.heroMain, heritCards[0]);
+            herit.heroAssist = Wire(herit.heroAssist, heritCards[1]);
+            herit.heritHeroMain = Wire(herit.heritHeroMain, heritCards[2]);
+            herit.heritheroAssist = Wire(herit.heritheroAssist, heritCards[3]);
+            // The state's labels belong to its panel.
+            foreach (Transform child in new System.Collections.Generic.List<Transform>(herit.transform.Cast<Transform>()))
+                child.SetParent(heritPanel.transform, false);
+            herit.gameObject.SetActive(true);
+            manager._states[(int)HeroUIConst.StateType.kStateTeam] = teamState;
+            manager._states[(int)HeroUIConst.StateType.kStateInfo] = infoState;
+            manager._states[(int)HeroUIConst.StateType.kStateUP] = upState;
+            manager._states[(int)HeroUIConst.StateType.kStateMix] = mixState;
+            manager._states[(int)HeroUIConst.StateType.kStateRandomLv] = randomLvState;
+            manager._states[(int)HeroUIConst.StateType.kStateHerit] = herit;
+
+            // The skill screen (three rows) and, under a HeroUIInfo of its own, the specialization
+            // screen (three rows, its "Label_Back" button, the row detail); both hide themselves.
+            HeroSkillUpgradeUI skill = Engine.Place("HeroSkillUpgradeUI", root, false, typeof(HeroSkillUpgradeUI)).GetComponent<HeroSkillUpgradeUI>();
+            skill._skillSlotUI = Keep(skill._skillSlotUI, 3);
+            skill.gameObject.SetActive(true);
+            GameObject specParent = Engine.Place("HeroSpecializeInfo", root, true, typeof(HeroUIInfo));
+            foreach (Transform child in specParent.transform)
+                child.gameObject.SetActive(false);
+            HeroSpecializeUI spec = Engine.Place("HeroSpecializeUI", specParent.transform, false, typeof(HeroSpecializeUI), typeof(HeroSpecializeDetailUI)).GetComponent<HeroSpecializeUI>();
+            spec._specializeUI = Keep(spec._specializeUI, 3);
+            HeroSpecializeDetailUI detail = spec.GetComponent<HeroSpecializeDetailUI>();
+            detail.list = WireAll(detail.list, new HeroSpecializeSlotUI[0]);
+            Engine.Place("Label_Back", spec.transform, true, typeof(UIButton));
+            spec.gameObject.SetActive(true);
+            Engine.Place("Specialization_ShowAlert", popup, false, typeof(SpecializationUpgradePopUI));
+
             manager.gameObject.SetActive(false);
         }
 
@@ -312,8 +453,7 @@ namespace GameStart
         /// </summary>
         static void PlaceAdventure(UIManager manager, Transform ngui, Transform popup, Transform prefabs)
         {
-            foreach (Type t in new[] { typeof(QuestManager), typeof(PlayerManager), typeof(CharacterManager), typeof(ChallengeBattleManager),
-                typeof(TrialBattleManager) })
+            foreach (Type t in new[] { typeof(PlayerManager), typeof(CharacterManager), typeof(ChallengeBattleManager), typeof(TrialBattleManager) })
                 Main.Instance.gameObject.AddComponent(t);
 
             QuestLobbyUI lobby = Engine.Place("QuestLobbyUI", ngui, false, typeof(UIPanel), typeof(QuestLobbyUI)).GetComponent<QuestLobbyUI>();
@@ -342,11 +482,9 @@ namespace GameStart
 
             GameObject commonUI = Engine.Place("CommonUI", ngui, true, typeof(UIPanel), typeof(CommonUI));
             manager._commonUI = Wire(manager._commonUI, commonUI.GetComponent<UIPanel>());
-            Engine.Place("CommonInfoUI", popup, true, typeof(CommonInfoUI));
             Engine.Place("FightRatioUI", popup, true, typeof(FightRatioUI));
             Engine.Place("AdvScenarioUI", popup, true, typeof(AdvScenarioUI));
-
-            Engine.Place("AdvQuestUI", prefabs, true, typeof(AdvQuestUI));
+            PlaceAdvQuestResultUI(popup, prefabs);
         }
 
         /// <summary>The shard box of the stage map, and its trade panel "Panel" (hidden) with the area tabs.</summary>
@@ -390,6 +528,61 @@ namespace GameStart
             shard._shardPanel.SetActive(false);
             shard.gameObject.SetActive(true);
             return shard;
+        }
+
+        /// <summary>
+        /// The battle result: "Panel_Success" (buttons, result, rewards with their arrows and table, hero
+        /// row template) and "Panel_Fail", two camera views over "UI Camera1", the reward and shard
+        /// templates under Prefabs.
+        /// </summary>
+        static void PlaceAdvQuestResultUI(Transform popup, Transform prefabs)
+        {
+            Engine.Place("UI Camera1", popup, true, typeof(Camera));
+            AdvQuestResultUI result = Engine.Place("AdvQuestResultUI", popup, false, typeof(AdvQuestResultUI)).GetComponent<AdvQuestResultUI>();
+            Transform success = result._successPanel.transform;
+            Transform fail = result._failPanel.transform;
+            result._successPanel.name = "Panel_Success";
+            result._failPanel.name = "Panel_Fail";
+            Transform buttons = Engine.Place("Buttons", success, true).transform;
+            foreach (string b in new[] { "Button_StageResult_Ok", "Button_StageResult_Challenge_Ok", "Button_StageResult_NextArea", "Button_StageResult_Replay" })
+                Engine.Place(b, buttons, true, typeof(UISprite), typeof(UIButton));
+            Transform failButtons = Engine.Place("Buttons", Engine.Place("Panel_Result", fail, true).transform, true).transform;
+            foreach (string b in new[] { "Button_StageResult_NextArea", "Button_StageResult_Replay" })
+                Engine.Place(b, failButtons, true, typeof(UISprite), typeof(UIButton));
+            Transform advResult = Engine.Place("AdvResult", success, true).transform;
+            Engine.Place("StarLevel", advResult, true);
+            Engine.Place("CostTime", advResult, true);
+            Transform reward = Engine.Place("AdvReward", success, true).transform;
+            Engine.Place("ArrowLeft", reward, true, typeof(UISprite));
+            Engine.Place("ArrowRight", reward, true, typeof(UISprite));
+            Into(reward, result.DragPanel);
+            result.rewardTable.transform.SetParent(result.DragPanel.transform, false);
+            result.rewardTable.sorting = UITable.Sorting.Alphabetic;
+            UISprite[] stars = new UISprite[3];
+            for (int i = 0; i < stars.Length; i++)
+                stars[i] = Engine.Place("Star" + i, advResult.Find("StarLevel"), true, typeof(UISprite)).GetComponent<UISprite>();
+            result.stars = WireAll(result.stars, stars);
+            result.camerViews = new[] { Engine.Place("CameraView0", success, true, typeof(UIViewport)), Engine.Place("CameraView1", fail, true, typeof(UIViewport)) };
+            Into(success, result._label_Success_Gold, result._label_Success_GetExp, result._obj_Success_VipGold, result._obj_Success_VipExp,
+                result._obj_Success_EventGold, result._label_Success_CurrentArea, result._staticLabel_Exp, result._staticLabel_Gold,
+                result._buttonLabel_Success_NextArea, result._staticLabel_BonusReward);
+            Into(fail, result._label_Fail_Gold, result._label_Fail_GetExp, result._obj_Fail_VipGold, result._obj_Fail_VipExp,
+                result._obj_Fail_EventGold, result._label_Fail_CurrentArea, result._staticLabel_Exp2, result._staticLabel_Gold2,
+                result._buttonLabel_Fail_NextArea, result._result_Tip_UI, result.BattleDefeatTip1, result.BattleDefeatTip2, result.BattleDefeatTip3);
+            Into(result._obj_Success_VipGold.transform, result._label_Success_VipGold);
+            Into(result._obj_Success_VipExp.transform, result._label_Success_VipGetExp);
+            Into(result._obj_Success_EventGold.transform, result._label_Success_EventGold);
+            Into(result._obj_Fail_VipGold.transform, result._label_Fail_VipGold);
+            Into(result._obj_Fail_VipExp.transform, result._label_Fail_VipGetExp);
+            Into(result._obj_Fail_EventGold.transform, result._label_Fail_EventGold);
+            Into(result.camerViews[0].transform, result._successHeroSlot);
+            Into(result.camerViews[1].transform, result._failHeroSlot);
+            foreach (AdvQuestResultHeroSlot slot in result._successHeroSlot) slot.gameObject.SetActive(false);
+            foreach (AdvQuestResultHeroSlot slot in result._failHeroSlot) slot.gameObject.SetActive(false);
+            result._result_Tip_UI.gameObject.SetActive(false);
+            result.rewardDemo = Wire(result.rewardDemo, Engine.Place("rewardDemo", prefabs, true, typeof(AdvQuestResultGetItem)));
+            result.shardDemo = Wire(result.shardDemo, Engine.Place("shardDemo", prefabs, true, typeof(AdvQuestResultGetItem)));
+            result.gameObject.SetActive(true);
         }
 
         /// <summary>A button as AdvWipeOut's need: a sprite and a collider.</summary>

@@ -44,7 +44,7 @@ public class ShardTests
 
     const string Trades = @", ""Shard_Get_Normal"": [{""result"": 1, ""heroId"": 1004}, {""result"": 2}, {""result"": 3}, {""result"": 0}, {""result"": 4},
             {""result"": 5}, {""result"": 6}, {""result"": 9}],
-        ""Shard_Get_Boss"": [{""result"": 3}], ""User_Info"": [[]]";
+        ""Shard_Get_Boss"": [{""result"": 3}]";
 
     [Fact]
     public void TradeAsksThenSendsAndEachResultShowsItsOutcome()
@@ -60,7 +60,7 @@ public class ShardTests
             Assert.False(ConnectUI.Instance.gameObject.activeSelf);
             Assert.Contains("recv Shard_Get_Normal {\"areaIndex\":3,\"useType\":0}", log.ToString());
             Assert.Equal("Tuck", CommonUI.Instance._name.text);
-            Assert.True(TestScene.RunUntil(() => log.ToString().Contains("recv User_Info")));
+            Assert.True(AdventureTests.SentAfter(log, "recv Shard_Get_Normal", "recv User_Info"));
 
             foreach (string text in new[] { "You need 15 more shards.", "You have every monster of Desolace.", "The trade failed.",
                 "Not enough gems.", "Your hero list is full.", "Play this area's adventure first.", "Unknown Error" })
