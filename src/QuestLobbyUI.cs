@@ -30,4 +30,33 @@ public class QuestLobbyUI : MonoBehaviour
         QuestManager.Instance.questType = type;
         _questStagePanel.SetStage(_questStagePanel.GetStageIdx(), (int)type);
     }
+
+    int _lastCommonIndex = 1;
+    int _lastEliteIndex = 1;
+
+    /// <summary>The common quest (its number, from 1) that GotoCommonLevel shows the stage of.</summary>
+    public void SetLastCommonIndex(int index)
+    {
+        _lastCommonIndex = index;
+    }
+
+    /// <summary>The elite quest (its number, from 1) that GotoEliteLevel shows the stage of.</summary>
+    public void SetLastEliteIndex(int index)
+    {
+        _lastEliteIndex = index;
+    }
+
+    /// <summary>Shows the common quests' stage that holds the last common quest set.</summary>
+    public void GotoCommonLevel(GameObject sender)
+    {
+        QuestManager.Instance.questType = QuestType.Common;
+        _questStagePanel.SetStage((_lastCommonIndex - 1) / 10, (int)QuestType.Common);
+    }
+
+    /// <summary>Shows the elite quests' stage that holds the last elite quest set.</summary>
+    public void GotoEliteLevel(GameObject sender)
+    {
+        QuestManager.Instance.questType = QuestType.Elite;
+        _questStagePanel.SetStage((_lastEliteIndex - 1) / 10, (int)QuestType.Elite);
+    }
 }
