@@ -180,4 +180,9 @@ public class ClientSocket
         packet.AddBsonPacket(data, PacketType.Login);
         SendPacketWaitRequest(packet);
     }
+
+    /// <summary>
+    /// Whether the account may change its login (bind a platform ID); the lobby then shows the binding button.
+    /// </summary>
+    public bool IsChangeLoginState;
 }

@@ -55,4 +55,11 @@ public class GuildQuestBattleManager : MonoBehaviour
         _exp = end.getExp;
         AdvQuestUI.Instance.AdvBattleType = BattleTypeEnum.kGuildQuest;
     }
+
+    public bool _isPlaying;
+
+    public void LoadQuestComplete()
+    {
+        _isPlaying = true;
+    }
 }

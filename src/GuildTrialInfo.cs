@@ -15,4 +15,17 @@ public class GuildTrialInfo
     {
         return TrialList.Find(t => t.TrialID == trialID);
     }
+
+    /// <summary>1 opens the next trial area, -1 the previous one.</summary>
+    public int _areaOffset;
+
+    public void NextAdvPlayShow()
+    {
+        _areaOffset = 1;
+    }
+
+    public void PrevAdvPlayShow()
+    {
+        _areaOffset = -1;
+    }
 }

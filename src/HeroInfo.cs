@@ -26,4 +26,7 @@ public class HeroInfo
     }
 
     public int AwakeLevel;
+
+    /// <summary>A hero the player has not looked at yet.</summary>
+    public bool isNew;
 }

@@ -72,4 +72,25 @@ public class TopInfoUI : MonoBehaviour
         _preState = _state;
         _state = state;
     }
+
+    public UISprite _spriteMailNew;
+    public UISprite _spriteMailNotice;
+    public UILabel _titleLabel;
+
+    /// <summary>The mail badge: new mail came.</summary>
+    public void LobbyMailNew(bool isNew)
+    {
+        _spriteMailNew.gameObject.SetActive(isNew);
+    }
+
+    /// <summary>The mailbox mark: mail waits in it.</summary>
+    public void LobbyMailNotice(bool isExist)
+    {
+        _spriteMailNotice.gameObject.SetActive(isExist);
+    }
+
+    public void SetTitleLabel(string title)
+    {
+        _titleLabel.text = title;
+    }
 }

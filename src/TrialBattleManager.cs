@@ -48,4 +48,11 @@ public class TrialBattleManager : MonoBehaviour
         }
         AdvQuestUI.Instance.AdvBattleType = BattleTypeEnum.kBatttleTrial;
     }
+
+    public bool _isPlaying;
+
+    public void MagicTrialSceneLoadComplete()
+    {
+        _isPlaying = true;
+    }
 }

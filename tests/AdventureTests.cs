@@ -164,7 +164,12 @@ public class AdventureTests
             OpenElite(0);
             Launcher.Run("tap AdvWipeOut.ResetWipeOut resetBtn");
             Assert.Equal("Reset the runs for 100 gems?", Message());
-            Assert.True(TestScene.RunUntil(() => log.ToString().Contains("recv User_Info")));
+            // The login sent a User_Info already: wait for the one after the reset.
+            Assert.True(TestScene.RunUntil(() =>
+            {
+                int reset = log.ToString().IndexOf("recv Adv_ResetWipeOut");
+                return reset >= 0 && log.ToString().LastIndexOf("recv User_Info") > reset;
+            }));
             Assert.Contains("recv Adv_ResetWipeOut {\"questID\":20001}", log.ToString());
             Assert.Equal(new[] { 0, 3, 400 }, new[] { quest.resetCount, quest.wipeOutTimes, UserInfo.Instance.UserInfoData.gem });
             Assert.Equal("Runs left: 3/3", AdvWipeOut.Instance.remainWipeOutLabel.text);
