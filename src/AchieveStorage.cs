@@ -16,6 +16,7 @@ public class AchieveStorage : MonoBehaviour
     }
 
     public long UpdateTime;
+    public UpdateType _requestType;
     public List<AchieveInfo> _achieveList = new List<AchieveInfo>();
 
     void Awake()
@@ -46,6 +47,7 @@ public class AchieveStorage : MonoBehaviour
 
     public void Send_C2S_Achieve_List(UpdateType type)
     {
+        _requestType = type;
         C2S_Achieve_List send = new C2S_Achieve_List();
         send.type = (int)type;
         CPacket packet = new CPacket();
@@ -59,7 +61,7 @@ public class AchieveStorage : MonoBehaviour
         S2C_Achieve_List recv = packet.GetBsonPacket<S2C_Achieve_List>();
         UpdateTime = recv.update_time;
         _achieveList = new List<AchieveInfo>(recv.achieves);
-        if ((UpdateType)recv.type == UpdateType.kButton && AchievementUI.Instance != null)
+        if (_requestType == UpdateType.kButton && AchievementUI.Instance != null)
             AchievementUI.Instance.Show(AchievementUI.StageTypeEnum.kList);
     }
 

@@ -54,16 +54,16 @@ public class QuestLobbyUI : MonoBehaviour
         Show();
     }
 
-    int _lastCommonIndex = 1;
-    int _lastEliteIndex = 1;
+    int _lastCommonIndex = 10001;
+    int _lastEliteIndex = 20001;
 
-    /// <summary>The common quest (its number, from 1) that GotoCommonLevel shows the stage of.</summary>
+    /// <summary>The common quest (its id, 10001 on) that GotoCommonLevel shows the stage of.</summary>
     public void SetLastCommonIndex(int index)
     {
         _lastCommonIndex = index;
     }
 
-    /// <summary>The elite quest (its number, from 1) that GotoEliteLevel shows the stage of.</summary>
+    /// <summary>The elite quest (its id, 20001 on) that GotoEliteLevel shows the stage of.</summary>
     public void SetLastEliteIndex(int index)
     {
         _lastEliteIndex = index;
@@ -73,13 +73,13 @@ public class QuestLobbyUI : MonoBehaviour
     public void GotoCommonLevel(GameObject sender)
     {
         QuestManager.Instance.questType = QuestType.Common;
-        _questStagePanel.SetStage((_lastCommonIndex - 1) / 10, (int)QuestType.Common);
+        _questStagePanel.SetStage((_lastCommonIndex - 1) % 10000 / 10, (int)QuestType.Common);
     }
 
     /// <summary>Shows the elite quests' stage that holds the last elite quest set.</summary>
     public void GotoEliteLevel(GameObject sender)
     {
         QuestManager.Instance.questType = QuestType.Elite;
-        _questStagePanel.SetStage((_lastEliteIndex - 1) / 10, (int)QuestType.Elite);
+        _questStagePanel.SetStage((_lastEliteIndex - 1) % 10000 / 10, (int)QuestType.Elite);
     }
 }

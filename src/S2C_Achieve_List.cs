@@ -1,9 +1,8 @@
 /// <summary>
-/// The Achieve_List reply: the asking UpdateType, the time of the list and every achievement's progress.
+/// The Achieve_List reply: the time of the list and every achievement's progress.
 /// </summary>
 public class S2C_Achieve_List
 {
-    public int type;
     public long update_time;
     public AchieveInfo[] achieves = new AchieveInfo[0];
 }

@@ -203,7 +203,7 @@ namespace GameStart
             {
                 if (c is Behaviour b && !b.enabled) continue;
                 if (c is UILabel label) sb.AppendLine("  label " + path + ": " + label.text);
-                else if (c is UISprite sprite) sb.AppendLine("  sprite " + path + ": " + sprite.spriteName);
+                else if (c is UISprite sprite) sb.AppendLine("  sprite " + path + ": " + sprite.spriteName + (sprite.fillAmount < 1f ? " (fill " + sprite.fillAmount.ToString("0.##", CultureInfo.InvariantCulture) + ")" : ""));
                 else if (c is UIToggle toggle) sb.AppendLine("  toggle " + path + ": " + (toggle.value ? "on" : "off"));
             }
             foreach (Transform child in t) ShowTree(child, path + "/" + child.name, sb);

@@ -465,6 +465,8 @@ namespace GameStart
             AchievementUISlot row = Engine.Place("AchievementUISlot", prefabs, true, typeof(AchievementUISlot)).GetComponent<AchievementUISlot>();
             row._stages[(int)AchievementUISlot.StageType.kReward].AddComponent<UISprite>().spriteName = "achieve_reward";
             row._stages[(int)AchievementUISlot.StageType.kClear].AddComponent<UISprite>().spriteName = "achieve_clear";
+            row._btnReward.gameObject.AddComponent<BoxCollider>();
+            row._btnGoTo.gameObject.AddComponent<BoxCollider>();
             row._lblBtnReward.transform.SetParent(row._btnReward.transform, false);
             row._lblGoto.transform.SetParent(row._btnGoTo.transform, false);
             row._imgAchiveBar.transform.SetParent(row._objBar.transform, false);
@@ -473,6 +475,15 @@ namespace GameStart
             achievement._slotPrefab = Wire(achievement._slotPrefab, row.gameObject);
             achievement._slotTable.transform.SetParent(achievement._listObj.transform, false);
             achievement.gameObject.SetActive(true);
+
+            // The arena's opponent slots: hit points bar, death mark, selection and buff.
+            foreach (PvpArenaBattleSlotUI slot in PvpArenaUI.Instance._battleSlots)
+            {
+                slot.HpSprite.spriteName = "arena_hp";
+                slot._DeathSprite.spriteName = "arena_death";
+                slot._selectedBG.spriteName = "arena_selected";
+                slot.LabelAwakeLevel.transform.SetParent(slot.ObjAwakeLevel.transform, false);
+            }
         }
 
         /// <summary>

@@ -163,4 +163,27 @@ public class ChatTests
             ClientSocket.Instance.Shutdown();
         }
     }
+
+    [Fact]
+    public void InTheTownANameOpensThatPlayerAndAnItemOrHeroItsInfo()
+    {
+        using (Server server = AchievementTests.EnterTown("", new StringWriter()))
+        {
+            Push(server, "Chat_Recv", @"{""userID"":""u1"",""nickname"":""Alice"",""msg"":""mine""}");
+            Launcher.Run("tap ChattingUISlot#1.OnClickUserName");
+            Assert.False(CommonInfoUI.Instance.gameObject.activeSelf);
+            Push(server, "Chat_Recv", @"{""userID"":""u2"",""nickname"":""Bob"",""announceType"":10,""tableID"":12102,""location"":""the shop""}");
+            Launcher.Run("tap ChattingUISlot#2.OnClickUserName");
+            Assert.True(CommonInfoUI.Instance.gameObject.activeSelf);
+            Assert.Equal("Bob", CommonInfoUI.Instance._name.text);
+            Assert.Equal("u2", CommonInfoUI.Instance._userId);
+            Launcher.Run("tap ChattingUISlot#2.OnClickItemName");
+            Assert.Equal("Soul Stone", CommonInfoUI.Instance._name.text);
+            Assert.Equal("icon_soulstone", CommonInfoUI.Instance._icon.spriteName);
+            Push(server, "Chat_Recv", @"{""userID"":""u2"",""nickname"":""Bob"",""announceType"":1,""tableID"":1201,""location"":""Adventure""}");
+            Launcher.Run("tap ChattingUISlot#3.OnClickItemName");
+            Assert.Equal("Ares", CommonInfoUI.Instance._name.text);
+            ClientSocket.Instance.Shutdown();
+        }
+    }
 }
