@@ -178,10 +178,10 @@ namespace GameStart
             ActivityUIFirstRecharge firstPanel = PlaceActivityPanel("activityUIFirstRecharge", typeof(ActivityUIFirstRecharge), popup, row.gameObject) as ActivityUIFirstRecharge;
             Type[] panelTypes =
             {
-                typeof(ActivityUIFirstRecharge), typeof(ActivityUIBase), typeof(ActivityUIBase),
-                typeof(ActivityUIBase), typeof(ActivityUIFreshMan), typeof(ActivityUIBase),
-                typeof(ActivityUIBase), typeof(ActivityUIWeeklyCard), typeof(ActivityUIYearlyCard),
-                typeof(ActivityUIBase), typeof(ActivityUIBase),
+                typeof(ActivityUIFirstRecharge), typeof(ActivityUIConsumeRecharge), typeof(ActivityUICumulativeRecharge),
+                typeof(ActivityUIEveryDayRecharge), typeof(ActivityUIFreshMan), typeof(ActivityUIVipBag),
+                typeof(ActivityUIVipSignReward), typeof(ActivityUIWeeklyCard), typeof(ActivityUIYearlyCard),
+                typeof(ActivityUIBase), typeof(ActivityUIVipReward),
             };
             ActivityUIBase[] panels = new ActivityUIBase[panelTypes.Length];
             for (int i = 0; i < panelTypes.Length; i++)

@@ -131,6 +131,9 @@ public class ActivityTests
             Assert.True(panel.BtnGoShop.gameObject.activeSelf);
             Assert.Equal("Recharge", panel.BtnGoShop.GetComponentInChildren<UILabel>().text);
             Assert.False(row.GetButton.gameObject.activeSelf);
+            Launcher.Run("tap ActivityUIFirstRecharge.OnClickGoShop");
+            Assert.True(ShopUI.Instance.gameObject.activeSelf);
+            Assert.Equal(ShopProductType.GEM, ShopUI.Instance._activeTab);
 
             Launcher.Run("tap FirstRechargeUI.onClickCloseBtn");
             Assert.False(window.isClickFirstRecharge);
@@ -146,6 +149,95 @@ public class ActivityTests
             Assert.True(TestScene.RunUntil(() => row.GetText.text == "Claimed"));
             Assert.Contains("recv Activity_GetReward {\"activityID\":10201}", log.ToString());
             Assert.Empty(ActivityUIManager.Instance.TabDic);
+        });
+    }
+
+    [Fact]
+    public void RechargeNoticesShowProgressAndGoalDividedBy100OnTheDnyChannel()
+    {
+        LoggedIn(Window, log =>
+        {
+            OpenWindow();
+            Launcher.Run("tap ActivityUITab#2.TabClick");
+            Assert.True(TestScene.RunUntil(() => Row(2).Notice.text == "Spent 1200 of 3000"));
+            Assert.Equal("Spent 1200 of 1000", Row(1).Notice.text);
+
+            string channel = PlatformContext.Instance.ChannelSid;
+            PlatformContext.Instance.ChannelSid = VipUI.Instance.channelIdDny;
+            try
+            {
+                Launcher.Run("tap ActivityUITab#1.TabClick");
+                Launcher.Run("tap ActivityUITab#2.TabClick");
+                Assert.True(TestScene.RunUntil(() => Row(2).Notice.text == "Spent 12 of 30"));
+                Assert.Equal("Spent 12 of 10", Row(1).Notice.text);
+            }
+            finally { PlatformContext.Instance.ChannelSid = channel; }
+        });
+    }
+
+    [Fact]
+    public void AVipBagShowsPricesBuysWithEnoughGemsElseItsBoxOpensTheGemTab()
+    {
+        string replies = @"""Login"": [{""nickname"": ""Alice"", ""rmb"": 1550, ""vip"": 1}],
+                           ""Activity_Info"": [{""info"": [{""activity_id"": 10701, ""state"": 1}]}],
+                           ""Activity_GetReward"": [{""result"": 0}],
+                           ""User_Info"": [{""gem"": 400}]";
+        LoggedIn(replies, log =>
+        {
+            OpenWindow();
+            ActivityUIRewardSlot bag = Row(1);
+            Assert.Equal("VIP points: 1550", bag.Notice.text);
+            Assert.Equal("Was 300 gems", bag.currentPrice.text);
+            Assert.Equal("Now 100 gems", bag.lastPrice.text);
+            Assert.Equal("Buy", bag.GetText.text);
+
+            UserInfo.Instance.UserInfoData.gem = 99;
+            Launcher.Run("tap ActivityUIRewardSlot#1.RewardClick");
+            Assert.Equal("Not enough gems. Buy gems?", MessageBoxUI.Instance._messageLabel.text);
+            Assert.Equal("OK", MessageBoxUI.Instance._okLabel.text);
+            Launcher.Run("tap MessageBoxUI.OnOkBtnClick");
+            Assert.Equal(TopInfoUI.TopInfoUIState.kActivityUIshop, TopInfoUI.Instance._state);
+            Assert.True(ShopUI.Instance.gameObject.activeSelf);
+            Assert.Equal(ShopProductType.GEM, ShopUI.Instance._activeTab);
+            Assert.DoesNotContain("recv Activity_GetReward", log.ToString());
+
+            UserInfo.Instance.UserInfoData.gem = 100;
+            Launcher.Run("tap ActivityUIRewardSlot#1.RewardClick");
+            Assert.True(TestScene.RunUntil(() => UserInfo.Instance.UserInfoData.gem == 400 && bag.GetText.text == "Bought"));
+            Assert.Contains("recv Activity_GetReward {\"activityID\":10701}", log.ToString());
+            Assert.Contains("recv User_Info {}", log.ToString());
+        });
+    }
+
+    [Fact]
+    public void VipSignPutsEarlierRowsLastVipRewardShowsProgressAWeeklyCardToBuyShowsTheShopButton()
+    {
+        string replies = @"""Login"": [{""nickname"": ""Alice"", ""rmb"": 1550, ""vip"": 1}],
+                           ""Activity_Info"": [{""info"": [{""activity_id"": 10801, ""state"": 2}, {""activity_id"": 10802, ""state"": 1}, {""activity_id"": 10803, ""state"": 0},
+                                                          {""activity_id"": 11101, ""state"": 0}, {""activity_id"": 10901, ""state"": 0}]}]";
+        LoggedIn(replies, log =>
+        {
+            OpenWindow();
+            ActivityUIBase sign = ActivityUIManager.Instance.GetPanel(ActivityUIConst.ActivityType.VipSignReward);
+            Assert.Equal(new[] { "aGainReward11", "bNotGainReward12", "cGainedReward10801" }, Array.ConvertAll(sign.RewardParents.GetChildList().ToArray(), t => t.name));
+            Assert.All(sign.RewardList, row => Assert.Equal("VIP points: 1550", row.Notice.text));
+
+            Launcher.Run("tap ActivityUITab#2.TabClick");
+            Engine.RunFrames(2);
+            ActivityUIVipReward vip = (ActivityUIVipReward)Launcher.FindComponent("ActivityUIVipReward");
+            Assert.Equal("VIP 1", vip.VipGradeLabelInTitle.text);
+            Assert.Equal("1550/3000", vip.VipExpLabel.text);
+            Assert.Equal(1550f / 3000f, vip.VipExpForeSprite.fillAmount, 4);
+
+            Launcher.Run("tap ActivityUITab#3.TabClick");
+            Engine.RunFrames(2);
+            ActivityUIWeeklyCard weekly = (ActivityUIWeeklyCard)Launcher.FindComponent("ActivityUIWeeklyCard");
+            Assert.True(weekly.BtnGoShop.gameObject.activeSelf);
+            Assert.False(Row(1).GetButton.gameObject.activeSelf);
+            Assert.Equal("Buy", weekly.StaticLabel[2].text);
+            Launcher.Run("tap ActivityUIWeeklyCard.OnClickGoShop");
+            Assert.Equal(ShopProductType.GEM, ShopUI.Instance._activeTab);
+            Assert.True(ShopUI.Instance.gameObject.activeSelf);
         });
     }
 }
