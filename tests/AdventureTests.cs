@@ -1,0 +1,174 @@
+using System;
+using System.IO;
+using GameServer;
+using GameStart;
+using UnityEngine;
+using Xunit;
+
+[Collection("Engine")]
+public class AdventureTests
+{
+    const string Login = @"""CDNInfo"": [{""info"": {""devilerUrl"": """", ""downloadURL"": """"},
+            ""servers"": [{""serverID"": 1, ""name"": ""Test"", ""ipaddres"": ""127.0.0.1"", ""port"": 17777, ""type"": 1}]}],
+        ""PreLoginByPlatform"": [{""result"": 0, ""accountId"": ""acc-1"", ""key"": ""key-1""}],";
+
+    // Party 2 (index 1) is heroes 11-13; hero 14 stays in town.
+    const string Heroes = @"{""hero"": [{""uid"": 11, ""hero_table_id"": 1001, ""level"": 5, ""exp"": 40}, {""uid"": 12, ""hero_table_id"": 1002, ""level"": 5},
+        {""uid"": 13, ""hero_table_id"": 1003, ""level"": 5}, {""uid"": 14, ""hero_table_id"": 1004, ""level"": 3, ""exp"": 10}],
+        ""party"": [[11, 12, 14], [11, 12, 13]], ""selectPartyNumber"": 1}";
+
+    /// <summary>
+    /// Logs in with the server stand-in (VIP grade vip), takes the heroes, 20 sweep tickets and the
+    /// account as their replies bring them, then opens the adventure lobby as the town lobby's button
+    /// does and runs the test.
+    /// </summary>
+    public static void Play(int vip, string replies, Action<Server, StringWriter> test)
+    {
+        StringWriter log = new StringWriter();
+        using (Server server = new Server("{" + Login + @"""Login"": [{""nickname"": ""Alice"", ""vip"": " + vip + "}]" + replies + "}", log))
+        {
+            server.Start(ServerSettings.Load().port);
+            ClientSocket.Instance._loginResult = null;
+            TestScene.Load(Scenes.Login);
+            Assert.True(TestScene.RunUntil(() => ClientSocket.Instance._loginResult != null));
+            server.Push("Hero_Inven", Heroes);
+            server.Push("Item_Inven", @"{""item"": [{""uid"": 1, ""item_table_id"": 3101, ""stack_count"": 20}]}");
+            Assert.True(TestScene.RunUntil(() => HeroInven.Instance.IsUpdate && ItemInven.Instance.IsUpdate));
+            server.Push("User_Info", @"{""gem"": 500, ""adv_play_point"": 200, ""accountInfo"": {""level"": 5, ""exp"": 80, ""nextLevelExp"": 100},
+                ""quests"": [{""id"": 20001, ""stars"": 3, ""wipeOutTimes"": 2, ""resetCount"": 1}],
+                ""areaBossShard"": [{""areaIndex"": 0}, {""areaIndex"": 1, ""shardCount"": 5}, {""areaIndex"": 2, ""shardCount"": 10},
+                    {""areaIndex"": 3, ""shardCount"": 45, ""getCountNormal"": 3}, {""areaIndex"": 4}, {""areaIndex"": 5}, {""areaIndex"": 6}, {""areaIndex"": 7}]}");
+            Assert.True(TestScene.RunUntil(() => UserInfo.Instance.UserInfoData.gem == 500));
+            GuildTrialInfo.Instance = new GuildTrialInfo();
+
+            AdvQuestUI template = (AdvQuestUI)Launcher.FindComponent("AdvQuestUI");
+            NGUITools.AddChild(UIManager.Instance.gameObject, template.gameObject).GetComponent<AdvQuestUI>().AddPacket();
+            Launcher.Run("tap QuestLobbyUI.Show");
+            test(server, log);
+            ClientSocket.Instance.Shutdown();
+        }
+    }
+
+    public static void OpenElite(int idx)
+    {
+        Launcher.Run("tap QuestLobbyUI.ChangeQuestType Elite");
+        Launcher.Run("tap QuestStageButton.ShowQuestReady " + idx);
+    }
+
+    /// <summary>The message shown, after which OK (or nothing) closes it.</summary>
+    public static string Message(bool ok = true)
+    {
+        Assert.True(TestScene.RunUntil(() => MessageBoxUI.Instance.gameObject.activeSelf));
+        string text = MessageBoxUI.Instance._messageLabel.text;
+        Launcher.Run("tap MessageBoxUI." + (ok ? "OnOkBtnClick" : "OnNoBtnClick"));
+        return text;
+    }
+
+    static string Sprite(GameObject button) { return button.GetComponent<UISprite>().spriteName; }
+
+    [Fact]
+    public void EliteQuestShowsRunsAndResetsAndItsButtons()
+    {
+        Play(1, "", (server, log) =>
+        {
+            OpenElite(0);
+            AdvWipeOut wipe = AdvWipeOut.Instance;
+            Assert.Equal("Elite Forest Path", HeroUIStateAdv.Instance._questName.text);
+            Assert.Equal("Runs left: 2/3", wipe.remainWipeOutLabel.text);
+            Assert.Equal("1 times", wipe.resetTimesLabel.text);
+            Assert.Equal(new[] { "popup_bt_br", "popup_bt_br", "popup_bt_off" }, new[] { Sprite(wipe.advStartBtn), Sprite(wipe.wipeOut), Sprite(wipe.resetBtn) });
+
+            UserInfo.Instance.UserInfoData.quests[0].wipeOutTimes = 0;
+            OpenElite(0);
+            Assert.Equal(new[] { "popup_bt_off", "popup_bt_br", "popup_bt_br" }, new[] { Sprite(wipe.advStartBtn), Sprite(wipe.wipeOut), Sprite(wipe.resetBtn) });
+            Assert.True(wipe.resetBtn.GetComponent<BoxCollider>().enabled);
+
+            // No record: all runs, and the VIP grade's resets.
+            OpenElite(1);
+            Assert.Equal("Runs left: 3/3", wipe.remainWipeOutLabel.text);
+            Assert.Equal("2 times", wipe.resetTimesLabel.text);
+
+            Launcher.Run("tap QuestLobbyUI.ChangeQuestType Common");
+            Launcher.Run("tap QuestStageButton.ShowQuestReady 0");
+            Assert.Equal(10001, QuestManager.Instance.CurCurQuestID);
+            Assert.False(wipe.remainWipeOutLabel.gameObject.activeSelf);
+            Assert.False(wipe.resetBtn.activeSelf);
+        });
+    }
+
+    [Fact]
+    public void SweepChecksVipBagStarsTicketsAndKeysInTurnThenSends()
+    {
+        Play(0, "", (server, log) =>
+        {
+            OpenElite(0);
+            Launcher.Run("tap AdvWipeOut.WipeOutTen wipeOutTen");
+            Assert.Equal("Sweeping ten times needs VIP 1. Buy gems?", Message());
+            Assert.True(ShopUI.Instance.gameObject.activeSelf);
+            ShopUI.Instance.gameObject.SetActive(false);
+            ClientSocket.Instance._loginResult.vip = 1;
+
+            for (int uid = 100; uid < 290; uid++)
+                ItemInven.Instance.InfoLilsts[uid] = new ItemInfo { uid = uid, item_table_id = 3201, stack_count = 1 };
+            Launcher.Run("tap AdvWipeOut.WipeOutTen wipeOutTen");
+            Assert.Equal("Your bag is full.", Message());
+            for (int uid = 100; uid < 290; uid++)
+                ItemInven.Instance.InfoLilsts.Remove(uid);
+
+            UserInfo.Instance.UserInfoData.quests[0].stars = 2;
+            OpenElite(0);
+            Launcher.Run("tap AdvWipeOut.WipeOut wipeOut");
+            Assert.Equal("Clear the quest with three stars to sweep it.", Message());
+            UserInfo.Instance.UserInfoData.quests[0].stars = 3;
+            OpenElite(0);
+
+            ItemInven.Instance.InfoLilsts[1].stack_count = 9;
+            Launcher.Run("tap AdvWipeOut.WipeOutTen wipeOutTen");
+            Assert.Equal("Not enough sweep tickets. Buy more?", Message());
+            ItemInven.Instance.InfoLilsts[1].stack_count = 10;
+
+            UserInfo.Instance.UserInfoData.adv_play_point = 119;
+            Launcher.Run("tap AdvWipeOut.WipeOutTen wipeOutTen");
+            Assert.Equal("Not enough keys. Buy more?", Message());
+            Assert.True(ShopUI.Instance.gameObject.activeSelf);
+            UserInfo.Instance.UserInfoData.adv_play_point = 120;
+
+            Launcher.Run("tap AdvWipeOut.WipeOutTen wipeOutTen");
+            Launcher.Run("tap AdvWipeOut.WipeOut wipeOut");
+            Assert.True(TestScene.RunUntil(() => log.ToString().Contains("wipeOutTimes\":0")));
+            Assert.Contains("recv Adv_WipeOut {\"questID\":20001,\"teamNumber\":2,\"wipeOutTimes\":10}", log.ToString());
+            Assert.Contains("recv Adv_WipeOut {\"questID\":20001,\"teamNumber\":2,\"wipeOutTimes\":0}", log.ToString());
+            Assert.Equal(1, AdvWipeOut.Instance._wipeOutTime);
+        });
+    }
+
+    [Fact]
+    public void ResetChecksResetsAndGemsThenTakesTheReply()
+    {
+        Play(1, @", ""Adv_ResetWipeOut"": [{""result"": 0, ""resetTimes"": 0, ""wipeOutTimes"": 3, ""gem"": 400}], ""User_Info"": [[]]", (server, log) =>
+        {
+            QuestInfo quest = UserInfo.Instance.UserInfoData.quests[0];
+            quest.resetCount = 0;
+            OpenElite(0);
+            Launcher.Run("tap AdvWipeOut.ResetWipeOut resetBtn");
+            Assert.Equal("No resets left today.", Message());
+
+            // VIP 1 allows 2 resets and 1 is used: 50 + 50 gems, which 100 gems do not exceed.
+            quest.resetCount = 1;
+            UserInfo.Instance.UserInfoData.gem = 100;
+            OpenElite(0);
+            Launcher.Run("tap AdvWipeOut.ResetWipeOut resetBtn");
+            Assert.Equal("Not enough gems. Buy more?", Message(false));
+
+            UserInfo.Instance.UserInfoData.gem = 500;
+            OpenElite(0);
+            Launcher.Run("tap AdvWipeOut.ResetWipeOut resetBtn");
+            Assert.Equal("Reset the runs for 100 gems?", Message());
+            Assert.True(TestScene.RunUntil(() => log.ToString().Contains("recv User_Info")));
+            Assert.Contains("recv Adv_ResetWipeOut {\"questID\":20001}", log.ToString());
+            Assert.Equal(new[] { 0, 3, 400 }, new[] { quest.resetCount, quest.wipeOutTimes, UserInfo.Instance.UserInfoData.gem });
+            Assert.Equal("Runs left: 3/3", AdvWipeOut.Instance.remainWipeOutLabel.text);
+            Assert.Equal("0 times", AdvWipeOut.Instance.resetTimesLabel.text);
+        });
+    }
+}
