@@ -116,4 +116,7 @@ public class AdvQuestUI : MonoBehaviour
         foreach (UIButton button in _skillButtons)
             button.isEnabled = true;
     }
+
+    /// <summary>Whether the next adventure opens as a replay; cleared before every scene load.</summary>
+    public static bool opemReplay;
 }

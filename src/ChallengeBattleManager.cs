@@ -23,4 +23,11 @@ public class ChallengeBattleManager : MonoBehaviour
         QuestTableData data = Table<QuestTableData>.GetProperty(CurChallengeID);
         return data == null ? string.Empty : data.name;
     }
+
+    public bool _isPlaying;
+
+    public void ChallengeSceneLoadComplete()
+    {
+        _isPlaying = true;
+    }
 }

@@ -8,6 +8,8 @@ public class CommonInfoUI : MonoBehaviour
     public enum StageTypeEnum
     {
         kCharInfo,
+        kUserInfo,
+        kItemInfo,
     }
 
     public enum CharTypeEnum
@@ -32,6 +34,26 @@ public class CommonInfoUI : MonoBehaviour
         _name.text = heroData.Name;
         _title.text = heroData.Title;
         _grade.text = heroData.Grade.ToString();
+        gameObject.SetActive(true);
+    }
+
+    public UISprite _icon;
+    public string _userId;
+
+    /// <summary>A player's info: his name.</summary>
+    public void Show(StageTypeEnum stageType, string userId, string userName)
+    {
+        _userId = userId;
+        _name.text = userName;
+        gameObject.SetActive(true);
+    }
+
+    /// <summary>An item's info: its name, icon and grade.</summary>
+    public void Show(StageTypeEnum stageType, ItemTableData itemData, S2C_Chat_Recv from)
+    {
+        _name.text = itemData.Name;
+        _icon.spriteName = itemData.IconID;
+        _grade.text = itemData.Grade.ToString();
         gameObject.SetActive(true);
     }
 }

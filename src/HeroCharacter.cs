@@ -1,7 +1,10 @@
 /// <summary>
-/// A hero fighting in a battle, with the player's record of it.
+/// A hero in battle: its arena id, hit points, HeroTable row and the hero it is.
 /// </summary>
 public class HeroCharacter : Character
 {
+    public int PvpArenaUID;
+    public float _hp;
+    public HeroTableData Data;
     public HeroInfo _heroInfo;
 }

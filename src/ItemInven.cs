@@ -75,4 +75,10 @@ public class ItemInven : MonoBehaviour
         else
             InfoLilsts[info.uid] = info;
     }
+
+    /// <summary>Whether the item shows in one of the bag's tabs: any item with a type.</summary>
+    public bool townItemInvenInSixType(ItemInfo info)
+    {
+        return info.tableData != null && info.tableData.ItemType != ItemTypeEnum.kNone;
+    }
 }

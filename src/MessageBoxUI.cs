@@ -87,4 +87,50 @@ public class MessageBoxUI : MonoBehaviour
         _noLabel.text = _current[5] != null ? (string)_current[5] : string.Empty;
         gameObject.SetActive(true);
     }
+
+    /// <summary>A box that lists items, each with its count under the text; OK sends method to target.</summary>
+    public void PushMessageBoxDisplayItems(string text, GameObject target, string method, string okLabel, List<ItemTableData> items, List<int> counts)
+    {
+        System.Text.StringBuilder lines = new System.Text.StringBuilder(text);
+        for (int i = 0; i < items.Count; i++)
+        {
+            lines.Append('\n').Append(items[i] != null ? items[i].Name : string.Empty).Append(" x").Append(counts[i]);
+        }
+        PushMessageBox(lines.ToString(), target, method, okLabel);
+    }
+
+    public bool _isLockAniPlayTown;
+    public bool _isLockAniPlayShop;
+    public bool _isLockAniPlayTrial;
+
+    /// <summary>Tells that another player attacked, as any message.</summary>
+    public void PushMessageBoxForBeAttack(string text)
+    {
+        PushMessageBox(text);
+    }
+
+    EventDelegate.Callback _ransom;
+    EventDelegate.Callback _revenge;
+
+    /// <summary>The occupied castle's box: the tip's message with its two values; ransom or revenge.</summary>
+    public void PushOccupyMessage(EventDelegate.Callback ransom, EventDelegate.Callback revenge, TipMessage tip)
+    {
+        _ransom = ransom;
+        _revenge = revenge;
+        PushMessageBox(string.Format(tip.message, tip.value1, tip.value2));
+    }
+
+    public void OnRansomBtnClick()
+    {
+        OnOkBtnClick();
+        if (_ransom != null)
+            _ransom();
+    }
+
+    public void OnRevengeBtnClick()
+    {
+        OnOkBtnClick();
+        if (_revenge != null)
+            _revenge();
+    }
 }

@@ -64,4 +64,25 @@ public class QuestManager : MonoBehaviour
         QuestTableData data = Table<QuestTableData>.GetProperty(CurCurQuestID);
         return data == null ? string.Empty : data.name;
     }
+
+    public bool startMonsterSlider;
+    public int maxMonstersNum;
+    public int currentMonstersNum;
+    /// <summary>The adventure has loaded once all its monsters are made.</summary>
+    public bool IsLoadQusetComplete
+    {
+        get { return currentMonstersNum >= maxMonstersNum; }
+    }
+    public bool _isReplay;
+
+    /// <summary>Starts loading the adventure: none of its maxMonstersNum monsters is made yet.</summary>
+    public void LoadQuestDate()
+    {
+        currentMonstersNum = 0;
+    }
+
+    public void GuildTrialReplay()
+    {
+        _isReplay = true;
+    }
 }

@@ -4,4 +4,5 @@
 public class StoreTableData : TableInfo
 {
     public string ProductID;
+    public int OpenTypeNote;
 }

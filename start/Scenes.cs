@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 
@@ -12,6 +13,11 @@ namespace GameStart
     {
         public const string Login = "Login";
         public const string MapTest = "MapTest";
+        public const string Empty = "Empty";
+        public const string LobbyBridge = "LobbyBridge";
+        public const string TownMain = "town_main";
+        /// <summary>Scenes that the loading screen loads and whose content (battles, 3D views) lies outside this part.</summary>
+        static readonly string[] s_emptyScenes = { "UIScene", "Pvp_001", "lobby", "Scuffle", "HeroBG" };
 
         /// <summary>Level indexes as Application.LoadLevel(int) names them.</summary>
         public static void Register()
@@ -19,6 +25,10 @@ namespace GameStart
             Engine.SceneNames.Clear();
             Engine.SceneNames.Add(Login);
             Engine.SceneNames.Add(MapTest);
+            Engine.SceneNames.Add(Empty);
+            Engine.SceneNames.Add(LobbyBridge);
+            Engine.SceneNames.Add(TownMain);
+            Engine.SceneNames.AddRange(s_emptyScenes);
             Engine.SceneLoader = Place;
         }
 
@@ -29,7 +39,13 @@ namespace GameStart
             {
                 case Login: PlaceLogin(); break;
                 case MapTest: PlaceMapTest(); break;
-                default: throw new ArgumentException("no scene named " + scene);
+                // Loading passes through these two; they hold nothing.
+                case Empty: break;
+                case LobbyBridge: break;
+                case TownMain: PlaceTownMain(); break;
+                default:
+                    if (Array.IndexOf(s_emptyScenes, scene) >= 0) break;
+                    throw new ArgumentException("no scene named " + scene);
             }
         }
 
@@ -63,6 +79,8 @@ namespace GameStart
             Engine.Place("TutorialUI", popup.transform, true, typeof(TutorialUI));
             // The announcement entry prefab: a template under a hidden root, copied by AddAnnouncement.
             GameObject prefabs = Engine.Place("Prefabs", null, false);
+            // Templates stand for prefab assets, which no scene load unloads.
+            UnityEngine.Object.DontDestroyOnLoad(prefabs);
             GameObject entry = Engine.Place("AnnouncementContentUI", prefabs.transform, true, typeof(AnnouncementContentUI));
             AnnouncementUI announcement = Engine.Place("AnnouncementUI", popup.transform, false, typeof(AnnouncementUI)).GetComponent<AnnouncementUI>();
             announcement.AnnouncementPrefab = Wire(announcement.AnnouncementPrefab, entry);
@@ -70,6 +88,7 @@ namespace GameStart
             PlaceLobbyPopups(manager, ngui, popup, prefabs);
             PlaceHeroUI(ngui.transform, popup.transform, prefabs.transform);
             PlaceActivityUI(popup.transform, prefabs.transform);
+            PlaceTownLobby(ngui.transform, popup.transform, messageBox.transform, prefabs.transform);
             PlaceGuildUI(ngui.transform, popup.transform, prefabs.transform);
             PlaceAdventure(manager, ngui.transform, popup.transform, prefabs.transform);
             MessageBoxUI box = Engine.Place("MessageBoxUI", messageBox.transform, true, typeof(MessageBoxUI)).GetComponent<MessageBoxUI>();
@@ -77,6 +96,7 @@ namespace GameStart
             Engine.Place("ExitMessageBoxUI", messageBox.transform, true, typeof(ExitMessageBoxUI));
             Engine.Place("MessageBox", messageBox.transform, true, typeof(MessageBox));
             Engine.Place("ConnectUI", messageBox.transform, true, typeof(ConnectUI));
+            PlaceChatBookAchievements(ngui.transform, popup.transform, prefabs.transform);
 
             // Its Start begins the login.
             Engine.Place("LoginMain", null, true, typeof(LoginMain));
@@ -148,12 +168,147 @@ namespace GameStart
         }
 
         /// <summary>
-        /// The hero screen: its manager with a state object per state (each active, its panel hidden).
-        /// The screen itself is hidden until the lobby shows it.
+        /// The hero screen: its manager with an active object per state (fields wired) beside the
+        /// states' panels (hidden), the hero lists with their card templates, the model stage, and
+        /// the skill and specialization screens beside the info panel, the latter under a HeroUIInfo
+        /// of its own. The screen itself is hidden until the lobby shows it.
         /// </summary>
         static void PlaceHeroUI(Transform ngui, Transform popup, Transform prefabs)
         {
-            HeroUIManager manager = Engine.Place("HeroUIManager", ngui, true, typeof(HeroUIManager)).GetComponent<HeroUIManager>();
+            HeroUIManager manager = Engine.Place("HeroUIManager", ngui, true, typeof(UIPanel), typeof(HeroUIManager)).GetComponent<HeroUIManager>();
+            UIManager.Instance._heroUI = Wire(UIManager.Instance._heroUI, manager.GetComponent<UIPanel>());
+            Engine.Place("TownObjectUpgradeUI", ngui, true, typeof(TownObjectUpgradeUI)).SetActive(false);
+            Transform root = manager.transform;
+            Engine.Place("UI Camera1", null, true, typeof(Camera));
+            Engine.Place("HeroTeamUI", root, true, typeof(HeroTeamUI));
+            Engine.Place("MenuBarUI", root, true, typeof(MenuBarUI)).GetComponent<MenuBarUI>().BtnObjs.Add(Engine.Place("MenuButton", root, true, typeof(MenuBarButton)).GetComponent<MenuBarButton>());
+            Engine.Place("HeroUIModelManager", root, false, typeof(HeroUIModelManager)).SetActive(true);
+
+            // The hero list and its card template; a card is a hero's name, level, enchant and icon.
+            GameObject card = Engine.Place("HeroUISlotHero", prefabs, true, typeof(HeroUISlotHero));
+            HeroUIShareList shareList = Engine.Place("HeroUIShareList", root, true, typeof(HeroUIShareList)).GetComponent<HeroUIShareList>();
+            HeroUIShare share = shareList._ui;
+            share._cardPrefab = Wire(share._cardPrefab, card);
+            share._grid = Wire(share._grid, Engine.Place("Grid", share.transform, true, typeof(UIGrid)).GetComponent<UIGrid>());
+            shareList.gameObject.SetActive(false);
+
+            HeroUITeam team = Engine.Place("HeroUITeam", root, true, typeof(HeroUITeam)).GetComponent<HeroUITeam>();
+            team._tabs = Keep(team._tabs, 3);
+            team._memberLabels = Keep(team._memberLabels, 3);
+            HeroUIStateTeam teamState = Engine.Place("HeroUIStateTeam", root, false, typeof(HeroUIStateTeam)).GetComponent<HeroUIStateTeam>();
+            teamState._manager = Wire(teamState._manager, manager);
+            teamState._ui = Wire(teamState._ui, team);
+            teamState._uiShareList = Wire(teamState._uiShareList, shareList);
+            teamState.gameObject.SetActive(true);
+            team.gameObject.SetActive(false);
+
+            HeroUIInfo info = Engine.Place("HeroUIInfo", root, true, typeof(HeroUIInfo)).GetComponent<HeroUIInfo>();
+            HeroUIStateInfo infoState = Engine.Place("HeroUIStateInfo", root, false, typeof(HeroUIStateInfo)).GetComponent<HeroUIStateInfo>();
+            infoState._manager = Wire(infoState._manager, manager);
+            infoState._ui = Wire(infoState._ui, info);
+            infoState.gameObject.SetActive(true);
+            info.gameObject.SetActive(false);
+
+            // The enchant: the target and material slots, four stages (stage 2 plays the result's
+            // tween), the material source panel with a row per source (an "icon" and a "desc").
+            HeroUIUP up = Engine.Place("HeroUIUP", root, false, typeof(HeroUIUP)).GetComponent<HeroUIUP>();
+            up.checkState = true;
+            PictureBoolUISlotCompond[] rows = new PictureBoolUISlotCompond[4];
+            for (int i = 0; i < rows.Length; i++)
+            {
+                rows[i] = Engine.Place("SourceRow" + i, up.compoundItemUp.transform, true, typeof(PictureBoolUISlotCompond)).GetComponent<PictureBoolUISlotCompond>();
+                Engine.Place("icon", rows[i].transform, true, typeof(UISprite));
+                Engine.Place("desc", rows[i].transform, true, typeof(UILabel));
+            }
+            up.SlotsCompondUp = WireAll(up.SlotsCompondUp, rows);
+            up.compoundItemUp.SetActive(false);
+            HeroUIStateUP upState = Engine.Place("HeroUIStateUP", root, false, typeof(HeroUIStateUP)).GetComponent<HeroUIStateUP>();
+            upState._manager = Wire(upState._manager, manager);
+            upState._ui = Wire(upState._ui, up);
+            up._state = Wire(up._state, upState);
+            GameObject[] upStages = new GameObject[4];
+            for (int i = 0; i < upStages.Length; i++)
+                upStages[i] = Engine.Place("Stage" + i, up.transform, false);
+            upState._stages = WireAll(upState._stages, upStages);
+            TweenScale result = upStages[2].AddComponent<TweenScale>();
+            result.duration = 0.5f;
+            result.enabled = false;
+            result.onFinished.Add(new EventDelegate(up, "OnTweenFinishedHandler"));
+            upState._resultTween = Wire(upState._resultTween, result);
+            upState.gameObject.SetActive(true);
+            up.gameObject.SetActive(true);
+            up.gameObject.SetActive(false);
+
+            HeroUIMix mix = Engine.Place("HeroUIMix", root, true, typeof(HeroUIMix)).GetComponent<HeroUIMix>();
+            HeroUIStateMix mixState = Engine.Place("HeroUIStateMix", root, false, typeof(HeroUIStateMix)).GetComponent<HeroUIStateMix>();
+            mixState._manager = Wire(mixState._manager, manager);
+            mixState._ui = Wire(mixState._ui, mix);
+            mixState._share = Wire(mixState._share, share);
+            GameObject[] mixStages = new GameObject[3];
+            for (int i = 0; i < mixStages.Length; i++)
+                mixStages[i] = Engine.Place("Stage" + i, mix.transform, false);
+            mixState._stages = WireAll(mixState._stages, mixStages);
+            mixState.gameObject.SetActive(true);
+            mix.gameObject.SetActive(false);
+
+            HeroUIRandomLv randomLv = Engine.Place("HeroUIRandomLv", root, true, typeof(HeroUIRandomLv)).GetComponent<HeroUIRandomLv>();
+            HeroUIStateRandomLv randomLvState = Engine.Place("HeroUIStateRandomLv", root, false, typeof(HeroUIStateRandomLv)).GetComponent<HeroUIStateRandomLv>();
+            randomLvState._manager = Wire(randomLvState._manager, manager);
+            randomLvState._ui = Wire(randomLvState._ui, randomLv);
+            randomLvState._stages = Keep(randomLvState._stages, 1);
+            randomLvState.gameObject.SetActive(true);
+            randomLv.gameObject.SetActive(false);
+
+            // The inherit: its list and card template, the main and assist cards before and after
+            // (each with its "Variable" and "Function" parts), the button.
+            GameObject heroCard = Engine.Place("HeroCard", prefabs, true, typeof(HeroCard));
+            HeroListUI heroList = Engine.Place("HeroListUI", root, true, typeof(HeroListUI)).GetComponent<HeroListUI>();
+            heroList._cardPrefab = Wire(heroList._cardPrefab, heroCard);
+            heroList._grid = Wire(heroList._grid, Engine.Place("Grid", heroList.transform, true, typeof(UIGrid)).GetComponent<UIGrid>());
+            heroList.gameObject.SetActive(false);
+            HeroUIStateHerit herit = Engine.Place("HeroUIStateHerit", root, false, typeof(HeroUIStateHerit)).GetComponent<HeroUIStateHerit>();
+            GameObject heritPanel = Engine.Place("HeritPanel", root, false);
+            herit._ui = Wire(herit._ui, heritPanel);
+            herit.heritBut = Wire(herit.heritBut, Engine.Place("HeritButton", heritPanel.transform, true, typeof(UIButton), typeof(BoxCollider)).GetComponent<UIButton>());
+            GameObject[] heritCards = new GameObject[4];
+            string[] heritCardNames = { "HeroMain", "HeroAssist", "HeritHeroMain", "HeritHeroAssist" };
+            for (int i = 0; i < heritCards.Length; i++)
+            {
+                heritCards[i] = Engine.Place(heritCardNames[i], heritPanel.transform, true, typeof(HeroCard));
+                Engine.Place("Variable", heritCards[i].transform, true);
+                Engine.Place("Function", heritCards[i].transform, true);
+            }
+            herit.heroMain = Wire(herit.heroMain, heritCards[0]);
+            herit.heroAssist = Wire(herit.heroAssist, heritCards[1]);
+            herit.heritHeroMain = Wire(herit.heritHeroMain, heritCards[2]);
+            herit.heritheroAssist = Wire(herit.heritheroAssist, heritCards[3]);
+            // The state's labels belong to its panel.
+            foreach (Transform child in new System.Collections.Generic.List<Transform>(herit.transform.Cast<Transform>()))
+                child.SetParent(heritPanel.transform, false);
+            herit.gameObject.SetActive(true);
+            manager._states[(int)HeroUIConst.StateType.kStateTeam] = teamState;
+            manager._states[(int)HeroUIConst.StateType.kStateInfo] = infoState;
+            manager._states[(int)HeroUIConst.StateType.kStateUP] = upState;
+            manager._states[(int)HeroUIConst.StateType.kStateMix] = mixState;
+            manager._states[(int)HeroUIConst.StateType.kStateRandomLv] = randomLvState;
+            manager._states[(int)HeroUIConst.StateType.kStateHerit] = herit;
+
+            // The skill screen (three rows) and, under a HeroUIInfo of its own, the specialization
+            // screen (three rows, its "Label_Back" button, the row detail); both hide themselves.
+            HeroSkillUpgradeUI skill = Engine.Place("HeroSkillUpgradeUI", root, false, typeof(HeroSkillUpgradeUI)).GetComponent<HeroSkillUpgradeUI>();
+            skill._skillSlotUI = Keep(skill._skillSlotUI, 3);
+            skill.gameObject.SetActive(true);
+            GameObject specParent = Engine.Place("HeroSpecializeInfo", root, true, typeof(HeroUIInfo));
+            foreach (Transform child in specParent.transform)
+                child.gameObject.SetActive(false);
+            HeroSpecializeUI spec = Engine.Place("HeroSpecializeUI", specParent.transform, false, typeof(HeroSpecializeUI), typeof(HeroSpecializeDetailUI)).GetComponent<HeroSpecializeUI>();
+            spec._specializeUI = Keep(spec._specializeUI, 3);
+            HeroSpecializeDetailUI detail = spec.GetComponent<HeroSpecializeDetailUI>();
+            detail.list = WireAll(detail.list, new HeroSpecializeSlotUI[0]);
+            Engine.Place("Label_Back", spec.transform, true, typeof(UIButton));
+            spec.gameObject.SetActive(true);
+            Engine.Place("Specialization_ShowAlert", popup, false, typeof(SpecializationUpgradePopUI));
+
             manager.gameObject.SetActive(false);
         }
 
@@ -389,6 +544,134 @@ namespace GameStart
         {
             foreach (UnityEngine.Object o in objects)
                 (o is GameObject go ? go.transform : ((Component)o).transform).SetParent(parent, false);
+        }
+
+        /// <summary>
+        /// The chat window (shown) with its whisper panel, the picture book, the element guide and the
+        /// info popup; the chat row (10 labels) and the book's area and hero cell (6 stars) templates
+        /// under Prefabs.
+        /// </summary>
+        static void PlaceChatBookAchievements(Transform ngui, Transform popup, Transform prefabs)
+        {
+            Engine.PlaceholderArrayLength = 10;
+            GameObject chatRow = Engine.Place("ChattingUISlot", prefabs, true, typeof(ChattingUISlot));
+            // A row's labels show only once a Setup fills them.
+            foreach (UILabel label in chatRow.GetComponent<ChattingUISlot>()._msgTypes)
+                label.gameObject.SetActive(false);
+            Engine.PlaceholderArrayLength = 6;
+            PictureBookUISlotCharacter cell = Engine.Place("PictureBookUISlotCharacter", prefabs, true, typeof(PictureBookUISlotCharacter)).GetComponent<PictureBookUISlotCharacter>();
+            Engine.PlaceholderArrayLength = 4;
+            cell._gradePosition.AddComponent<UITable>();
+            foreach (GameObject star in cell._gradeStars)
+            {
+                star.AddComponent<UISprite>().spriteName = "star";
+                star.transform.SetParent(cell._gradePosition.transform, false);
+            }
+            cell._hero_FragmentEffect.AddComponent<UISprite>();
+            PictureBookUISlotArea area = Engine.Place("PictureBookUISlotArea", prefabs, true, typeof(PictureBookUISlotArea)).GetComponent<PictureBookUISlotArea>();
+            area._slotPrefab = Wire(area._slotPrefab, cell.gameObject);
+
+            PrivateChattingUI whisper = Engine.Place("PrivateChattingUI", popup, false, typeof(PrivateChattingUI)).GetComponent<PrivateChattingUI>();
+            whisper._chatMsgPrefab = Wire(whisper._chatMsgPrefab, chatRow);
+            ChattingUI chat = Engine.Place("ChattingUI", ngui, false, typeof(ChattingUI)).GetComponent<ChattingUI>();
+            chat._chatMsgPrefab = Wire(chat._chatMsgPrefab, chatRow);
+            chat._privateChattingUI = Wire(chat._privateChattingUI, whisper);
+            Engine.Place("Label", chat.PrivateChatInput.transform, true, typeof(UILabel));
+            chat.gameObject.SetActive(true);
+
+            PictureBookUI book = Engine.Place("PictureBookUI", ngui, false, typeof(PictureBookUI)).GetComponent<PictureBookUI>();
+            book._areaPrefab = Wire(book._areaPrefab, area.gameObject);
+            UnityEngine.Object.DestroyImmediate(book._characterModelObject);
+            book._characterModelObject = null;
+            foreach (PictureBookUISlotCharacter placeholder in book._evolutionSlots)
+                UnityEngine.Object.DestroyImmediate(placeholder.gameObject);
+            // The info panel holds the hero's name, icon, evolution cells and model.
+            book._infoNameLabel.transform.SetParent(book._infoObj.transform, false);
+            book._infoIcon.transform.SetParent(book._infoObj.transform, false);
+            book._modelParent.SetParent(book._infoObj.transform, false);
+            book._evolutionSlots = new PictureBookUISlotCharacter[2];
+            for (int i = 0; i < book._evolutionSlots.Length; i++)
+                book._evolutionSlots[i] = NGUITools.AddChild(book._infoObj, cell.gameObject).GetComponent<PictureBookUISlotCharacter>();
+            book.gameObject.SetActive(true);
+
+            GameObject someone = Engine.Place("SomeoneUI", ngui, true, typeof(SomeoneUI));
+            someone.SetActive(false);
+            Engine.Place("CommonInfoUI", popup, true, typeof(CommonInfoUI));
+            Engine.Place("ElementExplainUI", popup, true, typeof(ElementExplainUI));
+        }
+
+        /// <summary>
+        /// The town lobby and the loading screen, the managers they call (on one object kept across
+        /// scene loads) and the screens the lobby opens.
+        /// </summary>
+        static void PlaceTownLobby(Transform ngui, Transform popup, Transform messageBox, Transform prefabs)
+        {
+            GameObject managers = Engine.Place("LobbyManagers", null, true, typeof(TownInfo), typeof(SoundManager),
+                typeof(BattleManager), typeof(WorldBossBattleManager), typeof(PvpArenaManager), typeof(PvpTeamManager),
+                typeof(TownBattleManager), typeof(GuildPVPBattleManager), typeof(TranscriptBossBattleManager),
+                typeof(ScenarioTutorialManager), typeof(TestMain), typeof(SocialManager));
+            UnityEngine.Object.DontDestroyOnLoad(managers);
+            // Managers and screens of other parts that the lobby and the loading screen call.
+            GameObject others = Engine.Place("LobbyCalledManagers", null, true, typeof(AchieveStorage));
+            UnityEngine.Object.DontDestroyOnLoad(others);
+
+            // The adventure screen's prefabs, which the lobby copies on its first adventure.
+            LinkObjects links = LinkObjects.Instance;
+            links.AdvQuestUIRes = Wire(links.AdvQuestUIRes, Engine.Place("AdvQuestUI", prefabs, true, typeof(AdvQuestUI)));
+            links.advQuestWithNoJoyStick = Wire(links.advQuestWithNoJoyStick, Engine.Place("AdvQuestUINoJoyStick", prefabs, true, typeof(AdvQuestUI)));
+
+            foreach (Type t in new[] { typeof(AccountUI), typeof(TownInfoUI), typeof(TownBattleModeUI), typeof(TownObjectPlacementUI),
+                typeof(TownObjectInfoUI), typeof(TownCastleInfoUI), typeof(MagicTrialUI), typeof(ChallengeUI), typeof(FriendUI),
+                typeof(DrawUI), typeof(HelpUI_long), typeof(EventUI), typeof(HonorShopUI), typeof(FightRankUI), typeof(GuessUI),
+                typeof(FRIEND_ZMUI), typeof(PvpModeUI), typeof(PvpTeamUI), typeof(KnightDuelUI), typeof(PvpTeamBattleUI),
+                typeof(PvpArenaUI), typeof(TownBattleUI), typeof(BattleStartUI), typeof(GuildWar), typeof(GameOptionsUI), typeof(MailUI) })
+                Engine.Place(t.Name, ngui, true, t);
+            Engine.Place("LootedHistoryUI", popup, true, typeof(LootedHistoryUI));
+            Engine.Place("ClickLockPanel", messageBox, true, typeof(ClickLockPanel));
+
+            // The loading screen: five grade stars in their table.
+            LoadingUI loading = Engine.Place("LoadingUI", ngui, false, typeof(LoadingUI)).GetComponent<LoadingUI>();
+            UISprite[] stars = new UISprite[5];
+            for (int i = 0; i < stars.Length; i++)
+                stars[i] = Engine.Place("Star" + i, loading._starTable.transform, true, typeof(UISprite)).GetComponent<UISprite>();
+            loading._stars = WireAll(loading._stars, stars);
+            loading.gameObject.SetActive(true);
+
+            TownLobbyUI lobby = Engine.Place("TownLobbyUI", ngui, false, typeof(TownLobbyUI)).GetComponent<TownLobbyUI>();
+            lobby._spriteNewAchievements = Keep(lobby._spriteNewAchievements, 2);
+            // Two shortcut buttons, each with its label child.
+            GameObject[] shortcuts = new GameObject[2];
+            for (int i = 0; i < shortcuts.Length; i++)
+            {
+                shortcuts[i] = Engine.Place("Button_Faster" + i, lobby._townLobbyUI.transform, false, typeof(UIButton), typeof(FasterActivetyFunction));
+                Engine.Place("Text_Button_Lobby_Hero", shortcuts[i].transform, true, typeof(UILabel));
+            }
+            lobby.butBoss = WireAll(lobby.butBoss, shortcuts);
+            // The binding label sits on its button, which Awake shows or hides.
+            GameObject binding = Engine.Place("Button_IDBinding", lobby._townLobbyUI.transform, true);
+            lobby.StaticLabelIDBinding = Wire(lobby.StaticLabelIDBinding, Engine.Place("Label", binding.transform, true, typeof(UILabel)).GetComponent<UILabel>());
+            // The opening cloud lives under its own root, which the lobby destroys after it plays.
+            GameObject cloud = Engine.Place("FxCloud", ngui, true);
+            lobby.FxCloudAnimation = Wire(lobby.FxCloudAnimation, Engine.Place("Cloud", cloud.transform, true, typeof(Animation)).GetComponent<Animation>());
+            lobby.gameObject.SetActive(true);
+        }
+
+        /// <summary>
+        /// The town: "01_town" with its places (a slot per place index), the lobby view, the hero
+        /// background view and the castle's floors.
+        /// </summary>
+        static void PlaceTownMain()
+        {
+            TownPositionInfo town = Engine.Place("01_town", null, false, typeof(TownPositionInfo)).GetComponent<TownPositionInfo>();
+            GameObject[] slots = new GameObject[8];
+            for (int i = 0; i < slots.Length; i++)
+            {
+                slots[i] = Engine.Place("Place" + i, town.transform, true);
+                slots[i].transform.position = new Vector3(10f * i, 0f, 0f);
+            }
+            town.TownObjectPositionObj = WireAll(town.TownObjectPositionObj, slots);
+            town.FloorObjs = Keep(town.FloorObjs, 3);
+            town.gameObject.SetActive(true);
         }
 
         /// <summary>
