@@ -91,6 +91,7 @@ namespace GameStart
             PlaceTownLobby(ngui.transform, popup.transform, messageBox.transform, prefabs.transform);
             PlaceGuildUI(ngui.transform, popup.transform, prefabs.transform);
             PlaceAdventure(manager, ngui.transform, popup.transform, prefabs.transform);
+            PlaceCalendarAndDraw(manager, ngui.transform, popup.transform, prefabs.transform);
             MessageBoxUI box = Engine.Place("MessageBoxUI", messageBox.transform, true, typeof(MessageBoxUI)).GetComponent<MessageBoxUI>();
             box._noLabel.transform.SetParent(box._noButton.transform, false);
             Engine.Place("ExitMessageBoxUI", messageBox.transform, true, typeof(ExitMessageBoxUI));
@@ -453,8 +454,7 @@ namespace GameStart
         /// </summary>
         static void PlaceAdventure(UIManager manager, Transform ngui, Transform popup, Transform prefabs)
         {
-            foreach (Type t in new[] { typeof(QuestManager), typeof(PlayerManager), typeof(CharacterManager), typeof(ChallengeBattleManager),
-                typeof(TrialBattleManager) })
+            foreach (Type t in new[] { typeof(PlayerManager), typeof(CharacterManager), typeof(ChallengeBattleManager), typeof(TrialBattleManager) })
                 Main.Instance.gameObject.AddComponent(t);
 
             QuestLobbyUI lobby = Engine.Place("QuestLobbyUI", ngui, false, typeof(UIPanel), typeof(QuestLobbyUI)).GetComponent<QuestLobbyUI>();
@@ -483,11 +483,9 @@ namespace GameStart
 
             GameObject commonUI = Engine.Place("CommonUI", ngui, true, typeof(UIPanel), typeof(CommonUI));
             manager._commonUI = Wire(manager._commonUI, commonUI.GetComponent<UIPanel>());
-            Engine.Place("CommonInfoUI", popup, true, typeof(CommonInfoUI));
             Engine.Place("FightRatioUI", popup, true, typeof(FightRatioUI));
             Engine.Place("AdvScenarioUI", popup, true, typeof(AdvScenarioUI));
-
-            Engine.Place("AdvQuestUI", prefabs, true, typeof(AdvQuestUI));
+            PlaceAdvQuestResultUI(popup, prefabs);
         }
 
         /// <summary>The shard box of the stage map, and its trade panel "Panel" (hidden) with the area tabs.</summary>
@@ -531,6 +529,61 @@ namespace GameStart
             shard._shardPanel.SetActive(false);
             shard.gameObject.SetActive(true);
             return shard;
+        }
+
+        /// <summary>
+        /// The battle result: "Panel_Success" (buttons, result, rewards with their arrows and table, hero
+        /// row template) and "Panel_Fail", two camera views over "UI Camera1", the reward and shard
+        /// templates under Prefabs.
+        /// </summary>
+        static void PlaceAdvQuestResultUI(Transform popup, Transform prefabs)
+        {
+            Engine.Place("UI Camera1", popup, true, typeof(Camera));
+            AdvQuestResultUI result = Engine.Place("AdvQuestResultUI", popup, false, typeof(AdvQuestResultUI)).GetComponent<AdvQuestResultUI>();
+            Transform success = result._successPanel.transform;
+            Transform fail = result._failPanel.transform;
+            result._successPanel.name = "Panel_Success";
+            result._failPanel.name = "Panel_Fail";
+            Transform buttons = Engine.Place("Buttons", success, true).transform;
+            foreach (string b in new[] { "Button_StageResult_Ok", "Button_StageResult_Challenge_Ok", "Button_StageResult_NextArea", "Button_StageResult_Replay" })
+                Engine.Place(b, buttons, true, typeof(UISprite), typeof(UIButton));
+            Transform failButtons = Engine.Place("Buttons", Engine.Place("Panel_Result", fail, true).transform, true).transform;
+            foreach (string b in new[] { "Button_StageResult_NextArea", "Button_StageResult_Replay" })
+                Engine.Place(b, failButtons, true, typeof(UISprite), typeof(UIButton));
+            Transform advResult = Engine.Place("AdvResult", success, true).transform;
+            Engine.Place("StarLevel", advResult, true);
+            Engine.Place("CostTime", advResult, true);
+            Transform reward = Engine.Place("AdvReward", success, true).transform;
+            Engine.Place("ArrowLeft", reward, true, typeof(UISprite));
+            Engine.Place("ArrowRight", reward, true, typeof(UISprite));
+            Into(reward, result.DragPanel);
+            result.rewardTable.transform.SetParent(result.DragPanel.transform, false);
+            result.rewardTable.sorting = UITable.Sorting.Alphabetic;
+            UISprite[] stars = new UISprite[3];
+            for (int i = 0; i < stars.Length; i++)
+                stars[i] = Engine.Place("Star" + i, advResult.Find("StarLevel"), true, typeof(UISprite)).GetComponent<UISprite>();
+            result.stars = WireAll(result.stars, stars);
+            result.camerViews = new[] { Engine.Place("CameraView0", success, true, typeof(UIViewport)), Engine.Place("CameraView1", fail, true, typeof(UIViewport)) };
+            Into(success, result._label_Success_Gold, result._label_Success_GetExp, result._obj_Success_VipGold, result._obj_Success_VipExp,
+                result._obj_Success_EventGold, result._label_Success_CurrentArea, result._staticLabel_Exp, result._staticLabel_Gold,
+                result._buttonLabel_Success_NextArea, result._staticLabel_BonusReward);
+            Into(fail, result._label_Fail_Gold, result._label_Fail_GetExp, result._obj_Fail_VipGold, result._obj_Fail_VipExp,
+                result._obj_Fail_EventGold, result._label_Fail_CurrentArea, result._staticLabel_Exp2, result._staticLabel_Gold2,
+                result._buttonLabel_Fail_NextArea, result._result_Tip_UI, result.BattleDefeatTip1, result.BattleDefeatTip2, result.BattleDefeatTip3);
+            Into(result._obj_Success_VipGold.transform, result._label_Success_VipGold);
+            Into(result._obj_Success_VipExp.transform, result._label_Success_VipGetExp);
+            Into(result._obj_Success_EventGold.transform, result._label_Success_EventGold);
+            Into(result._obj_Fail_VipGold.transform, result._label_Fail_VipGold);
+            Into(result._obj_Fail_VipExp.transform, result._label_Fail_VipGetExp);
+            Into(result._obj_Fail_EventGold.transform, result._label_Fail_EventGold);
+            Into(result.camerViews[0].transform, result._successHeroSlot);
+            Into(result.camerViews[1].transform, result._failHeroSlot);
+            foreach (AdvQuestResultHeroSlot slot in result._successHeroSlot) slot.gameObject.SetActive(false);
+            foreach (AdvQuestResultHeroSlot slot in result._failHeroSlot) slot.gameObject.SetActive(false);
+            result._result_Tip_UI.gameObject.SetActive(false);
+            result.rewardDemo = Wire(result.rewardDemo, Engine.Place("rewardDemo", prefabs, true, typeof(AdvQuestResultGetItem)));
+            result.shardDemo = Wire(result.shardDemo, Engine.Place("shardDemo", prefabs, true, typeof(AdvQuestResultGetItem)));
+            result.gameObject.SetActive(true);
         }
 
         /// <summary>A button as AdvWipeOut's need: a sprite and a collider.</summary>
@@ -687,6 +740,61 @@ namespace GameStart
             ground.GetComponent<BoxCollider>().size = new Vector3(100, 1, 100);
             ground.transform.position = new Vector3(0, -0.5f, 0);
             Engine.Place("Player", null, true, typeof(NavMeshAgent), typeof(MapTestSceneMain));
+        }
+
+        /// <summary>
+        /// The login calendar (month grid as stage 0, today's reward as stage 1, its day cell a template)
+        /// and the prize-draw shop (prize rows copied from a template; the one-draw result under Fx, five
+        /// result cards under Fx2).
+        /// </summary>
+        static void PlaceCalendarAndDraw(UIManager manager, Transform ngui, Transform popup, Transform prefabs)
+        {
+            DailyRewardUISlot cell = DaySlot("DailyRewardUISlot", prefabs);
+            DailyRewardUI daily = Engine.Place("DailyRewardUI", popup, false, typeof(UIPanel), typeof(DailyRewardUI)).GetComponent<DailyRewardUI>();
+            manager._dailyRewardUI = Wire(manager._dailyRewardUI, daily.GetComponent<UIPanel>());
+            daily._staticLabels = Keep(daily._staticLabels, 3);
+            daily._stages = Keep(daily._stages, 2);
+            daily._stages[1].SetActive(false);
+            daily._dailyRewardPrefab = Wire(daily._dailyRewardPrefab, cell.gameObject);
+            daily._titleLabel.transform.SetParent(daily._stages[0].transform, false);
+            daily._explainLabel.transform.SetParent(daily._stages[0].transform, false);
+            GameObject grid = Engine.Place("Days", daily._stages[0].transform, true, typeof(UITable));
+            daily._dailyPosition = Wire(daily._dailyPosition, grid);
+            daily._dailyRewardPrefabTable = Wire(daily._dailyRewardPrefabTable, grid.GetComponent<UITable>());
+            daily._rewardObjs2 = new[] { DaySlot("Reward1", daily._stages[1].transform), DaySlot("Reward2", daily._stages[1].transform) };
+            daily._touchCloseText.transform.SetParent(daily._touchClose.transform, false);
+            daily._touchClose.SetActive(false);
+            daily._btnClose.gameObject.SetActive(false);
+            daily.gameObject.SetActive(true);
+
+            GameObject row = Engine.Place("ShopItem", prefabs, true, typeof(ShopItem));
+            DynamicStore store = Engine.Place("DynamicStore", ngui, false, typeof(DynamicStore)).GetComponent<DynamicStore>();
+            store.mShopItem = Wire(store.mShopItem, row);
+            store.ShopGrid = Wire(store.ShopGrid, Engine.Place("ShopGrid", store.transform, true, typeof(UIGrid)).transform);
+            store.Shop.transform.SetParent(store.Fx.transform, false);
+            Card_01[] cards = new Card_01[5];
+            for (int i = 0; i < cards.Length; i++)
+                cards[i] = Engine.Place("Card" + (i + 1), store.Fx2.transform, true, typeof(Card_01)).GetComponent<Card_01>();
+            store.Cards = WireAll(store.Cards, cards);
+            store.Fx.SetActive(false);
+            store.Fx2.SetActive(false);
+            store.gameObject.SetActive(true);
+        }
+
+        /// <summary>A calendar day cell: weekday, Sunday and today images; its stamp motion starts off.</summary>
+        static DailyRewardUISlot DaySlot(string name, Transform parent)
+        {
+            DailyRewardUISlot slot = Engine.Place(name, parent, false, typeof(DailyRewardUISlot)).GetComponent<DailyRewardUISlot>();
+            slot._dayImgaes = Keep(slot._dayImgaes, 3);
+            slot._dayImgaes[0].spriteName = "day_weekday";
+            slot._dayImgaes[1].spriteName = "day_sunday";
+            slot._dayImgaes[2].spriteName = "day_today";
+            slot._rewardDoneSprite.spriteName = "stamp";
+            GameObject motion = Engine.Place("StampMotion", slot.transform, false, typeof(UISprite));
+            motion.GetComponent<UISprite>().spriteName = "stamp_motion";
+            slot._rewardDoneObj = Wire(slot._rewardDoneObj, motion);
+            slot.gameObject.SetActive(true);
+            return slot;
         }
 
         /// <summary>Points an array field at placed scene objects instead of the blank placeholders it got.</summary>
