@@ -691,6 +691,9 @@ namespace GameStart
 
             TownLobbyUI lobby = Engine.Place("TownLobbyUI", ngui, false, typeof(TownLobbyUI)).GetComponent<TownLobbyUI>();
             lobby._spriteNewAchievements = Keep(lobby._spriteNewAchievements, 2);
+            // The occupation banner holds its two labels.
+            lobby.lbl_OccupationPeople.transform.SetParent(lobby.Container.transform, false);
+            lobby.lbl_HaveOccupation.transform.SetParent(lobby.Container.transform, false);
             // Two shortcut buttons, each with its label child.
             GameObject[] shortcuts = new GameObject[2];
             for (int i = 0; i < shortcuts.Length; i++)

@@ -38,6 +38,7 @@ public class TownLobbyTests : IDisposable
 
     public void Dispose()
     {
+        ClientSocket.Instance._isTutorial = false;
         ClientSocket.Instance.Shutdown();
         if (server != null) server.Dispose();
     }
@@ -242,5 +243,33 @@ public class TownLobbyTests : IDisposable
         Assert.Equal(1f, loading._monsterSlider.value);
         quest.currentMonstersNum = 8;
         Assert.True(TestScene.RunUntil(() => !loading.gameObject.activeSelf && !loading.IsLoading));
+    }
+
+    [Fact]
+    public void LoginPopupsComeOneAfterAnother()
+    {
+        Enter(@"""Town_Battle_LogoutLootedHistory"": [{""histories"": [{""nickname"": ""Bob"", ""gold"": 1500}]}],",
+            @"{""nickname"": ""Alice"", ""rmb"": 0, ""guildID"": ""g9"", ""reward"": true, ""dailyReward"": {""month"": 1, ""login_count"": 3}}");
+        Assert.True(TestScene.RunUntil(() => LootedHistoryUI.Instance.gameObject.activeSelf && LootedHistoryUI.Instance._historyLabel.text != ""));
+        Assert.Equal("Bob 1,500", LootedHistoryUI.Instance._historyLabel.text);
+        Recv("Guild_Notice_Info");
+        Recv("Guild_Atlar_Info");
+        Engine.RunSeconds(0.5f);
+        Assert.False(AnnouncementUI.Instance.gameObject.activeSelf);
+
+        Launcher.Run("tap LootedHistoryUI.Hide");
+        Assert.True(TestScene.RunUntil(() => AnnouncementUI.Instance.gameObject.activeSelf));
+        Assert.False(DailyRewardUI.Instance.gameObject.activeSelf);
+        Launcher.Run("tap AnnouncementUI.OnCloseButtonClick");
+        Assert.True(TestScene.RunUntil(() => DailyRewardUI.Instance.gameObject.activeSelf));
+        Assert.False(FirstRechargeUI.Instance.isClickFirstRecharge);
+        Launcher.Run("tap DailyRewardUI.Hide");
+        Assert.True(TestScene.RunUntil(() => FirstRechargeUI.Instance.isClickFirstRecharge));
+        Assert.False(TutorialUI.Instance.IsPlaying);
+
+        ClientSocket.Instance._isTutorial = true;
+        Launcher.Run("tap FirstRechargeUI.onClickCloseBtn");
+        Assert.True(TestScene.RunUntil(() => TutorialUI.Instance.IsPlaying));
+        Assert.Equal(TutorialUI.StartUIEnum.kTownLobbyUI, TutorialUI.Instance._startUI);
     }
 }
