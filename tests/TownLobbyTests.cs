@@ -12,7 +12,7 @@ public class TownLobbyTests : IDisposable
     const string Base = @"""CDNInfo"": [{""info"": {""devilerUrl"": ""http://127.0.0.1/d"", ""downloadURL"": ""http://127.0.0.1/c""},
             ""servers"": [{""serverID"": 1, ""name"": ""S"", ""ipaddres"": ""127.0.0.1"", ""port"": 17777, ""type"": 1}]}],
         ""PreLoginByPlatform"": [{""result"": 0, ""accountId"": ""a"", ""key"": ""k""}],
-        ""Event_Popup"": [{""result"": 0, ""popup_ids"": []}],";
+        ""Event_Popup"": [{""result"": 0, ""popup_ids"": []}], ""Activity_Info"": [{}],";
 
     const string Account = @"""User_Info"": [{""kakaoid"": ""u1"", ""accountInfo"": {""level"": 12}, ""gem"": 123456, ""gold"": 52000,
             ""friendship_point"": 1200, ""adv_play_point"": 18, ""adv_play_point_next_charge_seconds"": 125, ""quests"": [{""id"": 1001}]}],";
@@ -248,8 +248,10 @@ public class TownLobbyTests : IDisposable
     [Fact]
     public void LoginPopupsComeOneAfterAnother()
     {
-        Enter(@"""Town_Battle_LogoutLootedHistory"": [{""histories"": [{""nickname"": ""Bob"", ""gold"": 1500}]}],",
-            @"{""nickname"": ""Alice"", ""rmb"": 0, ""guildID"": ""g9"", ""reward"": true, ""dailyReward"": {""month"": 1, ""login_count"": 3}}");
+        // Every awaited request has its reply: the report waits for none to be pending.
+        Enter(@"""Town_Battle_LogoutLootedHistory"": [{""histories"": [{""nickname"": ""Bob"", ""gold"": 1500}]}],
+            ""Lobby_NewSign"": [{""update_time"": 1, ""newSign"": 0}], ""mines_info"": [{""result"": 0, ""myMines"": []}],",
+            @"{""nickname"": ""Alice"", ""rmb"": 0, ""guildID"": ""g9"", ""reward"": true, ""dailyReward"": {""month"": 12, ""login_count"": 3}}");
         Assert.True(TestScene.RunUntil(() => LootedHistoryUI.Instance.gameObject.activeSelf && LootedHistoryUI.Instance._historyLabel.text != ""));
         Assert.Equal("Bob 1,500", LootedHistoryUI.Instance._historyLabel.text);
         Recv("Guild_Notice_Info");
