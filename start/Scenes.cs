@@ -339,10 +339,10 @@ namespace GameStart
             ActivityUIFirstRecharge firstPanel = PlaceActivityPanel("activityUIFirstRecharge", typeof(ActivityUIFirstRecharge), popup, row.gameObject) as ActivityUIFirstRecharge;
             Type[] panelTypes =
             {
-                typeof(ActivityUIFirstRecharge), typeof(ActivityUIBase), typeof(ActivityUIBase),
-                typeof(ActivityUIBase), typeof(ActivityUIFreshMan), typeof(ActivityUIBase),
-                typeof(ActivityUIBase), typeof(ActivityUIWeeklyCard), typeof(ActivityUIYearlyCard),
-                typeof(ActivityUIBase), typeof(ActivityUIBase),
+                typeof(ActivityUIFirstRecharge), typeof(ActivityUIConsumeRecharge), typeof(ActivityUICumulativeRecharge),
+                typeof(ActivityUIEveryDayRecharge), typeof(ActivityUIFreshMan), typeof(ActivityUIVipBag),
+                typeof(ActivityUIVipSignReward), typeof(ActivityUIWeeklyCard), typeof(ActivityUIYearlyCard),
+                typeof(ActivityUIBase), typeof(ActivityUIVipReward),
             };
             ActivityUIBase[] panels = new ActivityUIBase[panelTypes.Length];
             for (int i = 0; i < panelTypes.Length; i++)
@@ -720,6 +720,9 @@ namespace GameStart
 
             TownLobbyUI lobby = Engine.Place("TownLobbyUI", ngui, false, typeof(TownLobbyUI)).GetComponent<TownLobbyUI>();
             lobby._spriteNewAchievements = Keep(lobby._spriteNewAchievements, 2);
+            // The occupation banner holds its two labels.
+            lobby.lbl_OccupationPeople.transform.SetParent(lobby.Container.transform, false);
+            lobby.lbl_HaveOccupation.transform.SetParent(lobby.Container.transform, false);
             // Two shortcut buttons, each with its label child.
             GameObject[] shortcuts = new GameObject[2];
             for (int i = 0; i < shortcuts.Length; i++)
