@@ -53,4 +53,33 @@ public class QuestLobbyUI : MonoBehaviour
         _isReplay = true;
         Show();
     }
+
+    int _lastCommonIndex = 10001;
+    int _lastEliteIndex = 20001;
+
+    /// <summary>The common quest (its id, 10001 on) that GotoCommonLevel shows the stage of.</summary>
+    public void SetLastCommonIndex(int index)
+    {
+        _lastCommonIndex = index;
+    }
+
+    /// <summary>The elite quest (its id, 20001 on) that GotoEliteLevel shows the stage of.</summary>
+    public void SetLastEliteIndex(int index)
+    {
+        _lastEliteIndex = index;
+    }
+
+    /// <summary>Shows the common quests' stage that holds the last common quest set.</summary>
+    public void GotoCommonLevel(GameObject sender)
+    {
+        QuestManager.Instance.questType = QuestType.Common;
+        _questStagePanel.SetStage((_lastCommonIndex - 1) % 10000 / 10, (int)QuestType.Common);
+    }
+
+    /// <summary>Shows the elite quests' stage that holds the last elite quest set.</summary>
+    public void GotoEliteLevel(GameObject sender)
+    {
+        QuestManager.Instance.questType = QuestType.Elite;
+        _questStagePanel.SetStage((_lastEliteIndex - 1) % 10000 / 10, (int)QuestType.Elite);
+    }
 }

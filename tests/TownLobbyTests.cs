@@ -12,7 +12,7 @@ public class TownLobbyTests : IDisposable
     const string Base = @"""CDNInfo"": [{""info"": {""devilerUrl"": ""http://127.0.0.1/d"", ""downloadURL"": ""http://127.0.0.1/c""},
             ""servers"": [{""serverID"": 1, ""name"": ""S"", ""ipaddres"": ""127.0.0.1"", ""port"": 17777, ""type"": 1}]}],
         ""PreLoginByPlatform"": [{""result"": 0, ""accountId"": ""a"", ""key"": ""k""}],
-        ""Event_Popup"": [{""result"": 0, ""popup_ids"": []}],";
+        ""Event_Popup"": [{""result"": 0, ""popup_ids"": []}], ""Activity_Info"": [{}],";
 
     const string Account = @"""User_Info"": [{""kakaoid"": ""u1"", ""accountInfo"": {""level"": 12}, ""gem"": 123456, ""gold"": 52000,
             ""friendship_point"": 1200, ""adv_play_point"": 18, ""adv_play_point_next_charge_seconds"": 125, ""quests"": [{""id"": 1001}]}],";
@@ -38,6 +38,7 @@ public class TownLobbyTests : IDisposable
 
     public void Dispose()
     {
+        ClientSocket.Instance._isTutorial = false;
         ClientSocket.Instance.Shutdown();
         if (server != null) server.Dispose();
     }
@@ -242,5 +243,35 @@ public class TownLobbyTests : IDisposable
         Assert.Equal(1f, loading._monsterSlider.value);
         quest.currentMonstersNum = 8;
         Assert.True(TestScene.RunUntil(() => !loading.gameObject.activeSelf && !loading.IsLoading));
+    }
+
+    [Fact]
+    public void LoginPopupsComeOneAfterAnother()
+    {
+        // Every awaited request has its reply: the report waits for none to be pending.
+        Enter(@"""Town_Battle_LogoutLootedHistory"": [{""histories"": [{""nickname"": ""Bob"", ""gold"": 1500}]}],
+            ""Lobby_NewSign"": [{""update_time"": 1, ""newSign"": 0}], ""mines_info"": [{""result"": 0, ""myMines"": []}],",
+            @"{""nickname"": ""Alice"", ""rmb"": 0, ""guildID"": ""g9"", ""reward"": true, ""dailyReward"": {""month"": 12, ""login_count"": 3}}");
+        Assert.True(TestScene.RunUntil(() => LootedHistoryUI.Instance.gameObject.activeSelf && LootedHistoryUI.Instance._historyLabel.text != ""));
+        Assert.Equal("Bob 1,500", LootedHistoryUI.Instance._historyLabel.text);
+        Recv("Guild_Notice_Info");
+        Recv("Guild_Atlar_Info");
+        Engine.RunSeconds(0.5f);
+        Assert.False(AnnouncementUI.Instance.gameObject.activeSelf);
+
+        Launcher.Run("tap LootedHistoryUI.Hide");
+        Assert.True(TestScene.RunUntil(() => AnnouncementUI.Instance.gameObject.activeSelf));
+        Assert.False(DailyRewardUI.Instance.gameObject.activeSelf);
+        Launcher.Run("tap AnnouncementUI.OnCloseButtonClick");
+        Assert.True(TestScene.RunUntil(() => DailyRewardUI.Instance.gameObject.activeSelf));
+        Assert.False(FirstRechargeUI.Instance.isClickFirstRecharge);
+        Launcher.Run("tap DailyRewardUI.Hide");
+        Assert.True(TestScene.RunUntil(() => FirstRechargeUI.Instance.isClickFirstRecharge));
+        Assert.False(TutorialUI.Instance.IsPlaying);
+
+        ClientSocket.Instance._isTutorial = true;
+        Launcher.Run("tap FirstRechargeUI.onClickCloseBtn");
+        Assert.True(TestScene.RunUntil(() => TutorialUI.Instance.IsPlaying));
+        Assert.Equal(TutorialUI.StartUIEnum.kTownLobbyUI, TutorialUI.Instance._startUI);
     }
 }
