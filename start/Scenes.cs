@@ -16,8 +16,10 @@ namespace GameStart
         public const string Empty = "Empty";
         public const string LobbyBridge = "LobbyBridge";
         public const string TownMain = "town_main";
+        /// <summary>The arena's battle scene: the player's side (PlayerManager); the heroes are placed by the arena.</summary>
+        public const string Scuffle = "Scuffle";
         /// <summary>Scenes that the loading screen loads and whose content (battles, 3D views) lies outside this part.</summary>
-        static readonly string[] s_emptyScenes = { "UIScene", "Pvp_001", "lobby", "Scuffle", "HeroBG" };
+        static readonly string[] s_emptyScenes = { "UIScene", "Pvp_001", "lobby", "HeroBG" };
 
         /// <summary>Level indexes as Application.LoadLevel(int) names them.</summary>
         public static void Register()
@@ -28,6 +30,7 @@ namespace GameStart
             Engine.SceneNames.Add(Empty);
             Engine.SceneNames.Add(LobbyBridge);
             Engine.SceneNames.Add(TownMain);
+            Engine.SceneNames.Add(Scuffle);
             Engine.SceneNames.AddRange(s_emptyScenes);
             Engine.SceneLoader = Place;
         }
@@ -43,6 +46,7 @@ namespace GameStart
                 case Empty: break;
                 case LobbyBridge: break;
                 case TownMain: PlaceTownMain(); break;
+                case Scuffle: Engine.Place("PlayerManager", null, true, typeof(PlayerManager)); break;
                 default:
                     if (Array.IndexOf(s_emptyScenes, scene) >= 0) break;
                     throw new ArgumentException("no scene named " + scene);
@@ -651,6 +655,30 @@ namespace GameStart
             someone.SetActive(false);
             Engine.Place("CommonInfoUI", popup, true, typeof(CommonInfoUI));
             Engine.Place("ElementExplainUI", popup, true, typeof(ElementExplainUI));
+
+            // The achievement row: stages process/reward/clear, four rewards, the bar, claim and go-to.
+            AchievementUISlot row = Engine.Place("AchievementUISlot", prefabs, true, typeof(AchievementUISlot)).GetComponent<AchievementUISlot>();
+            row._stages[(int)AchievementUISlot.StageType.kReward].AddComponent<UISprite>().spriteName = "achieve_reward";
+            row._stages[(int)AchievementUISlot.StageType.kClear].AddComponent<UISprite>().spriteName = "achieve_clear";
+            row._btnReward.gameObject.AddComponent<BoxCollider>();
+            row._btnGoTo.gameObject.AddComponent<BoxCollider>();
+            row._lblBtnReward.transform.SetParent(row._btnReward.transform, false);
+            row._lblGoto.transform.SetParent(row._btnGoTo.transform, false);
+            row._imgAchiveBar.transform.SetParent(row._objBar.transform, false);
+            row._lblBarCount.transform.SetParent(row._objBar.transform, false);
+            AchievementUI achievement = Engine.Place("AchievementUI", ngui, false, typeof(AchievementUI)).GetComponent<AchievementUI>();
+            achievement._slotPrefab = Wire(achievement._slotPrefab, row.gameObject);
+            achievement._slotTable.transform.SetParent(achievement._listObj.transform, false);
+            achievement.gameObject.SetActive(true);
+
+            // The arena's opponent slots: hit points bar, death mark, selection and buff.
+            foreach (PvpArenaBattleSlotUI slot in PvpArenaUI.Instance._battleSlots)
+            {
+                slot.HpSprite.spriteName = "arena_hp";
+                slot._DeathSprite.spriteName = "arena_death";
+                slot._selectedBG.spriteName = "arena_selected";
+                slot.LabelAwakeLevel.transform.SetParent(slot.ObjAwakeLevel.transform, false);
+            }
         }
 
         /// <summary>
