@@ -32,4 +32,15 @@ public class PvpModeUI : MonoBehaviour
         _arenaPanel.SetActive(true);
         TopInfoUI.Instance.ChangeState(TopInfoUI.TopInfoUIState.kPvpMode);
     }
+
+    public GameObject _knightDuelPanel;
+
+    /// <summary>Opens the knight duel (team battle) panel.</summary>
+    public void OnClickKnightDuel()
+    {
+        Show();
+        _arenaPanel.SetActive(false);
+        _knightDuelPanel.SetActive(true);
+        TopInfoUI.Instance.ChangeState(TopInfoUI.TopInfoUIState.kKnightDuelUI);
+    }
 }
