@@ -624,7 +624,8 @@ namespace GameStart
                 star.AddComponent<UISprite>().spriteName = "star";
                 star.transform.SetParent(cell._gradePosition.transform, false);
             }
-            cell._hero_FragmentEffect.AddComponent<UISprite>();
+            cell._hero_FragmentEffect.AddComponent<UISprite>().spriteName = "fragment_ready";
+            cell._veil.spriteName = "veil";
             PictureBookUISlotArea area = Engine.Place("PictureBookUISlotArea", prefabs, true, typeof(PictureBookUISlotArea)).GetComponent<PictureBookUISlotArea>();
             area._slotPrefab = Wire(area._slotPrefab, cell.gameObject);
 
@@ -648,13 +649,29 @@ namespace GameStart
             book._modelParent.SetParent(book._infoObj.transform, false);
             book._evolutionSlots = new PictureBookUISlotCharacter[2];
             for (int i = 0; i < book._evolutionSlots.Length; i++)
-                book._evolutionSlots[i] = NGUITools.AddChild(book._infoObj, cell.gameObject).GetComponent<PictureBookUISlotCharacter>();
+            {
+                // An evolution cell shows the hero and its stars only.
+                PictureBookUISlotCharacter evolution = NGUITools.AddChild(book._infoObj, cell.gameObject).GetComponent<PictureBookUISlotCharacter>();
+                evolution._veil.enabled = false;
+                evolution._heroGuideImage.gameObject.SetActive(false);
+                evolution._hero_FragmentEffect.SetActive(false);
+                evolution.countLable.gameObject.SetActive(false);
+                book._evolutionSlots[i] = evolution;
+            }
+            book._getHeroGroupSp.spriteName = "group_complete";
             book.gameObject.SetActive(true);
 
             GameObject someone = Engine.Place("SomeoneUI", ngui, true, typeof(SomeoneUI));
             someone.SetActive(false);
             Engine.Place("CommonInfoUI", popup, true, typeof(CommonInfoUI));
-            Engine.Place("ElementExplainUI", popup, true, typeof(ElementExplainUI));
+            // The guide's four pages, each with its title and tip.
+            ElementExplainUI guide = Engine.Place("ElementExplainUI", popup, false, typeof(ElementExplainUI)).GetComponent<ElementExplainUI>();
+            for (int i = 0; i < guide.Attributes.Length; i++)
+            {
+                guide.titlesLabel[i].transform.SetParent(guide.Attributes[i].transform, false);
+                guide.tipsLabel[i].transform.SetParent(guide.Attributes[i].transform, false);
+            }
+            guide.gameObject.SetActive(true);
 
             // The achievement row: stages process/reward/clear, four rewards, the bar, claim and go-to.
             AchievementUISlot row = Engine.Place("AchievementUISlot", prefabs, true, typeof(AchievementUISlot)).GetComponent<AchievementUISlot>();

@@ -16,13 +16,15 @@ public class ElementExplainTests
         TestScene.Load(Scenes.Login);
         HeroUIManager.Instance.gameObject.SetActive(true);
         TopInfoUI.Instance.gameObject.SetActive(true);
-        // A button of the hero screen's prefab calls Show.
-        ElementExplainUI.Instance.Show();
-        Engine.RunFrame();
+        // A button of the hero screen's prefab calls Show; only page 1 shows.
+        Launcher.Run("tap ElementExplainUI.Show");
         Assert.Equal(0, Page());
         Assert.False(HeroUIManager.Instance.gameObject.activeSelf);
         Assert.False(TopInfoUI.Instance.gameObject.activeSelf);
-        Assert.Equal("Fire", ElementExplainUI.Instance.titlesLabel[0].text);
+        string shown = ChatTests.Shown("ElementExplainUI");
+        Assert.Contains("Attributes0/titlesLabel0: Fire", shown);
+        Assert.Contains("Attributes0/tipsLabel0: Fire beats Wood and loses to Water.", shown);
+        Assert.DoesNotContain("Water beats", shown);
         Assert.Equal("Light and Dark beat each other.", ElementExplainUI.Instance.tipsLabel[3].text);
 
         Launcher.Run("tap ElementExplainUI.OnPrevButtonClick");
