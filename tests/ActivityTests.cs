@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using GameServer;
 using GameStart;
+using Newtonsoft.Json.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -15,11 +16,13 @@ public class ActivityTests
                                                                 {""ID"": 10402, ""ItemIDs"": [7102], ""ItemCount"": [20], ""ConditionValue1"": 3000}]}],
         ""Activity_GetReward"": [{""result"": 0}]";
 
-    /// <summary>Logs in with the login replies and these, runs the body, then closes the connection.</summary>
+    /// <summary>Logs in with the login replies and these (which replace any of the same type), runs the body, then closes the connection.</summary>
     static void LoggedIn(string replies, Action<StringWriter> body)
     {
         StringWriter log = new StringWriter();
-        using (Server server = new Server(LoginTests.Replies.TrimEnd().TrimEnd('}') + "," + replies + "}", log))
+        JObject all = JObject.Parse(LoginTests.Replies);
+        all.Merge(JObject.Parse("{" + replies + "}"), new JsonMergeSettings { MergeArrayHandling = MergeArrayHandling.Replace });
+        using (Server server = new Server(all.ToString(), log))
         {
             server.Start(ServerSettings.Load().port);
             ClientSocket.Instance._loginResult = null;
