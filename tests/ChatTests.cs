@@ -78,6 +78,15 @@ public class ChatTests
             Assert.Contains("5kUsernameJosa: [ffffff]님이[-]", shown);
             Assert.Contains("7kItemNameJosa: [ffffff]를[-]", shown);
             Assert.Contains("9kPlaceNameJosa: [ffffff]에서 얻었습니다[-]", shown);
+
+            // On the app store no VIP badge shows.
+            GlobalTableData appStore = MyTable.Table<GlobalTableData>.GetProperty("IsAppStore");
+            appStore.StringNote = "true";
+            try { Push(server, "Chat_Recv", @"{""userID"":""u2"",""nickname"":""Bob"",""vip"":3,""msg"":""no badge""}"); }
+            finally { appStore.StringNote = "false"; }
+            ChattingUISlot[] rows = ChattingUI.Instance._commonTable.GetComponentsInChildren<ChattingUISlot>();
+            ChattingUISlot last = System.Array.Find(rows, r => r._msgTypes[4].text == " : no badge");
+            Assert.False(last._msgTypes[1].gameObject.activeSelf);
             ClientSocket.Instance.Shutdown();
         }
     }
