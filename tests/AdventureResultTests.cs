@@ -18,6 +18,14 @@ public class AdventureResultTests
         return AdvQuestResultUI.Instance;
     }
 
+    static int Count(System.IO.StringWriter log, string line)
+    {
+        string text = log.ToString();
+        int n = 0;
+        for (int at = text.IndexOf(line); at >= 0; at = text.IndexOf(line, at + 1)) n++;
+        return n;
+    }
+
     static bool Shown(AdvQuestResultUI result, string path) { return result.transform.Find(path).gameObject.activeSelf; }
 
     [Fact]
@@ -163,26 +171,23 @@ public class AdventureResultTests
             AdventureTests.OpenElite(0);
             foreach (string shortcut in new[] { "Lobby", "Shop", "Hero" })
             {
+                int users = Count(log, "recv User_Info"), heroes = Count(log, "recv Hero_Inven"), items = Count(log, "recv Item_Inven");
                 Launcher.Run("tap AdvWipeOut.WipeOut wipeOut");
                 AdvQuestResultUI result = ShownResult();
-                int sent = log.ToString().Length;
+                // The sweep's own requests first.
+                Assert.True(TestScene.RunUntil(() => Count(log, "recv User_Info") == users + 1 && Count(log, "recv Hero_Inven") == heroes + 1));
                 Launcher.Run("tap AdvQuestResultUI.OnClickShotCut" + shortcut);
                 Assert.False(result.gameObject.activeSelf);
                 Assert.False(AdvQuestUI.Instance.gameObject.activeSelf);
-                Assert.True(TestScene.RunUntil(() => !LoadingUI.Instance.gameObject.activeSelf));
-                string after = log.ToString().Substring(sent);
-                Assert.Contains("recv User_Info", after);
+                Assert.True(TestScene.RunUntil(() => !LoadingUI.Instance.gameObject.activeSelf && Count(log, "recv User_Info") >= users + 2));
                 if (shortcut == "Lobby")
                 {
                     Assert.False(QuestLobbyUI.Instance.gameObject.activeSelf);
                     Assert.True(TownLobbyUI.Instance.gameObject.activeSelf);
                 }
                 if (shortcut == "Shop")
-                {
-                    Assert.True(TestScene.RunUntil(() => log.ToString().Substring(sent).Contains("recv Shop_Info")));
-                    Assert.Contains("recv Hero_Inven", log.ToString().Substring(sent));
-                    Assert.Contains("recv Item_Inven", log.ToString().Substring(sent));
-                }
+                    Assert.True(TestScene.RunUntil(() => Count(log, "recv Shop_Info") == 1 && Count(log, "recv Hero_Inven") == heroes + 2
+                        && Count(log, "recv Item_Inven") >= items + 1));
                 if (shortcut == "Hero")
                     Assert.True(HeroUIManager.Instance.gameObject.activeSelf);
                 Launcher.Run("tap TownLobbyUI.OnAdventureLobbyClick");
