@@ -9,8 +9,6 @@ public class AltarUI : MonoBehaviour
 
     public UILabel LabelName;
 
-    private Altar_Info m_Info;
-
     void Awake()
     {
         Instance = this;
@@ -19,7 +17,6 @@ public class AltarUI : MonoBehaviour
 
     public void Show(Altar_Info info)
     {
-        m_Info = info;
         GuildAltarBattleTableData row = Table<GuildAltarBattleTableData>.GetProperty(info.Id);
         LabelName.text = row != null ? row.Name : string.Empty;
         gameObject.SetActive(true);

@@ -2,8 +2,8 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// A message box with an OK button. Messages pushed while one shows wait their turn; OK closes the
-/// box and shows the next. It starts hidden.
+/// A message box with an OK button, and a No button for a Yes/No question. Messages pushed while one
+/// shows wait their turn; OK (or No) closes the box and shows the next. It starts hidden.
 /// </summary>
 public class MessageBoxUI : MonoBehaviour
 {

@@ -307,6 +307,14 @@ public class GuildTests : IDisposable
         Tap("MessageBoxUI.OnOkBtnClick");
         UICamera.Notify(rows[1].gameObject, "OnBeginRoomBtnClick", null);
         Assert.Equal("A battle needs more than one player.", Message());
+        Tap("MessageBoxUI.OnOkBtnClick");
+
+        server.Push("Guild_Quest_Info", @"{""result"": 0, ""AttackCount"": 3, ""AssistCount"": 3, ""RoomUID"": -1, ""Rooms"": [{""RoomId"": 2, ""RoomOwnerID"": ""u7""}]}");
+        Assert.True(TestScene.RunUntil(() => !rows[1].gameObject.activeSelf));
+        Assert.True(rows[0].BtnJoin.gameObject.activeSelf && rows[0].BtnJoin.collider.enabled);
+        Assert.False(rows[0].BtnExit.gameObject.activeSelf);
+        UICamera.Notify(rows[0].gameObject, "OnJoinRoomBtnClick", null);
+        Assert.Equal("Your attacks and assists are used up.", Message());
     }
 
     [Fact]
