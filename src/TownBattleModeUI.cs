@@ -48,4 +48,16 @@ public class TownBattleModeUI : MonoBehaviour
         msg.AddBsonPacket(new C2S_Town_Daily_Battle_List(), PacketType.Town_Daily_Battle_List);
         ClientSocket.Instance.SendPacket(msg);
     }
+
+    public GameObject _pvePanel;
+
+    /// <summary>Opens the town defence (PvE) panel.</summary>
+    public void OnTownBattlePVEClick()
+    {
+        Show();
+        _pvpPanel.SetActive(false);
+        _dailyPanel.SetActive(false);
+        _pvePanel.SetActive(true);
+        TopInfoUI.Instance.ChangeState(TopInfoUI.TopInfoUIState.kTownBattlePve);
+    }
 }

@@ -5,6 +5,9 @@ using UnityEngine;
 /// </summary>
 public class TownObject : MonoBehaviour
 {
+    /// <summary>The building placed last; ShowTownUI opens any building's screen by its uid.</summary>
+    public static TownObject Instance;
+
     public TownObjectInfo _info;
     public TownObjectUI _objectUI;
     public GameObject _buildingEffect;
@@ -14,6 +17,7 @@ public class TownObject : MonoBehaviour
 
     void Awake()
     {
+        Instance = this;
         _objectUI = gameObject.AddComponent<TownObjectUI>();
     }
 
@@ -75,5 +79,11 @@ public class TownObject : MonoBehaviour
         {
             effect.SetActive(false);
         }
+    }
+
+    /// <summary>Opens the info screen of the building with that uid.</summary>
+    public void ShowTownUI(int uid)
+    {
+        TownObjectInfoUI.Instance.Show(TownInfo.Instance.GetTownObjectInfo(uid));
     }
 }
