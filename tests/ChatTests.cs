@@ -103,6 +103,20 @@ public class ChatTests
         }
     }
 
+    [Fact]
+    public void AFullListReusesItsOldestRow()
+    {
+        using (Server server = LogIn("", new StringWriter()))
+        {
+            for (int i = 1; i <= 31; i++)
+                server.Push("Chat_Recv", "{\"msg\":\"line " + i + "\"}");
+            UITable table = ChattingUI.Instance._commonTable;
+            Assert.True(TestScene.RunUntil(() => table.transform.childCount == 30 && table.transform.GetChild(29).GetComponent<ChattingUISlot>()._msgTypes[0].text == "line 31"));
+            Assert.Equal("line 2", table.transform.GetChild(0).GetComponent<ChattingUISlot>()._msgTypes[0].text);
+            ClientSocket.Instance.Shutdown();
+        }
+    }
+
     const string WhisperReplies = @", ""Chat_Private_Send"": [{""result"": 0}]";
 
     static void Whisper(Server server)
