@@ -107,7 +107,7 @@ public class TownLobbyTests : IDisposable
         Assert.True(TestScene.RunUntil(() => HeroInven.Instance.IsUpdate));
         Launcher.Run("tap TownLobbyUI.Send_C2S_Lobby_NewSign");
         Recv("Lobby_NewSign {\"update_time\":777}");
-        Assert.True(TestScene.RunUntil(() => lobby._spriteNewHero.gameObject.activeSelf));
+        Assert.True(TestScene.RunUntil(() => lobby._spriteNewHero.gameObject.activeSelf && UserInfo.Instance.IsActiveEventCount() > 0));
         Launcher.Run("tap TownLobbyUI.Show");
         Assert.True(lobby._townBattleEventObj.activeSelf && lobby.EventNewImageObj.activeSelf);
         Assert.False(lobby._shopEventObj.activeSelf);
@@ -187,16 +187,18 @@ public class TownLobbyTests : IDisposable
     public void AttackNoticesShowWhoAttacked()
     {
         Enter();
-        server.Push("town_capture_notify", @"{""player"": ""Bob""}");
-        Assert.True(TestScene.RunUntil(() => MessageBoxUI.Instance.gameObject.activeSelf));
-        Assert.Equal("Bob plundered your town!", MessageBoxUI.Instance._messageLabel.text);
-        server.Push("knight_battle_notify", @"{""player"": ""Cid""}");
-        server.Push("mines_battle_notify", @"{""player"": ""Dee""}");
-        Engine.RunSeconds(0.2f);
-        Launcher.Run("tap MessageBoxUI.OnOkBtnClick");
-        Assert.Equal("Cid attacked your knights!", MessageBoxUI.Instance._messageLabel.text);
-        Launcher.Run("tap MessageBoxUI.OnOkBtnClick");
-        Assert.Equal("Dee attacked your mine!", MessageBoxUI.Instance._messageLabel.text);
+        string[][] notices =
+        {
+            new[] { "town_capture_notify", "Bob", "Bob plundered your town!" },
+            new[] { "knight_battle_notify", "Cid", "Cid attacked your knights!" },
+            new[] { "mines_battle_notify", "Dee", "Dee attacked your mine!" },
+        };
+        foreach (string[] notice in notices)
+        {
+            server.Push(notice[0], @"{""player"": """ + notice[1] + @"""}");
+            Assert.True(TestScene.RunUntil(() => MessageBoxUI.Instance.gameObject.activeSelf && MessageBoxUI.Instance._messageLabel.text == notice[2]));
+            Launcher.Run("tap MessageBoxUI.OnOkBtnClick");
+        }
     }
 
     [Fact]
