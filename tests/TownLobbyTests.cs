@@ -254,7 +254,7 @@ public class TownLobbyTests : IDisposable
         Enter(@"""Town_Battle_LogoutLootedHistory"": [{""histories"": [{""nickname"": ""Bob"", ""gold"": 1500}]}],
             ""Lobby_NewSign"": [{""update_time"": 1, ""newSign"": 0}], ""mines_info"": [{""result"": 0, ""myMines"": []}],",
             @"{""nickname"": ""Alice"", ""rmb"": 0, ""guildID"": ""g9"", ""reward"": true, ""dailyReward"": {""month"": 12, ""login_count"": 3}}");
-        Assert.True(TestScene.RunUntil(() => LootedHistoryUI.Instance.gameObject.activeSelf && LootedHistoryUI.Instance._historyLabel.text != ""));
+        Assert.True(TestScene.RunUntil(() => LootedHistoryUI.Instance.gameObject.activeSelf && !string.IsNullOrEmpty(LootedHistoryUI.Instance._historyLabel.text)));
         Assert.Equal("Bob 1,500", LootedHistoryUI.Instance._historyLabel.text);
         Recv("Guild_Notice_Info");
         Recv("Guild_Atlar_Info");
