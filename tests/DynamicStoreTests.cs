@@ -65,4 +65,27 @@ public class DynamicStoreTests
             ClientSocket.Instance.Shutdown();
         }
     }
+
+    [Fact]
+    public void DrawAllAsksForEveryPrizeLeftAndShowsTheBestFirst()
+    {
+        StringWriter log = new StringWriter();
+        string replies = Replies.Substring(0, Replies.IndexOf(@"""shop_draw_reward""")) +
+            @"""shop_draw_reward"": [{""result"": 0, ""items"": [{""id"": 3001, ""itemcount"": 1}, {""id"": 2, ""itemcount"": 1}, {""id"": 1, ""itemcount"": 1}]}],";
+        using (DailyRewardTests.EnterTown(log, @"{""nickname"": ""Alice"", ""rmb"": 1}", replies))
+        {
+            Assert.True(TestScene.RunUntil(() => ItemInven.Instance.GetItem(3081) != null));
+            DynamicStore store = DynamicStore.Instance;
+            Launcher.Run("tap TownLobbyUI.On_DynamicStore");
+            Assert.True(TestScene.RunUntil(() => store.ShopGrid.childCount == 4));
+
+            Launcher.Run("tap DynamicStore.On_TotalExtraction");
+            Assert.True(TestScene.RunUntil(() => store.Fx2.activeSelf && Listed()));
+            Assert.Contains("recv shop_draw_reward {\"count\":9,\"bUseGem\":false}", log.ToString());
+            Assert.Equal(new[] { "Knight Fragment", "Iron Sword", "Gold" },
+                System.Array.ConvertAll(System.Array.FindAll(store.Cards, c => c.gameObject.activeSelf), c => c.Name.text));
+            Assert.Equal("1", store.lbllottery.text);
+            ClientSocket.Instance.Shutdown();
+        }
+    }
 }
