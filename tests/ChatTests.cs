@@ -78,6 +78,15 @@ public class ChatTests
             Assert.Contains("5kUsernameJosa: [ffffff]님이[-]", shown);
             Assert.Contains("7kItemNameJosa: [ffffff]를[-]", shown);
             Assert.Contains("9kPlaceNameJosa: [ffffff]에서 얻었습니다[-]", shown);
+
+            // On the app store no VIP badge shows.
+            GlobalTableData appStore = MyTable.Table<GlobalTableData>.GetProperty("IsAppStore");
+            appStore.StringNote = "true";
+            try { Push(server, "Chat_Recv", @"{""userID"":""u2"",""nickname"":""Bob"",""vip"":3,""msg"":""no badge""}"); }
+            finally { appStore.StringNote = "false"; }
+            ChattingUISlot[] rows = ChattingUI.Instance._commonTable.GetComponentsInChildren<ChattingUISlot>();
+            ChattingUISlot last = System.Array.Find(rows, r => r._msgTypes[4].text == " : no badge");
+            Assert.False(last._msgTypes[1].gameObject.activeSelf);
             ClientSocket.Instance.Shutdown();
         }
     }
@@ -90,6 +99,20 @@ public class ChatTests
             string shown = Push(server, "Chat_Recv", @"{""userID"":""u2"",""nickname"":""Bob"",""msg"":""" + new string('a', 60) + @"XYZ""}");
             Assert.Contains("_msgTypes4: XYZ\n", shown);
             Assert.False(shown.Contains('\0'));
+            ClientSocket.Instance.Shutdown();
+        }
+    }
+
+    [Fact]
+    public void AFullListReusesItsOldestRow()
+    {
+        using (Server server = LogIn("", new StringWriter()))
+        {
+            for (int i = 1; i <= 31; i++)
+                server.Push("Chat_Recv", "{\"msg\":\"line " + i + "\"}");
+            UITable table = ChattingUI.Instance._commonTable;
+            Assert.True(TestScene.RunUntil(() => table.transform.childCount == 30 && table.transform.GetChild(29).GetComponent<ChattingUISlot>()._msgTypes[0].text == "line 31"));
+            Assert.Equal("line 2", table.transform.GetChild(0).GetComponent<ChattingUISlot>()._msgTypes[0].text);
             ClientSocket.Instance.Shutdown();
         }
     }
