@@ -79,24 +79,30 @@ public class GuildTests : IDisposable
         Assert.Equal("I7", ui.InviteItemArray[0].LabelName.text);
     }
 
+    /// <summary>The server sends the account data (User_Info).</summary>
+    void Account(int level, int gem)
+    {
+        server.Push("User_Info", @"{""accountInfo"": {""level"": " + level + @"}, ""gem"": " + gem + "}");
+        Assert.True(TestScene.RunUntil(() => UserInfo.Instance.UserInfoData.accountInfo.level == level && UserInfo.Instance.UserInfoData.gem == gem));
+    }
+
     [Fact]
     public void CreateChecksLevelGemsAndNameThenAsksForTheGuild()
     {
         GuildUIWithoutJoin ui = OpenWithoutJoin(@"""Guild_Create"": [{""result"": 0, ""guildUID"": ""g9""}],");
-        UserInfoData data = UserInfo.Instance.UserInfoData;
-        data.accountInfo.level = 9;
+        Account(9, 0);
         Tap("GuildUIWithoutJoin.OnCreateGuildButtonClick");
         Assert.Equal("A guild can be created from account level 10.", Message());
         Tap("MessageBoxUI.OnOkBtnClick");
 
-        data.accountInfo.level = 10;
+        Account(10, 0);
         Tap("GuildUIWithoutJoin.OnCreateGuildButtonClick");
         Tap("GuildUIWithoutJoin.OnCreateBtnClick");
         Assert.Equal("Not enough gems. Buy gems?", Message());
         Tap("MessageBoxUI.OnOkBtnClick");
         Assert.True(ShopUI.Instance.gameObject.activeSelf);
 
-        data.gem = 500;
+        Account(10, 500);
         foreach (string bad in new[] { "Badword1", "Bad name" })
         {
             Launcher.Run("input GuildUIWithoutJoin.InputGuildName " + bad);
@@ -121,7 +127,7 @@ public class GuildTests : IDisposable
     public void CreateRefusesLongNamesAndShowsEachFailure()
     {
         GuildUIWithoutJoin ui = OpenWithoutJoin(@"""Guild_Create"": [{""result"": 1}, {""result"": 4}],");
-        UserInfo.Instance.UserInfoData.gem = 500;
+        Account(10, 500);
         Launcher.Run("input GuildUIWithoutJoin.InputGuildName Knightsofold");
         Tap("GuildUIWithoutJoin.OnCreateBtnClick");
         Tap("MessageBoxUI.OnOkBtnClick");
@@ -242,11 +248,18 @@ public class GuildTests : IDisposable
         return quest;
     }
 
+    /// <summary>The server sends the bag, as it does when the lobby asks for it.</summary>
+    void Items(string item)
+    {
+        server.Push("Item_Inven", @"{""item"": [" + item + "]}");
+        Assert.True(TestScene.RunUntil(() => ItemInven.Instance.ItemInvenData.item.Length == 1));
+    }
+
     [Fact]
     public void FeedShowsSixFoodsAndFeedsOneOrAll()
     {
         HeroUIStateGuildQuest quest = OpenQuest(@"""Guild_Quest_Update_Boss"": [{""result"": 0}],");
-        ItemInven.Instance.ItemInvenData.item = new[] { new ItemInfo { uid = 71, item_table_id = 5002, stack_count = 4 } };
+        Items(@"{""uid"": 71, ""item_table_id"": 5002, ""stack_count"": 4}");
         Tap("GuildBossFeedUI.SetQuestID 1");
         Tap("GuildBossFeedUI.Show");
         GuildBossFeedUI feed = quest.FeedBossUI;
@@ -267,7 +280,7 @@ public class GuildTests : IDisposable
     public void FeedWithoutFoodOffersTheAltarShopAndStopsAtTheBossLevelCap()
     {
         HeroUIStateGuildQuest quest = OpenQuest("");
-        ItemInven.Instance.ItemInvenData.item = new[] { new ItemInfo { uid = 71, item_table_id = 5001, stack_count = 4 } };
+        Items(@"{""uid"": 71, ""item_table_id"": 5001, ""stack_count"": 4}");
         Tap("GuildBossFeedUI.SetQuestID 2");
         Tap("GuildBossFeedUI.Show");
         Tap("GuildBossFeedUI.OnFeedBossBtnClick1");
