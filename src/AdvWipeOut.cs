@@ -207,6 +207,13 @@ public class AdvWipeOut : MonoBehaviour
         }
     }
 
+    /// <summary>The reset's gem prompt sends its OK here: the shop opens at its gems.</summary>
+    void BuyGem()
+    {
+        if (ShopUI.Instance != null)
+            ShopUI.Instance.OnClickTopJewelButton();
+    }
+
     void SendResetWipeOutRequest()
     {
         // The request carries only the quest ID. The new gem balance and counts are taken from the

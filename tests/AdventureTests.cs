@@ -165,7 +165,8 @@ public class AdventureTests
             UserInfo.Instance.UserInfoData.gem = 100;
             OpenElite(0);
             Launcher.Run("tap AdvWipeOut.ResetWipeOut resetBtn");
-            Assert.Equal("Not enough gems. Buy more?", Message(false));
+            Assert.Equal("Not enough gems. Buy more?", Message());
+            Assert.True(ShopUI.Instance.gameObject.activeSelf);
 
             UserInfo.Instance.UserInfoData.gem = 500;
             OpenElite(0);

@@ -250,10 +250,15 @@ public class TownLobbyTests : IDisposable
     [Fact]
     public void LoginPopupsComeOneAfterAnother()
     {
-        // Every awaited request has its reply: the report waits for none to be pending.
+        // Every awaited request has its reply: the report waits for none to be pending. The opening
+        // animations that give the replies time have no clips here, so the event popup is closed
+        // only once none is pending.
         Enter(@"""Town_Battle_LogoutLootedHistory"": [{""histories"": [{""nickname"": ""Bob"", ""gold"": 1500}]}],
-            ""Lobby_NewSign"": [{""update_time"": 1, ""newSign"": 0}], ""mines_info"": [{""result"": 0, ""myMines"": []}],",
+            ""Lobby_NewSign"": [{""update_time"": 1, ""newSign"": 0}], ""mines_info"": [{""result"": 0, ""myMines"": []}],
+            ""User_Info"": [{""accountInfo"": {""level"": 12}, ""quests"": [{""id"": 10005}]}], ""Event_Popup"": [{""result"": 0, ""popup_ids"": [1]}],",
             @"{""nickname"": ""Alice"", ""rmb"": 0, ""guildID"": ""g9"", ""reward"": true, ""dailyReward"": {""month"": 12, ""login_count"": 3}}");
+        Assert.True(TestScene.RunUntil(() => BigSizeEventPopupUI.Instance.gameObject.activeSelf && PacketManager.Instance._recvWaitPacketSeq.Count == 0));
+        Launcher.Run("tap BigSizeEventPopupUI.OnClickExit");
         Assert.True(TestScene.RunUntil(() => LootedHistoryUI.Instance.gameObject.activeSelf && !string.IsNullOrEmpty(LootedHistoryUI.Instance._historyLabel.text)));
         Assert.Equal("Bob 1,500", LootedHistoryUI.Instance._historyLabel.text);
         Recv("Guild_Notice_Info");
