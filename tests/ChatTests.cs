@@ -94,11 +94,18 @@ public class ChatTests
     [Fact]
     public void SplitMessageKeepsItsLastByteAndNoPadding()
     {
-        using (Server server = LogIn("", new StringWriter()))
+        using (Server server = LogIn(WhisperReplies, new StringWriter()))
         {
             string shown = Push(server, "Chat_Recv", @"{""userID"":""u2"",""nickname"":""Bob"",""msg"":""" + new string('a', 60) + @"XYZ""}");
             Assert.Contains("_msgTypes4: XYZ\n", shown);
             Assert.False(shown.Contains('\0'));
+            // The whisper rows split the same way: the sender's, and the player's own (20 three-byte letters fill the first row).
+            server.Push("Chat_Private_Recv", @"{""userID"":""u2"",""nickname"":""Bob"",""msg"":""" + new string('b', 60) + @"QRS""}");
+            Assert.True(TestScene.RunUntil(() => Shown("PrivateChattingUI").Contains("_msgTypes4: QRS\n")));
+            Engine.RunSeconds(2.1f);
+            Send(new string('\uac00', 20) + "XY");
+            Assert.True(TestScene.RunUntil(() => Shown("PrivateChattingUI").Contains("_msgTypes4: XY\n")));
+            Assert.False(Shown("PrivateChattingUI").Contains('\0'));
             ClientSocket.Instance.Shutdown();
         }
     }
