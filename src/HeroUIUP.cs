@@ -599,6 +599,7 @@ public class HeroUIUP : MonoBehaviour
 			HeroUIShare.Instance.Setup();
 		}
 		SetupStage(0);
+		RefreshUpInfo();
 	}
 	
 	void RefreshExpInfo(int exp, int expEx)

@@ -199,6 +199,7 @@ namespace GameStart
 
             HeroUITeam team = Engine.Place("HeroUITeam", root, true, typeof(HeroUITeam)).GetComponent<HeroUITeam>();
             team._tabs = Keep(team._tabs, 3);
+            foreach (UIToggle tab in team._tabs) tab.group = 2;
             team._memberLabels = Keep(team._memberLabels, 3);
             HeroUIStateTeam teamState = Engine.Place("HeroUIStateTeam", root, false, typeof(HeroUIStateTeam)).GetComponent<HeroUIStateTeam>();
             teamState._manager = Wire(teamState._manager, manager);
@@ -280,7 +281,10 @@ namespace GameStart
             for (int i = 0; i < heritCards.Length; i++)
             {
                 heritCards[i] = Engine.Place(heritCardNames[i], heritPanel.transform, true, typeof(HeroCard));
-                Engine.Place("Variable", heritCards[i].transform, true);
+                // The card's labels are its "Variable" part, which an empty assist slot hides.
+                Transform variable = Engine.Place("Variable", heritCards[i].transform, true).transform;
+                foreach (UILabel label in heritCards[i].GetComponentsInChildren<UILabel>(true))
+                    label.transform.SetParent(variable, false);
                 Engine.Place("Function", heritCards[i].transform, true);
             }
             herit.heroMain = Wire(herit.heroMain, heritCards[0]);

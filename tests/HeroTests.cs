@@ -79,6 +79,7 @@ public class HeroTests
             Assert.True(s.Got("recv Hero_Team {\"team\":0,\"party\":[[11,12,0],[12,0,0],[0,0,0]]}"));
             Assert.True(TestScene.RunUntil(() => HeroInven.Instance.HeroInvenData.selectPartyNumber == 0));
             Assert.True(team._tabs[0].value);
+            Assert.False(team._tabs[1].value);
             Assert.Equal("Aria", team._memberLabels[0].text);
         }
     }
@@ -155,6 +156,8 @@ public class HeroTests
 
             up.CancelAllSelect();
             Assert.Equal(HeroUIConst.StateTypeCard.kNoTeamCard, up._heroCardObjs[1].CardState);
+            Assert.Equal(new[] { "0", "0", "+0" }, new[] { up._price.text, up.ConsumeGemLabel.text, up._heroCardObjs[0]._heroEnchant.text });
+            Assert.Equal(0f, up._successExpSprite.fillAmount);
             Assert.All(HeroUIShare.Instance.HeroUICardLists, c => Assert.Equal(HeroUIConst.StateTypeCard.kNormal, c.CardState));
         }
     }
@@ -378,6 +381,7 @@ public class HeroTests
             Assert.True(TestScene.RunUntil(() => Box() == "Inherit done."));
             Launcher.Run("tap MessageBoxUI.OnOkBtnClick");
             Assert.False(herit.heritBut.enabled);
+            Assert.False(assist._levelLabel.gameObject.activeInHierarchy);
         }
     }
 
