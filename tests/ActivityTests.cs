@@ -213,11 +213,11 @@ public class ActivityTests
     }
 
     [Fact]
-    public void VipSignPutsEarlierRowsLastVipRewardShowsProgressAWeeklyCardToBuyShowsTheShopButton()
+    public void VipSignPutsEarlierRowsLastVipRewardShowsProgressWeeklyAndYearlyCardsToBuyShowTheShopButton()
     {
         string replies = @"""Login"": [{""nickname"": ""Alice"", ""rmb"": 1550, ""vip"": 1}],
                            ""Activity_Info"": [{""info"": [{""activity_id"": 10801, ""state"": 2}, {""activity_id"": 10802, ""state"": 1}, {""activity_id"": 10803, ""state"": 0},
-                                                          {""activity_id"": 11101, ""state"": 0}, {""activity_id"": 10901, ""state"": 0}]}]";
+                                                          {""activity_id"": 11101, ""state"": 0}, {""activity_id"": 10901, ""state"": 0}, {""activity_id"": 11001, ""state"": 0}]}]";
         LoggedIn(replies, log =>
         {
             OpenWindow();
@@ -241,6 +241,11 @@ public class ActivityTests
             Launcher.Run("tap ActivityUIWeeklyCard.OnClickGoShop");
             Assert.Equal(ShopProductType.GEM, ShopUI.Instance._activeTab);
             Assert.True(ShopUI.Instance.gameObject.activeSelf);
+
+            Launcher.Run("tap ActivityUITab#4.TabClick");
+            Engine.RunFrames(2);
+            Assert.True(((ActivityUIYearlyCard)Launcher.FindComponent("ActivityUIYearlyCard")).BtnGoShop.gameObject.activeSelf);
+            Assert.False(Row(1).GetButton.gameObject.activeSelf);
         });
     }
 }
