@@ -403,7 +403,11 @@ namespace GameStart
 
             GuildQuestRoomSlotUI roomRow = Engine.Place("GuildQuestRoomSlotUI", prefabs, true, typeof(GuildQuestRoomSlotUI)).GetComponent<GuildQuestRoomSlotUI>();
             roomRow.BtnJoin.gameObject.AddComponent<BoxCollider>();
+            UIButton[] roomButtons = { roomRow.BtnBegin, roomRow.BtnExit, roomRow.BtnJoin, roomRow.BtnInvite };
+            for (int i = 0; i < roomButtons.Length; i++) roomRow.StaticLabels[i].transform.SetParent(roomButtons[i].transform, false);
             GuildQuestInviteSlotUI inviteRow = Engine.Place("GuildQuestInviteSlotUI", prefabs, true, typeof(GuildQuestInviteSlotUI)).GetComponent<GuildQuestInviteSlotUI>();
+            inviteRow.LabelSelectBtn.transform.SetParent(inviteRow.BtnSelect.transform, false);
+            inviteRow.LabelConfirmBtn.transform.SetParent(inviteRow.BtnConfirm.transform, false);
             HeroUIStateGuildQuest quest = Engine.Place("HeroUIStateGuildQuest", ngui, false, typeof(HeroUIStateGuildQuest)).GetComponent<HeroUIStateGuildQuest>();
             GuildBossFeedUI feed = quest.FeedBossUI;
             feed.BossFoodID = new int[] { 5001, 5002, 5003, 5004, 5005, 5006 };

@@ -270,6 +270,7 @@ public class GuildTests : IDisposable
         Recv("Guild_Quest_Update_Boss {\"TableID\":1,\"Times\":1,\"ItemUID\":71}");
         Assert.True(TestScene.RunUntil(() => feed.FoodPortions[1].Count == 3));
         Assert.Equal(15, GuildUIWithJoin.Instance.OwnMember.Message.AppointSum);
+        Assert.Equal(15, GuildUIWithJoin.Instance.OwnMember.Message.AppointPoint);
         Assert.Equal("Contribution +10", FightRatioUI.Instance._label.text);
         Tap("GuildBossFeedUI.OnFeedBossBtnAllClick2");
         Recv("Guild_Quest_Update_Boss {\"TableID\":1,\"Times\":3,\"ItemUID\":71}");
@@ -311,6 +312,7 @@ public class GuildTests : IDisposable
         Assert.False(rows[0].BtnJoin.gameObject.activeSelf);
         Assert.True(rows[1].BtnJoin.gameObject.activeSelf);
         Assert.False(rows[1].BtnJoin.collider.enabled);
+        Assert.Equal(new[] { false, false, true, false }, rows[1].StaticLabels.Select(l => l.gameObject.activeInHierarchy));
 
         UICamera.Notify(rows[1].gameObject, "OnJoinRoomBtnClick", null);
         Assert.Equal("Your attacks are used up. Join as a helper?", Message());
@@ -357,6 +359,7 @@ public class GuildTests : IDisposable
         UICamera.Notify(slots[4].gameObject, "OnClickSelectBtn", null);
         UICamera.Notify(slots[2].gameObject, "OnClickSelectBtn", null);
         Assert.Equal(2, invite.SelectInvitePlayerCount);
+        Assert.False(slots[2].LabelSelectBtn.gameObject.activeInHierarchy);
 
         Tap("GuildQuestInviteUI.OnClickInviteClick");
         Recv("Guild_Quest_Invite_Send {\"UserID\":[\"u2\",\"u3\"],\"SendUserID\":\"u1\",\"BossType\":1,\"TableID\":1}");
