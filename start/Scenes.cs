@@ -737,6 +737,8 @@ namespace GameStart
 
             TownLobbyUI lobby = Engine.Place("TownLobbyUI", ngui, false, typeof(TownLobbyUI)).GetComponent<TownLobbyUI>();
             lobby._spriteNewAchievements = Keep(lobby._spriteNewAchievements, 2);
+            // The achievement badges start dark; Lobby_NewSign and the achievement list light them.
+            foreach (UISprite badge in lobby._spriteNewAchievements) badge.gameObject.SetActive(false);
             // The occupation banner holds its two labels.
             lobby.lbl_OccupationPeople.transform.SetParent(lobby.Container.transform, false);
             lobby.lbl_HaveOccupation.transform.SetParent(lobby.Container.transform, false);
@@ -754,6 +756,8 @@ namespace GameStart
             // The opening cloud lives under its own root, which the lobby destroys after it plays.
             GameObject cloud = Engine.Place("FxCloud", ngui, true);
             lobby.FxCloudAnimation = Wire(lobby.FxCloudAnimation, Engine.Place("Cloud", cloud.transform, true, typeof(Animation)).GetComponent<Animation>());
+            // The unlock effect, whose animation the lobby checks on every show once the opening has ended.
+            lobby._effLockOpen.AddComponent<Animation>();
             lobby.gameObject.SetActive(true);
         }
 

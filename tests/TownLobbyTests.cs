@@ -280,5 +280,8 @@ public class TownLobbyTests : IDisposable
         Launcher.Run("tap FirstRechargeUI.onClickCloseBtn");
         Assert.True(TestScene.RunUntil(() => TutorialUI.Instance.IsPlaying));
         Assert.Equal(TutorialUI.StartUIEnum.kTownLobbyUI, TutorialUI.Instance._startUI);
+        // The opening has ended: a later show checks the unlock effect; no achievement badge without its bit.
+        TownLobbyUI.Instance.Show();
+        Assert.False(TownLobbyUI.Instance._spriteNewAchievements[0].gameObject.activeSelf);
     }
 }
