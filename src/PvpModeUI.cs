@@ -26,8 +26,10 @@ public class PvpModeUI : MonoBehaviour
     public GameObject PvpResources_NewSign;
     public GameObject _arenaPanel;
 
+    /// <summary>Opens the arena panel in place of the lobby, as the lobby's other screens do.</summary>
     public void OnPvpArenaClick()
     {
+        TownLobbyUI.Instance.Hide();
         Show();
         _arenaPanel.SetActive(true);
         TopInfoUI.Instance.ChangeState(TopInfoUI.TopInfoUIState.kPvpMode);

@@ -23,6 +23,7 @@ public class ArenaTests : IDisposable
         server = AchievementTests.EnterTown("", log);
         Launcher.Run("tap TownLobbyUI.OnClickFreeBattleBut");
         Assert.True(PvpModeUI.Instance.gameObject.activeSelf);
+        Assert.False(TownLobbyUI.Instance.gameObject.activeSelf);
         server.Push("Pvp_Arena_Battle_Ready", @"{""is_start"": true, ""hero"": {""uid"": 1, ""hero_table_id"": 1201, ""hp"": 500}}");
         Assert.True(TestScene.RunUntil(() => PvpArenaManager.Instance._isPvpArenaStart));
         Assert.Equal("Scuffle", Application.loadedLevelName);
