@@ -176,6 +176,7 @@ public class AdventureResultTests
                 AdvQuestResultUI result = ShownResult();
                 // The sweep's own requests first.
                 Assert.True(TestScene.RunUntil(() => Count(log, "recv User_Info") == users + 1 && Count(log, "recv Hero_Inven") == heroes + 1));
+                TownPositionInfo town = TownPositionInfo.Instance;
                 Launcher.Run("tap AdvQuestResultUI.OnClickShotCut" + shortcut);
                 Assert.False(result.gameObject.activeSelf);
                 Assert.False(AdvQuestUI.Instance.gameObject.activeSelf);
@@ -189,7 +190,10 @@ public class AdventureResultTests
                     Assert.True(TestScene.RunUntil(() => Count(log, "recv Shop_Info") == 1 && Count(log, "recv Hero_Inven") == heroes + 2
                         && Count(log, "recv Item_Inven") >= items + 1));
                 if (shortcut == "Hero")
+                {
                     Assert.True(HeroUIManager.Instance.gameObject.activeSelf);
+                    Assert.NotSame(town, TownPositionInfo.Instance);
+                }
                 Launcher.Run("tap TownLobbyUI.OnAdventureLobbyClick");
                 AdventureTests.OpenElite(0);
             }

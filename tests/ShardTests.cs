@@ -49,7 +49,7 @@ public class ShardTests
 
     const string Trades = @", ""Shard_Get_Normal"": [{""result"": 1, ""heroId"": 1004}, {""result"": 2}, {""result"": 3}, {""result"": 0}, {""result"": 4},
             {""result"": 5}, {""result"": 6}, {""result"": 9}],
-        ""Shard_Get_Boss"": [{""result"": 3}]";
+        ""Shard_Get_Boss"": [{""result"": 3}, []]";
 
     [Fact]
     public void TradeAsksThenSendsAndEachResultShowsItsOutcome()
@@ -79,6 +79,13 @@ public class ShardTests
             Assert.Equal("Trade 160 shards of Desolace for its grade 3 boss?", AdventureTests.Message());
             Assert.Equal("You have every boss of Desolace.", AdventureTests.Message());
             Assert.Contains("recv Shard_Get_Boss {\"areaIndex\":3,\"useType\":0}", log.ToString());
+
+            // Unanswered, the wait screen stays up.
+            Launcher.Run("tap ShardUI.OnClickGetMonster GetBossButton");
+            AdventureTests.Message();
+            Assert.True(AdventureTests.SentAfter(log, "recv Shard_Get_Boss", "recv Shard_Get_Boss"));
+            Engine.RunFrame();
+            Assert.True(ConnectUI.Instance.gameObject.activeSelf);
         });
     }
 }
