@@ -199,6 +199,7 @@ namespace GameStart
 
             HeroUITeam team = Engine.Place("HeroUITeam", root, true, typeof(HeroUITeam)).GetComponent<HeroUITeam>();
             team._tabs = Keep(team._tabs, 3);
+            foreach (UIToggle tab in team._tabs) tab.group = 2;
             team._memberLabels = Keep(team._memberLabels, 3);
             HeroUIStateTeam teamState = Engine.Place("HeroUIStateTeam", root, false, typeof(HeroUIStateTeam)).GetComponent<HeroUIStateTeam>();
             teamState._manager = Wire(teamState._manager, manager);
@@ -280,7 +281,10 @@ namespace GameStart
             for (int i = 0; i < heritCards.Length; i++)
             {
                 heritCards[i] = Engine.Place(heritCardNames[i], heritPanel.transform, true, typeof(HeroCard));
-                Engine.Place("Variable", heritCards[i].transform, true);
+                // The card's labels are its "Variable" part, which an empty assist slot hides.
+                Transform variable = Engine.Place("Variable", heritCards[i].transform, true).transform;
+                foreach (UILabel label in heritCards[i].GetComponentsInChildren<UILabel>(true))
+                    label.transform.SetParent(variable, false);
                 Engine.Place("Function", heritCards[i].transform, true);
             }
             herit.heroMain = Wire(herit.heroMain, heritCards[0]);
@@ -403,7 +407,11 @@ namespace GameStart
 
             GuildQuestRoomSlotUI roomRow = Engine.Place("GuildQuestRoomSlotUI", prefabs, true, typeof(GuildQuestRoomSlotUI)).GetComponent<GuildQuestRoomSlotUI>();
             roomRow.BtnJoin.gameObject.AddComponent<BoxCollider>();
+            UIButton[] roomButtons = { roomRow.BtnBegin, roomRow.BtnExit, roomRow.BtnJoin, roomRow.BtnInvite };
+            for (int i = 0; i < roomButtons.Length; i++) roomRow.StaticLabels[i].transform.SetParent(roomButtons[i].transform, false);
             GuildQuestInviteSlotUI inviteRow = Engine.Place("GuildQuestInviteSlotUI", prefabs, true, typeof(GuildQuestInviteSlotUI)).GetComponent<GuildQuestInviteSlotUI>();
+            inviteRow.LabelSelectBtn.transform.SetParent(inviteRow.BtnSelect.transform, false);
+            inviteRow.LabelConfirmBtn.transform.SetParent(inviteRow.BtnConfirm.transform, false);
             HeroUIStateGuildQuest quest = Engine.Place("HeroUIStateGuildQuest", ngui, false, typeof(HeroUIStateGuildQuest)).GetComponent<HeroUIStateGuildQuest>();
             GuildBossFeedUI feed = quest.FeedBossUI;
             feed.BossFoodID = new int[] { 5001, 5002, 5003, 5004, 5005, 5006 };
@@ -737,6 +745,8 @@ namespace GameStart
 
             TownLobbyUI lobby = Engine.Place("TownLobbyUI", ngui, false, typeof(TownLobbyUI)).GetComponent<TownLobbyUI>();
             lobby._spriteNewAchievements = Keep(lobby._spriteNewAchievements, 2);
+            // The achievement badges start dark; Lobby_NewSign and the achievement list light them.
+            foreach (UISprite badge in lobby._spriteNewAchievements) badge.gameObject.SetActive(false);
             // The occupation banner holds its two labels.
             lobby.lbl_OccupationPeople.transform.SetParent(lobby.Container.transform, false);
             lobby.lbl_HaveOccupation.transform.SetParent(lobby.Container.transform, false);
@@ -754,6 +764,8 @@ namespace GameStart
             // The opening cloud lives under its own root, which the lobby destroys after it plays.
             GameObject cloud = Engine.Place("FxCloud", ngui, true);
             lobby.FxCloudAnimation = Wire(lobby.FxCloudAnimation, Engine.Place("Cloud", cloud.transform, true, typeof(Animation)).GetComponent<Animation>());
+            // The unlock effect, whose animation the lobby checks on every show once the opening has ended.
+            lobby._effLockOpen.AddComponent<Animation>();
             lobby.gameObject.SetActive(true);
         }
 
