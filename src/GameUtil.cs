@@ -10,9 +10,9 @@ public static class GameUtil
         return string.Format("{0}:{1:00}:{2:00}", s / 3600, s / 60 % 60, s % 60);
     }
 
-    /// <summary>Seconds since 1970-01-01 of the time.</summary>
+    /// <summary>Seconds since 1970-01-01 UTC of the time.</summary>
     public static int ConvertDateTimeInt(System.DateTime time)
     {
-        return (int)(time - new System.DateTime(1970, 1, 1, 0, 0, 0, time.Kind)).TotalSeconds;
+        return (int)(time.ToUniversalTime() - new System.DateTime(1970, 1, 1, 0, 0, 0, System.DateTimeKind.Utc)).TotalSeconds;
     }
 }

@@ -202,6 +202,25 @@ public class TownLobbyTests : IDisposable
     }
 
     [Fact]
+    public void OccupiedForCountsFromTheServersTimeInAnyZone()
+    {
+        // The machine's zone is set to UTC+8 for this test only.
+        string zone = Environment.GetEnvironmentVariable("TZ");
+        Environment.SetEnvironmentVariable("TZ", "Asia/Shanghai");
+        TimeZoneInfo.ClearCachedData();
+        try
+        {
+            Enter(@"""Town_Info"": [{""town_objects"": " + Buildings + @", ""occupy"": true, ""plunder_time"": " + (DateTimeOffset.UtcNow.ToUnixTimeSeconds() - 3600) + "}],");
+            Assert.StartsWith("Occupied for 1:00:0", TownLobbyUI.Instance.lbl_HaveOccupation.text);
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("TZ", zone);
+            TimeZoneInfo.ClearCachedData();
+        }
+    }
+
+    [Fact]
     public void MinesGatheredOverAnHourLightTheResourceBadgesAndNoneClearsThem()
     {
         Enter(@"""mines_info"": [{""result"": 0, ""myMines"": [{""GainTime"": 100}, {""GainTime"": 3601}]}, {""result"": 0, ""myMines"": []}],");
