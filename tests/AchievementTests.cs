@@ -90,6 +90,15 @@ public class AchievementTests : IDisposable
     }
 
     [Fact]
+    public void ALevelNinePlayersItemsTakeItsLevelsRate()
+    {
+        server = EnterTown(Replies + @", ""User_Info"": [{""accountInfo"": {""level"": 9}}]", log);
+        Launcher.Run("tap TownLobbyUI.OnAchievementButtonClick");
+        Assert.True(TestScene.RunUntil(() => AchievementUI.Instance.gameObject.activeSelf));
+        Assert.Equal(new[] { "50", "10", "4", "" }, Row(1)._lblRewardItem.Select(l => l.text));
+    }
+
+    [Fact]
     public void GoToOpensTheNextPlayableStageOrALobbyScreen()
     {
         OpenList();
