@@ -56,12 +56,16 @@ public class TownLobbyTests : IDisposable
         server.Start(ServerSettings.Load().port);
         ClientSocket.Instance._loginResult = null;
         TestScene.Load(Scenes.Login);
+        string scenes = "";
+        Action<string> place = Engine.SceneLoader;
+        Engine.SceneLoader = name => { scenes += name + " "; place(name); };
         LoadingUI loading = LoadingUI.Instance;
         Assert.True(TestScene.RunUntil(() => loading.gameObject.activeSelf));
         Assert.Contains(loading._heroName.text, new[] { "Knight Aren", "Mage Lia" });
         Assert.StartsWith("Tip: ", loading._label_LoadingTip.text);
         Assert.True(TestScene.RunUntil(() => TownLobbyUI.Instance.gameObject.activeSelf && log.ToString().Contains("recv mines_info")), log.ToString());
         Recv("Event_Popup");
+        Assert.Equal("Empty LobbyBridge Empty town_main ", scenes);
 
         string text = log.ToString();
         int[] order = new[] { "User_Info", "Town_Info", "Item_Inven", "Lobby_NewSign", "Event_List" }.Select(p => text.IndexOf("recv " + p + " ")).ToArray();

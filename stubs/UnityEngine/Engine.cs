@@ -25,8 +25,8 @@ namespace UnityEngine
         static readonly List<Coroutine> s_coroutines = new List<Coroutine>();
         static readonly List<InvokeEntry> s_invokes = new List<InvokeEntry>();
         static readonly List<KeyValuePair<Object, float>> s_destroys = new List<KeyValuePair<Object, float>>();
-        static string s_pendingLevel;
-        static AsyncOperation s_pendingLoad;
+        /// <summary>Scene loads asked for, loaded in order, one at the end of each frame.</summary>
+        static readonly Queue<KeyValuePair<string, AsyncOperation>> s_pendingLevels = new Queue<KeyValuePair<string, AsyncOperation>>();
 
         class InvokeEntry { public MonoBehaviour owner; public string name; public float at, rate; }
 
@@ -68,7 +68,7 @@ namespace UnityEngine
                 s_destroys.Remove(d);
                 d.Key.DestroyNow();
             }
-            if (s_pendingLevel != null) LoadPendingLevel();
+            if (s_pendingLevels.Count > 0) LoadPendingLevel();
             Input.EndFrame();
         }
 
@@ -80,7 +80,7 @@ namespace UnityEngine
             s_coroutines.Clear();
             s_invokes.Clear();
             s_destroys.Clear();
-            s_pendingLevel = null;
+            s_pendingLevels.Clear();
             QuitRequested = false;
             Time.Reset();
             Input.Reset();
@@ -354,16 +354,16 @@ namespace UnityEngine
 
         internal static AsyncOperation RequestLevel(string name)
         {
-            s_pendingLevel = name;
-            s_pendingLoad = new AsyncOperation();
-            return s_pendingLoad;
+            AsyncOperation op = new AsyncOperation();
+            s_pendingLevels.Enqueue(new KeyValuePair<string, AsyncOperation>(name, op));
+            return op;
         }
 
         static void LoadPendingLevel()
         {
-            string name = s_pendingLevel;
-            AsyncOperation op = s_pendingLoad;
-            s_pendingLevel = null;
+            KeyValuePair<string, AsyncOperation> level = s_pendingLevels.Dequeue();
+            string name = level.Key;
+            AsyncOperation op = level.Value;
             foreach (GameObject go in GameObject.s_all.ToArray())
                 if (go.transform.parent == null && !go.m_dontDestroy) go.DestroyNow();
             Application.SetLoadedLevel(name);
