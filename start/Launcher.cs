@@ -127,38 +127,40 @@ namespace GameStart
             throw new ArgumentException(hash < 0 ? "nothing placed has a " + typeName : "fewer shown objects have a " + typeName);
         }
 
-        /// <summary>What a wired NGUI button does: the message goes to the component's object.</summary>
+        /// <summary>What a wired NGUI button does: the message goes to the component's object; each word after the method is its next argument.</summary>
         static void Tap(string target, string arg)
         {
+            string[] args = arg == null ? new string[0] : arg.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
             int dot = target.IndexOf('.');
             Component c = FindComponent(target.Substring(0, dot));
             string method = target.Substring(dot + 1);
             MethodInfo mi = Array.Find(c.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic),
-                m => m.Name == method && m.GetParameters().Length == (arg == null ? 0 : 1));
-            if (mi == null) throw new ArgumentException(target + (arg == null ? " takes no call without an argument" : " takes no call with one argument"));
-            object value = null;
-            if (arg != null)
+                m => m.Name == method && m.GetParameters().Length == args.Length);
+            if (mi == null) throw new ArgumentException(target + " takes no call with " + args.Length + " argument(s)");
+            object[] values = new object[args.Length];
+            for (int i = 0; i < args.Length; i++)
             {
-                Type pt = mi.GetParameters()[0].ParameterType;
-                value = pt == typeof(GameObject) ? FindObject(c.transform, arg)
-                    : pt.IsEnum ? Enum.Parse(pt, arg) : Convert.ChangeType(arg, pt, CultureInfo.InvariantCulture);
+                Type pt = mi.GetParameters()[i].ParameterType;
+                values[i] = pt == typeof(GameObject) ? FindObject(c.transform, args[i])
+                    : pt.IsEnum ? Enum.Parse(pt, args[i]) : Convert.ChangeType(args[i], pt, CultureInfo.InvariantCulture);
             }
             if (mi.IsStatic)
             {
                 // A button wired to a static method calls it as it is.
-                try { mi.Invoke(null, arg == null ? null : new[] { value }); }
+                try { mi.Invoke(null, values); }
                 catch (TargetInvocationException e) { throw e.InnerException; }
                 return;
             }
-            if (!c.gameObject.activeInHierarchy)
+            if (!c.gameObject.activeInHierarchy || values.Length > 1)
             {
-                // A button on another screen wired to this one's method reaches it all the same.
-                Console.WriteLine(c.GetType().Name + " was hidden");
-                try { mi.Invoke(c, arg == null ? null : new[] { value }); }
+                // A button on another screen wired to this one's method reaches it all the same; a
+                // button's EventDelegate with several parameters calls the method with them.
+                if (!c.gameObject.activeInHierarchy) Console.WriteLine(c.GetType().Name + " was hidden");
+                try { mi.Invoke(c, values); }
                 catch (TargetInvocationException e) { throw e.InnerException; }
                 return;
             }
-            UICamera.Notify(c.gameObject, method, value);
+            UICamera.Notify(c.gameObject, method, values.Length == 0 ? null : values[0]);
         }
 
         /// <summary>The placed object of that name: under the component's object first, else anywhere.</summary>

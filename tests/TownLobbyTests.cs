@@ -181,7 +181,7 @@ public class TownLobbyTests : IDisposable
     {
         Enter();
         TownLobbyUI lobby = TownLobbyUI.Instance;
-        lobby.ChangeTownObjectPlacement((int)TownObjectTypeEnum.kCastle, 3);
+        Launcher.Run("tap TownLobbyUI.ChangeTownObjectPlacement " + (int)TownObjectTypeEnum.kCastle + " 3");
         lobby.SendSaveTownPlacement();
         Recv("Town_Object_Place {\"objects\":[{\"uid\":11,\"place_index\":3},{\"uid\":12,\"place_index\":1},{\"uid\":13,\"place_index\":2},{\"uid\":14,\"place_index\":0}]}");
         Assert.Equal(30f, lobby.GetTownObject(TownObjectTypeEnum.kCastle).transform.position.x);
