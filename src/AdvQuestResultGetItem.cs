@@ -29,11 +29,12 @@ public class AdvQuestResultGetItem : MonoBehaviour
         gameObject.SetActive(true);
     }
 
-    /// <summary>Shows the shard of the stage's area.</summary>
-    public void SetShardData(int stageIdx)
+    /// <summary>Shows the shard of the stage's area, and how many dropped.</summary>
+    public void SetShardData(int stageIdx, int count)
     {
         _icon.spriteName = Table<ShardTableData>.DataList[stageIdx].ShardIcon;
         _name.text = InGameMessageTable.GetPropertyFromLanguage("TextShardArea0" + (stageIdx + 1));
+        _count.text = count.ToString("#,##0");
         gameObject.SetActive(true);
     }
 }

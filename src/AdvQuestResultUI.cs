@@ -772,6 +772,9 @@ public class AdvQuestResultUI : MonoBehaviour
 				_successHeroSlot[i].Hide();
 			}
 		}
+		// Stars go hidden again, as in Awake, so a result without a battle's clear shows none.
+		for(int i =0; i < stars.Length; i++)
+			stars[i].gameObject.SetActive(false);
 		
 		this.gameObject.SetActive(false);
 	}
@@ -932,7 +935,7 @@ public class AdvQuestResultUI : MonoBehaviour
 				{
 					if(AdvQuestUI.Instance.AdvBattleType == BattleTypeEnum.kAdvQuest)
 					{
-						shardDetail.SetShardData(QuestStagePanel.Instance.GetStageIdx());
+						shardDetail.SetShardData(QuestStagePanel.Instance.GetStageIdx(), TempShardDropCount);
 					}
 					else if(AdvQuestUI.Instance.AdvBattleType == BattleTypeEnum.kBattleChallenge)
 					{

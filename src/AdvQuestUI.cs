@@ -40,9 +40,10 @@ public class AdvQuestUI : MonoBehaviour
         gameObject.SetActive(false);
     }
 
-    /// <summary>Hides the whole screen, and the result screen with its hero rows.</summary>
+    /// <summary>Hides the whole screen, and the result screen with its hero rows; the shown battle's clear is dropped.</summary>
     public void ShowAllHide()
     {
+        _advClear = null;
         if (AdvQuestResultUI.Instance != null)
         {
             AdvQuestResultUI.Instance.Hide();

@@ -21,9 +21,15 @@ public class FightRatioUI : MonoBehaviour
         gameObject.SetActive(true);
     }
 
-    /// <summary>Pops up the fight ratio after an adventure.</summary>
+    /// <summary>Pops up the selected party's fight ratio after an adventure: its heroes' powers added up.</summary>
     public void SetAdventureFightRatio()
     {
+        HeroInvenData data = HeroInven.Instance.HeroInvenData;
+        int ratio = 0;
+        foreach (int uid in data.party[data.selectPartyNumber])
+            if (HeroInven.Instance.GetHeroInfo(uid) != null)
+                ratio += FightRatio(HeroInven.Instance.GetHeroInfo(uid));
+        _label.text = ratio.ToString();
         gameObject.SetActive(true);
     }
 

@@ -16,16 +16,24 @@ public class GuildTrialInfo
         return TrialList.Find(t => t.TrialID == trialID);
     }
 
-    /// <summary>1 opens the next trial area, -1 the previous one.</summary>
-    public int _areaOffset;
-
+    /// <summary>Makes the trial after the chosen one (the last stays) the chosen one and shows it.</summary>
     public void NextAdvPlayShow()
     {
-        _areaOffset = 1;
+        ShowTrial(1);
     }
 
+    /// <summary>Makes the trial before the chosen one (the first stays) the chosen one and shows it.</summary>
     public void PrevAdvPlayShow()
     {
-        _areaOffset = -1;
+        ShowTrial(-1);
+    }
+
+    /// <summary>Chooses the trial offset places from the chosen one in the list and opens the hero screen on it, as the trial lobby does.</summary>
+    void ShowTrial(int offset)
+    {
+        int idx = TrialList.FindIndex(t => t.TrialID == CurTrialID) + offset;
+        if (idx >= 0 && idx < TrialList.Count)
+            CurTrialID = TrialList[idx].TrialID;
+        HeroUIManager.Instance.Show(HeroUIConst.ContentType.kGuildTrail);
     }
 }

@@ -31,27 +31,26 @@ public class QuestLobbyUI : MonoBehaviour
         _questStagePanel.SetStage(_questStagePanel.GetStageIdx(), (int)type);
     }
 
-    /// <summary>1 opens the next area, -1 the previous one, 0 the current one.</summary>
-    public int _areaOffset;
-    public bool _isReplay;
-
+    /// <summary>Shows the stage of the area after the last quest's, of its type (the last of the eight areas stays).</summary>
     public void NextAdvPlayShow()
     {
-        _areaOffset = 1;
         Show();
+        _questStagePanel.SetStage(Mathf.Clamp(QuestManager.Instance._currentQuestIdx / 10 + 1, 0, (int)ShardUI.ShardState.MAX - 1), (int)QuestManager.Instance.questType);
     }
 
+    /// <summary>Shows the stage of the area before the last quest's, of its type (the first area stays).</summary>
     public void PrevAdvPlayShow()
     {
-        _areaOffset = -1;
         Show();
+        _questStagePanel.SetStage(Mathf.Clamp(QuestManager.Instance._currentQuestIdx / 10 - 1, 0, (int)ShardUI.ShardState.MAX - 1), (int)QuestManager.Instance.questType);
     }
 
-    /// <summary>Opens the lobby to play the last quest again.</summary>
+    /// <summary>Opens the lobby at the last quest's stage, with that quest's ready panel, to play it again.</summary>
     public void AdvReplay()
     {
-        _isReplay = true;
         Show();
+        _questStagePanel.SetStage(QuestManager.Instance._currentQuestIdx / 10, (int)QuestManager.Instance.questType);
+        QuestStageButton.ShowQuestReady(QuestManager.Instance._currentQuestIdx % 10);
     }
 
     int _lastCommonIndex = 10001;

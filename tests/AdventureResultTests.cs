@@ -199,4 +199,36 @@ public class AdventureResultTests
             }
         });
     }
+
+    [Fact]
+    public void WinShowsShardCountAndPartyRatioThenASweepShowsNoStarsNorShard()
+    {
+        AdventureTests.Play(0, @", ""Adv_WipeOut"": [{""result"": 0, ""getGold"": 10, ""shardDropCount"": 1,
+            ""wipeOutReward"": [{""itemID"": 3202, ""itemCount"": 1, ""itemType"": ""item""}]}], ""Hero_Inven"": [[]]", (server, log) =>
+        {
+            AdventureTests.OpenElite(0);
+            // The ratio is the party's (heroes 11-13), not hero 14's in town.
+            HeroInven.Instance.GetHeroInfo(11).att_amount = new[] { 100, 20, 0 };
+            HeroInven.Instance.GetHeroInfo(14).att_amount = new[] { 1000, 0, 0 };
+            server.Push("Adv_Start", @"{""result"": 0, ""shardDropCount"": 2}");
+            server.Push("Adv_Clear", @"{""advClearResult"": 0, ""starRating"": 3, ""rewards"": [{""itemID"": 3201, ""itemCount"": 3, ""itemType"": ""item""}]}");
+            AdvQuestResultUI result = ShownResult();
+            Assert.Equal("120", FightRatioUI.Instance._label.text);
+            Assert.True(TestScene.RunUntil(() => result.rewardTable.transform.Find("shard") != null));
+            Assert.Equal("2", result.rewardTable.transform.Find("shard").GetComponent<AdvQuestResultGetItem>()._count.text);
+            Engine.RunSeconds(3.1f);
+            Assert.True(result.stars[2].gameObject.activeSelf);
+
+            Launcher.Run("tap AdvQuestResultUI.OnClickShotCutLobby");
+            Assert.True(TestScene.RunUntil(() => !LoadingUI.Instance.gameObject.activeSelf));
+            Launcher.Run("tap TownLobbyUI.OnAdventureLobbyClick");
+            AdventureTests.OpenElite(0);
+            Launcher.Run("tap AdvWipeOut.WipeOut wipeOut");
+            ShownResult();
+            Assert.True(TestScene.RunUntil(() => result.rewardTable.transform.Find("reward_0") != null));
+            Engine.RunSeconds(1.1f);
+            Assert.Null(result.rewardTable.transform.Find("shard"));
+            Assert.DoesNotContain(result.stars, s => s.gameObject.activeSelf);
+        });
+    }
 }

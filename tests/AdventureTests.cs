@@ -179,4 +179,65 @@ public class AdventureTests
             Assert.Equal("0 times", AdvWipeOut.Instance.resetTimesLabel.text);
         });
     }
+
+    static void Load(LoadingUI.LoadingUIState state)
+    {
+        LoadingUI.Instance.LoadSecene(LoadingUI.kTOWN_MAIN, state);
+        Assert.True(TestScene.RunUntil(() => !LoadingUI.Instance.gameObject.activeSelf));
+    }
+
+    [Fact]
+    public void NextPrevAndReplayLoadsOpenTheNextOrPreviousAreaOrTheLastQuestReady()
+    {
+        Play(0, "", (server, log) =>
+        {
+            OpenElite(0);
+            Load(LoadingUI.LoadingUIState.kAdvNextPlay);
+            Assert.True(QuestLobbyUI.Instance.gameObject.activeSelf);
+            Assert.Equal(ShardUI.ShardState.BURNINGLABYRINTH, ShardUI.Instance._shardState);
+            Launcher.Run("tap QuestStageButton.ShowQuestReady 0");
+            Assert.Equal(20011, QuestManager.Instance.CurCurQuestID);
+            TownInfo.Instance.isChoosePrevButton = true;
+            Load(LoadingUI.LoadingUIState.kAdvLobby);
+            Assert.Equal(0, QuestStagePanel.Instance.GetStageIdx());
+            Assert.False(TownInfo.Instance.isChoosePrevButton);
+
+            HeroUIManager.Instance.Hide();
+            Load(LoadingUI.LoadingUIState.kAdvReplay);
+            Assert.Equal(1, QuestStagePanel.Instance.GetStageIdx());
+            Assert.True(HeroUIManager.Instance.gameObject.activeSelf);
+            Assert.Equal("Elite Labyrinth Gate", HeroUIStateAdv.Instance._questName.text);
+
+            // In a guild trial the trials of the list take the areas' place.
+            QuestManager.Instance.IsGuildTrialMode = true;
+            GuildTrialInfo.Instance.TrialList.AddRange(new[] { new GuildTrialData { TrialID = 60001 }, new GuildTrialData { TrialID = 60002 } });
+            GuildTrialInfo.Instance.CurTrialID = 60001;
+            Load(LoadingUI.LoadingUIState.kAdvNextPlay);
+            Assert.Equal(60002, GuildTrialInfo.Instance.CurTrialID);
+            TownInfo.Instance.isChoosePrevButton = true;
+            Load(LoadingUI.LoadingUIState.kAdvLobby);
+            Assert.Equal(60001, GuildTrialInfo.Instance.CurTrialID);
+        });
+    }
+
+    [Fact]
+    public void InfoPopupShowsOnlyTheTappedFieldsAndCloses()
+    {
+        Play(0, "", (server, log) =>
+        {
+            Launcher.Run("tap ShardUI.OnClickShardPanel");
+            Launcher.Run("tap ShardUI.OnClickTab Tab_ShardMenu_Group3");
+            Launcher.Run("tap ShardUI.OnPressBossMonsterImage");
+            CommonInfoUI info = CommonInfoUI.Instance;
+            Assert.Equal(new[] { "Desolace boss", "Lord of the desolace", "3", "boss_desolace" }, new[] { info._name.text, info._title.text, info._grade.text, info._icon.spriteName });
+            server.Push("Chat_Recv", @"{""userID"":""u2"",""nickname"":""Bob"",""announceType"":10,""tableID"":12102,""location"":""the shop""}");
+            Assert.True(TestScene.RunUntil(() => ChattingUI.Instance.GetComponentsInChildren<ChattingUISlot>().Length > 0));
+            Launcher.Run("tap ChattingUISlot#1.OnClickItemName");
+            Assert.Equal(new[] { "Soul Stone", "", "4", "icon_soulstone" }, new[] { info._name.text, info._title.text, info._grade.text, info._icon.spriteName });
+            Launcher.Run("tap ChattingUISlot#1.OnClickUserName");
+            Assert.Equal(new[] { "Bob", "", "", "" }, new[] { info._name.text, info._title.text, info._grade.text, info._icon.spriteName });
+            Launcher.Run("tap CommonInfoUI.Hide");
+            Assert.False(info.gameObject.activeSelf);
+        });
+    }
 }
