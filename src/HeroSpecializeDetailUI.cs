@@ -16,6 +16,12 @@ public class HeroSpecializeDetailUI : MonoBehaviour
 
 	private int _specializeType;
 
+	void Start()
+	{
+		// Registered after the screen's own handler (the component before this one), which stores the new rows first.
+		PacketManager.Instance.AddPacket(PacketType.ReqAttSpecial, Recv_ReqAttSpecial);
+	}
+
 	public void Show(int specializeType, SpecializationTableData data)
 	{
 		_specializeType = specializeType;
@@ -40,5 +46,14 @@ public class HeroSpecializeDetailUI : MonoBehaviour
 		packet.AddBsonPacket(payload, PacketType.ReqAttSpecial);
 		ClientSocket.Instance.SendPacketWaitRequest(packet);
 		Hide();
+	}
+
+	/// <summary>The raise answered: the screen's rows show the hero's new specialization.</summary>
+	void Recv_ReqAttSpecial(CPacket packet)
+	{
+		for (int i = 0; i < list.Length; i++)
+		{
+			list[i].SetData(i, HeroInven.Instance.ActiveHero.GetSpecializeInfoFromLevel(i));
+		}
 	}
 }

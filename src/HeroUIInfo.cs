@@ -27,8 +27,13 @@ public class HeroUIInfo : MonoBehaviour
 		}
 	}
 
+	/// <summary>Fills the panel with the active hero; a hero screen in another state goes back to the info state.</summary>
 	public void Setup()
 	{
+		if (HeroUIManager.Instance.GetState() != HeroUIConst.StateType.kStateInfo)
+		{
+			HeroUIManager.Instance.SwitchState(HeroUIConst.StateType.kStateInfo);
+		}
 		HeroInfo hero = HeroInven.Instance.ActiveHero;
 		HeroUIConst.HeroStatus status = HeroUIDataManager.Instance.HeroStatus(hero);
 		_nameLabel.text = hero.tableData.Name;
@@ -95,10 +100,5 @@ public class HeroUIInfo : MonoBehaviour
 			packet.AddBsonPacket(payload, PacketType.ReqAttSpecial);
 			ClientSocket.Instance.SendPacketWaitRequest(packet);
 		}
-	}
-
-	public void OnClickSpecialize()
-	{
-		OnClickSpecienlized(true);
 	}
 }

@@ -30,6 +30,8 @@ public class HeroUIMix : MonoBehaviour
 		else if (stageNum == 2)
 		{
 			_resultCard.Setup(HeroInven.Instance.ActiveHero);
+			// The list loses the two heroes the mix took and gains the one it made.
+			HeroUIShare.Instance.Setup();
 		}
 	}
 

@@ -30,6 +30,11 @@ public class HeroUIShare : MonoBehaviour
 
 		foreach (HeroInfo hero in HeroInven.Instance.InfoLists.Values)
 		{
+			// The enchant's own hero is its target, never a material.
+			if (HeroUIManager.Instance.GetState() == HeroUIConst.StateType.kStateUP && hero.uid == HeroInven.Instance.ActiveHero.uid)
+			{
+				continue;
+			}
 			HeroUISlotHero card = NGUITools.AddChild(_grid.gameObject, _cardPrefab).GetComponent<HeroUISlotHero>();
 			card.Setup(hero);
 			card.ChangeState(HeroUIConst.StateTypeCard.kNormal);

@@ -10,6 +10,7 @@ public class HeroUIStateInfo
 
 	public HeroUIManager			_manager;
 	public HeroUIInfo				_ui;
+	public GameObject				_uiPrefab;              // the panel's template
 
     private GameObject _hero;
 
@@ -36,6 +37,11 @@ public class HeroUIStateInfo
 
 	public override void Show()
 	{
+        // The panel is made per use: one destroyed (the specialization screen does so) is made again.
+        if (_ui == null)
+        {
+            _ui = NGUITools.AddChild(_manager.gameObject, _uiPrefab).GetComponent<HeroUIInfo>();
+        }
         // Acts only while both the state and its UI are inactive, so repeated Show calls do not
         // reload the model.
         if (_manager != null && _ui != null && !IsActive() && !_ui.gameObject.activeSelf)

@@ -50,7 +50,7 @@ public class QuestStagePanel : MonoBehaviour
     {
         _stageIdx = stageIdx;
         _questType = questType;
-        _state = QuestStageState.NORMAL;
+        _state = gameObject.activeInHierarchy ? QuestStageState.NORMAL : QuestStageState.kHide;
         _shardUI._shardState = (ShardUI.ShardState)stageIdx;
     }
 

@@ -212,6 +212,8 @@ namespace GameStart
             HeroUIStateInfo infoState = Engine.Place("HeroUIStateInfo", root, false, typeof(HeroUIStateInfo)).GetComponent<HeroUIStateInfo>();
             infoState._manager = Wire(infoState._manager, manager);
             infoState._ui = Wire(infoState._ui, info);
+            // The info panel's template, for a panel made again after the specialization destroys it.
+            infoState._uiPrefab = Wire(infoState._uiPrefab, Engine.Place("HeroUIInfo", prefabs, false, typeof(HeroUIInfo)));
             infoState.gameObject.SetActive(true);
             info.gameObject.SetActive(false);
 

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using GameServer;
 using GameStart;
 using UnityEngine;
@@ -139,8 +140,8 @@ public class HeroTests
             Assert.Equal("[FF0000]500/1000", up.LabelGoldCount.text);
             Assert.Equal(new[] { "+1", "110", "55", "550" }, Array.ConvertAll(up._statusCurrent, l => l.text));
 
-            // Bram's card, the list's second.
-            HeroUISlotHero bram = HeroUIShare.Instance.HeroUICardLists[1];
+            // Bram's card, the list's first: the enchant's list leaves Aria out.
+            HeroUISlotHero bram = HeroUIShare.Instance.HeroUICardLists[0];
             bram.OnClick();
             Assert.Equal(12, up._heroCardObjs[1]._heroData.uid);
             Assert.Equal("80", up._price.text);
@@ -149,16 +150,20 @@ public class HeroTests
             Assert.Equal(0.8f, up._successExpSprite.fillAmount, 3);
 
             up.OnOneKeyHeroUP();
-            Assert.Equal(HeroUIConst.StateTypeCard.kNormal, up._heroCardObjs[3].CardState);
-            Assert.Equal("300", up._price.text);
-            Assert.Equal("15", up.ConsumeGemLabel.text);
-            Assert.Equal("+2", up._heroCardObjs[0]._heroEnchant.text);
+            Assert.Equal(13, up._heroCardObjs[2]._heroData.uid);
+            Assert.Equal(HeroUIConst.StateTypeCard.kNoTeamCard, up._heroCardObjs[3].CardState);
+            Assert.Equal("200", up._price.text);
+            Assert.Equal("10", up.ConsumeGemLabel.text);
+            Assert.Equal("+1", up._heroCardObjs[0]._heroEnchant.text);
 
             up.CancelAllSelect();
             Assert.Equal(HeroUIConst.StateTypeCard.kNoTeamCard, up._heroCardObjs[1].CardState);
             Assert.Equal(new[] { "0", "0", "+0" }, new[] { up._price.text, up.ConsumeGemLabel.text, up._heroCardObjs[0]._heroEnchant.text });
             Assert.Equal(0f, up._successExpSprite.fillAmount);
             Assert.All(HeroUIShare.Instance.HeroUICardLists, c => Assert.Equal(HeroUIConst.StateTypeCard.kNormal, c.CardState));
+
+            Launcher.Run("tap HeroUIUP.OnClickReturnBtn");
+            Assert.True(HeroUIInfo.Instance.gameObject.activeSelf);
         }
     }
 
@@ -284,15 +289,15 @@ public class HeroTests
             Launcher.Run("tap PictureBoolUISlotCompond#2.ClickQuestInfo");
             Assert.Equal("Needs account level 20.", Box());
             Launcher.Run("tap MessageBoxUI.OnOkBtnClick");
-            Launcher.Run("tap PictureBoolUISlotCompond#3.ClickQuestInfo");
-            Assert.Equal("Clear the common stage first.", Box());
-            Launcher.Run("tap MessageBoxUI.OnOkBtnClick");
 
-            // Only while the stage panel is hidden.
+            // Only while the stage panel is hidden, and still after the elite row's refusal.
             QuestLobbyUI.Instance.Show();
             Launcher.Run("tap PictureBoolUISlotCompond#1.ClickQuestInfo");
             Assert.Equal(HeroUIConst.StateType.kStateUP, HeroUIManager.Instance.GetState());
             QuestLobbyUI.Instance.Hide();
+            Launcher.Run("tap PictureBoolUISlotCompond#3.ClickQuestInfo");
+            Assert.Equal("Clear the common stage first.", Box());
+            Launcher.Run("tap MessageBoxUI.OnOkBtnClick");
             Launcher.Run("tap PictureBoolUISlotCompond#1.ClickQuestInfo");
             Assert.Equal(HeroUIConst.StateType.kStateAdv, HeroUIManager.Instance.GetState());
             Assert.Equal(HeroUIConst.ContentType.kAdv, HeroUIManager.Instance._contentType);
@@ -316,6 +321,7 @@ public class HeroTests
             Assert.False(HeroInven.Instance.InfoLists.ContainsKey(11) || HeroInven.Instance.InfoLists.ContainsKey(12));
             Assert.Equal(14, HeroInven.Instance.ActiveHero.uid);
             Assert.Equal(2, HeroUIStateMix.Instance.GetStage());
+            Assert.Equal(new[] { 13, 14 }, HeroUIShare.Instance.HeroUICardLists.ConvertAll(c => c._heroData.uid).OrderBy(u => u));
             Assert.True(s.Got("recv User_Info"));
             Assert.DoesNotContain("\"uidMaterial\":99", s.Log.ToString());
 
@@ -388,7 +394,8 @@ public class HeroTests
     [Fact]
     public void SkillsShowRowsAndUpgradeAfterTheConfirm()
     {
-        using (Session s = new Session(@"""Hero_Skill_Upgrade"": [{""result"": 0, ""skill_table_id"": 501, ""skill_grade"": 2}, {""result"": 1}, {""result"": 7}]"))
+        using (Session s = new Session(@"""Hero_Skill_Upgrade"": [{""result"": 0, ""skill_table_id"": 501, ""skill_grade"": 2}, {""result"": 1}, {""result"": 7},
+            {""result"": 0, ""skill_table_id"": 503, ""skill_grade"": 2}]"))
         {
             Open("OnClickSkill");
             HeroSkillUpgradeUI ui = HeroSkillUpgradeUI.Instance;
@@ -428,6 +435,11 @@ public class HeroTests
             Launcher.Run("tap HeroSkillUpgradeUI.OnClockButtonClick");
             Assert.False(ui.gameObject.activeSelf);
             Assert.True(HeroUIInfo.Instance.gameObject.activeSelf);
+
+            // Bram's Bash has its grade 2 too.
+            ui.Show(HeroInven.Instance.GetHeroInfo(12));
+            ui.Send_C2S_Hero_Skill_Upgrade(503);
+            Assert.True(TestScene.RunUntil(() => ui._skillSlotUI[0]._label_SkillName.text == "Bash  Lv.2"));
         }
     }
 
@@ -482,6 +494,7 @@ public class HeroTests
             Assert.True(s.Got("recv Req_Hero_Upgrade {\"type\":1,\"hero_uid\":11,\"att_amount\":[0,0,0]}"));
             Assert.Equal(new[] { 102, 201, 301 }, HeroInven.Instance.GetHeroInfo(11).specializatio_list);
             Assert.Equal("20", ui.AttackLabel.text);
+            Assert.Equal("Attack  Lv.2", ui._specializeUI[0]._label_SkillName.text);
             Assert.False(summit.isEnabled);
 
             ui.Send_C2S_Hero_Skill_Upgrade(501);
@@ -490,6 +503,8 @@ public class HeroTests
             ui.Hide();
             Assert.False(ui.gameObject.activeSelf);
             Assert.False(ui.transform.parent.GetComponent<HeroUIInfo>()._isSpecialized);
+            Assert.Equal("Aria", HeroUIStateInfo.Instance._ui._nameLabel.text);
+            Assert.True(HeroUIStateInfo.Instance._ui.gameObject.activeInHierarchy);
         }
     }
 }
