@@ -2,8 +2,9 @@ using UnityEngine;
 
 /// <summary>
 /// The player's activities: asks for them, keeps the Activity_Info reply in CurActivityInfo and
-/// hands it to the first-recharge window (while it asked) or the activity window; passes slot
-/// replies on the same way, and marks a claimed reward (getRewardId) as claimed.
+/// hands it to the first-recharge window (while it asked), the activity window (while the lobby's
+/// activity button asked) or the lobby's activity badge; passes slot replies on the same way, and
+/// marks a claimed reward (getRewardId) as claimed.
 /// </summary>
 public class ActivityInfo : MonoBehaviour
 {
@@ -50,6 +51,12 @@ public class ActivityInfo : MonoBehaviour
             IsCheckFirstRecharge = false;
             return;
         }
+        if (!TownLobbyUI.Instance.IsClickActivityButton)
+        {
+            TownLobbyUI.Instance.ShowActivityNewSign(System.Array.Exists(CurActivityInfo.info, i => i.state == 1));
+            return;
+        }
+        TownLobbyUI.Instance.IsClickActivityButton = false;
         ActivityUIManager.Instance.SetActivityInfo(CurActivityInfo);
     }
 

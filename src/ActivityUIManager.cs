@@ -81,8 +81,10 @@ public class ActivityUIManager : MonoBehaviour
         GetPanel(type).Show();
     }
 
+    /// <summary>Closes the window and shows the top bar that the lobby's activity button hid.</summary>
     public void Hide()
     {
         gameObject.SetActive(false);
+        TopInfoUI.Instance.Show();
     }
 }

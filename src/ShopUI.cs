@@ -12,11 +12,33 @@ public class ShopUI : MonoBehaviour
     public GameObject[] _tabPanels;
     public ShopProductType _activeTab;
     public StoreTableData _activeProductData;
+    /// <summary>Set by the lobby's shop button, which hid the lobby: the Shop_Info reply shows the shop, and Hide brings the lobby back.</summary>
+    public bool IsClickShopButton;
 
     void Awake()
     {
         Instance = this;
         gameObject.SetActive(false);
+        PacketManager.Instance.AddPacket(PacketType.Shop_Info, Recv_S2C_ShopUI);
+    }
+
+    void Recv_S2C_ShopUI(CPacket packet)
+    {
+        if (IsClickShopButton)
+        {
+            gameObject.SetActive(true);
+        }
+    }
+
+    /// <summary>The close button: hides the shop and shows the lobby again when it made way for the shop.</summary>
+    public void Hide()
+    {
+        gameObject.SetActive(false);
+        if (IsClickShopButton)
+        {
+            IsClickShopButton = false;
+            TownLobbyUI.Instance.Show();
+        }
     }
 
     /// <summary>Opens the shop on its gem tab.</summary>

@@ -73,6 +73,62 @@ public class TopInfoUI : MonoBehaviour
         _state = state;
     }
 
+    /// <summary>
+    /// The back button: closes the screen that the state names and goes where it came from. The
+    /// hero screen's enchant and random level keep the team's state, so the hero screen's own state
+    /// tells its sub-states (enchant, mix, random level, inherit), which go back to the info.
+    /// </summary>
+    public void OnClickBack()
+    {
+        switch (_state)
+        {
+            case TopInfoUIState.kHeroUITeam:
+            case TopInfoUIState.kHeroUIMix:
+            case TopInfoUIState.kHeroUIHerit:
+                HeroUIConst.StateType heroState = HeroUIManager.Instance.GetState();
+                if (HeroUIConst.StateType.kStateUP <= heroState && heroState <= HeroUIConst.StateType.kStateHerit)
+                {
+                    HeroUIManager.Instance.SwitchState(HeroUIConst.StateType.kStateInfo);
+                    return;
+                }
+                HeroUIManager.Instance.Hide();
+                _state = TopInfoUIState.kTownLobby;
+                TownInfo.Instance.LoadTownLobby();
+                return;
+            case TopInfoUIState.kGuildRank:
+                GuildUIRank.Instance.Hide();
+                GuildUIWithJoin.Instance.Show();
+                return;
+            case TopInfoUIState.kGuildQuestSelect:
+                HeroUIStateGuildQuest.Instance.gameObject.SetActive(false);
+                GuildUIWithJoin.Instance.Show();
+                return;
+            case TopInfoUIState.kGuildFeedBoss:
+                HeroUIStateGuildQuest.Instance.FeedBossUI.Hide();
+                return;
+            case TopInfoUIState.kMagicDragonBoxUI:
+                DynamicStore.Instance.Hide();
+                return;
+            // The honor shop and the town battle modes open in the lobby's place without a state of their own.
+            case TopInfoUIState.kTownLobby: HonorShopUI.Instance.Hide(); TownBattleModeUI.Instance.Hide(); break;
+            case TopInfoUIState.kTownBattleMode:
+            case TopInfoUIState.kTownBattlePve: TownBattleModeUI.Instance.Hide(); break;
+            case TopInfoUIState.kQuestLobby: QuestLobbyUI.Instance.Hide(); break;
+            case TopInfoUIState.kMagicTrialUI: MagicTrialUI.Instance.Hide(); break;
+            case TopInfoUIState.kFriendUI: FriendUI.Instance.Hide(); break;
+            case TopInfoUIState.kFightRankUI: FightRankUI.Instance.Hide(); break;
+            case TopInfoUIState.kPvpMode:
+            case TopInfoUIState.kKnightDuelUI: PvpModeUI.Instance.Hide(); KnightDuelUI.Instance.Hide(); break;
+            case TopInfoUIState.kPvpTeam: PvpTeamUI.Instance.Hide(); break;
+            case TopInfoUIState.kGuildUI: GuildUIWithJoin.Instance.gameObject.SetActive(false); GuildUIWithoutJoin.Instance.Hide(); break;
+            default: return;
+        }
+        // Back to the lobby as DynamicStore.Hide goes.
+        _state = TopInfoUIState.kTownLobby;
+        if (!TownLobbyUI.Instance.IsLobbyUIShow())
+            TownLobbyUI.Instance.Show();
+    }
+
     public UISprite _spriteMailNew;
     public UISprite _spriteMailNotice;
     public UILabel _titleLabel;

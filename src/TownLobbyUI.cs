@@ -403,6 +403,7 @@ public class TownLobbyUI : MonoBehaviour
 		PacketManager.Instance.AddPacket(PacketType.knight_battle_notify, Recv_S2C_knight_battle_notify);
 		PacketManager.Instance.AddPacket(PacketType.mines_battle_notify, Recv_S2C_mines_battle_notify);
 		PacketManager.Instance.AddPacket(PacketType.town_capture_notify, Recv_S2C_town_capture_notify);
+		PacketManager.Instance.AddPacket(PacketType.Town_Object_Place, Recv_S2C_Town_Object_Place);
 
 		Localization();
 		if(BigSizeEventPopupUI.Instance != null)
@@ -1790,6 +1791,7 @@ public class TownLobbyUI : MonoBehaviour
 		HeroInven.Instance.Send_C2S_Hero_Inven(true);
 		ItemInven.Instance.Send_C2S_Item_Inven(true);
 
+		ShopUI.Instance.IsClickShopButton = true;
 		ShopUI.Instance.Send_ShopUI();
 
 		Hide();
@@ -1885,8 +1887,8 @@ public class TownLobbyUI : MonoBehaviour
 	/// </summary>
 	IEnumerator UpdatePPLabel()
 	{
-		// The body runs at least once and repeats each second while a charge is pending. The
-		// seconds value is expected to be refreshed elsewhere.
+		// The body runs at least once and repeats each second while a charge is pending; UserInfo
+		// counts the seconds down.
 		do
 		{
 			int pp = UserInfo.Instance.UserInfoData.adv_play_point;
@@ -2123,6 +2125,12 @@ public class TownLobbyUI : MonoBehaviour
 		ClientSocket.Instance.SendPacket(msg);
 
 		ConnectUI.Instance.Show();
+	}
+
+	/// <summary>The placement save's reply closes its wait screen.</summary>
+	private void Recv_S2C_Town_Object_Place(CPacket packet)
+	{
+		ConnectUI.Instance.Hide();
 	}
 
 	#region 타운 로비 시그 체크

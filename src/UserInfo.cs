@@ -1,3 +1,4 @@
+using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using PROTOCOL.GAME;
@@ -24,6 +25,18 @@ public class UserInfo : MonoBehaviour
     {
         PacketManager.Instance.AddPacket(PacketType.User_Info, Recv_User_Info);
         PacketManager.Instance.AddPacket(PacketType.Event_List, Recv_S2C_Event_List);
+        StartCoroutine(CountDownPlayPointCharge());
+    }
+
+    /// <summary>Counts the next key charge down once a second while it is above 0.</summary>
+    IEnumerator CountDownPlayPointCharge()
+    {
+        while (true)
+        {
+            yield return new WaitForSeconds(1f);
+            if (UserInfoData.adv_play_point_next_charge_seconds > 0)
+                UserInfoData.adv_play_point_next_charge_seconds--;
+        }
     }
 
     /// <summary>After a paid purchase: asks the server for the gems.</summary>

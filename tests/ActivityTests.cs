@@ -37,7 +37,7 @@ public class ActivityTests
 
     static void OpenWindow()
     {
-        Launcher.Run("tap ActivityInfo.Send_Activity_Info");
+        Launcher.Run("tap TownLobbyUI.OnActivityButtonClick");
         Assert.True(TestScene.RunUntil(() => ActivityUIManager.Instance.gameObject.activeSelf));
         Engine.RunFrames(2);
     }
@@ -86,6 +86,22 @@ public class ActivityTests
             Assert.Equal(ActivityUIConst.ActivityType.FreshMan, manager.CurActivityType);
             Assert.True(manager.GetPanel(ActivityUIConst.ActivityType.FreshMan).gameObject.activeSelf);
             Assert.False(manager.GetPanel(ActivityUIConst.ActivityType.ConsumeRecharge).gameObject.activeSelf);
+        });
+    }
+
+    [Fact]
+    public void AnUnaskedReplyLightsTheLobbysBadgeOnlyTheButtonOpensTheWindowWhoseCloseShowsTheTopBar()
+    {
+        LoggedIn(Window, log =>
+        {
+            GameObject badge = TownLobbyUI.Instance.SpriteNewActivity.gameObject;
+            badge.SetActive(false);
+            Launcher.Run("tap ActivityInfo.Send_Activity_Info");
+            Assert.True(TestScene.RunUntil(() => badge.activeSelf));
+            Assert.False(ActivityUIManager.Instance.gameObject.activeSelf);
+            OpenWindow();
+            Launcher.Run("tap ActivityUIManager.Hide");
+            Assert.True(TopInfoUI.Instance.gameObject.activeSelf);
         });
     }
 

@@ -78,6 +78,7 @@ public class TownLobbyTests : IDisposable
 
         Engine.RunSeconds(10f);
         Recv("Town_Object_Update");
+        Assert.StartsWith("18/30 1:5", lobby._ppLabel.text);
     }
 
     [Fact]
@@ -146,6 +147,36 @@ public class TownLobbyTests : IDisposable
     }
 
     [Fact]
+    public void TheShopShowsOnItsButtonsReplyAndBackLeadsEachScreenToWhereItCameFrom()
+    {
+        Enter(@"""Shop_Info"": [{}], ""User_Info"": [{""accountInfo"": {""level"": 12}, ""quests"": [{""id"": 10005}]}],");
+        TownLobbyUI lobby = TownLobbyUI.Instance;
+        Launcher.Run("tap TownLobbyUI.OnClickShopButton");
+        Assert.True(TestScene.RunUntil(() => ShopUI.Instance.gameObject.activeSelf));
+        Launcher.Run("tap ShopUI.Hide");
+        Assert.True(lobby.IsLobbyUIShow());
+
+        Launcher.Run("tap TownLobbyUI.OnFriendButtonClick");
+        Launcher.Run("tap TopInfoUI.OnClickBack");
+        Assert.False(FriendUI.Instance.gameObject.activeSelf);
+        Assert.True(lobby.IsLobbyUIShow() && TopInfoUI.Instance._state == TopInfoUI.TopInfoUIState.kTownLobby);
+
+        server.Push("Hero_Inven", @"{""hero"": [{""uid"": 1, ""hero_table_id"": 10101}], ""party"": [[1, 0, 0]]}");
+        Assert.True(TestScene.RunUntil(() => HeroInven.Instance.IsUpdate));
+        Launcher.Run("tap TownLobbyUI.OnClickHeroManagement");
+        Engine.RunFrames(3);
+        Launcher.Run("tap HeroUISlotHero#1.OnClick");
+        Launcher.Run("tap HeroUIInfo.OnClickUP");
+        Launcher.Run("tap TopInfoUI.OnClickBack");
+        Assert.Equal(HeroUIConst.StateType.kStateInfo, HeroUIManager.Instance.GetState());
+        Launcher.Run("tap HeroUIInfo.OnClickBack");
+        Engine.RunFrames(3);
+        Launcher.Run("tap TopInfoUI.OnClickBack");
+        Assert.True(TestScene.RunUntil(() => lobby.IsLobbyUIShow()));
+        Assert.False(HeroUIManager.Instance.gameObject.activeSelf);
+    }
+
+    [Fact]
     public void ShortcutsShowBossBeforeFreeBattleAndEnterAfterTheirWait()
     {
         Enter();
@@ -175,12 +206,13 @@ public class TownLobbyTests : IDisposable
     [Fact]
     public void PlacementSendsEveryBuildingsPlaceAndASwapExchangesTwo()
     {
-        Enter();
+        Enter(@"""Town_Object_Place"": [{}],");
         TownLobbyUI lobby = TownLobbyUI.Instance;
         lobby.ChangeTownObjectPlacement((int)TownObjectTypeEnum.kCastle, 3);
         lobby.SendSaveTownPlacement();
         Recv("Town_Object_Place {\"objects\":[{\"uid\":11,\"place_index\":3},{\"uid\":12,\"place_index\":1},{\"uid\":13,\"place_index\":2},{\"uid\":14,\"place_index\":0}]}");
         Assert.Equal(30f, lobby.GetTownObject(TownObjectTypeEnum.kCastle).transform.position.x);
+        Assert.True(TestScene.RunUntil(() => !ConnectUI.Instance.gameObject.activeSelf));
     }
 
     [Fact]
