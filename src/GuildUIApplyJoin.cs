@@ -84,7 +84,8 @@ public class GuildUIApplyJoin : MonoBehaviour
         else
         {
             guild.IsApply = 0;
-            GuildUIWithoutJoin.Instance.RemoveApplyGuildItem(guild);
+            GuildUIWithoutJoin.Instance.RemoveApplyItem(guild.UID);
+            GuildUIWithoutJoin.Instance.RefreshApplyItem();
         }
     }
 

@@ -64,6 +64,7 @@ public class SociatyInfo : MonoBehaviour
             return;
         }
         SociatyUIWithoutJoin = GuildUIWithoutJoin.Instance;
+        SociatyUIWithoutJoin.ClearApplyItem();
         SociatyUIWithoutJoin.InitData(msg.guilds ?? new GuildMessage[0]);
         SociatyUIWithoutJoin.Show();
     }
