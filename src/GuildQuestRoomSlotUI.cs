@@ -110,6 +110,11 @@ public class GuildQuestRoomSlotUI : MonoBehaviour
 	{
 		if(m_SlotInfo.RoomId == GuildQuestBattleInfo.Instance.RoomUID)
 		{
+			CPacket packet = new CPacket();
+			C2S_Guild_Quest_Room_Exit temp = new C2S_Guild_Quest_Room_Exit();
+			temp.RoomId = m_SlotInfo.RoomId;
+			packet.AddBsonPacket(temp, PacketType.Guild_Quest_Room_Exit);
+			ClientSocket.Instance.SendPacketWaitRequest(packet);
 		}
 		else
 		{
@@ -131,10 +136,16 @@ public class GuildQuestRoomSlotUI : MonoBehaviour
 			MessageBoxUI.Instance.PushMessageBox(InGameMessageTable.GetPropertyFromLanguage("GuildTranscriptNoTime"));
 			return;
 		}
+		JoinGuildQuestRoom();
 	}
 
 	private void JoinGuildQuestRoom()
 	{
+		CPacket packet = new CPacket();
+		C2S_Guild_Quest_Room_Join temp = new C2S_Guild_Quest_Room_Join();
+		temp.RoomId = m_SlotInfo.RoomId;
+		packet.AddBsonPacket(temp, PacketType.Guild_Quest_Room_Join);
+		ClientSocket.Instance.SendPacketWaitRequest(packet);
 	}
 
 	public void OnBeginRoomBtnClick()
@@ -161,6 +172,11 @@ public class GuildQuestRoomSlotUI : MonoBehaviour
 
 	private void StartGuildQuest()
 	{
+		CPacket packet = new CPacket();
+		C2S_Guild_Quest_Start temp = new C2S_Guild_Quest_Start();
+		temp.RoomId = m_SlotInfo.RoomId;
+		packet.AddBsonPacket(temp, PacketType.Guild_Quest_Start);
+		ClientSocket.Instance.SendPacketWaitRequest(packet);
 	}
 
 	/// <summary>

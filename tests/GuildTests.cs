@@ -155,7 +155,7 @@ public class GuildTests : IDisposable
     [Fact]
     public void ApplyListsOpenGuildsAndAppliesOrCancels()
     {
-        GuildUIWithoutJoin ui = OpenWithoutJoin(@"""Guild_Open_Join"": [{""result"": 0, ""guilds"": [{""UID"": ""o1"", ""Name"": ""Owls""}, {""UID"": ""o2""}]}],
+        GuildUIWithoutJoin ui = OpenWithoutJoin(@"""Guild_Open_Join"": [{""result"": 0, ""guilds"": [{""UID"": ""o1"", ""Name"": ""Owls""}, {""UID"": ""o2""}, {""UID"": ""a2"", ""IsApply"": 2}]}],
             ""Guild_ApplyOrCancel"": [{""result"": 0}],");
         ui.ApplyGuildMessageList.RemoveAt(2);
         Tap("GuildUIWithoutJoin.OnApplySociatyButtonClick");
@@ -176,6 +176,17 @@ public class GuildTests : IDisposable
         Assert.True(TestScene.RunUntil(() => ui.ApplyGuildMessageList.Count == 2));
         Assert.Equal(new[] { "a2", "o1" }, ui.ApplyGuildMessageList.Select(g => g.UID));
         Assert.False(ui.ApplyItems[2].gameObject.activeSelf);
+
+        // Cancelled from the open list (another object of the same guild), then a new list from the server.
+        GuildUIItem a2 = ui.ApplyJoinWindow.ItemTable.GetComponentsInChildren<GuildUIItem>()[2];
+        UICamera.Notify(a2.gameObject, "OnApplyBtnClick", null);
+        Recv("Guild_ApplyOrCancel {\"guildUID\":\"a2\",\"isApply\":false}");
+        Assert.True(TestScene.RunUntil(() => a2.Message.IsApply == 0));
+        Assert.Equal(new[] { "o1" }, ui.ApplyGuildMessageList.Select(g => g.UID));
+        Assert.False(ui.ApplyItems[1].gameObject.activeSelf);
+        server.Push("Guild_WithoutJoin", @"{""result"": 0, ""guilds"": [{""UID"": ""a4"", ""IsApply"": 2}]}");
+        Assert.True(TestScene.RunUntil(() => ui.ApplyGuildMessageList.Any(g => g.UID == "a4")));
+        Assert.Equal(new[] { "a4" }, ui.ApplyGuildMessageList.Select(g => g.UID));
     }
 
     static string Page(int from, int count)
@@ -236,10 +247,10 @@ public class GuildTests : IDisposable
         Assert.Equal("You are not in a guild.", Message());
     }
 
-    /// <summary>In the guild, with the guild quest screen open.</summary>
-    HeroUIStateGuildQuest OpenQuest(string replies)
+    /// <summary>In the guild, with the guild quest screen open; infos: later Guild_Quest_Info replies.</summary>
+    HeroUIStateGuildQuest OpenQuest(string replies, string infos = "")
     {
-        Login("g9", InGuild + replies);
+        Login("g9", InGuild.Replace("103}]}]}],", "103}]}]}" + infos + "],") + replies);
         Tap("SociatyInfo.Send_Guild_Info");
         Assert.True(TestScene.RunUntil(() => SociatyInfo.Instance.GuildInfo != null));
         Tap("GuildQuestBattleInfo.Send_Guild_Quest_Info");
@@ -317,9 +328,11 @@ public class GuildTests : IDisposable
         UICamera.Notify(rows[1].gameObject, "OnJoinRoomBtnClick", null);
         Assert.Equal("Your attacks are used up. Join as a helper?", Message());
         Tap("MessageBoxUI.OnOkBtnClick");
+        Recv("Guild_Quest_Room_Join {\"RoomId\":2}");
         UICamera.Notify(rows[0].gameObject, "OnBeginRoomBtnClick", null);
         Assert.Equal("The room is not full. Begin anyway?", Message());
         Tap("MessageBoxUI.OnOkBtnClick");
+        Recv("Guild_Quest_Start {\"RoomId\":1}");
         UICamera.Notify(rows[1].gameObject, "OnBeginRoomBtnClick", null);
         Assert.Equal("A battle needs more than one player.", Message());
         Tap("MessageBoxUI.OnOkBtnClick");
@@ -330,6 +343,30 @@ public class GuildTests : IDisposable
         Assert.False(rows[0].BtnExit.gameObject.activeSelf);
         UICamera.Notify(rows[0].gameObject, "OnJoinRoomBtnClick", null);
         Assert.Equal("Your attacks and assists are used up.", Message());
+    }
+
+    [Fact]
+    public void RoomExitAndJoinAskForTheRoomsAgainAndBeginLoadsTheBattle()
+    {
+        const string Room2 = @"""Rooms"": [{""RoomId"": 2, ""RoomOwnerID"": ""u1"", ""Roommates"": [{""UserName"": ""Carl"", ""HeroTableID"": 103}, {""UserName"": ""Alice"", ""HeroTableID"": 101}]}]}";
+        HeroUIStateGuildQuest quest = OpenQuest(@"""Guild_Quest_Room_Exit"": [{""result"": 0}], ""Guild_Quest_Room_Join"": [{""result"": 0}], ""Guild_Quest_Start"": [{""result"": 0}],",
+            @", {""result"": 0, ""RoomUID"": -1, " + Room2 + @", {""result"": 0, ""RoomUID"": 2, " + Room2);
+        GuildQuestRoomSlotUI row = quest.QuestRoomUI.RoomTable.GetComponentsInChildren<GuildQuestRoomSlotUI>()[0];
+        UICamera.Notify(row.gameObject, "OnExitRoomBtnClick", null);
+        Recv("Guild_Quest_Room_Exit {\"RoomId\":1}");
+        Assert.True(TestScene.RunUntil(() => GuildQuestBattleInfo.Instance.RoomUID == -1));
+        Assert.Equal("Room 2", row.RoomSlotNum.text);
+        Assert.True(row.BtnJoin.gameObject.activeSelf && row.BtnJoin.collider.enabled);
+
+        UICamera.Notify(row.gameObject, "OnJoinRoomBtnClick", null);
+        Recv("Guild_Quest_Room_Join {\"RoomId\":2}");
+        Assert.True(TestScene.RunUntil(() => GuildQuestBattleInfo.Instance.RoomUID == 2));
+        Assert.True(row.BtnExit.gameObject.activeSelf && row.BtnBegin.gameObject.activeSelf);
+
+        UICamera.Notify(row.gameObject, "OnBeginRoomBtnClick", null);
+        Tap("MessageBoxUI.OnOkBtnClick");
+        Recv("Guild_Quest_Start {\"RoomId\":2}");
+        Assert.True(TestScene.RunUntil(() => GuildQuestBattleManager.Instance._isPlaying));
     }
 
     [Fact]
