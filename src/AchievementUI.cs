@@ -1,3 +1,4 @@
+using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -44,6 +45,13 @@ public class AchievementUI : MonoBehaviour
         List<AchieveInfo> list = AchieveStorage.Instance._achieveList;
         while (_slots.Count < list.Count)
             _slots.Add(NGUITools.AddChild(_slotTable.gameObject, _slotPrefab).GetComponent<AchievementUISlot>());
+        StartCoroutine(SetupSlots(list));
+    }
+
+    /// <summary>A frame later, once new rows have run Start (their Localization), so Setup has the last word.</summary>
+    IEnumerator SetupSlots(List<AchieveInfo> list)
+    {
+        yield return null;
         for (int i = 0; i < _slots.Count; ++i)
         {
             if (i < list.Count)

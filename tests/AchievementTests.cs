@@ -28,7 +28,7 @@ public class AchievementTests : IDisposable
 
     const string Replies = @",
         ""Achieve_List"": [{""update_time"": 5, ""achieves"": [{""id"": 1, ""count"": 10, ""reward"": true}, {""id"": 2, ""count"": 3000},
-            {""id"": 3}, {""id"": 4, ""count"": 1}, {""id"": 5}]}],
+            {""id"": 3}, {""id"": 4, ""count"": 1}, {""id"": 5, ""count"": 5}]}],
         ""Achieve_Reward"": [{""result"": 0, ""id"": 1}]";
 
     readonly StringWriter log = new StringWriter();
@@ -50,6 +50,7 @@ public class AchievementTests : IDisposable
         server = EnterTown(Replies, log);
         Launcher.Run("tap TownLobbyUI.OnAchievementButtonClick");
         Assert.True(TestScene.RunUntil(() => AchievementUI.Instance.gameObject.activeSelf));
+        Engine.RunFrame();
     }
 
     [Fact]
@@ -72,6 +73,7 @@ public class AchievementTests : IDisposable
         Assert.Equal(0.25f, miner._imgAchiveBar.fillAmount);
         Assert.Contains("_lockLevel: Opens at level 20", ChatTests.Shown("AchievementUISlot#3"));
         Assert.False(locked._btnGoTo.enabled);
+        Assert.Equal("Claimed", Row(5)._lblBtnReward.text);
 
         Launcher.Run("tap AchievementUISlot#1.OnClickGetReward");
         Assert.True(TestScene.RunUntil(() => claim._lblBtnReward.text == "Claimed"));
