@@ -45,9 +45,9 @@ public class AchievementTests : IDisposable
         return AchievementUI.Instance.GetComponentsInChildren<AchievementUISlot>()[n - 1];
     }
 
-    void OpenList()
+    void OpenList(string replies = Replies)
     {
-        server = EnterTown(Replies, log);
+        server = EnterTown(replies, log);
         Launcher.Run("tap TownLobbyUI.OnAchievementButtonClick");
         Assert.True(TestScene.RunUntil(() => AchievementUI.Instance.gameObject.activeSelf));
         Engine.RunFrame();
@@ -94,9 +94,7 @@ public class AchievementTests : IDisposable
     [Fact]
     public void ALevelNinePlayersItemsTakeItsLevelsRate()
     {
-        server = EnterTown(Replies + @", ""User_Info"": [{""accountInfo"": {""level"": 9}}]", log);
-        Launcher.Run("tap TownLobbyUI.OnAchievementButtonClick");
-        Assert.True(TestScene.RunUntil(() => AchievementUI.Instance.gameObject.activeSelf));
+        OpenList(Replies + @", ""User_Info"": [{""accountInfo"": {""level"": 9}}]");
         Assert.Equal(new[] { "50", "10", "4", "" }, Row(1)._lblRewardItem.Select(l => l.text));
     }
 
