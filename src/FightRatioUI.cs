@@ -27,8 +27,11 @@ public class FightRatioUI : MonoBehaviour
         HeroInvenData data = HeroInven.Instance.HeroInvenData;
         int ratio = 0;
         foreach (int uid in data.party[data.selectPartyNumber])
-            if (HeroInven.Instance.GetHeroInfo(uid) != null)
-                ratio += FightRatio(HeroInven.Instance.GetHeroInfo(uid));
+        {
+            HeroInfo hero = HeroInven.Instance.GetHeroInfo(uid);
+            if (hero != null)
+                ratio += FightRatio(hero);
+        }
         _label.text = ratio.ToString();
         gameObject.SetActive(true);
     }
