@@ -994,6 +994,46 @@ public class AdvQuestResultUI : MonoBehaviour
 		TownInfo.Instance.LoadTownWithHeroManager();
 	}
 
+	// The result's own buttons: after a loss the next-area button reads "Previous area".
+	public void OnClickNextArea()
+	{
+		AdvQuestUI.Instance.ShowAllHide();
+		if(QuestManager.Instance._bQuestClear)
+		{
+			LoadingUI.Instance.LoadSecene(LoadingUI.kTOWN_MAIN, LoadingUI.LoadingUIState.kAdvNextPlay);
+		}
+		else
+		{
+			TownInfo.Instance.isChoosePrevButton = true;
+			LoadingUI.Instance.LoadSecene(LoadingUI.kTOWN_MAIN, LoadingUI.LoadingUIState.kAdvLobby);
+		}
+	}
+
+	public void OnClickReplay()
+	{
+		AdvQuestUI.Instance.ShowAllHide();
+		LoadingUI.Instance.LoadSecene(LoadingUI.kTOWN_MAIN, LoadingUI.LoadingUIState.kAdvReplay);
+	}
+
+	public void OnClickOk()
+	{
+		AdvQuestUI.Instance.ShowAllHide();
+		LoadingUI.Instance.LoadSecene(LoadingUI.kTOWN_MAIN, LoadingUI.LoadingUIState.kAdvLobby);
+	}
+
+	public void OnClickChallengeOk()
+	{
+		AdvQuestUI.Instance.ShowAllHide();
+		if(AdvQuestUI.Instance.AdvBattleType == BattleTypeEnum.kGuildQuest)
+		{
+			LoadingUI.Instance.LoadSecene(LoadingUI.kTOWN_MAIN, LoadingUI.LoadingUIState.kGuildQuestLobby);
+		}
+		else
+		{
+			LoadingUI.Instance.LoadSecene(LoadingUI.kTOWN_MAIN, LoadingUI.LoadingUIState.kTrialLobby);
+		}
+	}
+
 	//==========================================================================================
 	public UIPanel DragPanel;
 	

@@ -1,3 +1,4 @@
+using System;
 using GameStart;
 using UnityEngine;
 using Xunit;
@@ -197,6 +198,48 @@ public class AdventureResultTests
                 Launcher.Run("tap TownLobbyUI.OnAdventureLobbyClick");
                 AdventureTests.OpenElite(0);
             }
+        });
+    }
+
+    [Fact]
+    public void ResultButtonsCloseItAndLoadTheNextOrPreviousAreaTheReplayTheLobbyOrTheTrialsOrGuildQuests()
+    {
+        AdventureTests.Play(0, "", (server, log) =>
+        {
+            const string Win = @"{""advClearResult"": 0, ""starRating"": 3}";
+            AdventureTests.OpenElite(0);
+            Action<string, string, string> end = (packet, body, button) =>
+            {
+                server.Push(packet, body);
+                AdvQuestResultUI result = ShownResult();
+                HeroUIManager.Instance.Hide();
+                Launcher.Run("tap AdvQuestResultUI.OnClick" + button);
+                Assert.False(result.gameObject.activeSelf);
+                Assert.True(TestScene.RunUntil(() => !LoadingUI.Instance.gameObject.activeSelf));
+            };
+            end("Adv_Clear", Win, "NextArea");
+            Assert.Equal(ShardUI.ShardState.BURNINGLABYRINTH, ShardUI.Instance._shardState);
+            Launcher.Run("tap QuestStageButton.ShowQuestReady 0");
+            end("Adv_Clear", @"{""advClearResult"": 1}", "NextArea");
+            Assert.Equal(0, QuestStagePanel.Instance.GetStageIdx());
+            Launcher.Run("tap QuestStageButton.ShowQuestReady 0");
+            end("Adv_Clear", Win, "Replay");
+            Assert.True(HeroUIManager.Instance.gameObject.activeSelf);
+            Assert.Equal("Elite Forest Path", HeroUIStateAdv.Instance._questName.text);
+            end("Adv_Clear", Win, "Ok");
+            Assert.True(QuestLobbyUI.Instance.gameObject.activeSelf);
+            Assert.False(HeroUIManager.Instance.gameObject.activeSelf);
+
+            UserInfo.Instance.UserInfoData.accountInfo.level = 12;
+            end("Challenge_Clear", @"{""result"": 0, ""challengeID"": 50001}", "ChallengeOk");
+            Assert.True(MagicTrialUI.Instance.gameObject.activeSelf);
+            MagicTrialUI.Instance.Hide();
+            end("Adv_Trial_End", @"{""result"": 0, ""trialID"": 60001}", "ChallengeOk");
+            Assert.True(MagicTrialUI.Instance.gameObject.activeSelf);
+            server.Push("Guild_Quest_Info", @"{""CurQuestIdx"": 1, ""BossInfo"": {""BossID"": 9001}}");
+            end("Guild_Quest_End", "{}", "ChallengeOk");
+            Assert.Equal(HeroUIConst.ContentType.kGuildQuestReady, HeroUIManager.Instance._contentType);
+            Assert.True(HeroUIManager.Instance.gameObject.activeSelf);
         });
     }
 
