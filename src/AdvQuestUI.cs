@@ -57,10 +57,11 @@ public class AdvQuestUI : MonoBehaviour
         _heroSlotEffect.SetActive(false);
     }
 
-    /// <summary>A sweep's result: the reply's rewards (as many as it has) and the result screen.</summary>
+    /// <summary>A sweep's result: the reply's rewards (as many as it has) and the result screen, without an earlier battle's clear.</summary>
     public void ShowQuestWipOutResult(int[] itemIDs, int[] itemCounts, string[] itemTypes)
     {
         _bWipeOut = true;
+        _advClear = null;
         AdvQuestClear.Instance.Set(AdvWipeOut.Instance.wipeOutRec.wipeOutReward.Length, itemIDs, itemCounts, itemTypes);
         AdvQuestResultUI.Instance.Show();
     }

@@ -262,9 +262,7 @@ public class AdventureResultTests
             Engine.RunSeconds(3.1f);
             Assert.True(result.stars[2].gameObject.activeSelf);
 
-            Launcher.Run("tap AdvQuestResultUI.OnClickShotCutLobby");
-            Assert.True(TestScene.RunUntil(() => !LoadingUI.Instance.gameObject.activeSelf));
-            Launcher.Run("tap TownLobbyUI.OnAdventureLobbyClick");
+            Launcher.Run("tap AdvQuestResultUI.Hide");
             AdventureTests.OpenElite(0);
             Launcher.Run("tap AdvWipeOut.WipeOut wipeOut");
             ShownResult();
