@@ -275,6 +275,7 @@ public class AchievementUISlot : MonoBehaviour {
                 }
 
                 _btnReward.isEnabled = false;
+                _lblBtnReward.text = InGameMessageTable.GetPropertyFromLanguage("_lblAchieveSlotReward");
 
                 _stages[(int)StageType.kReward].gameObject.SetActive(false);
                 _stages[(int)StageType.kClear].gameObject.SetActive(false);

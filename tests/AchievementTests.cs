@@ -28,7 +28,8 @@ public class AchievementTests : IDisposable
 
     const string Replies = @",
         ""Achieve_List"": [{""update_time"": 5, ""achieves"": [{""id"": 1, ""count"": 10, ""reward"": true}, {""id"": 2, ""count"": 3000},
-            {""id"": 3}, {""id"": 4, ""count"": 1}, {""id"": 5, ""count"": 5}]}],
+            {""id"": 3}, {""id"": 4, ""count"": 1}, {""id"": 5, ""count"": 5}]},
+            {""achieves"": [{""id"": 1}, {""id"": 2, ""count"": 6000}, {""id"": 3}, {""id"": 4}, {""id"": 5, ""count"": 1}]}],
         ""Achieve_Reward"": [{""result"": 0, ""id"": 1}]";
 
     readonly StringWriter log = new StringWriter();
@@ -84,6 +85,12 @@ public class AchievementTests : IDisposable
         server.Push("Achieve_Notice", @"{""id"": 2, ""count"": 6000}");
         Assert.True(TestScene.RunUntil(() => miner._lblBarCount.text == "6,000 / 12,000"));
         Assert.Equal(0.5f, miner._imgAchiveBar.fillAmount);
+
+        // Reopened, the claimed row is in progress and its button no longer reads "Claimed".
+        Launcher.Run("tap AchievementUI.Hide");
+        Launcher.Run("tap TownLobbyUI.OnAchievementButtonClick");
+        Assert.True(TestScene.RunUntil(() => Row(5)._lblBarCount.text == "1 / 5"));
+        Assert.Equal("Claim", Row(5)._lblBtnReward.text);
 
         Launcher.Run("tap AchievementUISlot#2.OnClickGoTo");
         Assert.False(AchievementUI.Instance.gameObject.activeSelf);
