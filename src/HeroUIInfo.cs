@@ -64,8 +64,10 @@ public class HeroUIInfo : MonoBehaviour
 		HeroUIManager.Instance.SwitchState(HeroUIConst.StateType.kStateHerit);
 	}
 
+	/// <summary>Back to the team, with the top bar (and its Back) that the info hid.</summary>
 	public void OnClickBack()
 	{
+		TopInfoUI.Instance.Show();
 		HeroUIManager.Instance.SwitchState(HeroUIConst.StateType.kStateTeam);
 	}
 

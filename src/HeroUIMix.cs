@@ -29,6 +29,8 @@ public class HeroUIMix : MonoBehaviour
 		}
 		else if (stageNum == 2)
 		{
+			// The next pick starts afresh: the new hero as the base, no material.
+			SetupStage(0);
 			_resultCard.Setup(HeroInven.Instance.ActiveHero);
 			// The list loses the two heroes the mix took and gains the one it made.
 			HeroUIShare.Instance.Setup();

@@ -211,7 +211,8 @@ public class HeroUIStateMix
 
 					HeroInven.Instance.InfoLists.Add(uid, packetResult.hero);
 				
-					// Stage 2 shows the fusion result.
+					// Stage 2 shows the fusion result; closed first, it is set up again on every mix.
+					CloseStage();
 					SwitchStage(2);
                     UserInfo.Instance.SendUserInfo(false);
 				}

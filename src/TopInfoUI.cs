@@ -75,25 +75,65 @@ public class TopInfoUI : MonoBehaviour
 
     /// <summary>
     /// The back button: closes the screen that the state names and goes where it came from. The
-    /// hero screen's enchant and random level keep the team's state, so the hero screen's own state
-    /// tells its sub-states (enchant, mix, random level, inherit), which go back to the info.
+    /// hero screen's enchant and random level set no state of their own, so while the hero screen
+    /// is shown its own state decides first: its sub-states (enchant, mix, random level, inherit)
+    /// go back to the info, the adventure's team to its ready panel, and the ready panel to where
+    /// it was opened (a material row's screen, or the quest lobby).
     /// </summary>
     public void OnClickBack()
     {
+        HeroUIManager hero = HeroUIManager.Instance;
+        if (hero != null && hero.active)
+        {
+            HeroUIConst.StateType heroState = hero.GetState();
+            if (HeroUIConst.StateType.kStateUP <= heroState && heroState <= HeroUIConst.StateType.kStateHerit)
+            {
+                hero.SwitchState(HeroUIConst.StateType.kStateInfo);
+                return;
+            }
+            if (heroState == HeroUIConst.StateType.kStateTeam && hero._contentType == HeroUIConst.ContentType.kAdv)
+            {
+                hero.SwitchState(HeroUIConst.StateType.kStateAdv);
+                _state = _preState;
+                return;
+            }
+            if (heroState == HeroUIConst.StateType.kStateAdv)
+            {
+                switch (_state)
+                {
+                    case TopInfoUIState.kHeroUpCompound:
+                        hero._contentType = HeroUIConst.ContentType.kHero;
+                        hero.SwitchState(HeroUIConst.StateType.kStateUP);
+                        return;
+                    case TopInfoUIState.kHeroPictureCompound: hero.Hide(); PictureBookUI.Instance.gameObject.SetActive(true); break;
+                    case TopInfoUIState.kTownUpgradeCompoundUI: hero.Hide(); TownObjectInfoUI.Instance.Show(); TownObjectUpgradeUI.Instance.gameObject.SetActive(true); break;
+                    default: hero.Hide(); QuestLobbyUI.Instance.Show(); _state = TopInfoUIState.kQuestLobby; return;
+                }
+                // The picture book and the building's upgrade are the lobby's.
+                _state = TopInfoUIState.kTownLobby;
+                return;
+            }
+        }
         switch (_state)
         {
             case TopInfoUIState.kHeroUITeam:
             case TopInfoUIState.kHeroUIMix:
             case TopInfoUIState.kHeroUIHerit:
-                HeroUIConst.StateType heroState = HeroUIManager.Instance.GetState();
-                if (HeroUIConst.StateType.kStateUP <= heroState && heroState <= HeroUIConst.StateType.kStateHerit)
-                {
-                    HeroUIManager.Instance.SwitchState(HeroUIConst.StateType.kStateInfo);
-                    return;
-                }
                 HeroUIManager.Instance.Hide();
                 _state = TopInfoUIState.kTownLobby;
+                // The bar that the hero screen hid comes back with the lobby, as DynamicStore.Hide does.
+                Show();
                 TownInfo.Instance.LoadTownLobby();
+                return;
+            case TopInfoUIState.kSkillUpgrade:
+                if (HeroSpecializeUI.Instance.gameObject.activeSelf)
+                    HeroSpecializeUI.Instance.Hide();
+                else
+                    HeroSkillUpgradeUI.Instance.Hide();
+                return;
+            case TopInfoUIState.kGuildAtlarSwitch:
+                GuildAtlarUIManager.Instance.gameObject.SetActive(false);
+                HeroUIStateGuildQuest.Instance.FeedBossUI.Show();
                 return;
             case TopInfoUIState.kGuildRank:
                 GuildUIRank.Instance.Hide();

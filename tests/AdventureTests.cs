@@ -100,6 +100,10 @@ public class AdventureTests
             Assert.Equal(10001, QuestManager.Instance.CurCurQuestID);
             Assert.False(wipe.remainWipeOutLabel.gameObject.activeSelf);
             Assert.False(wipe.resetBtn.activeSelf);
+
+            Launcher.Run("tap TopInfoUI.OnClickBack");
+            Assert.False(HeroUIManager.Instance.gameObject.activeSelf);
+            Assert.True(QuestLobbyUI.Instance.gameObject.activeSelf);
         });
     }
 

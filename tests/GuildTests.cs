@@ -306,6 +306,9 @@ public class GuildTests : IDisposable
         Assert.True(GuildAtlarUIManager.Instance.ShopTab.activeSelf);
         Assert.False(quest.FeedBossUI.gameObject.activeSelf);
         Assert.DoesNotContain("recv Guild_Quest_Update_Boss", log.ToString());
+        Tap("TopInfoUI.OnClickBack");
+        Assert.False(GuildAtlarUIManager.Instance.gameObject.activeSelf);
+        Assert.True(quest.FeedBossUI.gameObject.activeSelf);
     }
 
     [Fact]

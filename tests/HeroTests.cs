@@ -304,13 +304,24 @@ public class HeroTests
             Assert.Equal(10001, QuestManager.Instance.CurCurQuestID);
             Assert.False(up.gameObject.activeSelf);
             Assert.Equal(TopInfoUI.TopInfoUIState.kHeroUpCompound, TopInfoUI.Instance._state);
+
+            // Back: the adventure's team to its ready panel, the ready panel to the enchant.
+            Launcher.Run("tap HeroUIManager.SwitchState kStateTeam");
+            Engine.RunFrames(2);
+            Assert.Equal(TopInfoUI.TopInfoUIState.kHeroUIAdvTeam, TopInfoUI.Instance._state);
+            Launcher.Run("tap TopInfoUI.OnClickBack");
+            Assert.Equal(HeroUIConst.StateType.kStateAdv, HeroUIManager.Instance.GetState());
+            Launcher.Run("tap TopInfoUI.OnClickBack");
+            Assert.Equal(HeroUIConst.StateType.kStateUP, HeroUIManager.Instance.GetState());
+            Assert.True(up.gameObject.activeSelf);
         }
     }
 
     [Fact]
     public void MixSendsBothHeroesAndPutsTheNewOneInTheirPlace()
     {
-        using (Session s = new Session(@"""Hero_Mix"": [{""hero"": {""uid"": 14, ""hero_table_id"": 10103, ""level"": 1}}, {""hero"": {""uid"": 0}}]"))
+        using (Session s = new Session(@"""Hero_Mix"": [{""hero"": {""uid"": 14, ""hero_table_id"": 10103, ""level"": 1}}, {""hero"": {""uid"": 0}},
+            {""hero"": {""uid"": 15, ""hero_table_id"": 10101, ""level"": 1}}]"))
         {
             Open("OnClickMix");
             HeroUIStateMix.Instance.Send_C2S_Hero_Mix(11, 99);
@@ -322,12 +333,23 @@ public class HeroTests
             Assert.Equal(14, HeroInven.Instance.ActiveHero.uid);
             Assert.Equal(2, HeroUIStateMix.Instance.GetStage());
             Assert.Equal(new[] { 13, 14 }, HeroUIShare.Instance.HeroUICardLists.ConvertAll(c => c._heroData.uid).OrderBy(u => u));
+            Assert.Equal(14, HeroUIMix.Instance._baseCard._heroData.uid);
+            Assert.Null(HeroUIMix.Instance._materialCard._heroData);
             Assert.True(s.Got("recv User_Info"));
             Assert.DoesNotContain("\"uidMaterial\":99", s.Log.ToString());
 
             HeroUIStateMix.Instance.Send_C2S_Hero_Mix(14, 13);
             Assert.True(TestScene.RunUntil(() => Box() == "The fusion failed."));
             Assert.True(HeroInven.Instance.InfoLists.ContainsKey(13));
+            Launcher.Run("tap MessageBoxUI.OnOkBtnClick");
+
+            // A second mix shows its result and a list without the heroes it took.
+            HeroUIShare.Instance.HeroUICardLists.Find(c => c._heroData.uid == 13).OnClick();
+            Launcher.Run("tap HeroUIMix.OnClickMix");
+            Assert.True(s.Got("recv Hero_Mix {\"uidBase\":14,\"uidMaterial\":13,"));
+            Assert.True(TestScene.RunUntil(() => HeroInven.Instance.InfoLists.ContainsKey(15)));
+            Assert.Equal(new[] { 15 }, HeroUIShare.Instance.HeroUICardLists.ConvertAll(c => c._heroData.uid));
+            Assert.Equal(15, HeroUIMix.Instance._resultCard._heroData.uid);
         }
     }
 
@@ -500,7 +522,7 @@ public class HeroTests
             ui.Send_C2S_Hero_Skill_Upgrade(501);
             Assert.True(s.Got("recv Hero_Skill_Upgrade {\"hero_uid\":11,\"skill_table_id\":501}"));
 
-            ui.Hide();
+            Launcher.Run("tap TopInfoUI.OnClickBack");
             Assert.False(ui.gameObject.activeSelf);
             Assert.False(ui.transform.parent.GetComponent<HeroUIInfo>()._isSpecialized);
             Assert.Equal("Aria", HeroUIStateInfo.Instance._ui._nameLabel.text);

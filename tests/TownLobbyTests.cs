@@ -121,7 +121,7 @@ public class TownLobbyTests : IDisposable
     [Fact]
     public void LobbyButtonsOpenTheirScreensBehindTheirGates()
     {
-        Enter(@"""Item_Inven"": [{""item"": []}], ""Hero_Inven"": [{""hero"": []}],");
+        Enter(@"""Item_Inven"": [{""item"": []}], ""Hero_Inven"": [{""hero"": [{""uid"": 1, ""hero_table_id"": 10101}], ""party"": [[1, 0, 0]]}],");
         TownLobbyUI lobby = TownLobbyUI.Instance;
         Launcher.Run("tap TownLobbyUI.OnPressGemToolTip");
         Assert.True(lobby._txtGemToolTip.gameObject.activeSelf);
@@ -148,6 +148,13 @@ public class TownLobbyTests : IDisposable
         Recv("Hero_Inven");
         Assert.True(TestScene.RunUntil(() => HeroUIManager.Instance.gameObject.activeSelf));
         Assert.Equal(HeroUIConst.ContentType.kTownEquip, HeroUIManager.Instance._contentType);
+
+        // This team leaves the bar in the lobby's state; Back from the enchant goes to the info all the same.
+        Engine.RunFrames(3);
+        Launcher.Run("tap HeroUISlotHero#1.OnClick");
+        Launcher.Run("tap HeroUIInfo.OnClickUP");
+        Launcher.Run("tap TopInfoUI.OnClickBack");
+        Assert.Equal(HeroUIConst.StateType.kStateInfo, HeroUIManager.Instance.GetState());
     }
 
     [Fact]
@@ -170,14 +177,21 @@ public class TownLobbyTests : IDisposable
         Launcher.Run("tap TownLobbyUI.OnClickHeroManagement");
         Engine.RunFrames(3);
         Launcher.Run("tap HeroUISlotHero#1.OnClick");
+        Launcher.Run("tap HeroUIInfo.OnClickSkill");
+        Launcher.Run("tap TopInfoUI.OnClickBack");
+        Assert.False(HeroSkillUpgradeUI.Instance.gameObject.activeSelf);
         Launcher.Run("tap HeroUIInfo.OnClickUP");
         Launcher.Run("tap TopInfoUI.OnClickBack");
         Assert.Equal(HeroUIConst.StateType.kStateInfo, HeroUIManager.Instance.GetState());
         Launcher.Run("tap HeroUIInfo.OnClickBack");
         Engine.RunFrames(3);
+        Assert.True(TopInfoUI.Instance.gameObject.activeSelf);
+        // As after a battle, whose result's hero button opens the team with the bar hidden.
+        TopInfoUI.Instance.Hide();
         Launcher.Run("tap TopInfoUI.OnClickBack");
         Assert.True(TestScene.RunUntil(() => lobby.IsLobbyUIShow()));
         Assert.False(HeroUIManager.Instance.gameObject.activeSelf);
+        Assert.True(TopInfoUI.Instance.gameObject.activeSelf);
     }
 
     [Fact]
