@@ -59,8 +59,20 @@ public class GuildQuestBattleManager : MonoBehaviour
 
     public bool _isPlaying;
 
+    /// <summary>The battle has loaded; it brings the battle screen (the adventure's) when there is none, as the adventure lobby does.</summary>
     public void LoadQuestComplete()
     {
         _isPlaying = true;
+        if (AdvQuestUI.Instance == null)
+        {
+            GameObject obj;
+
+            if (GameOptionsUI.Instance.IsJoystick)
+                obj = NGUITools.AddChild(UIManager.Instance.gameObject, LinkObjects.Instance.AdvQuestUIRes);
+            else
+                obj = NGUITools.AddChild(UIManager.Instance.gameObject, LinkObjects.Instance.advQuestWithNoJoyStick);
+
+            obj.GetComponent<AdvQuestUI>().AddPacket();
+        }
     }
 }

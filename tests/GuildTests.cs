@@ -350,7 +350,7 @@ public class GuildTests : IDisposable
     {
         const string Room2 = @"""Rooms"": [{""RoomId"": 2, ""RoomOwnerID"": ""u1"", ""Roommates"": [{""UserName"": ""Carl"", ""HeroTableID"": 103}, {""UserName"": ""Alice"", ""HeroTableID"": 101}]}]}";
         HeroUIStateGuildQuest quest = OpenQuest(@"""Guild_Quest_Room_Exit"": [{""result"": 0}], ""Guild_Quest_Room_Join"": [{""result"": 0}], ""Guild_Quest_Start"": [{""result"": 0}],",
-            @", {""result"": 0, ""RoomUID"": -1, " + Room2 + @", {""result"": 0, ""RoomUID"": 2, " + Room2);
+            @", {""result"": 0, ""RoomUID"": -1, " + Room2 + @", {""result"": 0, ""RoomUID"": 2, ""BossInfo"": {""BossID"": 9001}, " + Room2);
         GuildQuestRoomSlotUI row = quest.QuestRoomUI.RoomTable.GetComponentsInChildren<GuildQuestRoomSlotUI>()[0];
         UICamera.Notify(row.gameObject, "OnExitRoomBtnClick", null);
         Recv("Guild_Quest_Room_Exit {\"RoomId\":1}");
@@ -367,6 +367,13 @@ public class GuildTests : IDisposable
         Tap("MessageBoxUI.OnOkBtnClick");
         Recv("Guild_Quest_Start {\"RoomId\":2}");
         Assert.True(TestScene.RunUntil(() => GuildQuestBattleManager.Instance._isPlaying));
+        // The battle's load brings the battle screen that its end and revive panel use.
+        Tap("GuildQuestBattleResponUI.Show");
+        Assert.True(GuildQuestBattleResponUI.Instance.gameObject.activeSelf);
+        server.Push("Guild_Quest_End", @"{""getGold"": 100, ""getExp"": 10}");
+        AdvQuestResultUI result = null;
+        Assert.True(TestScene.RunUntil(() => (result = AdvQuestResultUI.Instance) != null && result.gameObject.activeSelf));
+        Assert.Equal(new[] { "100", "10" }, new[] { result._label_Success_Gold.text, result._label_Success_GetExp.text });
     }
 
     [Fact]
@@ -419,7 +426,7 @@ public class GuildTests : IDisposable
     public void ReviveShowsWaitLessVipAndCostThenRevivesForGems()
     {
         Login("g9", @"""Guild_Quest_UserRebirth"": [{""result"": 0}],");
-        // In a battle the adventure screen is there: the lobby copies it on the way in.
+        // In a battle the adventure screen is there: the battle's load brings it.
         NGUITools.AddChild(UIManager.Instance.gameObject, LinkObjects.Instance.AdvQuestUIRes);
         Tap("GuildQuestBattleResponUI.Show");
         GuildQuestBattleResponUI ui = GuildQuestBattleResponUI.Instance;
