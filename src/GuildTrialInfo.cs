@@ -16,6 +16,14 @@ public class GuildTrialInfo
         return TrialList.Find(t => t.TrialID == trialID);
     }
 
+    /// <summary>Takes the reply's trials; the first is chosen unless one is.</summary>
+    public void SetTrialList(S2C_Guild_Trial_Info msg)
+    {
+        TrialList = new List<GuildTrialData>(msg.TrialList);
+        if (CurTrialID == 0 && TrialList.Count > 0)
+            CurTrialID = TrialList[0].TrialID;
+    }
+
     /// <summary>Makes the trial after the chosen one (the last stays) the chosen one and shows it.</summary>
     public void NextAdvPlayShow()
     {

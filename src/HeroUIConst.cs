@@ -19,6 +19,7 @@ public static class HeroUIConst
 		kStateTownBattle,
 		kStateChallenge,
 		kStateMagicTrial,
+		kStateGuildTrial,
 		kTeam = kStateTeam,
 	}
 

@@ -38,6 +38,10 @@ public class HeroUIManager : MonoBehaviour
 		{
 			SwitchState(HeroUIConst.StateType.kStateAdv);
 		}
+		else if (contentType == HeroUIConst.ContentType.kGuildTrail)
+		{
+			SwitchState(HeroUIConst.StateType.kStateGuildTrial);
+		}
 		else
 		{
 			SwitchState(HeroUIConst.StateType.kStateTeam);

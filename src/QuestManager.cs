@@ -73,7 +73,6 @@ public class QuestManager : MonoBehaviour
     {
         get { return currentMonstersNum >= maxMonstersNum; }
     }
-    public bool _isReplay;
 
     /// <summary>Starts loading the adventure: none of its maxMonstersNum monsters is made yet.</summary>
     public void LoadQuestDate()
@@ -81,8 +80,9 @@ public class QuestManager : MonoBehaviour
         currentMonstersNum = 0;
     }
 
+    /// <summary>Reopens the chosen guild trial, as its next and previous do.</summary>
     public void GuildTrialReplay()
     {
-        _isReplay = true;
+        HeroUIManager.Instance.Show(HeroUIConst.ContentType.kGuildTrail);
     }
 }

@@ -493,7 +493,10 @@ namespace GameStart
             wipeOut.gameObject.SetActive(true);
             adv.gameObject.SetActive(true);
             HeroUIManager.Instance._states[(int)HeroUIConst.StateType.kStateAdv] = adv;
-            Engine.Place("HeroUIStateGuildTrial", HeroUIManager.Instance.transform, true, typeof(HeroUIStateGuildTrial));
+            // The guild trial is swept on the adventure's quest panel.
+            HeroUIStateGuildTrial trial = Engine.Place("HeroUIStateGuildTrial", HeroUIManager.Instance.transform, true, typeof(HeroUIStateGuildTrial)).GetComponent<HeroUIStateGuildTrial>();
+            trial._questPanel = Wire(trial._questPanel, adv._questPanel);
+            HeroUIManager.Instance._states[(int)HeroUIConst.StateType.kStateGuildTrial] = trial;
 
             GameObject commonUI = Engine.Place("CommonUI", ngui, true, typeof(UIPanel), typeof(CommonUI));
             manager._commonUI = Wire(manager._commonUI, commonUI.GetComponent<UIPanel>());

@@ -149,12 +149,11 @@ public class AdventureResultTests
     [Fact]
     public void GuildTrialSweepSendsTheTrialAndCountsTheRun()
     {
-        AdventureTests.Play(0, @", ""Adv_WipeOut"": [{""result"": 0, ""getGold"": 10}], ""Hero_Inven"": [[]]", (server, log) =>
+        AdventureTests.Play(0, @", ""Adv_WipeOut"": [{""result"": 0, ""getGold"": 10}], ""Hero_Inven"": [[]]" + AdventureTests.Trials, (server, log) =>
         {
-            AdventureTests.OpenElite(0);
-            GuildTrialInfo.Instance.CurTrialID = 60001;
-            GuildTrialInfo.Instance.TrialList.Add(new GuildTrialData { TrialID = 60001, Times = 1 });
-            QuestManager.Instance.IsGuildTrialMode = true;
+            Launcher.Run("tap HeroUIManager.Show kGuildTrail");
+            Assert.True(TestScene.RunUntil(() => QuestManager.Instance.IsGuildTrialMode));
+            Assert.Equal("Runs left: 1", HeroUIStateGuildTrial.Instance._wipeOutTimesLabel.text);
             Launcher.Run("tap AdvWipeOut.Send_Guild_TrialWipeOut");
             Assert.True(TestScene.RunUntil(() => AdvQuestResultUI.Instance.gameObject.activeSelf));
             Assert.Contains("recv Adv_WipeOut {\"questID\":60001,\"teamNumber\":2,\"wipeOutTimes\":1}", log.ToString());

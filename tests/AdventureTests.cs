@@ -17,6 +17,8 @@ public class AdventureTests
         {""uid"": 13, ""hero_table_id"": 1003, ""level"": 5}, {""uid"": 14, ""hero_table_id"": 1004, ""level"": 3, ""exp"": 10}],
         ""party"": [[11, 12, 14], [11, 12, 13]], ""selectPartyNumber"": 1}";
 
+    public const string Trials = @", ""Guild_Trial_Info"": [{""TrialList"": [{""TrialID"": 60001, ""Times"": 1}, {""TrialID"": 60002}]}]";
+
     /// <summary>
     /// Logs in with the server stand-in (VIP grade vip) and reaches the town lobby; the account,
     /// 20 sweep tickets and the heroes come as their replies bring them; then the lobby's adventure
@@ -189,7 +191,7 @@ public class AdventureTests
     [Fact]
     public void NextPrevAndReplayLoadsOpenTheNextOrPreviousAreaOrTheLastQuestReady()
     {
-        Play(0, "", (server, log) =>
+        Play(0, Trials, (server, log) =>
         {
             OpenElite(0);
             Load(LoadingUI.LoadingUIState.kAdvNextPlay);
@@ -208,14 +210,17 @@ public class AdventureTests
             Assert.True(HeroUIManager.Instance.gameObject.activeSelf);
             Assert.Equal("Elite Labyrinth Gate", HeroUIStateAdv.Instance._questName.text);
 
-            // In a guild trial the trials of the list take the areas' place.
-            QuestManager.Instance.IsGuildTrialMode = true;
-            GuildTrialInfo.Instance.TrialList.AddRange(new[] { new GuildTrialData { TrialID = 60001 }, new GuildTrialData { TrialID = 60002 } });
-            GuildTrialInfo.Instance.CurTrialID = 60001;
+            // In a guild trial the trials of the reply take the areas' place.
+            Launcher.Run("tap HeroUIManager.Show kGuildTrail");
+            Assert.True(TestScene.RunUntil(() => QuestManager.Instance.IsGuildTrialMode));
             Load(LoadingUI.LoadingUIState.kAdvNextPlay);
             Assert.Equal(60002, GuildTrialInfo.Instance.CurTrialID);
             TownInfo.Instance.isChoosePrevButton = true;
             Load(LoadingUI.LoadingUIState.kAdvLobby);
+            Assert.Equal(60001, GuildTrialInfo.Instance.CurTrialID);
+            HeroUIManager.Instance.Hide();
+            Load(LoadingUI.LoadingUIState.kAdvReplay);
+            Assert.True(HeroUIStateGuildTrial.Instance.IsActive() && HeroUIManager.Instance.gameObject.activeSelf);
             Assert.Equal(60001, GuildTrialInfo.Instance.CurTrialID);
         });
     }

@@ -438,6 +438,19 @@ public class GuildTests : IDisposable
     }
 
     [Fact]
+    public void TrialOpensOnTheFirstTrialWithTheBattleScreenItsSweepNeeds()
+    {
+        GuildTrialInfo.Instance = new GuildTrialInfo();
+        Login("g9", @"""Guild_Trial_Info"": [{""TrialList"": [{""TrialID"": 60002, ""Times"": 3}, {""TrialID"": 60001}]}],");
+        Tap("HeroUIManager.Show kGuildTrail");
+        Recv("Guild_Trial_Info {}");
+        Assert.True(TestScene.RunUntil(() => QuestManager.Instance.IsGuildTrialMode));
+        Assert.Equal(60002, GuildTrialInfo.Instance.CurTrialID);
+        Assert.Equal("Runs left: 3", HeroUIStateGuildTrial.Instance._wipeOutTimesLabel.text);
+        Assert.NotNull(AdvQuestUI.Instance);
+    }
+
+    [Fact]
     public void AltarRowsShowTableIconNameOccupierAndOpenTheAltar()
     {
         Login("g9", @"""guild_newwar_info"": [{""result"": 0, ""altars"": [{""Id"": 1, ""occupatUserName"": ""Bob"", ""occupatGuildName"": ""Wolves""}, {""Id"": 2}]}],");
