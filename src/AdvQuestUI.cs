@@ -28,6 +28,21 @@ public class AdvQuestUI : MonoBehaviour
         ShowTimeLabel = _showTimeLabel;
     }
 
+    /// <summary>Brings the battle screen when there is none, as the adventure lobby does.</summary>
+    public static void Create()
+    {
+        if (Instance != null)
+            return;
+        GameObject obj;
+
+        if (GameOptionsUI.Instance.IsJoystick)
+            obj = NGUITools.AddChild(UIManager.Instance.gameObject, LinkObjects.Instance.AdvQuestUIRes);
+        else
+            obj = NGUITools.AddChild(UIManager.Instance.gameObject, LinkObjects.Instance.advQuestWithNoJoyStick);
+
+        obj.GetComponent<AdvQuestUI>().AddPacket();
+    }
+
     /// <summary>Registers the battle-end packets that this screen shows: Adv_Clear, Challenge_Clear.</summary>
     public void AddPacket()
     {

@@ -63,16 +63,6 @@ public class GuildQuestBattleManager : MonoBehaviour
     public void LoadQuestComplete()
     {
         _isPlaying = true;
-        if (AdvQuestUI.Instance == null)
-        {
-            GameObject obj;
-
-            if (GameOptionsUI.Instance.IsJoystick)
-                obj = NGUITools.AddChild(UIManager.Instance.gameObject, LinkObjects.Instance.AdvQuestUIRes);
-            else
-                obj = NGUITools.AddChild(UIManager.Instance.gameObject, LinkObjects.Instance.advQuestWithNoJoyStick);
-
-            obj.GetComponent<AdvQuestUI>().AddPacket();
-        }
+        AdvQuestUI.Create();
     }
 }

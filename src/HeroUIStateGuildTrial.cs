@@ -22,17 +22,7 @@ public class HeroUIStateGuildTrial : HeroUIStateBase
     {
         base.Show();
         _questPanel.SetActive(true);
-        if (AdvQuestUI.Instance == null)
-        {
-            GameObject obj;
-
-            if (GameOptionsUI.Instance.IsJoystick)
-                obj = NGUITools.AddChild(UIManager.Instance.gameObject, LinkObjects.Instance.AdvQuestUIRes);
-            else
-                obj = NGUITools.AddChild(UIManager.Instance.gameObject, LinkObjects.Instance.advQuestWithNoJoyStick);
-
-            obj.GetComponent<AdvQuestUI>().AddPacket();
-        }
+        AdvQuestUI.Create();
         Send_Guild_Trial_Info();
     }
 

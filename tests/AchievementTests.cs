@@ -89,7 +89,7 @@ public class AchievementTests : IDisposable
         // Reopened, the claimed row is in progress and its button no longer reads "Claimed".
         Launcher.Run("tap AchievementUI.Hide");
         Launcher.Run("tap TownLobbyUI.OnAchievementButtonClick");
-        Assert.True(TestScene.RunUntil(() => Row(5)._lblBarCount.text == "1 / 5"));
+        Assert.True(TestScene.RunUntil(() => AchievementUI.Instance.gameObject.activeSelf && Row(5)._lblBarCount.text == "1 / 5"));
         Assert.Equal("Claim", Row(5)._lblBtnReward.text);
 
         Launcher.Run("tap AchievementUISlot#2.OnClickGoTo");
