@@ -58,18 +58,7 @@ public class PictureBoolUISlotCompond : MonoBehaviour
                 MessageBoxUI.Instance.PushMessageBox(string.Format(InGameMessageTable.GetPropertyFromLanguage("ValueAccountLevelLimit"), qtd.LevelLimit));
                 return;
             }
-            if(AdvQuestUI.Instance == null)
-            {
-                GameObject advQuestUI;
-                if(GameOptionsUI.Instance.IsJoystick) {
-                    advQuestUI = NGUITools.AddChild(UIManager.Instance.gameObject, LinkObjects.Instance.AdvQuestUIRes);
-                }
-                else
-                {
-                    advQuestUI = NGUITools.AddChild(UIManager.Instance.gameObject, LinkObjects.Instance.advQuestWithNoJoyStick);
-                }
-                advQuestUI.GetComponent<AdvQuestUI>().AddPacket();
-            }
+            AdvQuestUI.Create();
             int type = 0;
             int max = 0;
             if (QuestId < 20000)

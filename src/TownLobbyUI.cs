@@ -1653,17 +1653,7 @@ public class TownLobbyUI : MonoBehaviour
 
 	public void OnAdventureLobbyClick()
 	{
-		if (AdvQuestUI.Instance == null)
-		{
-			GameObject obj;
-
-			if (GameOptionsUI.Instance.IsJoystick)
-				obj = NGUITools.AddChild(UIManager.Instance.gameObject, LinkObjects.Instance.AdvQuestUIRes);
-			else
-				obj = NGUITools.AddChild(UIManager.Instance.gameObject, LinkObjects.Instance.advQuestWithNoJoyStick);
-
-			obj.GetComponent<AdvQuestUI>().AddPacket();
-		}
+		AdvQuestUI.Create();
 
 		QuestLobbyUI.Instance.Show();
 		TopInfoUI.Instance.ChangeState(TopInfoUI.TopInfoUIState.kQuestLobby);
@@ -1716,17 +1706,7 @@ public class TownLobbyUI : MonoBehaviour
 			return;
 		}
 
-		if (AdvQuestUI.Instance == null)
-		{
-			GameObject obj;
-
-			if (GameOptionsUI.Instance.IsJoystick)
-				obj = NGUITools.AddChild(UIManager.Instance.gameObject, LinkObjects.Instance.AdvQuestUIRes);
-			else
-				obj = NGUITools.AddChild(UIManager.Instance.gameObject, LinkObjects.Instance.advQuestWithNoJoyStick);
-
-			obj.GetComponent<AdvQuestUI>().AddPacket();
-		}
+		AdvQuestUI.Create();
 
 		MagicTrialUI.Instance.Show();
 		MagicTrialUI.Instance.SendChallengeData();
@@ -3139,17 +3119,7 @@ public class TownLobbyUI : MonoBehaviour
 
     public void FasterOnTrialEnter()
     {
-        if (AdvQuestUI.Instance == null)
-        {
-            GameObject obj;
-
-            if (GameOptionsUI.Instance.IsJoystick)
-                obj = NGUITools.AddChild(UIManager.Instance.gameObject, LinkObjects.Instance.AdvQuestUIRes);
-            else
-                obj = NGUITools.AddChild(UIManager.Instance.gameObject, LinkObjects.Instance.advQuestWithNoJoyStick);
-
-            obj.GetComponent<AdvQuestUI>().AddPacket();
-        }
+        AdvQuestUI.Create();
 
         MagicTrialUI.Instance.Show();
         MagicTrialUI.Instance.SendChallengeData();
