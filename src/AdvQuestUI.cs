@@ -28,7 +28,7 @@ public class AdvQuestUI : MonoBehaviour
         ShowTimeLabel = _showTimeLabel;
     }
 
-    /// <summary>Brings the battle screen when there is none (joystick or not, as the game options say), with its battle-end packets.</summary>
+    /// <summary>Brings the battle screen when there is none, as the adventure lobby does.</summary>
     public static void Create()
     {
         if (Instance != null)

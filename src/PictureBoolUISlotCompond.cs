@@ -58,7 +58,18 @@ public class PictureBoolUISlotCompond : MonoBehaviour
                 MessageBoxUI.Instance.PushMessageBox(string.Format(InGameMessageTable.GetPropertyFromLanguage("ValueAccountLevelLimit"), qtd.LevelLimit));
                 return;
             }
-            AdvQuestUI.Create();
+            if(AdvQuestUI.Instance == null)
+            {
+                GameObject advQuestUI;
+                if(GameOptionsUI.Instance.IsJoystick) {
+                    advQuestUI = NGUITools.AddChild(UIManager.Instance.gameObject, LinkObjects.Instance.AdvQuestUIRes);
+                }
+                else
+                {
+                    advQuestUI = NGUITools.AddChild(UIManager.Instance.gameObject, LinkObjects.Instance.advQuestWithNoJoyStick);
+                }
+                advQuestUI.GetComponent<AdvQuestUI>().AddPacket();
+            }
             int type = 0;
             int max = 0;
             if (QuestId < 20000)

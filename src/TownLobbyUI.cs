@@ -1653,7 +1653,17 @@ public class TownLobbyUI : MonoBehaviour
 
 	public void OnAdventureLobbyClick()
 	{
-		AdvQuestUI.Create();
+		if (AdvQuestUI.Instance == null)
+		{
+			GameObject obj;
+
+			if (GameOptionsUI.Instance.IsJoystick)
+				obj = NGUITools.AddChild(UIManager.Instance.gameObject, LinkObjects.Instance.AdvQuestUIRes);
+			else
+				obj = NGUITools.AddChild(UIManager.Instance.gameObject, LinkObjects.Instance.advQuestWithNoJoyStick);
+
+			obj.GetComponent<AdvQuestUI>().AddPacket();
+		}
 
 		QuestLobbyUI.Instance.Show();
 		TopInfoUI.Instance.ChangeState(TopInfoUI.TopInfoUIState.kQuestLobby);
@@ -1706,7 +1716,17 @@ public class TownLobbyUI : MonoBehaviour
 			return;
 		}
 
-		AdvQuestUI.Create();
+		if (AdvQuestUI.Instance == null)
+		{
+			GameObject obj;
+
+			if (GameOptionsUI.Instance.IsJoystick)
+				obj = NGUITools.AddChild(UIManager.Instance.gameObject, LinkObjects.Instance.AdvQuestUIRes);
+			else
+				obj = NGUITools.AddChild(UIManager.Instance.gameObject, LinkObjects.Instance.advQuestWithNoJoyStick);
+
+			obj.GetComponent<AdvQuestUI>().AddPacket();
+		}
 
 		MagicTrialUI.Instance.Show();
 		MagicTrialUI.Instance.SendChallengeData();
@@ -3119,7 +3139,17 @@ public class TownLobbyUI : MonoBehaviour
 
     public void FasterOnTrialEnter()
     {
-        AdvQuestUI.Create();
+        if (AdvQuestUI.Instance == null)
+        {
+            GameObject obj;
+
+            if (GameOptionsUI.Instance.IsJoystick)
+                obj = NGUITools.AddChild(UIManager.Instance.gameObject, LinkObjects.Instance.AdvQuestUIRes);
+            else
+                obj = NGUITools.AddChild(UIManager.Instance.gameObject, LinkObjects.Instance.advQuestWithNoJoyStick);
+
+            obj.GetComponent<AdvQuestUI>().AddPacket();
+        }
 
         MagicTrialUI.Instance.Show();
         MagicTrialUI.Instance.SendChallengeData();
