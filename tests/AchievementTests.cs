@@ -32,7 +32,7 @@ public class AchievementTests : IDisposable
             {""achieves"": [{""id"": 1}, {""id"": 2, ""count"": 6000}, {""id"": 3}, {""id"": 4}, {""id"": 5, ""count"": 1}]}],
         ""Achieve_Reward"": [{""result"": 0, ""id"": 1}]";
 
-    readonly StringWriter log = new StringWriter();
+    readonly StringWriter log = new ServerLog();
     Server server;
 
     public void Dispose()

@@ -19,7 +19,7 @@ public class ActivityTests
     /// <summary>Logs in with the login replies and these (which replace any of the same type), runs the body, then closes the connection.</summary>
     static void LoggedIn(string replies, Action<StringWriter> body)
     {
-        StringWriter log = new StringWriter();
+        StringWriter log = new ServerLog();
         JObject all = JObject.Parse(LoginTests.Replies);
         all.Merge(JObject.Parse("{" + replies + "}"), new JsonMergeSettings { MergeArrayHandling = MergeArrayHandling.Replace });
         using (Server server = new Server(all.ToString(), log))

@@ -26,7 +26,7 @@ public class AdventureTests
     /// </summary>
     public static void Play(int vip, string replies, Action<Server, StringWriter> test)
     {
-        StringWriter log = new StringWriter();
+        StringWriter log = new ServerLog();
         using (Server server = new Server("{" + Login + @"""Login"": [{""nickname"": ""Alice"", ""vip"": " + vip + @", ""guildID"": ""-1""}],
             ""Town_Info"": [{""town_objects"": []}], ""Item_Inven"": [{""item"": [{""uid"": 1, ""item_table_id"": 3101, ""stack_count"": 20}]}],
             ""User_Info"": [{""gem"": 500, ""adv_play_point"": 200, ""accountInfo"": {""level"": 5, ""exp"": 80, ""nextLevelExp"": 100},

@@ -8,7 +8,7 @@ using Xunit;
 [Collection("Engine")]
 public class ArenaTests : IDisposable
 {
-    readonly StringWriter log = new StringWriter();
+    readonly StringWriter log = new ServerLog();
     Server server;
 
     public void Dispose()

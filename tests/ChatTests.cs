@@ -43,7 +43,7 @@ public class ChatTests
     [Fact]
     public void ChatLinesFillTheListsInTheFormTheirFieldsCall()
     {
-        using (Server server = LogIn("", new StringWriter()))
+        using (Server server = LogIn("", new ServerLog()))
         {
             string shown = Push(server, "Chat_Recv", @"{""userID"":""u2"",""nickname"":""Bob"",""vip"":3,""msg"":""hello""}");
             Assert.Contains("_msgTypes1: VIP3", shown);
@@ -94,7 +94,7 @@ public class ChatTests
     [Fact]
     public void SplitMessageKeepsItsLastByteAndNoPadding()
     {
-        using (Server server = LogIn(WhisperReplies, new StringWriter()))
+        using (Server server = LogIn(WhisperReplies, new ServerLog()))
         {
             string shown = Push(server, "Chat_Recv", @"{""userID"":""u2"",""nickname"":""Bob"",""msg"":""" + new string('a', 60) + @"XYZ""}");
             Assert.Contains("_msgTypes4: XYZ\n", shown);
@@ -113,7 +113,7 @@ public class ChatTests
     [Fact]
     public void AFullListReusesItsOldestRow()
     {
-        using (Server server = LogIn("", new StringWriter()))
+        using (Server server = LogIn("", new ServerLog()))
         {
             for (int i = 1; i <= 31; i++)
                 server.Push("Chat_Recv", "{\"msg\":\"line " + i + "\"}");
@@ -141,7 +141,7 @@ public class ChatTests
     [Fact]
     public void WhisperSendsTheCleanedTextListsItAndRefusesTooSoon()
     {
-        StringWriter log = new StringWriter();
+        StringWriter log = new ServerLog();
         using (Server server = LogIn(WhisperReplies, log))
         {
             Whisper(server);
@@ -165,7 +165,7 @@ public class ChatTests
     [Fact]
     public void WhisperRefusesTheSameTextTooOftenAndTooManyTexts()
     {
-        StringWriter log = new StringWriter();
+        StringWriter log = new ServerLog();
         using (Server server = LogIn(WhisperReplies, log))
         {
             Whisper(server);
@@ -178,7 +178,7 @@ public class ChatTests
             Assert.True(TestScene.RunUntil(() => log.ToString().Split("recv Chat_Private_Send").Length == 4));
             ClientSocket.Instance.Shutdown();
         }
-        log = new StringWriter();
+        log = new ServerLog();
         using (Server server = LogIn(WhisperReplies, log))
         {
             Whisper(server);
@@ -197,7 +197,7 @@ public class ChatTests
     [Fact]
     public void InTheTownANameOpensThatPlayerAndAnItemOrHeroItsInfo()
     {
-        using (Server server = AchievementTests.EnterTown("", new StringWriter()))
+        using (Server server = AchievementTests.EnterTown("", new ServerLog()))
         {
             Push(server, "Chat_Recv", @"{""userID"":""u1"",""nickname"":""Alice"",""msg"":""mine""}");
             Launcher.Run("tap ChattingUISlot#1.OnClickUserName");

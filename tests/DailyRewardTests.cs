@@ -29,7 +29,7 @@ public class DailyRewardTests
     /// <summary>The login popups reach the calendar once the announcements close.</summary>
     static Server OpenCalendar(int loginCount)
     {
-        Server server = EnterTown(new StringWriter(), @"{""nickname"": ""Alice"", ""rmb"": 1, ""reward"": true, ""dailyReward"": {""month"": 12, ""login_count"": " + loginCount + "}}");
+        Server server = EnterTown(new ServerLog(), @"{""nickname"": ""Alice"", ""rmb"": 1, ""reward"": true, ""dailyReward"": {""month"": 12, ""login_count"": " + loginCount + "}}");
         Assert.True(TestScene.RunUntil(() => AnnouncementUI.Instance.gameObject.activeSelf));
         Launcher.Run("tap AnnouncementUI.OnCloseButtonClick");
         Assert.True(TestScene.RunUntil(() => DailyRewardUI.Instance.gameObject.activeSelf && DailyRewardUI.Instance.CurrentState != DailyRewardUI.State.Unknown));

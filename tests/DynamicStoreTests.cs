@@ -20,7 +20,7 @@ public class DynamicStoreTests
     [Fact]
     public void DrawsPayWithTicketsShowThePrizesAndCloseToTheLobby()
     {
-        StringWriter log = new StringWriter();
+        StringWriter log = new ServerLog();
         using (DailyRewardTests.EnterTown(log, @"{""nickname"": ""Alice"", ""rmb"": 1}", Replies))
         {
             Assert.True(TestScene.RunUntil(() => ItemInven.Instance.GetItem(3081) != null));
@@ -69,7 +69,7 @@ public class DynamicStoreTests
     [Fact]
     public void DrawAllAsksForEveryPrizeLeftAndShowsTheBestFirst()
     {
-        StringWriter log = new StringWriter();
+        StringWriter log = new ServerLog();
         string replies = Replies.Substring(0, Replies.IndexOf(@"""shop_draw_reward""")) +
             @"""shop_draw_reward"": [{""result"": 0, ""items"": [{""id"": 3001, ""itemcount"": 1}, {""id"": 2, ""itemcount"": 1}, {""id"": 1, ""itemcount"": 1}]}],";
         using (DailyRewardTests.EnterTown(log, @"{""nickname"": ""Alice"", ""rmb"": 1}", replies))

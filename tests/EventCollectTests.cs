@@ -9,7 +9,7 @@ public class EventCollectTests
     [Fact]
     public void ARankRewardListShowsARowPerRankWithIconsAndCountsAndHidesAMissingItem()
     {
-        using (Server server = new Server(LoginTests.Replies, new StringWriter()))
+        using (Server server = new Server(LoginTests.Replies, new ServerLog()))
         {
             server.Start(ServerSettings.Load().port);
             ClientSocket.Instance._loginResult = null;

@@ -25,7 +25,7 @@ public class EventPopupTests
         string cdn = Path.Combine(Path.GetTempPath(), "cdn-" + Environment.ProcessId);
         Directory.CreateDirectory(Path.Combine(cdn, "png", LanguageManager.GetCdnFolder()));
         File.WriteAllBytes(Path.Combine(cdn, "png", LanguageManager.GetCdnFolder(), "event_first_buy.png"), new byte[] { 137, 80, 78, 71 });
-        StringWriter log = new StringWriter();
+        StringWriter log = new ServerLog();
         using (Server server = new Server(Replies(new Uri(cdn).AbsoluteUri), log))
         {
             server.Start(ServerSettings.Load().port);

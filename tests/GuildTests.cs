@@ -19,7 +19,7 @@ public class GuildTests : IDisposable
             ""Rooms"": [{""RoomId"": 1, ""RoomOwnerID"": ""u1"", ""Roommates"": [{""UserName"": ""Alice"", ""HeroTableID"": 101}, {""UserName"": ""Bob"", ""HeroTableID"": 102}]},
                         {""RoomId"": 2, ""RoomOwnerID"": ""u7"", ""Roommates"": [{""UserName"": ""Carl"", ""HeroTableID"": 103}]}]}],";
 
-    readonly StringWriter log = new StringWriter();
+    readonly StringWriter log = new ServerLog();
     Server server;
 
     /// <summary>Logs in as Alice (userID u1, VIP 2) with that guildID, the server answering with the given replies.</summary>

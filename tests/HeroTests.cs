@@ -19,7 +19,7 @@ public class HeroTests
 
     sealed class Session : IDisposable
     {
-        public readonly StringWriter Log = new StringWriter();
+        public readonly StringWriter Log = new ServerLog();
         readonly Server _server;
 
         /// <summary>Logs in, waits for the town lobby (the server sends the heroes) and taps its hero button.</summary>

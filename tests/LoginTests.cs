@@ -21,7 +21,7 @@ public class LoginTests
     [Fact]
     public void LaunchSignsInAndLogsInToTheRecommendedServer()
     {
-        StringWriter log = new StringWriter();
+        StringWriter log = new ServerLog();
         using (Server server = new Server(Replies, log))
         {
             server.Start(ServerSettings.Load().port);

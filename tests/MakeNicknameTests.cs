@@ -27,7 +27,7 @@ public class MakeNicknameTests
     [Fact]
     public void NicknameIsCheckedSentAndEachResultShowsItsMessage()
     {
-        StringWriter log = new StringWriter();
+        StringWriter log = new ServerLog();
         using (Server server = new Server(Replies, log))
         {
             server.Start(ServerSettings.Load().port);

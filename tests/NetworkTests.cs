@@ -19,7 +19,7 @@ public class NetworkTests
     {
         Engine.Reset();
         Engine.Place("PacketManager", null, true, typeof(PacketManager));
-        StringWriter log = new StringWriter();
+        StringWriter log = new ServerLog();
         using (Server server = new Server("{\"Lobby_NewSign\": [{\"update_time\": 7, \"newSign\": 2, \"names\": [\"a\"]}]}", log))
         {
             ServerSettings settings = ServerSettings.Load();

@@ -11,7 +11,7 @@ public class NoticeTests
     [Fact]
     public void APushedNoticeRollsItsMessagesInTurnReplacesTheGmListAndOnePushedWhileTitlesWaitIsDropped()
     {
-        using (Server server = new Server(LoginTests.Replies, new StringWriter()))
+        using (Server server = new Server(LoginTests.Replies, new ServerLog()))
         {
             server.Start(ServerSettings.Load().port);
             ClientSocket.Instance._loginResult = null;

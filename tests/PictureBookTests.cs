@@ -20,7 +20,7 @@ public class PictureBookTests
     [Fact]
     public void BookShowsEachAreaWithItsHeroesGotAndOpensAHeroWithItsEvolution()
     {
-        StringWriter log = new StringWriter();
+        StringWriter log = new ServerLog();
         using (Server server = ChatTests.LogIn(Replies, log))
         {
             ItemInven.Instance.Send_C2S_Item_Inven(true);

@@ -44,7 +44,7 @@ public class PlatformTests
         Launcher.Run("tap ExitMessageBoxUI.OnOkBtnClick");
         Assert.True(Engine.QuitRequested);
 
-        StringWriter log = new StringWriter();
+        StringWriter log = new ServerLog();
         using (Server server = new Server("{}", log))
         {
             Assert.True(ClientSocket.Instance.Connect("127.0.0.1", server.Start(0)));
@@ -64,7 +64,7 @@ public class PlatformTests
     public void ReStartGameShutsTheSocketDestroysAllAndPlacesSceneZeroAgain()
     {
         TestScene.Load(Scenes.Login);
-        using (Server server = new Server("{}", new StringWriter()))
+        using (Server server = new Server("{}", new ServerLog()))
         {
             Assert.True(ClientSocket.Instance.Connect("127.0.0.1", server.Start(0)));
             Assert.True(TestScene.RunUntil(() => server.Push("Kick", "{}") == 1));

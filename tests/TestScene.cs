@@ -8,6 +8,16 @@ using Xunit;
 [CollectionDefinition("Engine", DisableParallelization = true)]
 public class EngineCollection { }
 
+/// <summary>The server stand-in's log: read under the lock that the server writes it with.</summary>
+public class ServerLog : StringWriter
+{
+    public override string ToString()
+    {
+        lock (this)
+            return base.ToString();
+    }
+}
+
 /// <summary>Starts each test from a fresh engine with one scene placed, as the start does.</summary>
 public static class TestScene
 {

@@ -23,7 +23,7 @@ public class TownLobbyTests : IDisposable
 
     const string Town = @"""Town_Info"": [{""town_objects"": " + Buildings + @", ""occupy"": true, ""nickname"": ""Bob"", ""protective_time_seconds"": 7200}],";
 
-    readonly StringWriter log = new StringWriter();
+    readonly StringWriter log = new ServerLog();
     Server server;
 
     /// <summary>Logs in as Alice (rmb 1, no guild) and waits for the lobby; replies may add or replace the defaults.</summary>

@@ -9,7 +9,7 @@ public class TreatyTests
     [Fact]
     public void AcceptShowsProgressAndClosesTermsCancelQuits()
     {
-        using (Server server = new Server("{}", new System.IO.StringWriter()))
+        using (Server server = new Server("{}", new ServerLog()))
         {
             server.Start(ServerSettings.Load().port);
             TestScene.Load(Scenes.Login);
