@@ -67,10 +67,14 @@ public class TopInfoUI : MonoBehaviour
         gameObject.SetActive(false);
     }
 
+    /// <summary>A new state keeps the one it came from and drops the last one's title; the same state again keeps both.</summary>
     public void ChangeState(TopInfoUIState state)
     {
+        if (_state == state)
+            return;
         _preState = _state;
         _state = state;
+        SetTitleLabel("");
     }
 
     /// <summary>
@@ -82,6 +86,7 @@ public class TopInfoUI : MonoBehaviour
     /// </summary>
     public void OnClickBack()
     {
+        SetTitleLabel("");
         HeroUIManager hero = HeroUIManager.Instance;
         if (hero != null && hero.active)
         {
@@ -95,6 +100,8 @@ public class TopInfoUI : MonoBehaviour
             {
                 hero.SwitchState(HeroUIConst.StateType.kStateAdv);
                 _state = _preState;
+                // The team's Hide took the bar that the ready panel keeps.
+                Show();
                 return;
             }
             if (heroState == HeroUIConst.StateType.kStateAdv)

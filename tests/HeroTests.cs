@@ -305,12 +305,14 @@ public class HeroTests
             Assert.False(up.gameObject.activeSelf);
             Assert.Equal(TopInfoUI.TopInfoUIState.kHeroUpCompound, TopInfoUI.Instance._state);
 
-            // Back: the adventure's team to its ready panel, the ready panel to the enchant.
+            // Back: the adventure's team (shown twice) to its ready panel with the bar, the ready panel to the enchant.
             Launcher.Run("tap HeroUIManager.SwitchState kStateTeam");
             Engine.RunFrames(2);
+            Open("OnClickBack");
             Assert.Equal(TopInfoUI.TopInfoUIState.kHeroUIAdvTeam, TopInfoUI.Instance._state);
             Launcher.Run("tap TopInfoUI.OnClickBack");
             Assert.Equal(HeroUIConst.StateType.kStateAdv, HeroUIManager.Instance.GetState());
+            Assert.True(TopInfoUI.Instance.gameObject.activeSelf);
             Launcher.Run("tap TopInfoUI.OnClickBack");
             Assert.Equal(HeroUIConst.StateType.kStateUP, HeroUIManager.Instance.GetState());
             Assert.True(up.gameObject.activeSelf);
@@ -410,6 +412,9 @@ public class HeroTests
             Launcher.Run("tap MessageBoxUI.OnOkBtnClick");
             Assert.False(herit.heritBut.enabled);
             Assert.False(assist._levelLabel.gameObject.activeInHierarchy);
+            Assert.Equal("Inherit", TopInfoUI.Instance._titleLabel.text);
+            Launcher.Run("tap TopInfoUI.OnClickBack");
+            Assert.Equal("", TopInfoUI.Instance._titleLabel.text);
         }
     }
 

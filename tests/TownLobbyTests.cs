@@ -167,7 +167,10 @@ public class TownLobbyTests : IDisposable
         Launcher.Run("tap ShopUI.Hide");
         Assert.True(lobby.IsLobbyUIShow());
 
+        Launcher.Run("tap TownLobbyUI.OnClickMineButton");
+        Assert.Equal("Mines", TopInfoUI.Instance._titleLabel.text);
         Launcher.Run("tap TownLobbyUI.OnFriendButtonClick");
+        Assert.Equal("", TopInfoUI.Instance._titleLabel.text);
         Launcher.Run("tap TopInfoUI.OnClickBack");
         Assert.False(FriendUI.Instance.gameObject.activeSelf);
         Assert.True(lobby.IsLobbyUIShow() && TopInfoUI.Instance._state == TopInfoUI.TopInfoUIState.kTownLobby);
