@@ -917,7 +917,7 @@ public class AdvQuestResultUI : MonoBehaviour
 		}
 		//=======================================================
 		if (TempShardDropCount > 0 &&
-		    AdvQuestUI.Instance._advClear != null && AdvQuestUI.Instance._advClear.advClearResult == 0 &&
+		    (AdvQuestUI.Instance._bWipeOut || AdvQuestUI.Instance._advClear != null && AdvQuestUI.Instance._advClear.advClearResult == 0) &&
 		    shardDemo != null)
 		{
 			GameObject shard = (GameObject)Instantiate(shardDemo);
@@ -1018,7 +1018,15 @@ public class AdvQuestResultUI : MonoBehaviour
 	public void OnClickOk()
 	{
 		AdvQuestUI.Instance.ShowAllHide();
-		LoadingUI.Instance.LoadSecene(LoadingUI.kTOWN_MAIN, LoadingUI.LoadingUIState.kAdvLobby);
+		// A guild trial's result leads back to the trial.
+		if(QuestManager.Instance.IsGuildTrialMode)
+		{
+			LoadingUI.Instance.LoadSecene(LoadingUI.kTOWN_MAIN, LoadingUI.LoadingUIState.kGuildTrialLobby);
+		}
+		else
+		{
+			LoadingUI.Instance.LoadSecene(LoadingUI.kTOWN_MAIN, LoadingUI.LoadingUIState.kAdvLobby);
+		}
 	}
 
 	public void OnClickChallengeOk()

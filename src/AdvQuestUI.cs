@@ -72,11 +72,12 @@ public class AdvQuestUI : MonoBehaviour
         _heroSlotEffect.SetActive(false);
     }
 
-    /// <summary>A sweep's result: the reply's rewards (as many as it has) and the result screen, without an earlier battle's clear.</summary>
+    /// <summary>A sweep's result: the reply's rewards (as many as it has) and the result screen, without an earlier battle's clear or hero rows.</summary>
     public void ShowQuestWipOutResult(int[] itemIDs, int[] itemCounts, string[] itemTypes)
     {
         _bWipeOut = true;
         _advClear = null;
+        AdvQuestResultUI.Instance.ClearInstanceList();
         AdvQuestClear.Instance.Set(AdvWipeOut.Instance.wipeOutRec.wipeOutReward.Length, itemIDs, itemCounts, itemTypes);
         AdvQuestResultUI.Instance.Show();
     }

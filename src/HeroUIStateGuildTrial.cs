@@ -47,10 +47,10 @@ public class HeroUIStateGuildTrial : HeroUIStateBase
         RefreshWipeOutTimes();
     }
 
-    /// <summary>Shows the chosen trial's runs.</summary>
+    /// <summary>Shows the chosen trial's runs made, as AdvWipeOut shows its resets.</summary>
     public void RefreshWipeOutTimes()
     {
         GuildTrialData info = GuildTrialInfo.Instance.GetInfoByID(GuildTrialInfo.Instance.CurTrialID);
-        _wipeOutTimesLabel.text = string.Format(InGameMessageTable.GetPropertyFromLanguage("Number_Surplus") + "{0}", info == null ? 0 : info.Times);
+        _wipeOutTimesLabel.text = (info == null ? 0 : info.Times) + InGameMessageTable.GetPropertyFromLanguage("Times");
     }
 }

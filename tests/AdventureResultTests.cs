@@ -148,18 +148,21 @@ public class AdventureResultTests
     }
 
     [Fact]
-    public void GuildTrialSweepSendsTheTrialAndCountsTheRun()
+    public void GuildTrialSweepSendsTheTrialCountsTheRunAndItsResultLeadsBackToTheTrial()
     {
         AdventureTests.Play(0, @", ""Adv_WipeOut"": [{""result"": 0, ""getGold"": 10}], ""Hero_Inven"": [[]]" + AdventureTests.Trials, (server, log) =>
         {
             Launcher.Run("tap HeroUIManager.Show kGuildTrail");
             Assert.True(TestScene.RunUntil(() => QuestManager.Instance.IsGuildTrialMode));
-            Assert.Equal("Runs left: 1", HeroUIStateGuildTrial.Instance._wipeOutTimesLabel.text);
+            Assert.Equal("1 times", HeroUIStateGuildTrial.Instance._wipeOutTimesLabel.text);
             Launcher.Run("tap AdvWipeOut.Send_Guild_TrialWipeOut");
             Assert.True(TestScene.RunUntil(() => AdvQuestResultUI.Instance.gameObject.activeSelf));
             Assert.Contains("recv Adv_WipeOut {\"questID\":60001,\"teamNumber\":2,\"wipeOutTimes\":1}", log.ToString());
             Assert.Equal(2, GuildTrialInfo.Instance.GetInfoByID(60001).Times);
-            Assert.Equal("Runs left: 2", HeroUIStateGuildTrial.Instance._wipeOutTimesLabel.text);
+            Assert.Equal("2 times", HeroUIStateGuildTrial.Instance._wipeOutTimesLabel.text);
+            Launcher.Run("tap AdvQuestResultUI.OnClickOk");
+            Assert.True(TestScene.RunUntil(() => Count(log, "recv Guild_Trial_Info") == 2 && !LoadingUI.Instance.gameObject.activeSelf));
+            Assert.True(HeroUIStateGuildTrial.Instance.gameObject.activeInHierarchy);
         });
     }
 
@@ -243,7 +246,7 @@ public class AdventureResultTests
     }
 
     [Fact]
-    public void WinShowsShardCountAndPartyRatioThenASweepShowsNoStarsNorShard()
+    public void WinShowsShardCountAndPartyRatioThenASweepShowsItsOwnShardAndRowsWithoutStars()
     {
         AdventureTests.Play(0, @", ""Adv_WipeOut"": [{""result"": 0, ""getGold"": 10, ""shardDropCount"": 1,
             ""wipeOutReward"": [{""itemID"": 3202, ""itemCount"": 1, ""itemType"": ""item""}]}], ""Hero_Inven"": [[]]", (server, log) =>
@@ -267,8 +270,9 @@ public class AdventureResultTests
             ShownResult();
             Assert.True(TestScene.RunUntil(() => result.rewardTable.transform.Find("reward_0") != null));
             Engine.RunSeconds(1.1f);
-            Assert.Null(result.rewardTable.transform.Find("shard"));
+            Assert.Equal("1", result.rewardTable.transform.Find("shard").GetComponent<AdvQuestResultGetItem>()._count.text);
             Assert.DoesNotContain(result.stars, s => s.gameObject.activeSelf);
+            Assert.Equal(4, result.instanceList.Count);
         });
     }
 }

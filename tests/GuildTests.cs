@@ -449,7 +449,7 @@ public class GuildTests : IDisposable
         Recv("Guild_Trial_Info {}");
         Assert.True(TestScene.RunUntil(() => QuestManager.Instance.IsGuildTrialMode));
         Assert.Equal(60002, GuildTrialInfo.Instance.CurTrialID);
-        Assert.Equal("Runs left: 3", HeroUIStateGuildTrial.Instance._wipeOutTimesLabel.text);
+        Assert.Equal("3 times", HeroUIStateGuildTrial.Instance._wipeOutTimesLabel.text);
         Assert.NotNull(AdvQuestUI.Instance);
     }
 
