@@ -262,11 +262,12 @@ public class AdvQuestResultUI : MonoBehaviour
 
 				_obj_Success_EventGold.SetActive(false);
 
-				// The event gold text is filled only when clear data exists, and its object was
-				// hidden just above.
+				// The event gold row is filled and shown only when clear data exists, while the
+				// adventure gold event is active.
 				if(AdvQuestUI.Instance._advClear != null)
 				{
 					_label_Success_EventGold.text = string.Format("+{0}", AdvQuestUI.Instance._advClear.event_bonus_gold.ToString("#,##0"));
+					_obj_Success_EventGold.SetActive(UserInfo.Instance.IsActiveEvent(EventID.kAdventureGold));
 				}
 
 				FightRatioUI.Instance.SetAdventureFightRatio();
@@ -924,11 +925,10 @@ public class AdvQuestResultUI : MonoBehaviour
 			shard.name = "shard";
 			shard.transform.parent = rewardTable.transform;
 			// Puts the shard 84 units to the right of the last regular reward, found by its
-			// reward_ name.
-			shard.transform.localPosition = new Vector3(rewardTable.transform.FindChild("reward_" + (getItemCount - 1)).localPosition.x + 84, 0, 0);
+			// reward_ name, or first when no regular reward dropped.
+			shard.transform.localPosition = new Vector3(getItemCount > 0 ? rewardTable.transform.FindChild("reward_" + (getItemCount - 1)).localPosition.x + 84 : 0, 0, 0);
 			shard.transform.localScale = Vector3.one;
 			
-			if (getItemCount > 0)
 			{
 				AdvQuestResultGetItem shardDetail = shard.GetComponent<AdvQuestResultGetItem>();
 				if (shardDetail != null)

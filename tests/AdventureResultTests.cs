@@ -246,6 +246,24 @@ public class AdventureResultTests
     }
 
     [Fact]
+    public void AWinThatDropsOnlyAShardShowsTheShardRow()
+    {
+        AdventureTests.Play(0, "", (server, log) =>
+        {
+            AdventureTests.OpenElite(0);
+            server.Push("Adv_Start", @"{""result"": 0, ""shardDropCount"": 2}");
+            server.Push("Adv_Clear", @"{""advClearResult"": 0, ""starRating"": 3}");
+            AdvQuestResultUI result = ShownResult();
+            Assert.True(TestScene.RunUntil(() => result.rewardTable.transform.Find("shard") != null));
+            Engine.RunSeconds(0.1f);
+            AdvQuestResultGetItem shard = result.rewardTable.transform.Find("shard").GetComponent<AdvQuestResultGetItem>();
+            Assert.Equal("shard_forest", shard._icon.spriteName);
+            Assert.Equal("2", shard._count.text);
+            Assert.False(result.transform.Find("Panel_Success/AdvReward/ArrowRight").gameObject.activeSelf);
+        });
+    }
+
+    [Fact]
     public void WinShowsShardCountAndPartyRatioThenASweepShowsItsOwnShardAndRowsWithoutStars()
     {
         AdventureTests.Play(0, @", ""Adv_WipeOut"": [{""result"": 0, ""getGold"": 10, ""shardDropCount"": 1,
