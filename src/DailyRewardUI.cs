@@ -370,11 +370,13 @@ public class DailyRewardUI : MonoBehaviour
                             else
                             {
                                 SwitchState(State.kDone);
+                                break;
                             }
                         }
                         else
                         {
                             SwitchState(State.kDone);
+                            break;
                         }
                     }
                     else
@@ -455,7 +457,7 @@ public class DailyRewardUI : MonoBehaviour
             _dailyRewards = System.Array.FindAll(Table<DailyRewardTableData>.DataList, day => (int)(day.Monthly) == _packetResult.month && day.UseData == 1 && day.LoginCount != 0);
             int dailyRewardsCount = _dailyRewards.Length;
 
-            if ( 0 > dailyRewardsCount && dailyRewardsCount != MaxDailyReward  )
+            if ( 0 >= dailyRewardsCount || dailyRewardsCount != MaxDailyReward  )
             {
                 Debug.Log(string.Format("Not Enough dailyReward Datas (Require {0} Datas) : Have [{1}] Datas", MaxDailyReward, dailyRewardsCount));
                 return false;
