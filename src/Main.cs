@@ -169,8 +169,8 @@ public class Main : MonoBehaviour
 
     void OnTutorialSkipSecondQuestion()
     {
-        StopCoroutine(ShowTutorialSecondMessageBox());
-        StartCoroutine(ShowTutorialSecondMessageBox());
+        StopCoroutine("ShowTutorialSecondMessageBox");
+        StartCoroutine("ShowTutorialSecondMessageBox");
     }
 
     IEnumerator ShowTutorialSecondMessageBox()
