@@ -45,27 +45,32 @@ public class TownInfo : MonoBehaviour
     void Recv_S2C_TownInfo(CPacket packet)
     {
         _info = packet.GetBsonPacket<S2C_TownInfo>();
-        SetTableData(_info.town_objects);
+        _info.town_objects = SetTableData(_info.town_objects);
         LoadTownLobby();
     }
 
     void Recv_S2C_Town_Object_Update(CPacket packet)
     {
         S2C_Town_Object_Update result = packet.GetBsonPacket<S2C_Town_Object_Update>();
-        SetTableData(result.town_objects);
-        _info.town_objects = result.town_objects;
+        _info.town_objects = SetTableData(result.town_objects);
         if (TownLobbyUI.Instance != null && TownLobbyUI.Instance.gameObject.activeSelf)
         {
             TownLobbyUI.Instance.UpdateTownObjectInfo();
         }
     }
 
-    void SetTableData(TownObjectInfo[] townObjs)
+    /// <summary>
+    /// Drops the server's empty slots, so the town's buildings, built in this order, line up with
+    /// the list; then fills each building's table row.
+    /// </summary>
+    TownObjectInfo[] SetTableData(TownObjectInfo[] townObjs)
     {
+        townObjs = System.Array.FindAll(townObjs, info => info != null);
         foreach (TownObjectInfo info in townObjs)
         {
             info.tableData = Table<TownObjectTableData>.GetProperty(info.town_object_table_id);
         }
+        return townObjs;
     }
 
     public void LoadTownLobby()
