@@ -180,12 +180,10 @@ public class LoadingUI : MonoBehaviour
         }
 
         // && binds tighter than ||, so each kTownLobby test is paired with its own _state test.
-        // Because of the bare "_state == kSomeoneHeroBG" term, any request made while in that
-        // state skips the load.
         if ( state == LoadingUIState.kTownLobby && _state == LoadingUIState.kHeroBG ||
              state == LoadingUIState.kTownLobby && _state == LoadingUIState.kSomeoneHeroBG ||
              state == LoadingUIState.kTownLobby && _state == LoadingUIState.kTownLobby ||
-             _state == LoadingUIState.kSomeoneHeroBG ||
+             state == LoadingUIState.kSomeoneHeroBG ||
              state == LoadingUIState.kTownBattleReady ||
              state == LoadingUIState.kAdvReady ||
              state == LoadingUIState.kPvpTeamReady ||
@@ -310,7 +308,7 @@ public class LoadingUI : MonoBehaviour
     {
 		// Assumes _loadingTableDataList is not empty. An empty list would make the index below out
 		// of range.
-		int idx = UnityEngine.Random.Range ( 0, _loadingTableDataList.Count - 1 );
+		int idx = UnityEngine.Random.Range ( 0, _loadingTableDataList.Count );
 
 		LoadingTableData data = _loadingTableDataList[idx];
         _heroName.text = data.Name;
