@@ -276,7 +276,7 @@ public class ShardUI : MonoBehaviour
 
         #region Message Setting
 
-        if (_label_shard_get_boss != null)          _label_shard_get_boss.text = string.Format(InGameMessageTable.GetPropertyFromLanguage("TextShardUIGradeBossStage"),bossData.Grade);
+        if (_label_shard_get_boss != null && bossData != null)          _label_shard_get_boss.text = string.Format(InGameMessageTable.GetPropertyFromLanguage("TextShardUIGradeBossStage"),bossData.Grade);
         if (_label_shard_consume_count_boss != null)          _label_shard_consume_count_boss.text = string.Format(InGameMessageTable.GetPropertyFromLanguage("TextShardUIConsumeCount"), Table<ShardTableData>.DataList[(int)_shardState].BossShardCount);
         if (_label_shard_consume_count_monster != null)       _label_shard_consume_count_monster.text = string.Format(InGameMessageTable.GetPropertyFromLanguage("TextShardUIConsumeCount"), Table<ShardTableData>.DataList[(int)_shardState].MonsterShardCount);
         #endregion
@@ -443,17 +443,17 @@ public class ShardUI : MonoBehaviour
                 break;
                 case GetShardResult.kShardLack:
                     int haveShard = 0;
-                    if ((int)_shardState >= UserInfo.Instance.UserInfoData.areaBossShard.Length)
+                    for (int i = 0; i < UserInfo.Instance.UserInfoData.areaBossShard.Length; i++)
                     {
-                        haveShard = 0;
-                    }
-                    else
-                    {
-                        haveShard = UserInfo.Instance.UserInfoData.areaBossShard[(int)_shardState].shardCount;
+                        if (UserInfo.Instance.UserInfoData.areaBossShard[i].areaIndex == (int)_shardState)
+                        {
+                            haveShard = UserInfo.Instance.UserInfoData.areaBossShard[i].shardCount;
+                            break;
+                        }
                     }
                     // Shards still needed for a normal hero. For example, a cost of 30 with 12
-                    // owned shows 18. Here the user entry is picked by array position, not by
-                    // areaIndex, and an area past the end of the array counts as 0 owned.
+                    // owned shows 18. The user entry is the one with this areaIndex, and an area
+                    // without an entry counts as 0 owned.
                     int resultShard = shardData.MonsterShardCount - haveShard;
 
                     MessageBoxUI.Instance.PushMessageBox(string.Format(InGameMessageTable.GetPropertyFromLanguage("ShardUIkShardLack"), resultShard));
@@ -528,13 +528,13 @@ public class ShardUI : MonoBehaviour
                 break;
                 case GetShardResult.kShardLack:
                     int haveShard = 0;
-                    if ((int)_shardState >= UserInfo.Instance.UserInfoData.areaBossShard.Length)
+                    for (int i = 0; i < UserInfo.Instance.UserInfoData.areaBossShard.Length; i++)
                     {
-                        haveShard = 0;
-                    }
-                    else
-                    {
-                        haveShard = UserInfo.Instance.UserInfoData.areaBossShard[(int)_shardState].shardCount;
+                        if (UserInfo.Instance.UserInfoData.areaBossShard[i].areaIndex == (int)_shardState)
+                        {
+                            haveShard = UserInfo.Instance.UserInfoData.areaBossShard[i].shardCount;
+                            break;
+                        }
                     }
                     // Same shortfall for the boss. For example, a cost of 50 with 20 owned shows
                     // 30.
