@@ -56,6 +56,10 @@ public class ActivityUIRewardSlot : MonoBehaviour
                 item = NGUITools.AddChild(ItemParent.gameObject, ItemPrefab).GetComponent<ActivityUIItem>();
                 item.SetItem(RewardTable.ItemLists[ii], RewardTable.ItemCounts[ii].ToString(), false);
                 ++itemCnt;
+                if (ScrollView != null)
+                {
+                    item.GetComponent<UIDragScrollView>().scrollView = ScrollView;
+                }
             }
 
             if (RewardTable.HeroLists[ii] != 0)
@@ -117,6 +121,11 @@ public class ActivityUIRewardSlot : MonoBehaviour
                 item = NGUITools.AddChild(ItemParent.gameObject, ItemPrefab).GetComponent<ActivityUIItem>();
                 item.SetItem(temp.HeroIDs[ii], string.Empty, true);
                 ++itemCnt;
+            }
+
+            if (item != null && ScrollView != null)
+            {
+                item.GetComponent<UIDragScrollView>().scrollView = ScrollView;
             }
         }
 

@@ -2608,18 +2608,18 @@ public class TownLobbyUI : MonoBehaviour
 			}
 			else if (TopInfoUI.Instance._state == TopInfoUI.TopInfoUIState.kPvpMode)
 			{
-				// In PvP mode the effect needs the stored value to already be 1. A missing key
-				// reads 0 and skips the effect.
-				if (UserInfo.Instance.UserInfoData.accountInfo.level == Table<GlobalTableData>.GetProperty("TeamMatchAccountLevel").Note && PlayerPrefs.GetInt(KEY_TEAMMATCH_UNLOCK, 0) == 1)
+				// As for the shop and the trial, a missing key reads 1 ("not played") and writing 0
+				// plays each PvP unlock effect once per device.
+				if (UserInfo.Instance.UserInfoData.accountInfo.level == Table<GlobalTableData>.GetProperty("TeamMatchAccountLevel").Note && PlayerPrefs.GetInt(KEY_TEAMMATCH_UNLOCK, 1) == 1)
 				{
 					effLockAniPlay(_effLockAni);
-					PlayerPrefs.SetInt(KEY_TEAMMATCH_UNLOCK, 1);
+					PlayerPrefs.SetInt(KEY_TEAMMATCH_UNLOCK, 0);
 				}
 
-				if (UserInfo.Instance.UserInfoData.accountInfo.level == Table<GlobalTableData>.GetProperty("PvpArenaAccountLevel").Note && PlayerPrefs.GetInt(KEY_PVP_UNLOCK, 0) == 1)
+				if (UserInfo.Instance.UserInfoData.accountInfo.level == Table<GlobalTableData>.GetProperty("PvpArenaAccountLevel").Note && PlayerPrefs.GetInt(KEY_PVP_UNLOCK, 1) == 1)
 				{
 					effLockAniPlay(_effLockAni);
-					PlayerPrefs.SetInt(KEY_PVP_UNLOCK, 1);
+					PlayerPrefs.SetInt(KEY_PVP_UNLOCK, 0);
 				}
 			}
 		}
