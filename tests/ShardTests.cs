@@ -47,6 +47,30 @@ public class ShardTests
         });
     }
 
+    [Fact]
+    public void AnAreaWhoseBossIsNotAHeroRowStillShowsItsCosts()
+    {
+        AdventureTests.Play(0, "", (server, log) =>
+        {
+            ShardUI shard = ShardUI.Instance;
+            ShardTableData desolace = MyTable.Table<ShardTableData>.DataList[3];
+            int boss = desolace.BossID;
+            desolace.BossID = 9999;
+            try
+            {
+                Launcher.Run("tap ShardUI.OnClickShardPanel");
+                Launcher.Run("tap ShardUI.OnClickTab Tab_ShardMenu_Group3");
+                Engine.RunFrame();
+                Assert.Equal(new[] { "Costs 160 shards", "Costs 60 shards" },
+                    new[] { Text(shard._label_shard_consume_count_boss), Text(shard._label_shard_consume_count_monster) });
+            }
+            finally
+            {
+                desolace.BossID = boss;
+            }
+        });
+    }
+
     const string Trades = @", ""Shard_Get_Normal"": [{""result"": 1, ""heroId"": 1004}, {""result"": 2}, {""result"": 3}, {""result"": 0}, {""result"": 4},
             {""result"": 5}, {""result"": 6}, {""result"": 9}],
         ""Shard_Get_Boss"": [{""result"": 3}, []]";

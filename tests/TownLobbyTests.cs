@@ -92,6 +92,12 @@ public class TownLobbyTests : IDisposable
         server.Push("Town_Object_Update", @"{""town_objects"": " + Buildings.Replace("]", @", {""uid"": 15, ""town_object_table_id"": 301, ""town_place_index"": 4}]") + "}");
         Assert.True(TestScene.RunUntil(() => Buildings_().Length == 5));
         Assert.Contains(Buildings_(), b => b._info.uid == 15 && b.transform.position.x == TownPositionInfo.Instance.TownObjectPositionObj[4].transform.position.x);
+
+        // An empty slot in the server's list is left out: each building keeps its own entry.
+        server.Push("Town_Object_Update", @"{""town_objects"": " + Buildings.Replace(@"{""uid"": 13", @"null, {""uid"": 13")
+            .Replace("]", @", {""uid"": 16, ""town_object_table_id"": 401, ""town_place_index"": 5}]") + "}");
+        Assert.True(TestScene.RunUntil(() => Buildings_().Length == 5 && Buildings_().Any(b => b._info.uid == 16)));
+        Assert.All(Buildings_(), b => Assert.Equal(TownPositionInfo.Instance.TownObjectPositionObj[b._info.town_place_index].transform.position.x, b.transform.position.x));
     }
 
     [Fact]
@@ -303,6 +309,9 @@ public class TownLobbyTests : IDisposable
         Assert.False(loading.gameObject.activeSelf);
         Assert.Equal(TopInfoUI.TopInfoUIState.kTownLobby, TopInfoUI.Instance._state);
 
+        // After another player's heroes, a battle still loads its scene.
+        loading.LoadSecene(LoadingUI.kHERO_BG_SCENE, LoadingUI.LoadingUIState.kSomeoneHeroBG);
+        Assert.True(town.HeroBGObj.activeSelf && !loading.gameObject.activeSelf);
         QuestManager quest = QuestManager.Instance;
         quest.startMonsterSlider = true;
         quest.maxMonstersNum = 8;
@@ -317,6 +326,7 @@ public class TownLobbyTests : IDisposable
         Assert.Equal(1f, loading._monsterSlider.value);
         quest.currentMonstersNum = 8;
         Assert.True(TestScene.RunUntil(() => !loading.gameObject.activeSelf && !loading.IsLoading));
+        Assert.Equal(LoadingUI.kLOBBY_SCENE, Application.loadedLevelName);
     }
 
     [Fact]
