@@ -182,7 +182,8 @@ public class ChattingUISlot : MonoBehaviour
                 // The split is measured in bytes of Encoding.Default, not in characters. Under a
                 // multi-byte encoding, a message with fewer than 60 characters can still split.
                 // For example, 59 bytes stays on one row, while 60 or more puts the first 60 bytes
-                // here and the bytes after them, within a 200-byte buffer, on a new row.
+                // (fewer when a character straddles byte 60) here and the bytes after them, within
+                // a 200-byte buffer, on a new row.
                 byte[] chatBytes = System.Text.Encoding.Default.GetBytes(msg.ToCharArray());
                 int leng = System.Text.Encoding.Default.GetBytes(msg.ToCharArray()).Length;
 
@@ -196,16 +197,21 @@ public class ChattingUISlot : MonoBehaviour
                     msgLabel.text = string.Format(" : {0}", msg);
                 else
                 {
-                    for (int i = 0; i < 60; i++)
+                    int cut = 60;
+                    // A character that straddles byte 60 goes whole to the new row: the cut
+                    // backs off to its first byte (Encoding.Default is UTF-8: further bytes are 10xxxxxx).
+                    while (cut < leng && (chatBytes[cut] & 0xC0) == 0x80)
+                        cut--;
+                    for (int i = 0; i < cut; i++)
                     {
                         first[i] = chatBytes[i];
                     }
-                    for (int j = 60; j < leng && j - 60 < second.Length; j++)
+                    for (int j = cut; j < leng && j - cut < second.Length; j++)
                     {
-                        second[j - 60] = chatBytes[j];
+                        second[j - cut] = chatBytes[j];
                     }
-                    firstChat = System.Text.Encoding.Default.GetString(first);
-                    secondChat = System.Text.Encoding.Default.GetString(second, 0, System.Math.Min(leng - 60, second.Length));
+                    firstChat = System.Text.Encoding.Default.GetString(first, 0, cut);
+                    secondChat = System.Text.Encoding.Default.GetString(second, 0, System.Math.Min(leng - cut, second.Length));
                     // A split row uses a full-width colon " ：", while an unsplit row uses " : ".
                     msgLabel.text = string.Format(" ：{0}", firstChat);
 
@@ -241,16 +247,21 @@ public class ChattingUISlot : MonoBehaviour
                     msgLabel.text = string.Format(" : {0}", msg);
                 else
                 {
-                    for (int i = 0; i < 60; i++)
+                    int cut = 60;
+                    // A character that straddles byte 60 goes whole to the new row: the cut
+                    // backs off to its first byte (Encoding.Default is UTF-8: further bytes are 10xxxxxx).
+                    while (cut < leng && (chatBytes[cut] & 0xC0) == 0x80)
+                        cut--;
+                    for (int i = 0; i < cut; i++)
                     {
                         first[i] = chatBytes[i];
                     }
-                    for (int j = 60; j < leng && j - 60 < second.Length; j++)
+                    for (int j = cut; j < leng && j - cut < second.Length; j++)
                     {
-                        second[j - 60] = chatBytes[j];
+                        second[j - cut] = chatBytes[j];
                     }
-                    firstChat = System.Text.Encoding.Default.GetString(first);
-                    secondChat = System.Text.Encoding.Default.GetString(second, 0, System.Math.Min(leng - 60, second.Length));
+                    firstChat = System.Text.Encoding.Default.GetString(first, 0, cut);
+                    secondChat = System.Text.Encoding.Default.GetString(second, 0, System.Math.Min(leng - cut, second.Length));
                     msgLabel.text = string.Format(" ：{0}", firstChat);
 
                     //귓속말에 분리된 메시지 삽입
@@ -319,16 +330,21 @@ public class ChattingUISlot : MonoBehaviour
             }
             else
             {
-                for (int i = 0; i < 60; i++)
+                int cut = 60;
+                // A character that straddles byte 60 goes whole to the new row: the cut
+                // backs off to its first byte (Encoding.Default is UTF-8: further bytes are 10xxxxxx).
+                while (cut < leng && (chatBytes[cut] & 0xC0) == 0x80)
+                    cut--;
+                for (int i = 0; i < cut; i++)
                 {
                     first[i] = chatBytes[i];
                 }
-                for (int j = 60; j < leng && j - 60 < second.Length; j++)
+                for (int j = cut; j < leng && j - cut < second.Length; j++)
                 {
-                    second[j - 60] = chatBytes[j];
+                    second[j - cut] = chatBytes[j];
                 }
-                firstChat = System.Text.Encoding.Default.GetString(first);
-                secondChat = System.Text.Encoding.Default.GetString(second, 0, System.Math.Min(leng - 60, second.Length));
+                firstChat = System.Text.Encoding.Default.GetString(first, 0, cut);
+                secondChat = System.Text.Encoding.Default.GetString(second, 0, System.Math.Min(leng - cut, second.Length));
                 msgLabel.text = string.Format(" ：{0}", firstChat);
 
                 //채팅에 분리된 메시지 삽입
@@ -353,10 +369,11 @@ public class ChattingUISlot : MonoBehaviour
         _userNameDragCamera.draggableCamera = camera;
         if (!string.IsNullOrEmpty( msg))
         {
-            // This label is switched on but given no text here, so it shows whatever text it
-            // already holds.
+            // This label is switched on with no text, so a reused row does not show the text its
+            // earlier content left in it.
             UILabel label = _msgTypes[(int)MsgType.kSystemMsg];
             label.gameObject.SetActive(true);
+            label.text = string.Empty;
 
             UILabel label1 = _msgTypes[(int)MsgType.kUserName];
             label1.gameObject.SetActive(true);

@@ -102,6 +102,7 @@ public class PrivateChattingUI : MonoBehaviour {
 			ChattingUI.Instance.PrivateChatInput.isSelected = false;
 			return;//출력하지 않음(도배방지기능)
 		}
+		string typedText = inputText;
 		// With a same-count of 3, the repeats raise the counter to 2. The next message, whatever
 		// its text, is then blocked until _chatRestrictionTime has passed since
 		// _restrictLastChatTime, and after that the counter resets.
@@ -212,9 +213,9 @@ public class PrivateChattingUI : MonoBehaviour {
 				_restrictLastChatTime = _currentMsgTime;
 			}
 			ChattingUI.Instance.Send_C2S_Chat_Private_Send (_chatSendMsg);	
-			// The stored text is the filtered and trimmed one, and the next repeat check compares
-			// against it.
-			_chatSendMsgBefore = inputText;
+			// The stored text is the one typed, before clean-up, filter and trim, as the next
+			// repeat check compares the typed text against it.
+			_chatSendMsgBefore = typedText;
 		}
 	}
 }

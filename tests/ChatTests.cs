@@ -99,6 +99,10 @@ public class ChatTests
             string shown = Push(server, "Chat_Recv", @"{""userID"":""u2"",""nickname"":""Bob"",""msg"":""" + new string('a', 60) + @"XYZ""}");
             Assert.Contains("_msgTypes4: XYZ\n", shown);
             Assert.False(shown.Contains('\0'));
+            // A letter that straddles byte 60 goes whole to the new row.
+            shown = Push(server, "Chat_Recv", @"{""userID"":""u2"",""nickname"":""Bob"",""msg"":""a" + new string('\uac00', 20) + @"""}");
+            Assert.Contains("_msgTypes4:  \uff1aa" + new string('\uac00', 19) + "\n", shown);
+            Assert.Contains("_msgTypes4: \uac00\n", shown);
             // The whisper rows split the same way: the sender's, and the player's own (20 three-byte letters fill the first row).
             server.Push("Chat_Private_Recv", @"{""userID"":""u2"",""nickname"":""Bob"",""msg"":""" + new string('b', 60) + @"QRS""}");
             Assert.True(TestScene.RunUntil(() => Shown("PrivateChattingUI").Contains("_msgTypes4: QRS\n")));
