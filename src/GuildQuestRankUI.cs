@@ -68,7 +68,7 @@ public class GuildQuestRankUI : MonoBehaviour
 		// Past the last member, this stops scrolling further instead of filling an item.
 		if(realindex >= SociatyInfo.Instance.GuildInfo.GuildMembers.Length)
 		{
-			WrapContent.minIndex = -SociatyInfo.Instance.GuildInfo.GuildMembers.Length;
+			WrapContent.minIndex = -(SociatyInfo.Instance.GuildInfo.GuildMembers.Length - 1);
 			return;
 		}
 		if(temp != null && index < c_MaxGuildMemberItem)

@@ -48,7 +48,7 @@ public class GuildUIRank : MonoBehaviour {
     private int m_AppointRankNum = 0;       //保存职位信息
 
     /// <summary>
-    /// Set only by a successful rank reply; the paging coroutine waits on it.
+    /// Set by each rank reply, a refused one too; the paging coroutine waits on it.
     /// </summary>
     public bool IsRecvRank = false;
     /// <summary>
@@ -70,6 +70,10 @@ public class GuildUIRank : MonoBehaviour {
         }
         PacketManager.Instance.AddPacket(PacketType.Guild_Rank, new EventHandler(Recv_Guild_Rank));
         WrapContent.onInitializeItem = UpdateGuildItem;
+        // Hide puts back the recorded rank, so a rank already loaded is recorded first.
+        if (SociatyInfo.Instance.GuildInfo != null) {
+            m_AppointRankNum = SociatyInfo.Instance.GuildInfo.Guild.RankNum;
+        }
         // Starts hidden; the panel opens from Recv_Guild_Rank once the first reply arrives.
         Hide();
 
@@ -131,6 +135,8 @@ public class GuildUIRank : MonoBehaviour {
                 SetOwnGuild();
             }
         } else {
+            // Releases the wait loop too, which then keeps the page already loaded.
+            IsRecvRank = true;
             Debug.LogError("guild rank error log :" + msg.result);
         }
     }
@@ -186,6 +192,8 @@ public class GuildUIRank : MonoBehaviour {
         ToggleGuildReward.value = true;
         ToggleGuildPVPRank.value = false;
         MemberScrollView.DisableSpring();
+        // A page wait that the hide stops leaves scrolling off; it comes back here.
+        MemberScrollView.enabled = true;
         ResetData();
         ResetView();
         gameObject.SetActive(false);
@@ -313,6 +321,8 @@ public class GuildUIRank : MonoBehaviour {
         if (m_GuildRank.guildMember.Length == 50 && realindex > m_StartPos + m_GuildRank.guildMember.Length - 1) {
             Debug.LogError("end  and index :" + realindex);
             //返回数据未满从请求
+            S2C_Guild_Rank loadedRank = m_GuildRank;
+            int loadedStartPos = m_StartPos;
             m_StartPos = m_StartPos + 50;
             m_EndPos = m_StartPos + 49;
             IsRecvRank = false;
@@ -321,13 +331,18 @@ public class GuildUIRank : MonoBehaviour {
             // page.
             MemberScrollView.enabled = false;
             WrapContent.enabled = false;
-            // Only a reply with result 0 sets IsRecvRank; the loop keeps waiting until one
-            // arrives.
+            // Every reply sets IsRecvRank; the loop keeps waiting until one arrives.
             while (!IsRecvRank) {
                 yield return new WaitForEndOfFrame();
             }
             MemberScrollView.enabled = true;
             WrapContent.enabled = true;
+            // A refused page leaves the loaded page, its position and its window as they were.
+            if (m_GuildRank == loadedRank) {
+                m_StartPos = loadedStartPos;
+                m_EndPos = m_StartPos + 49;
+                yield break;
+            }
             if (m_GuildRank.guildMember.Length == 50) {
                 // Example: m_StartPos 50 with a full page gives minIndex -100 and maxIndex -50,
                 // covering rows 50..99 plus the extra row 100.
@@ -353,6 +368,8 @@ public class GuildUIRank : MonoBehaviour {
         if (m_GuildRank.guildMember.Length <= 50 && realindex == -WrapContent.maxIndex && !b_IsRunIn && realindex > 0) {
             Debug.LogError("begin  and index :" + realindex);
             //返回数据未满从请求
+            S2C_Guild_Rank loadedRank = m_GuildRank;
+            int loadedStartPos = m_StartPos;
             m_StartPos = m_StartPos - 50;
             if (m_StartPos < 0) {
                 m_StartPos = 0;
@@ -367,6 +384,11 @@ public class GuildUIRank : MonoBehaviour {
             }
             MemberScrollView.enabled = true;
             WrapContent.enabled = true;
+            if (m_GuildRank == loadedRank) {
+                m_StartPos = loadedStartPos;
+                m_EndPos = m_StartPos + 49;
+                yield break;
+            }
             if (m_GuildRank.guildMember.Length == 50) {
                 WrapContent.minIndex = -(m_StartPos + m_GuildRank.guildMember.Length);
             } else {

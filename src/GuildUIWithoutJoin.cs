@@ -360,7 +360,7 @@ public class GuildUIWithoutJoin : MonoBehaviour {
         }
         //超出数据范围不显示出来
         if (realindex >= InviteGuild.Length) {
-            WrapContent.minIndex = -(InviteGuild.Length);
+            WrapContent.minIndex = -(InviteGuild.Length - 1);
             return;
         }
         if (temp != null) {

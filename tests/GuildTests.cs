@@ -230,6 +230,33 @@ public class GuildTests : IDisposable
     }
 
     [Fact]
+    public void RankingPageRefusedOrLeftKeepsTheListScrolling()
+    {
+        Login("g9", InGuild + @"""Guild_Rank"": [{""result"": 0, ""guildMember"": [" + Page(1, 50) + @"]}, {""result"": 1},
+            {""result"": 0, ""guildMember"": [" + Page(51, 3) + @"]}],");
+        Tap("SociatyInfo.Send_Guild_Info");
+        Tap("GuildUIRank.Send_Guild_Rank");
+        GuildUIRank rank = GuildUIRank.Instance;
+        Assert.True(TestScene.RunUntil(() => rank.gameObject.activeSelf));
+        string next = "recv Guild_Rank {\"Type\":0,\"startPos\":51,\"endPos\":100}";
+
+        // A refused page keeps the loaded one and scrolls again; the next scroll past it asks again.
+        rank.WrapContent.onInitializeItem(rank.MemberArray[0].gameObject, 0, -50);
+        Assert.True(TestScene.RunUntil(() => rank.MemberScrollView.enabled && log.ToString().Contains(next)));
+        rank.WrapContent.onInitializeItem(rank.MemberArray[0].gameObject, 0, -50);
+        Assert.True(TestScene.RunUntil(() => rank.MemberArray[0].LabelName.text == "R51"), log.ToString());
+        Assert.Equal(3, log.ToString().Split(next).Length);
+
+        // Leaving while a page loads, the list scrolls when it opens again.
+        rank.WrapContent.onInitializeItem(rank.MemberArray[0].gameObject, 0, -47);
+        Assert.False(rank.MemberScrollView.enabled);
+        Tap("TopInfoUI.OnClickBack");
+        Tap("GuildUIRank.Send_Guild_Rank");
+        Assert.True(TestScene.RunUntil(() => rank.gameObject.activeSelf && log.ToString().Split("startPos\":1,").Length == 4));
+        Assert.True(TestScene.RunUntil(() => rank.MemberScrollView.enabled));
+    }
+
+    [Fact]
     public void RankingTabsRefuseLowGuildLevelAndPlayersOutOfAGuild()
     {
         Login("g9", InGuild.Replace(@"""Level"": 3", @"""Level"": 2") + @"""Guild_Rank"": [{""result"": 0, ""guildMember"": [" + Page(1, 2) + @"]}],");
