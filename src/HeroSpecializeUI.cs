@@ -79,8 +79,8 @@ public class HeroSpecializeUI : MonoBehaviour
     }
 
     /// <summary>
-    /// Expects attackInfo, defenseInfo and lifeValueInfo to have been assigned; only the
-    /// ReqAttSpecial handler assigns them.
+    /// A total that no ReqAttSpecial reply has given falls back to att_amount (index 0 attack, 1
+    /// defence, 2 life), as in the handler.
     /// </summary>
     public void UpdateUI()
     {
@@ -92,9 +92,9 @@ public class HeroSpecializeUI : MonoBehaviour
                 _specializeUI[i].gameObject.SetActive(true);
                 _specializeUI[i].SetData(i, date);
         }
-        AttackLabel.text = attackInfo.nAdd.Core2();
-        DefenseLabel.text = defenseInfo.nAdd.Core2();
-        LifeValueLabel.text = lifeValueInfo.nAdd.Core2();
+        AttackLabel.text = attackInfo != null ? attackInfo.nAdd.Core2() : _heroInfo.att_amount[0].Core2();
+        DefenseLabel.text = defenseInfo != null ? defenseInfo.nAdd.Core2() : _heroInfo.att_amount[1].Core2();
+        LifeValueLabel.text = lifeValueInfo != null ? lifeValueInfo.nAdd.Core2() : _heroInfo.att_amount[2].Core2();
     }
 
     public void Hide()
@@ -140,8 +140,8 @@ public class HeroSpecializeUI : MonoBehaviour
 
     /// <summary>
     /// Order matters: the totals are stored first, then the popup is shown, then the screen reopens
-    /// or a follow-up request is sent, and only then is the hero's specialization list replaced and
-    /// saved.
+    /// on the reply's specialization list or a follow-up request is sent, and only then is the
+    /// hero's specialization list replaced and saved.
     /// </summary>
     void Recv_S2C_Hero_Skill_Upgrade(CPacket packet)
     {
@@ -159,6 +159,7 @@ public class HeroSpecializeUI : MonoBehaviour
         if (openHeroSpecializedUI)
         {
             Destroy(HeroUIInfo.Instance.gameObject);
+            heroInfo.specializatio_list = payload.spelTableID;
             Show(heroInfo);
             openHeroSpecializedUI = false;
         }
@@ -215,13 +216,14 @@ public class HeroSpecializeUI : MonoBehaviour
 
     /// <summary>
     /// Turns the button off when the current specialization level has no table row, or when the
-    /// hero is below that row's OpenLv. This method only ever turns the button off.
+    /// hero is below that row's OpenLv, and on otherwise.
     /// </summary>
     void DisableBtnSummip(HeroInfo heroInfo)
     {
         int specilizelv = heroInfo.GetSpecializeLevel();
         // Found by child name, so renaming "Label_Back" in the hierarchy breaks this lookup.
         UIButton btn = gameObject.transform.FindChild("Label_Back").GetComponent<UIButton>();
+        btn.isEnabled = true;
         // The specialization level is used directly as the table ID, e.g. level 3 reads row 3.
         SpecializationTableData temp = Table<SpecializationTableData>.GetProperty(specilizelv);
         if (temp != null)

@@ -191,7 +191,7 @@ public class HeroUIStateTeam : HeroUIStateBase
         }
 
         // 선택된 팀의 첫번째 팀원은 공격팀으로 설정되기 때문에, 첫번째 팀원의 UID는 존재하여야만 한다.
-        if (party[0][0] <= 0)
+        if (party[_selectParty][0] <= 0)
         {
             Debug.Log(string.Format("Must party's first member is not 0 : [{0}]", party));
 

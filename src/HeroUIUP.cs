@@ -645,7 +645,6 @@ public class HeroUIUP : MonoBehaviour
 		{
 			_successExpSprite.fillAmount = exppercent >= 1 ? 1 : exppercent;
 			_successRate.text = expEx.ToString() + "/" + Curenemynum.ToString();	
-			b_isFullSuccessRate = false;
 		}
 
 		_successRate2.text = _successRate.text;	
@@ -700,9 +699,9 @@ public class HeroUIUP : MonoBehaviour
 			}
 		}
 
-		// Every tenth level is flagged as full, and the one-key fill asks for confirmation there.
-		// This matches grade stepping up every ten enchant levels.
-		if ((i_LevelPlus + HeroInven.Instance.ActiveHero.enchant) % 10 == 0)
+		// Every tenth level that the materials reach is flagged as full, and the one-key fill asks
+		// for confirmation there. This matches grade stepping up every ten enchant levels.
+		if (i_LevelPlus > 0 && (i_LevelPlus + HeroInven.Instance.ActiveHero.enchant) % 10 == 0)
 		{
 			b_isFullSuccessRate = true;
 		}
@@ -828,8 +827,8 @@ public class HeroUIUP : MonoBehaviour
 		resertRate = GlobalTable.GetNote("ResetProportion") / 100;
 		expUpGradeTableUp = ExpUpGradeTable.GetPropertyFromLevel(HeroInven.Instance.ActiveHero.enchant);
 		// Each entry is paired by position with the item ID at the same index in arrayItems.
-		int[] arrayItemCounts = { (int)(expUpGradeTableUp.TotalGold * resertRate), (int)(expUpGradeTableUp.TotalWhite * resertRate),//转移的觅欧  转移的N级碎片
-			(int)(expUpGradeTableUp.TotalGrag * resertRate), (int)(expUpGradeTableUp.TotalGrag * resertRate), (int)(expUpGradeTableUp.TotalGreen * resertRate),
+		int[] arrayItemCounts = expUpGradeTableUp == null ? new int[0] : new int[] { (int)(expUpGradeTableUp.TotalGold * resertRate), (int)(expUpGradeTableUp.TotalWhite * resertRate),//转移的觅欧  转移的N级碎片
+			(int)(expUpGradeTableUp.TotalGrag * resertRate), (int)(expUpGradeTableUp.TotalGreen * resertRate),
 			(int)(expUpGradeTableUp.TotalViolet * resertRate), (int)(expUpGradeTableUp.TotalOrange * resertRate),
 			(int)(expUpGradeTableUp.TotalRed * resertRate), (int)(expUpGradeTableUp.TotalBlack * resertRate) 
 		};

@@ -92,8 +92,10 @@ public class HeroTests
         {
             HeroUIStateTeam.Instance.Send_C2S_Hero_Team(3, HeroInven.Instance.HeroInvenData.party);
             HeroUIStateTeam.Instance.Send_C2S_Hero_Team(0, new int[][] { new[] { 0, 12, 0 } });
+            // Party 1 has no leader though party 0 has one.
+            HeroUIStateTeam.Instance.Send_C2S_Hero_Team(1, new int[][] { new[] { 11, 12, 0 }, new[] { 0, 12, 0 }, new[] { 0, 0, 0 } });
             HeroUIStateTeam.Instance.Send_C2S_Hero_Team(1, HeroInven.Instance.HeroInvenData.party);
-            Assert.True(s.Got("recv Hero_Team {\"team\":1,"));
+            Assert.True(s.Got("recv Hero_Team {\"team\":1,\"party\":[[11,12,0],[12,0,0],[0,0,0]]}"));
             Assert.Single(s.Log.ToString().Split("recv Hero_Team"), x => x.StartsWith(" "));
         }
     }
@@ -251,6 +253,11 @@ public class HeroTests
         using (Session s = new Session(@"""Hero_Reset"": [{""result"": 0}, {""result"": 1}]"))
         {
             Open("OnClickUP");
+            // Each total goes to its own shard: grey and green differ at enchant 3.
+            HeroInven.Instance.ActiveHero.enchant = 3;
+            Launcher.Run("tap HeroUIUP.OnClickResertHeroBut");
+            Assert.Equal("Reset the enchant? You get back:\nGold x6000\nWhite Shard x5\nGrey Shard x4\nGreen Shard x1", Box());
+            Launcher.Run("tap MessageBoxUI.OnNoBtnClick");
             HeroInven.Instance.ActiveHero.enchant = 1;
             Launcher.Run("tap HeroUIUP.OnClickResertHeroBut");
             Assert.Equal("Reset the enchant? You get back:\nGold x1000\nWhite Shard x2", Box());
@@ -532,6 +539,29 @@ public class HeroTests
             Assert.False(ui.transform.parent.GetComponent<HeroUIInfo>()._isSpecialized);
             Assert.Equal("Aria", HeroUIStateInfo.Instance._ui._nameLabel.text);
             Assert.True(HeroUIStateInfo.Instance._ui.gameObject.activeInHierarchy);
+        }
+    }
+
+    [Fact]
+    public void SpecializationOpensOnAReplyWithoutAStatAtItsNewLevelsAndRaiseFollowsTheHeroLevel()
+    {
+        const string reply = @"{""hero_uid"": 11, ""aspl_atk"": {""nAdd"": 20}, ""aspl_hp"": {""nAdd"": 50}, ""spelTableID"": [102, 201, 301]}";
+        using (Session s = new Session(@"""ReqAttSpecial"": [" + reply + "]"))
+        {
+            Open(null);
+            Launcher.Run("tap HeroUIInfo.OnClickSpecienlized true");
+            HeroSpecializeUI ui = HeroSpecializeUI.Instance;
+            Assert.True(TestScene.RunUntil(() => ui.AttackLabel.text == "20"));
+            Assert.Equal("0", ui.DefenseLabel.text);
+            Assert.Equal("Attack  Lv.2", ui._specializeUI[0]._label_SkillName.text);
+            // Level 4 of the specialization needs hero level 30.
+            UIButton summit = ui.transform.Find("Label_Back").GetComponent<UIButton>();
+            Assert.False(summit.isEnabled);
+
+            HeroInfo aria = HeroInven.Instance.GetHeroInfo(11);
+            aria.level = 30;
+            ui.Show(aria);
+            Assert.True(summit.isEnabled);
         }
     }
 }
