@@ -200,8 +200,9 @@ public class HeroSkillUpgradeUI : MonoBehaviour
     void ShowSkillUpgradeEffect()
     {
         SkillUpgradeEffect.SetActive(true);
-        // disableEffect is invoked by name. Pending Invokes stack, so a second upgrade within 1.5
-        // s can have its effect hidden early by the first timer.
+        // disableEffect is invoked by name. A pending timer is cancelled first, so a second
+        // upgrade within 1.5 s keeps its effect for the full time.
+        CancelInvoke("disableEffect");
         Invoke("disableEffect", 1.5f);
     }
     void disableEffect()

@@ -103,7 +103,7 @@ public class HeroUIStateRandomLv
             {
                 _heros.transform.parent.localPosition = new Vector3(-370, -228, 0);
                 _heros.transform.parent.localScale = new Vector3(200, 200, 200);
-                _heros.transform.parent.localRotation = new Quaternion(0, 160, 0, 0);
+                _heros.transform.parent.localRotation = Quaternion.Euler(0, 160, 0);
             }
             else
             {

@@ -171,9 +171,9 @@ public class PictureBookUISlotCharacter : MonoBehaviour
 
     public void SetGradeStar(int grade)
     {
-        // Only grades from 1 to Length-1 are drawn. The row is shifted left by half its width, so
+        // Only grades from 1 to Length are drawn. The row is shifted left by half its width, so
         // grade 5 with 20-wide stars gives x = -50.
-        if (0 < grade && grade < this._gradeStars.Length && this._gradePosition != null)
+        if (0 < grade && grade <= this._gradeStars.Length && this._gradePosition != null)
         {
             UISprite star = this._gradeStars[0].GetComponent<UISprite>();
             float starPositionX = star.width * grade * 0.5f;
@@ -197,7 +197,7 @@ public class PictureBookUISlotCharacter : MonoBehaviour
     {
         // Same as SetGradeStar but with a 0.35 factor, so grade 5 with 20-wide stars gives x =
         // -35.
-        if (0 < grade && grade < this._gradeStars.Length && this._gradePosition != null)
+        if (0 < grade && grade <= this._gradeStars.Length && this._gradePosition != null)
         {
             UISprite star = this._gradeStars[0].GetComponent<UISprite>();
             float starPositionX = star.width * grade * 0.35f;
