@@ -406,15 +406,15 @@ public class AdvWipeOut : MonoBehaviour
             ActiveBtn(wipeOut, true);
         }
 
-        // The sweep button ends enabled either way. A missing third star is reported when it is
-        // clicked.
+        // The sweep button stays enabled only while runs are left, whatever the stars. A missing
+        // third star is reported when it is clicked.
         if(curStarLevl<3)
         {
-            ActiveBtn(wipeOut, true);
+            ActiveBtn(wipeOut, curWipeOutTimes > 0);
         }
         else
         {
-            ActiveBtn(wipeOut, true);
+            ActiveBtn(wipeOut, curWipeOutTimes > 0);
         }
 
 	}

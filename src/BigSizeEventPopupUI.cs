@@ -206,8 +206,8 @@ public class BigSizeEventPopupUI : MonoBehaviour
             yield return null;
         }
 
-        // With version 0, a cached copy of the same URL is reused instead of downloaded again.
-        using (WWW www = WWW.LoadFromCacheOrDownload(path, version))
+        // A PNG is a plain download: the cache-or-download call takes only asset bundles.
+        using (WWW www = new WWW(path))
         {
             yield return www;
             if (www.error != null)

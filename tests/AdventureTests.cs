@@ -89,7 +89,7 @@ public class AdventureTests
 
             UserInfo.Instance.UserInfoData.quests[1].wipeOutTimes = 0;
             OpenElite(0);
-            Assert.Equal(new[] { "popup_bt_off", "popup_bt_br", "popup_bt_br" }, new[] { Sprite(wipe.advStartBtn), Sprite(wipe.wipeOut), Sprite(wipe.resetBtn) });
+            Assert.Equal(new[] { "popup_bt_off", "popup_bt_off", "popup_bt_br" }, new[] { Sprite(wipe.advStartBtn), Sprite(wipe.wipeOut), Sprite(wipe.resetBtn) });
             Assert.True(wipe.resetBtn.GetComponent<BoxCollider>().enabled);
 
             // No record: all runs, and the VIP grade's resets.
