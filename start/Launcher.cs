@@ -56,30 +56,30 @@ namespace GameStart
         {
             string[] parts = line.Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
             string cmd = parts[0];
-            string a1 = parts.Length > 1 ? parts[1] : null;
-            string a2 = parts.Length > 2 ? parts[2] : null;
+            string arg = parts.Length > 1 ? parts[1] : null;
+            string rest = parts.Length > 2 ? parts[2] : null;
             switch (cmd)
             {
-                case "frames": RunFrames(int.Parse(a1)); return;
-                case "wait": RunFrames((int)Math.Round(Num(a1) / Engine.FrameStep)); return;
-                case "show": Show(FindComponent(a1)); return;
-                case "tap": Tap(a1, a2); break;
-                case "input": SetMember(a1, a2); break;
-                case "toggle": SetMember(a1, a2 == "on"); break;
+                case "frames": RunFrames(int.Parse(arg)); return;
+                case "wait": RunFrames((int)Math.Round(Num(arg) / Engine.FrameStep)); return;
+                case "show": Show(FindComponent(arg)); return;
+                case "tap": Tap(arg, rest); break;
+                case "input": SetMember(arg, rest); break;
+                case "toggle": SetMember(arg, rest == "on"); break;
                 case "mouse":
-                    string[] m = a2.Split(' ');
+                    string[] m = rest.Split(' ');
                     if (m.Length == 3) Input.SetMousePosition(new Vector3(Num(m[1]), Num(m[2]), 0));
-                    Input.SetMouseButton(int.Parse(a1), m[0] == "down");
+                    Input.SetMouseButton(int.Parse(arg), m[0] == "down");
                     break;
-                case "key": Input.SetKey((KeyCode)Enum.Parse(typeof(KeyCode), a1), a2 == "down"); break;
+                case "key": Input.SetKey((KeyCode)Enum.Parse(typeof(KeyCode), arg), rest == "down"); break;
                 case "axis":
                     int space = line.LastIndexOf(' ');
                     Input.SetAxis(line.Substring(5, space - 5).Trim(), Num(line.Substring(space + 1)));
                     break;
-                case "send": Send(a1, a2); break;
+                case "send": Send(arg, rest); break;
                 case "platform":
-                    string[] answer = a2.Split(new[] { ' ' }, 2);
-                    PlatformSdk.Sdk.DeviceAnswer(a1, int.Parse(answer[0]), answer.Length > 1 ? answer[1] : "{}");
+                    string[] answer = rest.Split(new[] { ' ' }, 2);
+                    PlatformSdk.Sdk.DeviceAnswer(arg, int.Parse(answer[0]), answer.Length > 1 ? answer[1] : "{}");
                     break;
                 default: throw new ArgumentException("unknown command " + cmd);
             }
