@@ -157,11 +157,11 @@ public class MakeNicknameUI : MonoBehaviour
             }
 
             CPacket packet = new CPacket();
-            C2S_MakeNickname recv_packet = new C2S_MakeNickname();
+            C2S_MakeNickname send_packet = new C2S_MakeNickname();
 
             // The untrimmed, original-case input is what gets sent.
-            recv_packet.nickname = _nicknameInput.value;
-            packet.AddBsonPacket(recv_packet, PacketType.User_Nickname);
+            send_packet.nickname = _nicknameInput.value;
+            packet.AddBsonPacket(send_packet, PacketType.User_Nickname);
 
             // ConnectUI stays up until the server reply arrives.
             ClientSocket.Instance.SendPacketWaitRequest(packet);
