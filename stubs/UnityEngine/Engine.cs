@@ -289,7 +289,7 @@ namespace UnityEngine
             if (w is WaitForSeconds) return Time.time >= c.m_resumeAt - FrameStep * 0.5f;
             if (w is Coroutine co) return co.m_done;
             if (w is AsyncOperation op) return op.isDone;
-            if (w is IYieldWait y) return !y.keepWaiting;
+            if (w is CustomYieldInstruction y) return !y.keepWaiting;
             return c.m_frame < Time.frameCount;
         }
 

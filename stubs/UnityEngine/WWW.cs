@@ -10,7 +10,7 @@ using System.Threading.Tasks;
 namespace UnityEngine
 {
     /// <summary>Starts downloading at construction on a worker thread; a coroutine that yields it waits until isDone.</summary>
-    public class WWW : IDisposable, IYieldWait
+    public class WWW : CustomYieldInstruction, IDisposable
     {
         static readonly HttpClient s_http = new HttpClient();
         static readonly Dictionary<string, byte[]> s_cache = new Dictionary<string, byte[]>();
@@ -50,7 +50,7 @@ namespace UnityEngine
         public string error { get { return m_isDone ? m_error : null; } }
         public byte[] bytes { get { return m_isDone && m_bytes != null ? m_bytes : new byte[0]; } }
         public string text { get { return Encoding.UTF8.GetString(bytes).TrimStart('\uFEFF'); } }
-        bool IYieldWait.keepWaiting { get { return !m_isDone; } }
+        public override bool keepWaiting { get { return !m_isDone; } }
 
         public void Dispose() { m_cancel.Cancel(); }
 
