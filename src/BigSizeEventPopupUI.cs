@@ -174,11 +174,11 @@ public class BigSizeEventPopupUI : MonoBehaviour
         }
         else if (data.EventPopupType == (int)EventPopupType.kEventPackage)
         {
-            if (data.AppearOrder == (int)1)
+            if (data.AppearOrder == 1)
             {
                 _btn_Case[2].gameObject.SetActive(true);
             }
-            else if (data.AppearOrder == (int)2)
+            else if (data.AppearOrder == 2)
             {
                 _btn_Case[3].gameObject.SetActive(true);
             }

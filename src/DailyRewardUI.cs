@@ -454,7 +454,7 @@ public class DailyRewardUI : MonoBehaviour
     {
         if (Table<DailyRewardTableData>.DataList != null)
         {
-            _dailyRewards = System.Array.FindAll(Table<DailyRewardTableData>.DataList, day => (int)(day.Monthly) == _packetResult.month && day.UseData == 1 && day.LoginCount != 0);
+            _dailyRewards = System.Array.FindAll(Table<DailyRewardTableData>.DataList, day => day.Monthly == _packetResult.month && day.UseData == 1 && day.LoginCount != 0);
             int dailyRewardsCount = _dailyRewards.Length;
 
             if ( 0 >= dailyRewardsCount || dailyRewardsCount != MaxDailyReward  )

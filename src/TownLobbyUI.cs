@@ -1330,7 +1330,7 @@ public class TownLobbyUI : MonoBehaviour
 			{
 				if (townObjs[i] != null)
 				{
-					TownObjectTableData tableData = Table<TownObjectTableData>.GetProperty((int)townObjs[i].town_object_table_id);
+					TownObjectTableData tableData = Table<TownObjectTableData>.GetProperty(townObjs[i].town_object_table_id);
 					if (tableData != null)
 					{
 						// A failed creation ends the whole load here, so the remaining buildings,
@@ -1443,14 +1443,14 @@ public class TownLobbyUI : MonoBehaviour
 		{
 			Debug.Log("town place index : " + info.town_place_index);
 			// town_place_index must be a valid index into TownObjectPositionObj.
-			GameObject placementObj = TownPositionInfo.Instance.TownObjectPositionObj[(int)info.town_place_index];
+			GameObject placementObj = TownPositionInfo.Instance.TownObjectPositionObj[info.town_place_index];
 			if (placementObj != null)
 			{
 				GameObject obj = (GameObject)Instantiate(origin, placementObj.transform.position, placementObj.transform.rotation);
 				if (obj != null)
 				{
 					// LobbyScale is a percentage, so 150 gives a uniform scale of 1.5.
-					float scale = (((float)tableData.LobbyScale) / 100.0f);
+					float scale = tableData.LobbyScale / 100.0f;
 					obj.transform.localScale = new Vector3(scale, scale, scale);
 
 					townObj = obj.AddComponent<TownObject>();
