@@ -280,40 +280,40 @@ public class TownLobbyUI : MonoBehaviour
 		// Buttons are filled from the last slot down. The first active activity takes butBoss[1],
 		// the next takes butBoss[0], and a third is never shown. Priority is world boss, then free
 		// battle, then guild, so butBoss needs at least two entries.
-		int temp = 1;
+		int slot = 1;
 		if ((System.DateTime.Now >= startFasterBoss1 && System.DateTime.Now <= endFasterBoss1) || (System.DateTime.Now >= startFasterBoss2 && System.DateTime.Now <= endFasterBoss2))
 		{
-			butBoss[temp].GetComponent<UIButton>().normalSprite = tableBoss[0].ActivityIcon;
-			GameObject labelText = butBoss[temp].transform.FindChild("Text_Button_Lobby_Hero").gameObject;
+			butBoss[slot].GetComponent<UIButton>().normalSprite = tableBoss[0].ActivityIcon;
+			GameObject labelText = butBoss[slot].transform.FindChild("Text_Button_Lobby_Hero").gameObject;
 			labelText.GetComponent<UILabel>().text = tableBoss[0].ActivityTip;
-			butBoss[temp].SetActive(true);
-			butBoss[temp].GetComponent<FasterActivetyFunction>().enterFunction = "tableBoss";
-			temp--;
+			butBoss[slot].SetActive(true);
+			butBoss[slot].GetComponent<FasterActivetyFunction>().enterFunction = "tableBoss";
+			slot--;
 		}
-		if (temp >= 0)
+		if (slot >= 0)
 		{
 			if ((System.DateTime.Now >= startFasterFree1 && System.DateTime.Now <= endFasterFree1) || (System.DateTime.Now >= startFasterFree2 && System.DateTime.Now <= endFasterFree2))
 			{
-				butBoss[temp].GetComponent<UIButton>().normalSprite = tableFreeBattle[0].ActivityIcon;
-				GameObject labelText = butBoss[temp].transform.FindChild("Text_Button_Lobby_Hero").gameObject;
+				butBoss[slot].GetComponent<UIButton>().normalSprite = tableFreeBattle[0].ActivityIcon;
+				GameObject labelText = butBoss[slot].transform.FindChild("Text_Button_Lobby_Hero").gameObject;
 				labelText.GetComponent<UILabel>().text = tableFreeBattle[0].ActivityTip;
-				butBoss[temp].GetComponent<FasterActivetyFunction>().enterFunction = "tableFreeBattle";
-				butBoss[temp].SetActive(true);
-				temp--;
+				butBoss[slot].GetComponent<FasterActivetyFunction>().enterFunction = "tableFreeBattle";
+				butBoss[slot].SetActive(true);
+				slot--;
 			}
 		}
-		if (temp >= 0)
+		if (slot >= 0)
 		{
 			if (System.DateTime.Now >= startFasterGuid1 && System.DateTime.Now <= endFasterGuid1)
 			{
-				if (week == true)
+				if (isGuildDay == true)
 				{
-					butBoss[temp].GetComponent<UIButton>().normalSprite = tableGuid[0].ActivityIcon;
-					GameObject labelText = butBoss[temp].transform.FindChild("Text_Button_Lobby_Hero").gameObject;
+					butBoss[slot].GetComponent<UIButton>().normalSprite = tableGuid[0].ActivityIcon;
+					GameObject labelText = butBoss[slot].transform.FindChild("Text_Button_Lobby_Hero").gameObject;
 					labelText.GetComponent<UILabel>().text = tableGuid[0].ActivityTip;
-					butBoss[temp].GetComponent<FasterActivetyFunction>().enterFunction = "tableGuid";
-					butBoss[temp].SetActive(true);
-					temp--;
+					butBoss[slot].GetComponent<FasterActivetyFunction>().enterFunction = "tableGuid";
+					butBoss[slot].SetActive(true);
+					slot--;
 				}
 
 			}
@@ -360,14 +360,14 @@ public class TownLobbyUI : MonoBehaviour
 
 	DateTime startFasterGuid1;
 	DateTime endFasterGuid1;
-	bool week;
+	bool isGuildDay;
 	public void IsFasterGuidTime()
 	{
 		// ActivityDay 8 marks an every-day guild window. Otherwise any row whose day equals
 		// today's DayOfWeek (Sunday 0 through Saturday 6) enables it.
 		if (tableGuid[0].ActivityDay == 8)
 		{
-			week = true;
+			isGuildDay = true;
 		}
 		else
 		{
@@ -375,7 +375,7 @@ public class TownLobbyUI : MonoBehaviour
 			{
 				if (Convert.ToInt32(System.DateTime.Now.DayOfWeek) == tableGuid[num].ActivityDay)
 				{
-					week = true;
+					isGuildDay = true;
 				}
 			}
 		}
@@ -1366,7 +1366,7 @@ public class TownLobbyUI : MonoBehaviour
 	public void UpdateTownObjectInfo()
 	{
 		TownObjectInfo[] townObjs = TownInfo.Instance.TownInfoData.town_objects;
-		bool isTutorial = false;
+		bool isChanged = false;
 
 		if (_townObjectList.Count > 0)
 		{
@@ -1376,7 +1376,7 @@ public class TownLobbyUI : MonoBehaviour
 				// town_objects order. A missing entry or any ID mismatch forces a full rebuild.
 				if (i >= _townObjectList.Count || _townObjectList[i]._info.tableData.ID != townObjs[i].tableData.ID)
 				{
-					isTutorial = true;
+					isChanged = true;
 					break;
 				}
 			}
@@ -1384,11 +1384,11 @@ public class TownLobbyUI : MonoBehaviour
 
 		// An empty list, a destroyed first entry or an ID mismatch all rebuild the town from
 		// scratch.
-		if (_townObjectList.Count == 0 || _townObjectList[0] == null || isTutorial)
+		if (_townObjectList.Count == 0 || _townObjectList[0] == null || isChanged)
 		{
 			TownSceneLoadComplete();
 
-			if (isTutorial && TutorialUI.Instance != null && TutorialUI.Instance.IsTutorial() && !TutorialUI.Instance.IsPlaying && 
+			if (isChanged && TutorialUI.Instance != null && TutorialUI.Instance.IsTutorial() && !TutorialUI.Instance.IsPlaying && 
 				 !MessageBoxUI.Instance._isLockAniPlayTown)
 			{
 				if (isCastleLevelUp && ClientSocket.Instance._loginResult.tutorial > Table<GlobalTableData>.GetProperty("ActivityPopup_Step").Note)
@@ -2730,17 +2730,17 @@ public class TownLobbyUI : MonoBehaviour
 	public void ShowDrawNewSign()
 	{
         int num = 0;
-		int num1 = 0;
+		int otherIdCount = 0;
         // Counts available draws for store ids 1101 to 1103. With no cooldown data, each listed id
         // counts. Otherwise, once adv_clear_index reaches the store's OpenTypeNote, an id counts
-        // if its cooldown has run out or if no cooldown entry matches it. num1 reaching the
+        // if its cooldown has run out or if no cooldown entry matches it. otherIdCount reaching the
         // cooldown count means every entry had a different id. Id 1101 also counts if never
         // bought; after a purchase it needs fewer than 5 buys and an expired cooldown.
         foreach (ShopOverrideData shopOverrideData in DrawUI.Instance._prShopUI.override_datas)
         {
             ShopOverrideData temp = shopOverrideData;
             Debug.Log("id =====" + temp.id);
-			num1 = 0;
+			otherIdCount = 0;
             switch (temp.id)
             {
                 case 1101:
@@ -2762,8 +2762,8 @@ public class TownLobbyUI : MonoBehaviour
                                 }
 								else
 								{
-									num1++;
-									if(num1 == DrawUI.Instance._prShopUI.cooltime_datas.Length)
+									otherIdCount++;
+									if(otherIdCount == DrawUI.Instance._prShopUI.cooltime_datas.Length)
 									{
 										num++;
 
@@ -2794,8 +2794,8 @@ public class TownLobbyUI : MonoBehaviour
 								}		
 								else
 								{
-									num1++;
-									if(num1 == DrawUI.Instance._prShopUI.cooltime_datas.Length)
+									otherIdCount++;
+									if(otherIdCount == DrawUI.Instance._prShopUI.cooltime_datas.Length)
 									{
 										num++;
 									}
@@ -2825,8 +2825,8 @@ public class TownLobbyUI : MonoBehaviour
 								}
 								else
 								{
-									num1++;
-									if(num1 == DrawUI.Instance._prShopUI.cooltime_datas.Length)
+									otherIdCount++;
+									if(otherIdCount == DrawUI.Instance._prShopUI.cooltime_datas.Length)
 									{
 										num++;
 									}
