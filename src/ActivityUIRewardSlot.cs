@@ -91,21 +91,21 @@ public class ActivityUIRewardSlot : MonoBehaviour
     /// Fills icons from a server-sent slot instead of the table. All items come first, then all
     /// heroes. ItemCount must be at least as long as ItemIDs.
     /// </summary>
-    public void InitSenderItem(ActivityInfoSlot temp)
+    public void InitSenderItem(ActivityInfoSlot slot)
     {
         if (ItemPrefab == null)
             return;
 
-        m_ActivityID = temp.ID;
+        m_ActivityID = slot.ID;
         ActivityUIItem item = null;
         int itemCnt = 0;
-        for (int ii = 0; ii < temp.ItemIDs.Length; ii++)
+        for (int ii = 0; ii < slot.ItemIDs.Length; ii++)
         {
-            if (temp.ItemIDs[ii] != 0)
+            if (slot.ItemIDs[ii] != 0)
             {
                 
                 item = NGUITools.AddChild(ItemParent.gameObject, ItemPrefab).GetComponent<ActivityUIItem>();
-                item.SetItem(temp.ItemIDs[ii], temp.ItemCount[ii].ToString(), false);
+                item.SetItem(slot.ItemIDs[ii], slot.ItemCount[ii].ToString(), false);
                 ++itemCnt;
             }
 
@@ -114,12 +114,12 @@ public class ActivityUIRewardSlot : MonoBehaviour
                 item.GetComponent<UIDragScrollView>().scrollView = ScrollView;
             }
         }
-        for (int ii = 0; ii < temp.HeroIDs.Length; ii++)
+        for (int ii = 0; ii < slot.HeroIDs.Length; ii++)
         {
-            if (temp.HeroIDs[ii] != 0)
+            if (slot.HeroIDs[ii] != 0)
             {
                 item = NGUITools.AddChild(ItemParent.gameObject, ItemPrefab).GetComponent<ActivityUIItem>();
-                item.SetItem(temp.HeroIDs[ii], string.Empty, true);
+                item.SetItem(slot.HeroIDs[ii], string.Empty, true);
                 ++itemCnt;
             }
 

@@ -15,12 +15,12 @@ public class ActivityUITab : MonoBehaviour
     /// <summary>
     /// issender 1 marks a tab whose slots are fetched from the server.
     /// </summary>
-    public void SetTabInfo(ActivityUIConst.ActivityType temp, string text, int issender)
+    public void SetTabInfo(ActivityUIConst.ActivityType type, string text, int issender)
     {
-        m_TabType = temp;
+        m_TabType = type;
         ActivityText.text = text;
-        ActivityIcon.spriteName = ActivityUIConst.TabSpriteName[(int)temp];
-        if (temp == ActivityUIConst.ActivityType.FightLabel)
+        ActivityIcon.spriteName = ActivityUIConst.TabSpriteName[(int)type];
+        if (type == ActivityUIConst.ActivityType.FightLabel)
         {
             ActivityIcon.width = 52;
             ActivityIcon.height = 48;

@@ -33,22 +33,22 @@ public class ActivityUIVipBag : ActivityUIBase
     public void RefreshRewardSlotNotice()// 刷新下面的字
     {
         float rmbNum = ClientSocket.Instance._loginResult.rmb;
-        float tempImber;
+        float shownRmb;
         // For that channel rmb is shown divided by 100 at two decimals, e.g. 12345 gives 123.45;
         // other channels show it raw.
         if (PlatformContext.Instance.ChannelSid == VipUI.Instance.channelIdDny)
         {
-            tempImber = float.Parse((rmbNum / 100).ToString("#0.00"));
+            shownRmb = float.Parse((rmbNum / 100).ToString("#0.00"));
         }
         else
         {
-            tempImber = rmbNum;
+            shownRmb = rmbNum;
         }
 
         for (int ii = 0; ii < RewardList.Count; ii++)
         {
             // ActivityDescription is a format string taking that value as {0}.
-            RewardList[ii].SetNoticeText(string.Format(Table<ActivityRewardTableData>.GetProperty(RewardList[ii].ActivityID).ActivityDescription, tempImber));
+            RewardList[ii].SetNoticeText(string.Format(Table<ActivityRewardTableData>.GetProperty(RewardList[ii].ActivityID).ActivityDescription, shownRmb));
         }
     }
 }
