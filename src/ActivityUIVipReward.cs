@@ -35,15 +35,13 @@ public class ActivityUIVipReward : ActivityUIBase
         // At the top grade the next-grade lookup is null, so the values fall back to the current
         // grade's OpenPoint and Name.
         VipTableData vipTableDataNext = VipTable.GetPropertyFromGrade(UserInfo.Instance.GetVipGrade()+1);
-        string tempName ;
         if (vipTableDataNext == null)
         {
             vipTableDataNext = VipTable.GetPropertyFromGrade(UserInfo.Instance.GetVipGrade());
            
         }
 
-        tempName= string.Format("{0}/{1}", ClientSocket.Instance._loginResult.rmb, vipTableDataNext.OpenPoint);
-            VipExpLabel.text = tempName;
+        VipExpLabel.text = string.Format("{0}/{1}", ClientSocket.Instance._loginResult.rmb, vipTableDataNext.OpenPoint);
        
        
             // The float cast keeps the ratio fractional; e.g. 150 of 300 gives 0.5 rather than 0.
