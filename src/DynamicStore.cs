@@ -463,7 +463,7 @@ public class DynamicStore : MonoBehaviour
                 item.gameObject.SetActive(true);
             }       
             i = j;
-            ShopItem Itembold = item.GetComponent<ShopItem>();
+            ShopItem shopItem = item.GetComponent<ShopItem>();
             MagicDragonShop Item = items.Length > j ? items[j] : null;
             if(Item == null)
             {
@@ -478,11 +478,11 @@ public class DynamicStore : MonoBehaviour
             if (data.ItemType == ItemTypeEnum.kHeroFragment)
             {             
                 HeroTableData heroData = HeroTable.GetProperty(data.OptionPoint[0]);
-                Itembold.Show(heroData, data.Name, Item.itemcount, movedata.Count);
+                shopItem.Show(heroData, data.Name, Item.itemcount, movedata.Count);
             }
             else
             {
-                Itembold.Show(data, Item.itemcount, movedata.Count);
+                shopItem.Show(data, Item.itemcount, movedata.Count);
             }
         }
         for (int j = i + 1; j < ShopGrid.childCount; ++j)

@@ -10,7 +10,7 @@ public class ShopItem : MonoBehaviour
     public UILabel Number;
     public UIAtlas ItemIcon;
     public UIAtlas ItemIcon1;
-    public void Show(ItemTableData Info, int number, int count = 1, bool b = true)
+    public void Show(ItemTableData Info, int number, int count = 1, bool showSurplus = true)
     {
         if (Info == null)
         {
@@ -28,9 +28,9 @@ public class ShopItem : MonoBehaviour
         }    
         Name.text = string.Format(InGameMessageTable.GetPropertyFromLanguage("DragonBoxItemName"), Info.Name, count);
         Icon.spriteName = Info.IconID;
-        // b = true shows the number through the SurplusNum text. Draw results pass false to show
+        // showSurplus = true shows the number through the SurplusNum text. Draw results pass false to show
         // the bare number.
-        if (b)
+        if (showSurplus)
         {
             Number.text = string.Format(InGameMessageTable.GetPropertyFromLanguage("SurplusNum"), number);
         }
@@ -39,7 +39,7 @@ public class ShopItem : MonoBehaviour
             Number.text = number.ToString();
         }
     }
-    public void Show(HeroTableData Info,string name, int number, int count = 1,bool b = true)
+    public void Show(HeroTableData Info,string name, int number, int count = 1,bool showSurplus = true)
     {
         if (Info == null)
         {
@@ -49,7 +49,7 @@ public class ShopItem : MonoBehaviour
         Icon.atlas = LinkObjects.Instance.HeroAtlas;
         Name.text = string.Format(InGameMessageTable.GetPropertyFromLanguage("DragonBoxItemName"), name,count);
         Icon.spriteName = Info.IconID;
-        if (b)
+        if (showSurplus)
         {
             Number.text = string.Format(InGameMessageTable.GetPropertyFromLanguage("SurplusNum"), number);
         }
