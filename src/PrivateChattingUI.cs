@@ -50,7 +50,7 @@ public class PrivateChattingUI : MonoBehaviour {
 		if (_chatMsgPrefab != null) 
 		{
 			// Reposition indexes slots 0 to 29, so it needs all 30 created here.
-			for (int i = 0; i < 30; ++i) 
+			for (int i = 0; i < ChattingUI.MaxChatLine; ++i) 
 			{				
 				GameObject go = NGUITools.AddChild (gameObject, _chatMsgPrefab);
 				if (go != null) 
@@ -79,7 +79,7 @@ public class PrivateChattingUI : MonoBehaviour {
 	{
 		if (userInfo != null) 
 		{
-			for (int i = 0; i < 30; ++i) 
+			for (int i = 0; i < ChattingUI.MaxChatLine; ++i) 
 			{
 				m_PrivateChatMsgSlotList [i]._MsgTable.Reposition ();
 			}
