@@ -259,7 +259,7 @@ public class GuildUIRank : MonoBehaviour {
                 }
 
                 // With five rows or fewer every row has its own item, so recycling is turned off.
-                if (members.Length <= 5) {
+                if (members.Length <= c_MaxGuildMemberItem) {
                     WrapContent.enabled = false;
                 }
                 // A full page of 50 gets one extra index past its last row. Scrolling onto it
@@ -353,8 +353,8 @@ public class GuildUIRank : MonoBehaviour {
                 WrapContent.maxIndex = WrapContent.minIndex + m_GuildRank.guildMember.Length;
                 // A short page of five rows or fewer is padded so the window spans at least the
                 // item pool.
-                if (m_GuildRank.guildMember.Length <= 5) {
-                    WrapContent.maxIndex += 5 - m_GuildRank.guildMember.Length;
+                if (m_GuildRank.guildMember.Length <= c_MaxGuildMemberItem) {
+                    WrapContent.maxIndex += c_MaxGuildMemberItem - m_GuildRank.guildMember.Length;
                 }
             }
             // A maxIndex above zero would allow rows before the first one, so it is clamped to 0.

@@ -328,7 +328,7 @@ public class GuildUIWithoutJoin : MonoBehaviour {
                 }
 
                 // Six invitations or fewer fit the pool without recycling.
-                if (inviteitem.Length <= 6) {
+                if (inviteitem.Length <= c_MaxGuildInviteItem) {
                     WrapContent.enabled = false;
                 }
                 // Allows rows 0 to Length - 1.
