@@ -13,7 +13,7 @@ public class GuildQuestRankUI : MonoBehaviour
 
 	void Start()
 	{
-		WrapContent.onInitializeItem = UpdateInviteGuildItem;
+		WrapContent.onInitializeItem = UpdateMemberItem;
 	}
 
 	private void AddMemberItem(GuildMemberMessage[] members)
@@ -57,7 +57,7 @@ public class GuildQuestRankUI : MonoBehaviour
 	/// Refills recycled items from SociatyInfo's member list, not from the array passed to
 	/// AddMemberItem.
 	/// </summary>
-	public void UpdateInviteGuildItem(GameObject temp,int index, int realindex)
+	public void UpdateMemberItem(GameObject temp,int index, int realindex)
 	{
 		realindex = Mathf.Abs(realindex);
 		if (null == SociatyInfo.Instance.GuildInfo)

@@ -107,7 +107,7 @@ public class GuildUIRank : MonoBehaviour {
     {
         S2C_Guild_Rank msg = packet.GetBsonPacket<S2C_Guild_Rank>();
         if (msg.result == 0) {
-            // Releases the wait loop in UpdateInviteGuildItem.
+            // Releases the wait loop in UpdateRankGuildItem.
             IsRecvRank = true;
             m_GuildRank = msg;
             // Show must run before the PVP values below are written. It records the current
@@ -126,7 +126,7 @@ public class GuildUIRank : MonoBehaviour {
                 SociatyInfo.Instance.GuildInfo.Guild.RankNum = m_AppointRankNum;
             }
             // Items are rebuilt only when the tab changes; paging within one tab is filled by
-            // UpdateInviteGuildItem.
+            // UpdateRankGuildItem.
             if (m_LastType != m_Type) {
                 ResetView();
                 AddMemberItem(m_GuildRank.guildMember);
@@ -296,7 +296,7 @@ public class GuildUIRank : MonoBehaviour {
     {
         // Runs as a coroutine because loading another page waits over several frames for the
         // server reply.
-        StartCoroutine(UpdateInviteGuildItem(temp, index, realindex));
+        StartCoroutine(UpdateRankGuildItem(temp, index, realindex));
     }
 
     /// <summary>
@@ -306,7 +306,7 @@ public class GuildUIRank : MonoBehaviour {
     /// <param name="index"></param>
     /// <param name="realindex"></param>
     /// <returns></returns>
-    public IEnumerator UpdateInviteGuildItem(GameObject temp, int index, int realindex)
+    public IEnumerator UpdateRankGuildItem(GameObject temp, int index, int realindex)
     {
         // UIWrapContent gives downward rows negative indices; the absolute value is the row number
         // in the whole ranking.
