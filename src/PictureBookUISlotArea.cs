@@ -42,14 +42,14 @@ public class PictureBookUISlotArea : MonoBehaviour
         // least MaxCount of them. Heroes past the last slot get no slot.
         for (int idx = 0; idx < this._slotObjects.Count; ++idx)
         {
-            var gameObject = this._slotObjects[idx].gameObject;
+            var slotObject = this._slotObjects[idx].gameObject;
             // Data is cleared before reuse, so a hidden slot has a null _heroData and is never
             // matched in ShowGetHistory.
             this._slotObjects[idx].ClearCharacterData();
 
             if (idx < this._slotDataCount)
             {
-                if (!gameObject.activeSelf) gameObject.SetActive(true);
+                if (!slotObject.activeSelf) slotObject.SetActive(true);
 
                 this._slotObjects[idx].Setup(
                     heroCollectionData,
@@ -58,7 +58,7 @@ public class PictureBookUISlotArea : MonoBehaviour
             }
             else
             {
-                gameObject.SetActive(false);
+                slotObject.SetActive(false);
             }
         }
 
