@@ -137,17 +137,17 @@ public class PictureBookUISlotCharacter : MonoBehaviour
                 this._heroData.HeroType != (int)HeroUIConst.HeroTabState.kPursuerII)
             {
                 _maxGride = (int)HeroGradAniEffect.QuestUnlockGrade.HeroTypeKnight;
-                HideFragmentEffect(_maxGride, _herograde);
+                UpdateFragmentEffect(_maxGride, _herograde);
             }
             else
             {
                 _maxGride = (int)HeroGradAniEffect.QuestUnlockGrade.HeroTypePursuer;
-                HideFragmentEffect(_maxGride, _herograde);
+                UpdateFragmentEffect(_maxGride, _herograde);
             }
         }
     }
 
-    public void HideFragmentEffect(int _maxGride, int _herograde)
+    public void UpdateFragmentEffect(int _maxGride, int _herograde)
     {
         if (ItemInven.Instance.GetItemCountByTableID(this._heroData.soulid1) >= this._heroData.soulnum1 &&
             ItemInven.Instance.GetItemCountByTableID(this._heroData.soulid2) >= this._heroData.soulnum2)
