@@ -168,12 +168,12 @@ public class ChattingUISlot : MonoBehaviour
                 label.gameObject.SetActive(true);
                 label.text = InGameMessageTable.GetPropertyFromLanguage("PrivateChat_FaceTo");
 
-                UILabel label1 = _msgTypes[(int)MsgType.kUserName];
-                label1.gameObject.SetActive(true);
-                label1.text = userName;
+                UILabel nameLabel = _msgTypes[(int)MsgType.kUserName];
+                nameLabel.gameObject.SetActive(true);
+                nameLabel.text = userName;
                 // The collider is sized to the name label, so the tap area matches the text just
                 // set.
-                _userNameCollider.size = label1.localSize;
+                _userNameCollider.size = nameLabel.localSize;
 
                 UILabel msgLabel = _msgTypes[(int)MsgType.kChatMsg];
                 msgLabel.gameObject.SetActive(true);
@@ -375,10 +375,10 @@ public class ChattingUISlot : MonoBehaviour
             label.gameObject.SetActive(true);
             label.text = string.Empty;
 
-            UILabel label1 = _msgTypes[(int)MsgType.kUserName];
-            label1.gameObject.SetActive(true);
-            label1.text = name;
-            _userNameCollider.size = label1.localSize;
+            UILabel nameLabel = _msgTypes[(int)MsgType.kUserName];
+            nameLabel.gameObject.SetActive(true);
+            nameLabel.text = name;
+            _userNameCollider.size = nameLabel.localSize;
 
             UILabel msgLabel = _msgTypes[(int)MsgType.kChatMsg];
             msgLabel.gameObject.SetActive(true);
@@ -546,11 +546,11 @@ public class ChattingUISlot : MonoBehaviour
                 }
                 else if(type == ChattingUI.ChatType.kMakeAwake)
                 {
-                    string grade1 = string.Format(InGameMessageTable.GetPropertyFromLanguage("HeroAwakeTip"), ChattingUI.Instance._prChattingRecvChat.awakeLevel);	
+                    string awakeTip = string.Format(InGameMessageTable.GetPropertyFromLanguage("HeroAwakeTip"), ChattingUI.Instance._prChattingRecvChat.awakeLevel);	
                     // A colour prefix from "_valueChattingSlotNormalColor5" goes in front of the
                     // name. The awake level is read from ChattingUI's current packet, not from
                     // data.
-                    _msgTypes[index].text = InGameMessageTable.GetPropertyFromLanguage("_valueChattingSlotNormalColor5") + _msgTypes[index].text + grade1;
+                    _msgTypes[index].text = InGameMessageTable.GetPropertyFromLanguage("_valueChattingSlotNormalColor5") + _msgTypes[index].text + awakeTip;
 
 					ChattingUI.Instance.StringSpecialization = _msgTypes[index].text;
 					heroAwakeMessage = _msgTypes[index].text;
