@@ -283,10 +283,10 @@ public class GuildBossFeedUI : MonoBehaviour
 		FoodPortions[m_SelectFood - 1].SetCount(tempInfo.stack_count);
 		// Points earned are the count times the item's first option point. For example, 5 items
 		// worth 20 each add 100 to both AppointSum and AppointPoint.
-		int addrudiment = m_ConsumeCount * tempInfo.tableData.OptionPoint[0];
-		GuildUIWithJoin.Instance.OwnMember.Message.AppointSum += addrudiment;
-		GuildUIWithJoin.Instance.OwnMember.Message.AppointPoint += addrudiment;
-		FightRatioUI.Instance.PlayAniation(string.Format(InGameMessageTable.GetPropertyFromLanguage("AddBossExp2"),addrudiment) );
+		int addContribution = m_ConsumeCount * tempInfo.tableData.OptionPoint[0];
+		GuildUIWithJoin.Instance.OwnMember.Message.AppointSum += addContribution;
+		GuildUIWithJoin.Instance.OwnMember.Message.AppointPoint += addContribution;
+		FightRatioUI.Instance.PlayAniation(string.Format(InGameMessageTable.GetPropertyFromLanguage("AddBossExp2"),addContribution) );
 		IsShowCheckSprite();
 	}
 
