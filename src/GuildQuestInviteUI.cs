@@ -12,7 +12,7 @@ public class GuildQuestInviteUI : MonoBehaviour
 
 	private List<GuildQuestInviteSlotUI> m_Slots;
 
-	private List<string> m_SelectPlayIndex;
+	private List<string> m_SelectPlayerUIDs;
 
 	/// <summary>
 	/// Packet handlers are registered here, so they exist even while the panel is hidden.
@@ -20,7 +20,7 @@ public class GuildQuestInviteUI : MonoBehaviour
 	public void Awake()
 	{
 		m_Slots = new List<GuildQuestInviteSlotUI>();
-		m_SelectPlayIndex = new List<string>();
+		m_SelectPlayerUIDs = new List<string>();
 		PacketManager.Instance.AddPacket(PacketType.Guild_Quest_LineInfo, Recv_S2C_Guild_Quest_LineInfo);
 		PacketManager.Instance.AddPacket(PacketType.Guild_Quest_Invite_Send, Recv_S2C_Guild_Quest_Invite_Send);
 		Hide();
@@ -37,7 +37,7 @@ public class GuildQuestInviteUI : MonoBehaviour
 	public void Hide()
 	{
 		gameObject.SetActive(false);
-		m_SelectPlayIndex.Clear();
+		m_SelectPlayerUIDs.Clear();
 	}
 
 	public void Recv_S2C_Guild_Quest_LineInfo(CPacket packet)
@@ -91,7 +91,7 @@ public class GuildQuestInviteUI : MonoBehaviour
 		CPacket packet = new CPacket();
 		C2S_Guild_Quest_Invite_Send res = new C2S_Guild_Quest_Invite_Send();
 		// The list holds the selected members' UserUIDs, added by the invite slots.
-		res.UserID = m_SelectPlayIndex.ToArray();
+		res.UserID = m_SelectPlayerUIDs.ToArray();
 		res.SendUserID = ClientSocket.Instance._loginResult.userID;
 		// BossType and TableID come from the same transcript row as the current boss.
 		res.BossType = TranScriptTable.GetPropertyFromBossID(GuildQuestBattleInfo.Instance.GetCurBossInfo.BossID).Type;
@@ -132,7 +132,7 @@ public class GuildQuestInviteUI : MonoBehaviour
 	public void OnClickInviteClick()
 	{
 		// Sending requires at least one selected member.
-		if(m_SelectPlayIndex.Count == 0)
+		if(m_SelectPlayerUIDs.Count == 0)
 		{
 			MessageBoxUI.Instance.PushMessageBox(InGameMessageTable.GetPropertyFromLanguage("GuildTranscriptInviteError2"));
 			return;
@@ -149,21 +149,21 @@ public class GuildQuestInviteUI : MonoBehaviour
 	{
 		get
 		{
-			return m_SelectPlayIndex.Count;
+			return m_SelectPlayerUIDs.Count;
 		}
 	}
 
 	public void AddSelectPlayer(string uid)
 	{
-		if(m_SelectPlayIndex.Contains(uid))
+		if(m_SelectPlayerUIDs.Contains(uid))
 		{
 			return;
 		}
-		m_SelectPlayIndex.Add(uid);
+		m_SelectPlayerUIDs.Add(uid);
 	}
 
 	public void RemoveSelectPlayer(string uid)
 	{
-		m_SelectPlayIndex.Remove(uid);
+		m_SelectPlayerUIDs.Remove(uid);
 	}
 }
