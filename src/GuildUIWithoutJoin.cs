@@ -216,8 +216,7 @@ public class GuildUIWithoutJoin : MonoBehaviour {
         // The pool grows by at most one item per call and never shrinks, so it always has at least
         // as many items as the list. Surplus items are hidden by RefreshApplyItem.
         if (ApplyItems.Count < ApplyGuildMessageList.Count) {
-            var temp = NGUITools.AddChild(ApplyTable.gameObject, ApplyItem.gameObject).GetComponent<GuildUIItem>();
-            ApplyItems.Add(temp);
+            ApplyItems.Add(NGUITools.AddChild(ApplyTable.gameObject, ApplyItem.gameObject).GetComponent<GuildUIItem>());
         }
         RefreshApplyItem();
     }
