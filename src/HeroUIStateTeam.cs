@@ -75,10 +75,10 @@ public class HeroUIStateTeam : HeroUIStateBase
                 }
                 else if (HeroUIManager.Instance != null)
                 {
-                    HeroUIStateBase base_Time = HeroUIManager.Instance.GetState(HeroUIConst.StateType.kTeam);
+                    HeroUIStateBase teamState = HeroUIManager.Instance.GetState(HeroUIConst.StateType.kTeam);
                     
-                    if(base_Time != null)
-                        ((HeroTeamUI)(object)base_Time).SetSelectTeam(teamNum);
+                    if(teamState != null)
+                        ((HeroTeamUI)(object)teamState).SetSelectTeam(teamNum);
                 }
             }
             else if (HeroTeamUI.Instance != null)
