@@ -135,15 +135,15 @@ public class ShardUI : MonoBehaviour
 
         // These children must exist at these exact paths under this object, or GetComponent is
         // called on a missing transform.
-        _label_monster_get_name =transform.FindChild("Panel/ContentView/BossMonster/TextUI05").GetComponent<UILabel>();
-        _label_monster_get_name.text = InGameMessageTable.GetPropertyFromLanguage("_staticLabel_Get_Boss_name");
-        _label_monster_get_name_boss = transform.FindChild("Panel/ContentView/NormalMonster/TextUI05").GetComponent<UILabel>();
-        _label_monster_get_name_boss.text = InGameMessageTable.GetPropertyFromLanguage("_staticLabel_Get_Monster_name");
+        _label_monster_get_name_boss =transform.FindChild("Panel/ContentView/BossMonster/TextUI05").GetComponent<UILabel>();
+        _label_monster_get_name_boss.text = InGameMessageTable.GetPropertyFromLanguage("_staticLabel_Get_Boss_name");
+        _label_monster_get_name = transform.FindChild("Panel/ContentView/NormalMonster/TextUI05").GetComponent<UILabel>();
+        _label_monster_get_name.text = InGameMessageTable.GetPropertyFromLanguage("_staticLabel_Get_Monster_name");
 
-        _label_monster_get_count = transform.FindChild("Panel/ContentView/BossMonster/TextUI04").GetComponent<UILabel>();
-        _label_monster_get_count.text = InGameMessageTable.GetPropertyFromLanguage("_staticLabel_Get_Boss_count");
-        _label_monster_get_count_boss = transform.FindChild("Panel/ContentView/NormalMonster/TextUI04").GetComponent<UILabel>();
+        _label_monster_get_count_boss = transform.FindChild("Panel/ContentView/BossMonster/TextUI04").GetComponent<UILabel>();
         _label_monster_get_count_boss.text = InGameMessageTable.GetPropertyFromLanguage("_staticLabel_Get_Boss_count");
+        _label_monster_get_count = transform.FindChild("Panel/ContentView/NormalMonster/TextUI04").GetComponent<UILabel>();
+        _label_monster_get_count.text = InGameMessageTable.GetPropertyFromLanguage("_staticLabel_Get_Boss_count");
 
         #endregion
     }
