@@ -46,9 +46,9 @@ public class HeroSpecializeUI : MonoBehaviour
         backBtn.text = InGameMessageTable.GetPropertyFromLanguage("Specialization_Back");
         SummitBtn.text = InGameMessageTable.GetPropertyFromLanguage("Specialization_Summit");
         mileStoneLabel.text = InGameMessageTable.GetPropertyFromLanguage("Specialization_next");
-        // The ReqAttSpecial reply is handled by Recv_S2C_Hero_Skill_Upgrade. As with Awake hiding
+        // The ReqAttSpecial reply is handled by Recv_S2C_ReqAttSpecial. As with Awake hiding
         // the object, this is registered only after the first activation.
-        PacketManager.Instance.AddPacket(PacketType.ReqAttSpecial, Recv_S2C_Hero_Skill_Upgrade);
+        PacketManager.Instance.AddPacket(PacketType.ReqAttSpecial, Recv_S2C_ReqAttSpecial);
     }
 
     public void Show(HeroInfo heroInfo, bool friendMode = false)
@@ -143,7 +143,7 @@ public class HeroSpecializeUI : MonoBehaviour
     /// on the reply's specialization list or a follow-up request is sent, and only then is the
     /// hero's specialization list replaced and saved.
     /// </summary>
-    void Recv_S2C_Hero_Skill_Upgrade(CPacket packet)
+    void Recv_S2C_ReqAttSpecial(CPacket packet)
     {
         S2C_ReqAttSpecial payload = packet.GetBsonPacket<S2C_ReqAttSpecial>();
 
