@@ -165,10 +165,9 @@ public class HeroSpecializeUI : MonoBehaviour
         }
         else
         {
-            HeroInfo heroIn = heroInfo;
             // Sent before specializatio_list is replaced below, with the hero's current
             // att_amount.
-            ILRPacketHeroMorale.Instance.Send_C2S_Req_Hero_Upgrade(1, heroIn, heroInfo.att_amount, payload);
+            ILRPacketHeroMorale.Instance.Send_C2S_Req_Hero_Upgrade(1, heroInfo, heroInfo.att_amount, payload);
         }
 
         heroInfo.specializatio_list = payload.spelTableID;

@@ -542,8 +542,7 @@ public class HeroUIUP : MonoBehaviour
 		{
 			Destroy(_eventDelegate);
 		}
-		EventDelegate tempEventDelegate = new EventDelegate(this, "OnTweenFinishedHandler2");
-		HeroUIModelManager.Instance.PlayModelAnimation(0, tempEventDelegate);
+		HeroUIModelManager.Instance.PlayModelAnimation(0, new EventDelegate(this, "OnTweenFinishedHandler2"));
 	}
 	
 	public void OnTweenFinishedHandler2()
@@ -845,8 +844,7 @@ public class HeroUIUP : MonoBehaviour
 		int[] arrayItems = { 3001, 3171, 3172, 3173, 3174, 3175, 3176, 3177, 3178 };//ID
 		for (int i = 0; i < arrayCountItemList.Count; i++)
 		{
-			ItemTableData tempData = ItemTable.GetProperty(arrayItems[i]);
-			arrayItemList.Add(tempData);
+			arrayItemList.Add(ItemTable.GetProperty(arrayItems[i]));
 		}
 
 		expUpGradeTableUpText = InGameMessageTable.GetPropertyFromLanguage("StrengthenReset_Content1");
@@ -942,9 +940,7 @@ public class HeroUIUP : MonoBehaviour
 	
 	private string SetcompoundUpTitle(ItemTableData tempCompound)
 	{
-		string tempStr = string.Empty;
-		tempStr = string.Format(InGameMessageTable.GetPropertyFromLanguage("MaterialGetWay"), tempCompound.name);
-		return tempStr; 
+		return string.Format(InGameMessageTable.GetPropertyFromLanguage("MaterialGetWay"), tempCompound.name);
 	}
 	
 	
