@@ -624,11 +624,11 @@ public class HeroUIUP : MonoBehaviour
 		if (nextEnchantSuccessNeedExpIndex >= ExpUpGradeTable.DataList.Length)
 			nextEnchantSuccessNeedExpIndex = ExpUpGradeTable.DataList.Length - 1;
 
-		int Curenemynum = ExpUpGradeTable.DataList[nextEnchantSuccessNeedExpIndex].NeedExp;		
+		int needExp = ExpUpGradeTable.DataList[nextEnchantSuccessNeedExpIndex].NeedExp;		
 		
 		// For example, 120 leftover exp against a NeedExp of 400 fills 0.3 of the bar, capped at
 		// 1.
-		float exppercent = (float)expEx / (float)Curenemynum;
+		float exppercent = (float)expEx / (float)needExp;
 
 		_heroCardObjs[0]._heroEnchant.text = "+" + (_heroCardObjs[0]._heroData.enchant + i_LevelPlus);
 		
@@ -643,7 +643,7 @@ public class HeroUIUP : MonoBehaviour
 		else
 		{
 			_successExpSprite.fillAmount = exppercent >= 1 ? 1 : exppercent;
-			_successRate.text = expEx.ToString() + "/" + Curenemynum.ToString();	
+			_successRate.text = expEx.ToString() + "/" + needExp.ToString();	
 		}
 
 		_successRate2.text = _successRate.text;	
@@ -728,8 +728,8 @@ public class HeroUIUP : MonoBehaviour
 
 	public void OnOneKeyHeroUP()
 	{
-		List<HeroUISlotHero> heroSort = HeroUIShare.Instance.HeroUICardLists.FindAll(delegate(HeroUISlotHero reh)
-		                                                                             { return reh._heroData != null && HeroInven.Instance.ActiveHero.enchant / 10 + 1 == reh._heroData.tableData.Grade && reh.CardState != HeroUIConst.StateTypeCard.kSelectClickEnable && (reh._heroData.tableData.MinMaxEvolution % 10 < 5 || reh._heroData.tableData.HeroType == 4) && reh._heroData.tableData.HeroType != 3; });
+		List<HeroUISlotHero> heroSort = HeroUIShare.Instance.HeroUICardLists.FindAll(delegate(HeroUISlotHero card)
+		                                                                             { return card._heroData != null && HeroInven.Instance.ActiveHero.enchant / 10 + 1 == card._heroData.tableData.Grade && card.CardState != HeroUIConst.StateTypeCard.kSelectClickEnable && (card._heroData.tableData.MinMaxEvolution % 10 < 5 || card._heroData.tableData.HeroType == 4) && card._heroData.tableData.HeroType != 3; });
 		
 		heroSort.Sort((HeroUISlotHero x, HeroUISlotHero y) => x._heroData.tableData.Grade - y._heroData.tableData.Grade);
 		
@@ -917,17 +917,17 @@ public class HeroUIUP : MonoBehaviour
 		checkState = !checkState;
 	}
 	
-	private void InitcompoundUpSlot(ItemTableData itemCompoundId)
+	private void InitcompoundUpSlot(ItemTableData compoundItem)
 	{
 		for (int i = 0; i < SlotsCompondUp.Length; i++)
 		{
 			// A nonzero OptionPoint entry is a quest ID shown as one source. OptionPoint needs at
 			// least as many entries as there are slots.
-			if (itemCompoundId.OptionPoint[i] != 0)
+			if (compoundItem.OptionPoint[i] != 0)
 			{
 				SlotsCompondUp[i].IsMatrialMode = true;
 				SlotsCompondUp[i].IsMatrialModeEnum = PictureBoolUISlotCompond.MatrialMode.heroUp;
-                QuestTableData dataItem = Table<QuestTableData>.GetProperty(itemCompoundId.OptionPoint[i]);
+                QuestTableData dataItem = Table<QuestTableData>.GetProperty(compoundItem.OptionPoint[i]);
 				SlotsCompondUp[i].Show(dataItem.ID, dataItem.Name, dataItem.QuestIcon);
 				SlotsCompondUp[i].gameObject.SetActive(true);
 			}
