@@ -729,7 +729,7 @@ public class HeroUIUP : MonoBehaviour
 	public void OnOneKeyHeroUP()
 	{
 		List<HeroUISlotHero> heroSort = HeroUIShare.Instance.HeroUICardLists.FindAll(delegate(HeroUISlotHero card)
-		                                                                             { return card._heroData != null && HeroInven.Instance.ActiveHero.enchant / 10 + 1 == card._heroData.tableData.Grade && card.CardState != HeroUIConst.StateTypeCard.kSelectClickEnable && (card._heroData.tableData.MinMaxEvolution % 10 < 5 || card._heroData.tableData.HeroType == 4) && card._heroData.tableData.HeroType != 3; });
+		                                                                             { return card._heroData != null && HeroInven.Instance.ActiveHero.enchant / 10 + 1 == card._heroData.tableData.Grade && card.CardState != HeroUIConst.StateTypeCard.kSelectClickEnable && (card._heroData.tableData.MinMaxEvolution % 10 < 5 || card._heroData.tableData.HeroType == (int)HeroUIConst.HeroTabState.kPursuerII) && card._heroData.tableData.HeroType != (int)HeroUIConst.HeroTabState.kPursuer; });
 		
 		heroSort.Sort((HeroUISlotHero x, HeroUISlotHero y) => x._heroData.tableData.Grade - y._heroData.tableData.Grade);
 		
