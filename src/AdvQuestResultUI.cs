@@ -231,8 +231,8 @@ public class AdvQuestResultUI : MonoBehaviour
 				//결과
 				_label_ResultTiele.text											= InGameMessageTable.GetPropertyFromLanguage("AdvQuestResultSuccessTitle");
 				_buttonLabel_Success_NextArea.text					= InGameMessageTable.GetPropertyFromLanguage("_staticButtonLabel_NextArea");
-				_label_Success_Gold.text										= ((int)QuestManager.Instance._getGold).ToString("#,##0");
-				_label_Success_GetExp.text									= string.Format("{0}", ((int)QuestManager.Instance._getExp).ToString("#,##0"));
+				_label_Success_Gold.text										= QuestManager.Instance._getGold.ToString("#,##0");
+				_label_Success_GetExp.text									= string.Format("{0}", QuestManager.Instance._getExp.ToString("#,##0"));
 
 				// The slot prefab for the matching panel becomes the clone template. Its camera
 				// view is reset to the position cached in Awake before the rows are placed.
@@ -561,9 +561,9 @@ public class AdvQuestResultUI : MonoBehaviour
                 _GetGold = AdvQuestClear.Instance.getItemCountList[iIndex];
             }
 
-            // The shown total is that drop count plus the manager's gold, cast to int. For
-            // example, a drop of 500 plus 1,234.0 shows "1,734".
-            _GetGold += (int)TrialBattleManager.Instance._getGold;
+            // The shown total is that drop count plus the manager's gold. For example, a drop
+            // of 500 plus 1,234 shows "1,734".
+            _GetGold += TrialBattleManager.Instance._getGold;
 
             _label_Success_Gold.text = _GetGold.ToString("#,##0");
             _label_Success_GetExp.text = string.Format("{0}", TrialBattleManager.Instance._getExp.Get().ToString("#,##0"));
