@@ -451,9 +451,6 @@ public class AdvQuestResultUI : MonoBehaviour
 			_label_Success_Gold.text										= ChallengeBattleManager.Instance._getGold.Get().ToString();
 			_label_Success_GetExp.text									= string.Format("{0}", ChallengeBattleManager.Instance._getExp.Get().ToString("#,##0"));
 			
-			int tempExp = ChallengeBattleManager.Instance._getExp.Get();
-			tempExp.ToString();
-			
 			AdvQuestResultHeroSlot[] ArrayAdvQuestResultHeroSlot = _successHeroSlot;		//성공 시 나오는 Hero Slot
 			_obj_Success_VipGold.SetActive(false);
 			
@@ -567,9 +564,6 @@ public class AdvQuestResultUI : MonoBehaviour
 
             _label_Success_Gold.text = _GetGold.ToString("#,##0");
             _label_Success_GetExp.text = string.Format("{0}", TrialBattleManager.Instance._getExp.Get().ToString("#,##0"));
-
-            int tempExp = TrialBattleManager.Instance._getExp.Get();
-            tempExp.ToString();
 
             AdvQuestResultHeroSlot[] ArrayAdvQuestResultHeroSlot = _successHeroSlot;		//성공 시 나오는 Hero Slot
             // Trial results never show VIP rows.
