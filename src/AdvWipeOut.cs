@@ -296,11 +296,11 @@ public class AdvWipeOut : MonoBehaviour
             // ReviewData. If every hero is in the party, exp keeps its previous value.
             for (int i = 0; i < HeroInven.Instance.townHeroList.Count; i++)
             {
-                int a = HeroInven.Instance.HeroInvenData.party[HeroInven.Instance.HeroInvenData.selectPartyNumber][0];
-                int b = HeroInven.Instance.HeroInvenData.party[HeroInven.Instance.HeroInvenData.selectPartyNumber][1];
-                int c = HeroInven.Instance.HeroInvenData.party[HeroInven.Instance.HeroInvenData.selectPartyNumber][2];
+                int firstUid = HeroInven.Instance.HeroInvenData.party[HeroInven.Instance.HeroInvenData.selectPartyNumber][0];
+                int secondUid = HeroInven.Instance.HeroInvenData.party[HeroInven.Instance.HeroInvenData.selectPartyNumber][1];
+                int thirdUid = HeroInven.Instance.HeroInvenData.party[HeroInven.Instance.HeroInvenData.selectPartyNumber][2];
 
-                if (HeroInven.Instance.townHeroList[i].uid == b || HeroInven.Instance.townHeroList[i].uid == a || HeroInven.Instance.townHeroList[i].uid == c)
+                if (HeroInven.Instance.townHeroList[i].uid == secondUid || HeroInven.Instance.townHeroList[i].uid == firstUid || HeroInven.Instance.townHeroList[i].uid == thirdUid)
                     continue;
                 exp = HeroInven.Instance.townHeroList[i].exp;
                 break;
@@ -606,11 +606,11 @@ public class AdvWipeOut : MonoBehaviour
         {
             for (int i = 0; i < HeroInven.Instance.townHeroList.Count; i++)
             {
-                int a = HeroInven.Instance.HeroInvenData.party[HeroInven.Instance.HeroInvenData.selectPartyNumber][0];
-                int b = HeroInven.Instance.HeroInvenData.party[HeroInven.Instance.HeroInvenData.selectPartyNumber][1];
-                int c = HeroInven.Instance.HeroInvenData.party[HeroInven.Instance.HeroInvenData.selectPartyNumber][2];
+                int firstUid = HeroInven.Instance.HeroInvenData.party[HeroInven.Instance.HeroInvenData.selectPartyNumber][0];
+                int secondUid = HeroInven.Instance.HeroInvenData.party[HeroInven.Instance.HeroInvenData.selectPartyNumber][1];
+                int thirdUid = HeroInven.Instance.HeroInvenData.party[HeroInven.Instance.HeroInvenData.selectPartyNumber][2];
 
-                if (HeroInven.Instance.townHeroList[i].uid == b || HeroInven.Instance.townHeroList[i].uid == a || HeroInven.Instance.townHeroList[i].uid == c)
+                if (HeroInven.Instance.townHeroList[i].uid == secondUid || HeroInven.Instance.townHeroList[i].uid == firstUid || HeroInven.Instance.townHeroList[i].uid == thirdUid)
                     continue;
 
                 if (HeroInven.Instance.townHeroList[i].exp < exp)
