@@ -74,7 +74,7 @@ public class PictureBoolUISlotCompond : MonoBehaviour
             int max = 0;
             if (QuestId < 20000)
             {
-                type = 0;
+                type = (int)QuestType.Common;
                 // This is the tens digit of the index, so 10023 gives max 2.
                 max = (QuestId % 10000 - 1) / 10;
                 QuestManager.Instance.questType = QuestType.Common;
@@ -82,7 +82,7 @@ public class PictureBoolUISlotCompond : MonoBehaviour
             }
             else if (QuestId < 30000)
             {
-                type = 1;
+                type = (int)QuestType.Elite;
                 max = (QuestId % 20000 - 1) / 10;
                 QuestManager.Instance.questType = QuestType.Elite;
                 QuestLobbyUI.Instance.ChangeQuestType(QuestType.Elite);
